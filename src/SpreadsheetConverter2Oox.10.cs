@@ -17,13 +17,13 @@ public static partial class SpreadsheetConverter2Oox {
     XPathNavigator position = runtime.TextRtfConstruction(!string.Equals(reverseSeries.Value, "true") ? XsltConvert.ToString(count + 1d) : XsltConvert.ToString(XsltConvert.ToDouble(numSeries) - count), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl");
 
     XmlQueryNodeSequence chartNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-    foreach (XPathNavigator node in b(runtime, current, "")) {
+    foreach (XPathNavigator node in ebKeyMatch_Col(runtime, current, "")) {
       chartNodes.AddClone(node);
     }
-    foreach (XPathNavigator node in c(runtime, current, "")) {
+    foreach (XPathNavigator node in ebKeyMatch_Cell(runtime, current, "")) {
       chartNodes.AddClone(node);
     }
-    foreach (XPathNavigator node in d(runtime, current, "")) {
+    foreach (XPathNavigator node in ebKeyMatch_SharedString(runtime, current, "")) {
       chartNodes.AddClone(node);
     }
 
@@ -39,7 +39,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     if (isStockChart) {
       XmlQueryNodeSequence stockSeries = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-      foreach (XPathNavigator node in ac(runtime, current, "")) {
+      foreach (XPathNavigator node in ebKeyMatch_ThemeElements(runtime, current, "")) {
         stockSeries.AddClone(node);
       }
       foreach (XPathNavigator node in ad(runtime, current, "")) {
@@ -47,7 +47,7 @@ public static partial class SpreadsheetConverter2Oox {
       }
       if (runtime.DocOrderDistinct(stockSeries).Count == 4 && count == 3d) {
         XmlQueryNodeSequence seriesNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-        foreach (XPathNavigator node in ac(runtime, current, "")) {
+        foreach (XPathNavigator node in ebKeyMatch_ThemeElements(runtime, current, "")) {
           seriesNodes.AddClone(node);
         }
         foreach (XPathNavigator node in ad(runtime, current, "")) {
@@ -69,7 +69,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     XmlQueryNodeSequence axisNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-    foreach (XPathNavigator node in ac(runtime, current, "")) {
+    foreach (XPathNavigator node in ebKeyMatch_ThemeElements(runtime, current, "")) {
       axisNodes.AddClone(node);
     }
     foreach (XPathNavigator node in ad(runtime, current, "")) {

@@ -5,7 +5,6 @@ using System.Xml.Xsl.Runtime;
 using System.Xml.XPath;
 using System.CodeDom.Compiler;
 
-[GeneratedCode("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 public static partial class SpreadsheetConverter2Oox
 {
     private static void lb(XmlQueryRuntime runtime, XPathNavigator context)
@@ -51,13 +50,13 @@ public static partial class SpreadsheetConverter2Oox
             XmlQueryNodeSequence matches = default;
             matches = XmlQueryNodeSequence.CreateOrReuse(matches);
             string matchName = styleName.Value;
-            foreach (XPathNavigator node in n(runtime, context, matchName))
+            foreach (XPathNavigator node in ebKeyMatch_TableColumn(runtime, context, matchName))
                 matches.AddClone(node);
             foreach (XPathNavigator node in o(runtime, context, matchName))
                 matches.AddClone(node);
             foreach (XPathNavigator node in p(runtime, context, matchName))
                 matches.AddClone(node);
-            foreach (XPathNavigator node in q(runtime, context, matchName))
+            foreach (XPathNavigator node in ebKeyMatch_WordsBodyId(runtime, context, matchName))
                 matches.AddClone(node);
 
             if (runtime.DocOrderDistinct(matches).Count == 0)
@@ -69,13 +68,13 @@ public static partial class SpreadsheetConverter2Oox
                 XmlQueryNodeSequence parents = default;
                 parents = XmlQueryNodeSequence.CreateOrReuse(parents);
                 string parentName = styleName.Value;
-                foreach (XPathNavigator node in n(runtime, context, parentName))
+                foreach (XPathNavigator node in ebKeyMatch_TableColumn(runtime, context, parentName))
                     parents.AddClone(node);
                 foreach (XPathNavigator node in o(runtime, context, parentName))
                     parents.AddClone(node);
                 foreach (XPathNavigator node in p(runtime, context, parentName))
                     parents.AddClone(node);
-                foreach (XPathNavigator node in q(runtime, context, parentName))
+                foreach (XPathNavigator node in ebKeyMatch_WordsBodyId(runtime, context, parentName))
                     parents.AddClone(node);
 
                 IList<XPathNavigator> orderedParents = runtime.DocOrderDistinct(parents);

@@ -4,7 +4,6 @@ using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 using System.Collections.Generic;
 
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 public static partial class SpreadsheetConverter2Oox {
     private static void no(XmlQueryRuntime runtime, XPathNavigator navigator) {
         XPathNavigator contextNode = null;
@@ -44,7 +43,7 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator currentTableName = runtime.TextRtfConstruction((!contextNode.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? "" : contextNode.Value), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl");
         output.WriteStringUnchecked(";");
 
-        IList<XPathNavigator> sourceNodes = e(runtime, navigator, "");
+        IList<XPathNavigator> sourceNodes = ebKeyMatch_Comment(runtime, navigator, "");
         for (int index = 0; index < sourceNodes.Count; index++)
         {
             XPathNavigator sourceNode = sourceNodes[index];

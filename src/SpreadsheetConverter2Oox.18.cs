@@ -30,7 +30,7 @@ public static partial class SpreadsheetConverter2Oox {
 				System.Xml.XPath.XPathNavigator attributeNavigator = SyncToNavigator(null, first);
 				if (attributeNavigator.MoveToAttribute(runtime.GetAtomizedName(34), runtime.GetAtomizedName(42))) {
 					string attributeValue = attributeNavigator.Value;
-					foreach (System.Xml.XPath.XPathNavigator found in n(runtime, first, attributeValue)) {
+					foreach (System.Xml.XPath.XPathNavigator found in ebKeyMatch_TableColumn(runtime, first, attributeValue)) {
 						nodes.AddClone(found);
 					}
 					foreach (System.Xml.XPath.XPathNavigator found in o(runtime, first, attributeValue)) {
@@ -39,7 +39,7 @@ public static partial class SpreadsheetConverter2Oox {
 					foreach (System.Xml.XPath.XPathNavigator found in p(runtime, first, attributeValue)) {
 						nodes.AddClone(found);
 					}
-					foreach (System.Xml.XPath.XPathNavigator found in q(runtime, first, attributeValue)) {
+					foreach (System.Xml.XPath.XPathNavigator found in ebKeyMatch_WordsBodyId(runtime, first, attributeValue)) {
 						nodes.AddClone(found);
 					}
 				}

@@ -1,4 +1,3 @@
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 public static partial class SpreadsheetConverter2Oox {
     private static void qw(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
         System.Xml.XPath.XPathNavigator styleNavigator = null;

@@ -1,4 +1,3 @@
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 public static partial class SpreadsheetConverter2Oox {
     
     private static void rh(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> colNumber, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> rowNumber, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> SheetId, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> tableName) {

@@ -92,7 +92,7 @@ public static partial class SpreadsheetConverter2Oox {
                                                 }
                                                 else {
                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("series", "")) == true)) {
-                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ac(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_ThemeElements(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                             _output.WriteItem(_item);
                                                         }
@@ -103,63 +103,63 @@ public static partial class SpreadsheetConverter2Oox {
                                                     }
                                                     else {
                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("header", "")) == true)) {
-                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(aa(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WpsBodyPr(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                 _output.WriteItem(_item);
                                                             }
-                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ab(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_AlternateContent(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                 _output.WriteItem(_item);
                                                             }
                                                         }
                                                         else {
                                                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("rows", "")) == true)) {
-                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(y(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsVmlShapeId(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                     _output.WriteItem(_item);
                                                                 }
-                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(z(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_StyleName(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                     _output.WriteItem(_item);
                                                                 }
                                                             }
                                                             else {
                                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("number", "")) == true)) {
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(u(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsHyperlink(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(v(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsHlinkClick(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(w(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsHlinkHover(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(x(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsHlinkMouseOver(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
                                                                 }
                                                                 else {
                                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("numtextStyle", "")) == true)) {
-                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(r(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsBookmark(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                             _output.WriteItem(_item);
                                                                         }
-                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(s(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsBookmarkStart(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                             _output.WriteItem(_item);
                                                                         }
-                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(t(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsBookmarkEnd(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                             _output.WriteItem(_item);
                                                                         }
                                                                     }
                                                                     else {
                                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("style", "")) == true)) {
-                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(n(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_TableColumn(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
@@ -171,7 +171,7 @@ public static partial class SpreadsheetConverter2Oox {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
-                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(q(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsBodyId(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
@@ -182,68 +182,68 @@ public static partial class SpreadsheetConverter2Oox {
                                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                     _output.WriteItem(_item);
                                                                                 }
-                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(m(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Table(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                     _output.WriteItem(_item);
                                                                                 }
                                                                             }
                                                                             else {
                                                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("tableMasterPage", "")) == true)) {
-                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(k(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_ActiveXData(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                         _output.WriteItem(_item);
                                                                                     }
                                                                                 }
                                                                                 else {
                                                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("StyleFamily", "")) == true)) {
-                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(j(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_ActiveXClsid(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                             _output.WriteItem(_item);
                                                                                         }
                                                                                     }
                                                                                     else {
                                                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("table-row", "")) == true)) {
-                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(i(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_ActiveXControl(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                 _output.WriteItem(_item);
                                                                                             }
                                                                                         }
                                                                                         else {
                                                                                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("OldValue", "")) == true)) {
-                                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(h(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_DrawingXfrm(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                     _output.WriteItem(_item);
                                                                                                 }
                                                                                             }
                                                                                             else {
                                                                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("table", "")) == true)) {
-                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(f(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Run(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                         _output.WriteItem(_item);
                                                                                                     }
-                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(g(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Hyperlink(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                         _output.WriteItem(_item);
                                                                                                     }
                                                                                                 }
                                                                                                 else {
                                                                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("pivot", "")) == true)) {
-                                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(e(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Comment(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                             _output.WriteItem(_item);
                                                                                                         }
                                                                                                     }
                                                                                                     else {
                                                                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("chart", "")) == true)) {
-                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(b(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Col(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                                 _output.WriteItem(_item);
                                                                                                             }
-                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(c(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Cell(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                                 _output.WriteItem(_item);
                                                                                                             }
-                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(d(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_SharedString(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                                 _output.WriteItem(_item);
                                                                                                             }

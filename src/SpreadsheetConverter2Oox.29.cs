@@ -153,9 +153,9 @@ public static partial class SpreadsheetConverter2Oox {
         if (node.NodeType == XPathNodeType.Element) {
             if (runtime.IsQNameEqual(node, 130, 6)) {
                 fMatch002 = -1;
-                parent002 = XmlQueryRuntime.SyncToNavigator(parent002, node);
+                parent002 = SyncToNavigator(parent002, node);
                 if (parent002.MoveToParent()) {
-                    parentStyle002 = XmlQueryRuntime.SyncToNavigator(parentStyle002, parent002);
+                    parentStyle002 = SyncToNavigator(parentStyle002, parent002);
                     if (parentStyle002.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6)) && string.Equals(parentStyle002.Value, "table-cell")) {
                         fMatch002 = 2;
                     }
@@ -201,9 +201,9 @@ public static partial class SpreadsheetConverter2Oox {
         int fMatch003 = -1;
         if (node.NodeType == XPathNodeType.Element) {
             if (runtime.IsQNameEqual(node, 130, 6)) {
-                parent003 = XmlQueryRuntime.SyncToNavigator(parent003, node);
+                parent003 = SyncToNavigator(parent003, node);
                 if (parent003.MoveToParent()) {
-                    parentStyle003 = XmlQueryRuntime.SyncToNavigator(parentStyle003, parent003);
+                    parentStyle003 = SyncToNavigator(parentStyle003, parent003);
                     if (parentStyle003.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6)) && string.Equals(parentStyle003.Value, "text")) {
                         fMatch003 = 0;
                     }
@@ -233,7 +233,7 @@ public static partial class SpreadsheetConverter2Oox {
         int fMatch004;
         if (node.NodeType == XPathNodeType.Element) {
             if (runtime.IsQNameEqual(node, 16, 6)) {
-                value005 = XmlQueryRuntime.SyncToNavigator(value005, node);
+                value005 = SyncToNavigator(value005, node);
                 if (value005.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6)) && string.Equals(value005.Value, "table-cell")) {
                     fMatch004 = 1;
                 } else {

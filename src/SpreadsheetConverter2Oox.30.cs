@@ -6,7 +6,6 @@ using System.Xml.Xsl;
 using System.Xml.Xsl.Runtime;
 using System.Xml.XPath;
 
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 public static partial class SpreadsheetConverter2Oox {
     private static void ul(XmlQueryRuntime runtime, XPathNavigator node, double position) {
         XPathNavigator attribute = default;
@@ -35,7 +34,7 @@ public static partial class SpreadsheetConverter2Oox {
         int match;
         if (node.NodeType == XPathNodeType.Element) {
             if (runtime.IsQNameEqual(node, 16, 6)) {
-                attribute = XmlQueryRuntime.SyncToNavigator(attribute, node);
+                attribute = SyncToNavigator(attribute, node);
                 if (attribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6)) && string.Equals(attribute.Value, "table-cell")) {
                     match = 1;
                 }
@@ -150,7 +149,7 @@ public static partial class SpreadsheetConverter2Oox {
         int match;
         if (node.NodeType == XPathNodeType.Element) {
             if (runtime.IsQNameEqual(node, 16, 6)) {
-                attribute = XmlQueryRuntime.SyncToNavigator(attribute, node);
+                attribute = SyncToNavigator(attribute, node);
                 if (attribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6)) && string.Equals(attribute.Value, "table-cell")) {
                     match = 1;
                 }
@@ -259,7 +258,7 @@ public static partial class SpreadsheetConverter2Oox {
         int match;
         if (node.NodeType == XPathNodeType.Element) {
             if (runtime.IsQNameEqual(node, 16, 6)) {
-                attribute = XmlQueryRuntime.SyncToNavigator(attribute, node);
+                attribute = SyncToNavigator(attribute, node);
                 if (attribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6)) && string.Equals(attribute.Value, "table-cell")) {
                     match = 1;
                 }
@@ -349,7 +348,7 @@ public static partial class SpreadsheetConverter2Oox {
         int match;
         if (node.NodeType == XPathNodeType.Element) {
             if (runtime.IsQNameEqual(node, 16, 6)) {
-                attribute = XmlQueryRuntime.SyncToNavigator(attribute, node);
+                attribute = SyncToNavigator(attribute, node);
                 if (attribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6)) && string.Equals(attribute.Value, "table-cell")) {
                     match = 0;
                 }

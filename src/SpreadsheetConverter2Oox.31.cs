@@ -59,7 +59,7 @@ public static partial class SpreadsheetConverter2Oox {
             if (runtime.IsQNameEqual(current, 16, 6)) {
                 // SyncToNavigator yields a separate navigator on the same node, so moving it onto
                 // the attribute leaves current in place for the calls below.
-                attribute = XmlQueryRuntime.SyncToNavigator(attribute, current);
+                attribute = SyncToNavigator(attribute, current);
                 // A missing attribute or any other value, including different letter case, leaves
                 // isCell false and the element is treated like any other element.
                 isCell = attribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6))
@@ -125,7 +125,7 @@ public static partial class SpreadsheetConverter2Oox {
         bool isSkipped = false;
         if (current.NodeType == XPathNodeType.Element) {
             if (runtime.IsQNameEqual(current, 16, 6)) {
-                attribute = XmlQueryRuntime.SyncToNavigator(attribute, current);
+                attribute = SyncToNavigator(attribute, current);
                 isCell = attribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6))
                     && string.Equals(attribute.Value, "table-cell");
             }
@@ -297,12 +297,12 @@ public static partial class SpreadsheetConverter2Oox {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Element) {
             if (runtime.IsQNameEqual(current, 130, 6)) {
-                parent = XmlQueryRuntime.SyncToNavigator(parent, current);
+                parent = SyncToNavigator(parent, current);
                 // The parent is reached on its own navigator. If there is no parent, or the parent
                 // is not a cell, the element falls through to the default path and its children go
                 // to ui.
                 if (parent.MoveToParent()) {
-                    attribute = XmlQueryRuntime.SyncToNavigator(attribute, parent);
+                    attribute = SyncToNavigator(attribute, parent);
                     if (attribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6))
                             && string.Equals(attribute.Value, "table-cell")) {
                         ku(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, param1));

@@ -6,7 +6,6 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 using System.Xml.Xsl.Runtime;
 
-[GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 public static partial class SpreadsheetConverter2Oox
 {
     private static void Execute0(XmlQueryRuntime runtime, XPathNavigator variable1, XPathNavigator variable2)
@@ -23,13 +22,13 @@ public static partial class SpreadsheetConverter2Oox
                 seq0 = XmlQueryItemSequence.CreateOrReuse(seq0, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq1 = XmlQueryNodeSequence.CreateOrReuse(seq1, variable2);
                 seq2 = XmlQueryItemSequence.CreateOrReuse(seq2, XmlILStorageConverter.StringToAtomicValue(@"false", 1, runtime));
-                CopyOfElement2(runtime, variable1, seq0, seq1, seq2);
+                lc(runtime, variable1, seq0, seq1, seq2);
                 break;
             case 1:
                 seq3 = XmlQueryItemSequence.CreateOrReuse(seq3, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq4 = XmlQueryNodeSequence.CreateOrReuse(seq4, variable2);
                 seq5 = XmlQueryItemSequence.CreateOrReuse(seq5, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                InternalTypeConversionConstrained(runtime, variable1, seq3, seq4, seq5);
+                ld(runtime, variable1, seq3, seq4, seq5);
                 break;
             default:
                 if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Attribute) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.Text) | (1 << (int)XPathNodeType.SignificantWhitespace) | (1 << (int)XPathNodeType.Whitespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -38,7 +37,7 @@ public static partial class SpreadsheetConverter2Oox
                     iterChild.Create(variable1);
                     while (iterChild.MoveNext())
                     {
-                        Execute1(runtime, iterChild.Current);
+                        uq(runtime, iterChild.Current);
                     }
                 }
                 else if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Root) | (1 << (int)XPathNodeType.Element) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -62,13 +61,13 @@ public static partial class SpreadsheetConverter2Oox
                 seq0 = XmlQueryItemSequence.CreateOrReuse(seq0, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq1 = XmlQueryNodeSequence.CreateOrReuse(seq1, variable2);
                 seq2 = XmlQueryNodeSequence.CreateOrReuse(seq2, variable3);
-                CopyOfElement2(runtime, variable1, seq0, seq1, seq2);
+                lc(runtime, variable1, seq0, seq1, seq2);
                 break;
             case 1:
                 seq3 = XmlQueryItemSequence.CreateOrReuse(seq3, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq4 = XmlQueryNodeSequence.CreateOrReuse(seq4, variable2);
                 seq5 = XmlQueryItemSequence.CreateOrReuse(seq5, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                InternalTypeConversionConstrained(runtime, variable1, seq3, seq4, seq5);
+                ld(runtime, variable1, seq3, seq4, seq5);
                 break;
             default:
                 if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Attribute) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.Text) | (1 << (int)XPathNodeType.SignificantWhitespace) | (1 << (int)XPathNodeType.Whitespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -77,7 +76,7 @@ public static partial class SpreadsheetConverter2Oox
                     iterChild.Create(variable1);
                     while (iterChild.MoveNext())
                     {
-                        Execute1(runtime, iterChild.Current);
+                        uq(runtime, iterChild.Current);
                     }
                 }
                 else if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Root) | (1 << (int)XPathNodeType.Element) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -105,7 +104,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq1 = XmlQueryItemSequence.CreateOrReuse(seq1, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq2 = XmlQueryItemSequence.CreateOrReuse(seq2, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq3 = XmlQueryItemSequence.CreateOrReuse(seq3, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                CopyOfElement3(runtime, variable1, seq0, seq1, seq2, seq3);
+                ei(runtime, variable1, seq0, seq1, seq2, seq3);
                 break;
             case 1:
                 seq4 = XmlQueryItemSequence.CreateOrReuse(seq4, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
@@ -126,7 +125,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq19 = XmlQueryNodeSequence.CreateOrReuse(seq19, variable9);
                 seq20 = XmlQueryNodeSequence.CreateOrReuse(seq20, variable10);
                 seq21 = XmlQueryItemSequence.CreateOrReuse(seq21, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                InternalTypeConversion8S(runtime, variable1, seq4, seq5, seq6, seq7, seq8, seq9, seq10, seq11, seq12, seq13, seq14, seq15, seq16, seq17, seq18, seq19, seq20, seq21);
+                eo(runtime, variable1, seq4, seq5, seq6, seq7, seq8, seq9, seq10, seq11, seq12, seq13, seq14, seq15, seq16, seq17, seq18, seq19, seq20, seq21);
                 break;
             case 2:
                 seq22 = XmlQueryItemSequence.CreateOrReuse(seq22, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
@@ -143,7 +142,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq33 = XmlQueryNodeSequence.CreateOrReuse(seq33, variable9);
                 seq34 = XmlQueryNodeSequence.CreateOrReuse(seq34, variable10);
                 seq35 = XmlQueryItemSequence.CreateOrReuse(seq35, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                InternalTypeConversion8(runtime, variable1, seq22, seq23, seq24, seq25, seq26, seq27, seq28, seq29, seq30, seq31, seq32, seq33, seq34, seq35);
+                eq(runtime, variable1, seq22, seq23, seq24, seq25, seq26, seq27, seq28, seq29, seq30, seq31, seq32, seq33, seq34, seq35);
                 break;
             case 3:
                 seq36 = XmlQueryItemSequence.CreateOrReuse(seq36, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
@@ -160,7 +159,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq47 = XmlQueryNodeSequence.CreateOrReuse(seq47, variable9);
                 seq48 = XmlQueryNodeSequence.CreateOrReuse(seq48, variable10);
                 seq49 = XmlQueryItemSequence.CreateOrReuse(seq49, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                InternalTypeConversion8(runtime, variable1, seq36, seq37, seq38, seq39, seq40, seq41, seq42, seq43, seq44, seq45, seq46, seq47, seq48, seq49);
+                eq(runtime, variable1, seq36, seq37, seq38, seq39, seq40, seq41, seq42, seq43, seq44, seq45, seq46, seq47, seq48, seq49);
                 break;
             case 4:
                 seq50 = XmlQueryItemSequence.CreateOrReuse(seq50, XmlILStorageConverter.DoubleToAtomicValue(variable2, 2, runtime));
@@ -173,7 +172,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq57 = XmlQueryNodeSequence.CreateOrReuse(seq57, variable8);
                 seq58 = XmlQueryNodeSequence.CreateOrReuse(seq58, variable9);
                 seq59 = XmlQueryNodeSequence.CreateOrReuse(seq59, variable10);
-                InternalTypeConversion8St(runtime, variable1, seq50, seq51, seq52, seq53, seq54, seq55, seq56, seq57, seq58, seq59, XmlILStorageConverter.NavigatorsToItems(variable11));
+                df(runtime, variable1, seq50, seq51, seq52, seq53, seq54, seq55, seq56, seq57, seq58, seq59, XmlILStorageConverter.NavigatorsToItems(variable11));
                 break;
             default:
                 if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Attribute) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.Text) | (1 << (int)XPathNodeType.SignificantWhitespace) | (1 << (int)XPathNodeType.Whitespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -182,7 +181,7 @@ public static partial class SpreadsheetConverter2Oox
                     iterChild.Create(variable1);
                     while (iterChild.MoveNext())
                     {
-                        ProcessChildNode4(runtime, iterChild.Current);
+                        si(runtime, iterChild.Current);
                     }
                 }
                 else if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Root) | (1 << (int)XPathNodeType.Element) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -206,19 +205,19 @@ public static partial class SpreadsheetConverter2Oox
                 seq0 = XmlQueryNodeSequence.CreateOrReuse(seq0, variable2);
                 seq1 = XmlQueryNodeSequence.CreateOrReuse(seq1, variable3);
                 seq2 = XmlQueryNodeSequence.CreateOrReuse(seq2, variable4);
-                InternalTypeConversionS(runtime, variable1, seq0, seq1, seq2, XmlILStorageConverter.NavigatorsToItems(variable5));
+                rg(runtime, variable1, seq0, seq1, seq2, XmlILStorageConverter.NavigatorsToItems(variable5));
                 break;
             case 1:
                 seq3 = XmlQueryItemSequence.CreateOrReuse(seq3, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq4 = XmlQueryNodeSequence.CreateOrReuse(seq4, variable2);
                 seq5 = XmlQueryNodeSequence.CreateOrReuse(seq5, variable4);
-                InternalTypeConversionC(runtime, variable1, seq3, seq4, seq5, XmlILStorageConverter.NavigatorsToItems(variable5));
+                rh(runtime, variable1, seq3, seq4, seq5, XmlILStorageConverter.NavigatorsToItems(variable5));
                 break;
             case 2:
                 seq6 = XmlQueryItemSequence.CreateOrReuse(seq6, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq7 = XmlQueryNodeSequence.CreateOrReuse(seq7, variable2);
                 seq8 = XmlQueryNodeSequence.CreateOrReuse(seq8, variable4);
-                InternalTypeConversionA(runtime, variable1, seq6, seq7, seq8, XmlILStorageConverter.NavigatorsToItems(variable5));
+                ri(runtime, variable1, seq6, seq7, seq8, XmlILStorageConverter.NavigatorsToItems(variable5));
                 break;
             default:
                 if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Attribute) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.Text) | (1 << (int)XPathNodeType.SignificantWhitespace) | (1 << (int)XPathNodeType.Whitespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -227,7 +226,7 @@ public static partial class SpreadsheetConverter2Oox
                     iterChild.Create(variable1);
                     while (iterChild.MoveNext())
                     {
-                        ProcessChildNode5(runtime, iterChild.Current);
+                        vq(runtime, iterChild.Current);
                     }
                 }
                 else if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Root) | (1 << (int)XPathNodeType.Element) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)

@@ -8,7 +8,6 @@ using System.Xml.Xsl.Runtime;
 using System.Xml.XPath;
 using System.CodeDom.Compiler;
 
-[GeneratedCode("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 public static partial class SpreadsheetConverter2Oox {
     
     private static void vq(XmlQueryRuntime runtime, XPathNavigator node) {

@@ -117,7 +117,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     private static bool HasValueType(XmlQueryRuntime runtime, XPathNavigator context, string valueType) {
-        XPathNavigator node = XmlQueryRuntime.SyncToNavigator(null, context);
+        XPathNavigator node = SyncToNavigator(null, context);
         return node.MoveToAttribute(runtime.GetAtomizedName(154), runtime.GetAtomizedName(1)) && string.Equals(node.Value, valueType);
     }
 }

@@ -38,7 +38,7 @@ public static partial class SpreadsheetConverter2Oox {
 
       int position = 0;
       axisNodes = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(axisNodes);
-      ends = ac(runtime, context, "");
+      ends = ebKeyMatch_ThemeElements(runtime, context, "");
       for (int ends_ctr = 0; ends_ctr < ends.Count; ends_ctr++) {
         axisNodes.AddClone(ends[ends_ctr]);
       }
@@ -66,7 +66,7 @@ public static partial class SpreadsheetConverter2Oox {
       else {
         int primaryPosition = 0;
         primaryAxisNodes = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(primaryAxisNodes);
-        enda = ac(runtime, context, "");
+        enda = ebKeyMatch_ThemeElements(runtime, context, "");
         for (int enda_ctr = 0; enda_ctr < enda.Count; enda_ctr++) {
           primaryAxisNodes.AddClone(enda[enda_ctr]);
         }

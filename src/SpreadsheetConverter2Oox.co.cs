@@ -7,7 +7,6 @@ using System.Xml.Xsl.Runtime;
 using System.Xml.XPath;
 
 #line 25 "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/drawing.xsl"
-[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 public static partial class SpreadsheetConverter2Oox
 {
     
