@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Xml;
 using System.Xml.Xsl;
 
@@ -49,10 +51,23 @@ public static class Program
             arguments.XsltMessageEncountered += (sender, e) => Console.Error.WriteLine(e.Message);
             XmlDocument result = new XmlDocument();
             result.PreserveWhitespace = true;
-            using (Stream input = Read(manifest))
-            using (XmlReader reader = XmlReader.Create(input))
-            using (XmlWriter writer = result.CreateNavigator().AppendChild())
-                xslt.Transform(reader, arguments, writer, new PackageResolver(ods));
+            Exception failure = null;
+            // The stylesheet walks cells and sheets by recursion, so it runs on a thread with a large stack.
+            Thread transform = new Thread(() =>
+            {
+                try
+                {
+                    using (Stream input = Read(manifest))
+                    using (XmlReader reader = XmlReader.Create(input))
+                    using (XmlWriter writer = result.CreateNavigator().AppendChild())
+                        xslt.Transform(reader, arguments, writer, new PackageResolver(ods));
+                }
+                catch (Exception e) { failure = e; }
+            }, 1 << 28);
+            transform.Start();
+            transform.Join();
+            if (failure != null)
+                throw new TargetInvocationException(failure.Message, failure);
             WritePackage(ods, result, outputPath);
         }
     }

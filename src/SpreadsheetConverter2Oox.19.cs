@@ -211,7 +211,7 @@ public static partial class SpreadsheetConverter2Oox {
                                         }
                                     }
                                 }
-                                vo(runtime, firstTable, initialOffset, initialIndex, rowCount, hyperlinkStyle, hyperlinkStyle, styleCountValue, nextCellStyle, officeCellStyleCount, foundValue, tableNames);
+                                Execute4(runtime, firstTable, initialOffset, initialIndex, rowCount, hyperlinkStyle, hyperlinkStyle, styleCountValue, nextCellStyle, officeCellStyleCount, foundValue, tableNames);
                             }
                         }
                     }
