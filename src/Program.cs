@@ -107,7 +107,10 @@ public static class Program
         using (FileStream file = File.Create(outputPath))
         using (ZipArchive xlsx = new ZipArchive(file, ZipArchiveMode.Create))
         {
+            List<XmlElement> elements = new List<XmlElement>();
             foreach (XmlElement element in result.GetElementsByTagName("*"))
+                elements.Add(element);
+            foreach (XmlElement element in elements)
             {
                 if (element.NamespaceURI != ZipNs)
                     continue;
