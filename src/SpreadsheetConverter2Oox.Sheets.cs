@@ -241,7 +241,7 @@ public static partial class SpreadsheetConverter2Oox {
         double y = month <= 2 ? year - 1 : year;
         double m = month <= 2 ? month + 9 : month - 3;
         double days = 365 * y + System.Math.Floor(y / 4) - System.Math.Floor(y / 100) + System.Math.Floor(y / 400) + System.Math.Floor((153 * m + 2) / 5) + day - 1;
-        double serial = days - 693959;
+        double serial = days - 693899;
         string time = XsltFunctions.SubstringAfter(date, "T");
         if (time.Length != 0) {
             serial = serial + (XsltConvert.ToDouble(XsltFunctions.Substring(time, 1, 2)) * 3600 + XsltConvert.ToDouble(XsltFunctions.Substring(time, 4, 2)) * 60 + XsltConvert.ToDouble(XsltFunctions.Substring(time, 7, 2))) / 86400;
