@@ -67,7 +67,6 @@ public static partial class SpreadsheetConverter2Oox {
         System.Xml.Xsl.Runtime.ElementContentIterator spreadsheets = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator tables = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.DescendantIterator cells = default(System.Xml.Xsl.Runtime.DescendantIterator);
-        System.Xml.Xsl.Runtime.ElementContentIterator paragraphs = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         bodies.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
         while (bodies.MoveNext()) {
             spreadsheets.Create(bodies.Current, runtime.GetAtomizedName(48), runtime.GetAtomizedName(1));
@@ -79,31 +78,37 @@ public static partial class SpreadsheetConverter2Oox {
                         if (!IsSharedStringCell(runtime, cells.Current)) {
                             continue;
                         }
-                        output.WriteStartElement("", "si", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
-                        output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
-                        output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
-                        output.WriteStartElement("pxsi", "maxlength", "urn:lanlebex:xmlns:post-processings:cellText");
-                        paragraphs.Create(cells.Current, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
-                        if (!HasInlineMarkup(runtime, cells.Current)) {
-                            output.WriteStartElement("", "t", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
-                            output.WriteStartAttributeUnchecked("xml", "space", "http://www.w3.org/XML/1998/namespace");
-                            output.WriteStringUnchecked("preserve");
-                            output.WriteEndAttributeUnchecked();
-                            while (paragraphs.MoveNext()) {
-                                uc(runtime, paragraphs.Current);
-                            }
-                            output.WriteEndElement();
-                        } else {
-                            while (paragraphs.MoveNext()) {
-                                ud(runtime, paragraphs.Current);
-                            }
-                        }
-                        output.WriteEndElement();
-                        output.WriteEndElement();
+                        qg(runtime, cells.Current);
                     }
                 }
             }
         }
+    }
+
+    private static void qg(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+        System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        System.Xml.Xsl.Runtime.ElementContentIterator paragraphs = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+        output.WriteStartElement("", "si", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+        output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+        output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+        output.WriteStartElement("pxsi", "maxlength", "urn:lanlebex:xmlns:post-processings:cellText");
+        paragraphs.Create(current, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
+        if (!HasInlineMarkup(runtime, current)) {
+            output.WriteStartElement("", "t", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+            output.WriteStartAttributeUnchecked("xml", "space", "http://www.w3.org/XML/1998/namespace");
+            output.WriteStringUnchecked("preserve");
+            output.WriteEndAttributeUnchecked();
+            while (paragraphs.MoveNext()) {
+                uc(runtime, paragraphs.Current);
+            }
+            output.WriteEndElement();
+        } else {
+            while (paragraphs.MoveNext()) {
+                ud(runtime, paragraphs.Current);
+            }
+        }
+        output.WriteEndElement();
+        output.WriteEndElement();
     }
 
     private static bool IsSharedStringCell(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator cell) {

@@ -149,7 +149,7 @@ public static partial class SpreadsheetConverter2Oox {
 			}
 			else {
 				System.Xml.XPath.XPathNavigator rest = runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(value.Value, "_x"), "_"), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl");
-				System.Xml.Xsl.Runtime.XmlQueryNodeSequence plainResult = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString(result) + System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(value.Value, System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(value.Value, "_x"), "_")), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl"));
+				System.Xml.Xsl.Runtime.XmlQueryNodeSequence plainResult = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString(result) + System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(value.Value, "_x") + "_x" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(value.Value, "_x"), "_") + "_", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl"));
 				qr(runtime, rest, plainResult);
 			}
 		} else {
