@@ -232,7 +232,7 @@ public static partial class SpreadsheetConverter2Oox {
                     while (!found && childElements.MoveNext()) {
                         valueElements.Create(childElements.Current, runtime.GetAtomizedName(3), runtime.GetAtomizedName(4));
                         while (valueElements.MoveNext()) {
-                            if (!string.Equals(valueElements.Current.Value, "")) {
+                            if (!string.Equals(valueElements.Current.Value, "") && IsCustomField(runtime, valueElements.Current)) {
                                 found = true;
                                 break;
                             }

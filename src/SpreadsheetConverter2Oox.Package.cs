@@ -15,6 +15,8 @@ public static partial class SpreadsheetConverter2Oox {
     private static void aq(XmlQueryRuntime runtime, XPathNavigator current) {
         XmlQueryOutput output = runtime.Output;
         double sheets = TableCount(runtime);
+        XPathNavigator meta = runtime.ExternalContext.GetDataSource("meta.xml", PackageStylesheetUri);
+        bool custom = string.Equals(vv(runtime).Value, "1");
         output.WriteStartElement("pzip", "archive", ZipNamespace);
         output.WriteStartAttributeUnchecked("pzip", "target", ZipNamespace);
         output.WriteStringUnchecked(XsltConvert.ToString(outputFile(runtime)));
@@ -26,6 +28,13 @@ public static partial class SpreadsheetConverter2Oox {
         WriteDefault(runtime, "xml", "application/xml");
         WriteOverride(runtime, "/xl/workbook.xml", "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml");
         WriteOverride(runtime, "/xl/sharedStrings.xml", "application/vnd.openxmlformats-officedocument.spreadsheetml.sharedStrings+xml");
+        WriteOverride(runtime, "/docProps/app.xml", "application/vnd.openxmlformats-officedocument.extended-properties+xml");
+        if (meta != null) {
+            WriteOverride(runtime, "/docProps/core.xml", "application/vnd.openxmlformats-package.core-properties+xml");
+        }
+        if (custom) {
+            WriteOverride(runtime, "/docProps/custom.xml", "application/vnd.openxmlformats-officedocument.custom-properties+xml");
+        }
         for (double sheet = 1; sheet <= sheets; sheet++) {
             WriteOverride(runtime, string.Concat("/xl/worksheets/sheet", XsltConvert.ToString(sheet), ".xml"), "application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml");
         }
@@ -35,8 +44,31 @@ public static partial class SpreadsheetConverter2Oox {
         StartEntry(runtime, "_rels/.rels");
         output.WriteStartElement("", "Relationships", RelationshipsNamespace);
         WriteRelationship(runtime, "rId1", DocumentRelationshipsNamespace + "/officeDocument", "xl/workbook.xml");
+        WriteRelationship(runtime, "rId2", DocumentRelationshipsNamespace + "/extended-properties", "docProps/app.xml");
+        if (meta != null) {
+            WriteRelationship(runtime, "rId3", "http://schemas.openxmlformats.org/package/2006/relationships/metadata/core-properties", "docProps/core.xml");
+        }
+        if (custom) {
+            WriteRelationship(runtime, "rId4", DocumentRelationshipsNamespace + "/custom-properties", "docProps/custom.xml");
+        }
         output.WriteEndElement();
         output.WriteEndElement();
+
+        StartEntry(runtime, "docProps/app.xml");
+        ar(runtime);
+        output.WriteEndElement();
+
+        if (meta != null) {
+            StartEntry(runtime, "docProps/core.xml");
+            DocumentMeta(runtime, meta, false);
+            output.WriteEndElement();
+        }
+
+        if (custom) {
+            StartEntry(runtime, "docProps/custom.xml");
+            DocumentMeta(runtime, meta, true);
+            output.WriteEndElement();
+        }
 
         StartEntry(runtime, "xl/workbook.xml");
         qs(runtime);
