@@ -76,7 +76,7 @@ public static partial class SpreadsheetConverter2Oox
                         runtime.StartRtfConstruction(StylesheetUri, out output);
                         localLinks = XmlQueryNodeSequence.CreateOrReuse(localLinks);
                         localLinks.AddClone(href);
-                        oi(runtime, localLinks);
+                        DecodeSpaces(runtime, localLinks);
                         string target = runtime.EndRtfConstruction(out output).Value;
                         string path;
                         if (XsltFunctions.StartsWith(target, "../"))

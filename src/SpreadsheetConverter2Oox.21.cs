@@ -175,7 +175,7 @@ public static partial class SpreadsheetConverter2Oox {
                 System.Xml.Xsl.Runtime.XmlQueryRuntime jlRuntime = runtime;
                 System.Xml.XPath.XPathNavigator jlCurrent = current;
                 jlArgSeq = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(jlArgSeq, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                jl(jlRuntime, jlCurrent, jlArgSeq);
+                WriteComment(jlRuntime, jlCurrent, jlArgSeq);
                 return;
             case 12:
                 break;

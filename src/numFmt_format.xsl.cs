@@ -26,7 +26,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if (runtime.XsltFunctions.EqualityOperator((double) 0.0, flag, (IList<XPathItem>) (list3 = XmlQueryItemSequence.CreateOrReuse(list3, (XPathItem) XmlILStorageConverter.DoubleToAtomicValue((double) 1.0, 2, runtime)))))
                 {
                     output.WriteStartElement("c", "formatCode", "http://schemas.openxmlformats.org/drawingml/2006/chart");
-                    output.WriteNamespaceDeclaration("pzip", "urn:cleverage:xmlns:post-processings:zip");
+                    output.WriteNamespaceDeclaration("pzip", "urn:lanlebex:xmlns:post-processings:zip");
                     output.WriteNamespaceDeclaration("number", "urn:oasis:names:tc:opendocument:xmlns:datastyle:1.0");
                     output.WriteNamespaceDeclaration("draw", "urn:oasis:names:tc:opendocument:xmlns:drawing:1.0");
                     output.WriteNamespaceDeclaration("chart", "urn:oasis:names:tc:opendocument:xmlns:chart:1.0");
@@ -45,7 +45,7 @@ public static partial class SpreadsheetConverter2Oox {
                     return;
                 }
                 output.WriteStartElement("c", "numFmt", "http://schemas.openxmlformats.org/drawingml/2006/chart");
-                output.WriteNamespaceDeclarationUnchecked("pzip", "urn:cleverage:xmlns:post-processings:zip");
+                output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
                 output.WriteNamespaceDeclarationUnchecked("number", "urn:oasis:names:tc:opendocument:xmlns:datastyle:1.0");
                 output.WriteNamespaceDeclarationUnchecked("draw", "urn:oasis:names:tc:opendocument:xmlns:drawing:1.0");
                 output.WriteNamespaceDeclarationUnchecked("chart", "urn:oasis:names:tc:opendocument:xmlns:chart:1.0");
@@ -74,7 +74,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (runtime.XsltFunctions.EqualityOperator((double) 0.0, flag, (IList<XPathItem>) (list2 = XmlQueryItemSequence.CreateOrReuse(list2, (XPathItem) XmlILStorageConverter.DoubleToAtomicValue((double) 1.0, 2, runtime)))))
         {
             output.WriteStartElement("c", "formatCode", "http://schemas.openxmlformats.org/drawingml/2006/chart");
-            output.WriteNamespaceDeclarationUnchecked("pzip", "urn:cleverage:xmlns:post-processings:zip");
+            output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
             output.WriteNamespaceDeclarationUnchecked("number", "urn:oasis:names:tc:opendocument:xmlns:datastyle:1.0");
             output.WriteNamespaceDeclarationUnchecked("draw", "urn:oasis:names:tc:opendocument:xmlns:drawing:1.0");
             output.WriteNamespaceDeclarationUnchecked("chart", "urn:oasis:names:tc:opendocument:xmlns:chart:1.0");
@@ -95,7 +95,7 @@ public static partial class SpreadsheetConverter2Oox {
         else
         {
             output.WriteStartElement("c", "numFmt", "http://schemas.openxmlformats.org/drawingml/2006/chart");
-            output.WriteNamespaceDeclarationUnchecked("pzip", "urn:cleverage:xmlns:post-processings:zip");
+            output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
             output.WriteNamespaceDeclarationUnchecked("number", "urn:oasis:names:tc:opendocument:xmlns:datastyle:1.0");
             output.WriteNamespaceDeclarationUnchecked("draw", "urn:oasis:names:tc:opendocument:xmlns:drawing:1.0");
             output.WriteNamespaceDeclarationUnchecked("chart", "urn:oasis:names:tc:opendocument:xmlns:chart:1.0");
@@ -424,7 +424,7 @@ public static partial class SpreadsheetConverter2Oox {
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("", "comment", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
-        output.WriteNamespaceDeclarationUnchecked("pzip", "urn:cleverage:xmlns:post-processings:zip");
+        output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
         output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
         output.WriteNamespaceDeclarationUnchecked("draw", "urn:oasis:names:tc:opendocument:xmlns:drawing:1.0");
         output.WriteNamespaceDeclarationUnchecked("v", "urn:schemas-microsoft-com:vml");
@@ -432,18 +432,10 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteNamespaceDeclarationUnchecked("x", "urn:schemas-microsoft-com:office:excel");
         output.WriteNamespaceDeclarationUnchecked("dc", "http://purl.org/dc/elements/1.1/");
         output.WriteStartAttributeUnchecked("authorId");
-        output.WriteStringUnchecked("0");
+        output.WriteStringUnchecked(XsltConvert.ToString(CommentAuthorId(runtime, contextNode)));
         output.WriteEndAttributeUnchecked();
-        output.WriteStartAttributeUnchecked("noteId");
-        XmlQueryOutput output2 = output;
-        int num = 0;
-        XPathPrecedingDocOrderIterator iterator = new XPathPrecedingDocOrderIterator();
-        iterator.Create(contextNode, runtime.GetNameFilter(0x1d));
-        while (iterator.MoveNext())
-        {
-            num++;
-        }
-        output2.WriteStringUnchecked(XsltConvert.ToString((double) (((double) num) + 1.0)));
+        output.WriteStartAttributeUnchecked("ref");
+        WriteCellReference(runtime, contextNode);
         output.WriteEndAttributeUnchecked();
         output.WriteStartElement("", "text", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
         WriteCommentText(runtime, contextNode);
