@@ -90,6 +90,18 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
+    /// Whether the sheetNum-th table has an office:annotation (and so a comments part and a VML drawing).
+    /// </summary>
+    private static bool SheetHasNotes(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, double sheetNum) {
+        System.Xml.Xsl.Runtime.DescendantIterator annotations = default(System.Xml.Xsl.Runtime.DescendantIterator);
+        System.Xml.XPath.XPathNavigator table = SheetTable(runtime, sheetNum);
+        if (table == null) {
+            return false;
+        }
+        annotations.Create(table, runtime.GetNameFilter(29), false);
+        return annotations.MoveNext();
+    }
+
     /// The dc:creator of each office:annotation in the table, once each, in document order; a note
     /// without one has the empty author. Its index in this list is the comment's authorId.
     /// </summary>

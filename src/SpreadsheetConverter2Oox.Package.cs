@@ -26,6 +26,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStartElement("", "Types", ContentTypesNamespace);
         WriteDefault(runtime, "rels", "application/vnd.openxmlformats-package.relationships+xml");
         WriteDefault(runtime, "xml", "application/xml");
+        WriteDefault(runtime, "vml", "application/vnd.openxmlformats-officedocument.vmlDrawing");
         WriteOverride(runtime, "/xl/workbook.xml", "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml");
         WriteOverride(runtime, "/xl/sharedStrings.xml", "application/vnd.openxmlformats-officedocument.spreadsheetml.sharedStrings+xml");
         WriteOverride(runtime, "/docProps/app.xml", "application/vnd.openxmlformats-officedocument.extended-properties+xml");
@@ -37,6 +38,9 @@ public static partial class SpreadsheetConverter2Oox {
         }
         for (double sheet = 1; sheet <= sheets; sheet++) {
             WriteOverride(runtime, string.Concat("/xl/worksheets/sheet", XsltConvert.ToString(sheet), ".xml"), "application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml");
+            if (SheetHasNotes(runtime, sheet)) {
+                WriteOverride(runtime, string.Concat("/xl/comments", XsltConvert.ToString(sheet), ".xml"), "application/vnd.openxmlformats-officedocument.spreadsheetml.comments+xml");
+            }
         }
         output.WriteEndElement();
         output.WriteEndElement();
@@ -88,6 +92,12 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
 
         qw(runtime);
+        for (double sheet = 1; sheet <= sheets; sheet++) {
+            if (SheetHasNotes(runtime, sheet)) {
+                at(runtime, sheet);
+                WriteVmlDrawingEntry(runtime, sheet);
+            }
+        }
         output.WriteEndElement();
     }
 

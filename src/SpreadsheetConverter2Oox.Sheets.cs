@@ -90,6 +90,8 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
         output.WriteEndElement();
+        WriteHyperlinks(runtime, table);
+        WriteLegacyDrawing(runtime, table);
         output.WriteEndElement();
         output.WriteEndElement();
         // The sheet's relationships: oe is told which kinds of parts the table has.
