@@ -9,11 +9,11 @@ public class CommentsTests
     static readonly XNamespace Rels = "http://schemas.openxmlformats.org/package/2006/relationships";
     static readonly XNamespace X = "urn:schemas-microsoft-com:office:excel";
 
-    // A1: note by a named author; C4 (after two repeated rows and two repeated cells): a note of two paragraphs.
+    // A1: note by a named author, with a span (rich text); C4 (after two repeated rows and two repeated cells): a note of two paragraphs.
     const string NotesSheet =
         "<table:table table:name='Sheet1'>" +
         "<table:table-row><table:table-cell office:value-type='string'><office:annotation><dc:creator>Alice Author</dc:creator>" +
-        "<dc:date>2024-01-02T00:00:00</dc:date><text:p>Note by Alice</text:p></office:annotation><text:p>first</text:p></table:table-cell></table:table-row>" +
+        "<dc:date>2024-01-02T00:00:00</dc:date><text:p>Note by <text:span text:style-name='T1'>Alice</text:span></text:p></office:annotation><text:p>first</text:p></table:table-cell></table:table-row>" +
         "<table:table-row table:number-rows-repeated='2'><table:table-cell/></table:table-row>" +
         "<table:table-row><table:table-cell table:number-columns-repeated='2'/><table:table-cell office:value-type='string'>" +
         "<office:annotation office:display='true'><text:p>Line one</text:p><text:p>Line two</text:p></office:annotation><text:p>second</text:p></table:table-cell></table:table-row>" +
@@ -27,7 +27,7 @@ public class CommentsTests
     [Fact]
     public void NotesBecomeCommentsWithTheirCellAuthorAndText()
     {
-        var xlsx = Ods.Convert(Ods.Content(NotesSheet));
+        var xlsx = Ods.Convert(Ods.Content(NotesSheet, "<style:style style:name='T1' style:family='text'><style:text-properties fo:font-weight='bold'/></style:style>"));
         var comments = xlsx.Xml("xl/comments1.xml").Root;
         Assert.Equal(new[] { "Alice Author", "" }, comments.Element(Ods.Main + "authors").Elements().Select(a => a.Value));
         var list = comments.Descendants(Ods.Main + "comment").ToList();
@@ -35,6 +35,8 @@ public class CommentsTests
         Assert.Equal(new[] { "0", "1" }, list.Select(c => (string)c.Attribute("authorId")));
         Assert.Null(list[0].Attribute("noteId"));
         Assert.Equal("Note by Alice", list[0].Element(Ods.Main + "text").Value);
+        Assert.NotEmpty(list[0].Element(Ods.Main + "text").Elements(Ods.Main + "r"));
+        Assert.Single(list[1].Element(Ods.Main + "text").Elements(Ods.Main + "t"));
         Assert.Contains("Line one", list[1].Value);
         Assert.Contains("Line two", list[1].Value);
         var rels = xlsx.Xml("xl/worksheets/_rels/sheet1.xml.rels").Root.Elements(Rels + "Relationship");
