@@ -405,4 +405,65 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndAttributeUnchecked();
         output.WriteEndElement();
     }
+
+    /// <summary>
+    /// The relationships of the VML drawing of a sheet: each picture of the header and footer of the
+    /// sheet's page layout (the style:background-image of its header and footer properties) is an image
+    /// relationship, its file copied into xl/media. Ids are picturePosition followed by the picture's number.
+    /// </summary>
+    private static void oh(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator picturePosition, System.Xml.XPath.XPathNavigator sheetNum) {
+        const string StylesheetUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/part_relationships.xsl";
+        System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        System.Xml.XPath.XPathNavigator attribute = null;
+        output.WriteStartElement("", "Relationships", "http://schemas.openxmlformats.org/package/2006/relationships");
+        output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+        System.Xml.XPath.XPathNavigator table = SheetTable(runtime, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(sheetNum.Value));
+        System.Xml.XPath.XPathNavigator styles = runtime.ExternalContext.GetDataSource("styles.xml", StylesheetUri);
+        attribute = table == null ? null : SyncToNavigator(attribute, table);
+        if (styles != null && attribute != null && attribute.MoveToAttribute(runtime.GetAtomizedName(34), runtime.GetAtomizedName(10))) {
+            int pictures = 0;
+            foreach (System.Xml.XPath.XPathNavigator tableStyle in ebKeyMatch_ActiveXData(runtime, table, attribute.Value)) {
+                string masterPageName = GetAttributeValue(runtime, tableStyle, 81, 6) ?? "";
+                System.Xml.Xsl.Runtime.DescendantIterator masterPages = default(System.Xml.Xsl.Runtime.DescendantIterator);
+                masterPages.Create(styles, runtime.GetNameFilter(56), false);
+                while (masterPages.MoveNext()) {
+                    if (!string.Equals(GetAttributeValue(runtime, masterPages.Current, 12, 6), masterPageName)) {
+                        continue;
+                    }
+                    foreach (System.Xml.XPath.XPathNavigator layout in ao(runtime, styles, GetAttributeValue(runtime, masterPages.Current, 82, 6) ?? "")) {
+                        System.Xml.Xsl.Runtime.DescendantIterator images = default(System.Xml.Xsl.Runtime.DescendantIterator);
+                        images.Create(layout, runtime.GetNameFilter(57), false);
+                        while (images.MoveNext()) {
+                            string href = GetAttributeValue(runtime, images.Current, 43, 44);
+                            if (href == null) {
+                                continue;
+                            }
+                            pictures++;
+                            string target = string.Concat(runtime.GenerateId(images.Current), System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(href, "/"));
+                            output.WriteStartElement("pzip", "copy", "urn:lanlebex:xmlns:post-processings:zip");
+                            output.WriteStartAttributeUnchecked("pzip", "source", "urn:lanlebex:xmlns:post-processings:zip");
+                            output.WriteStringUnchecked(href);
+                            output.WriteEndAttributeUnchecked();
+                            output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
+                            output.WriteStringUnchecked(string.Concat("xl/media/", target));
+                            output.WriteEndAttributeUnchecked();
+                            output.WriteEndElement();
+                            output.WriteStartElement("", "Relationship", "http://schemas.openxmlformats.org/package/2006/relationships");
+                            output.WriteStartAttributeUnchecked("Id");
+                            output.WriteStringUnchecked(string.Concat(picturePosition.Value, System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(pictures))));
+                            output.WriteEndAttributeUnchecked();
+                            output.WriteStartAttributeUnchecked("Type");
+                            output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/image");
+                            output.WriteEndAttributeUnchecked();
+                            output.WriteStartAttributeUnchecked("Target");
+                            output.WriteStringUnchecked(string.Concat("../media/", target));
+                            output.WriteEndAttributeUnchecked();
+                            output.WriteEndElement();
+                        }
+                    }
+                }
+            }
+        }
+        output.WriteEndElement();
+    }
 }

@@ -88,9 +88,9 @@ public static partial class SpreadsheetConverter2Oox
         9, 103, 101, 110, 101, 114, 97, 116, 111, 114, // 78 generator
         23, 110, 117, 109, 98, 101, 114, 45, 99, 111, 108, 117, 109, 110, 115, 45, 114, 101, 112, 101, 97, 116, 101, 100, // 79 number-columns-repeated
         0, // 80 
-        0, // 81 
-        0, // 82 
-        0, // 83 
+        16, 109, 97, 115, 116, 101, 114, 45, 112, 97, 103, 101, 45, 110, 97, 109, 101, // 81 master-page-name
+        16, 112, 97, 103, 101, 45, 108, 97, 121, 111, 117, 116, 45, 110, 97, 109, 101, // 82 page-layout-name
+        16, 98, 97, 99, 107, 103, 114, 111, 117, 110, 100, 45, 105, 109, 97, 103, 101, // 83 background-image
         0, // 84 
         0, // 85 
         0, // 86 
@@ -160,7 +160,7 @@ public static partial class SpreadsheetConverter2Oox
         10, 118, 105, 115, 105, 98, 105, 108, 105, 116, 121, // 150 visibility
         10, 114, 111, 119, 45, 104, 101, 105, 103, 104, 116, // 151 row-height
         20, 116, 97, 98, 108, 101, 45, 114, 111, 119, 45, 112, 114, 111, 112, 101, 114, 116, 105, 101, 115, // 152 table-row-properties
-        0, // 153 
+        22, 117, 115, 101, 45, 111, 112, 116, 105, 109, 97, 108, 45, 114, 111, 119, 45, 104, 101, 105, 103, 104, 116, // 153 use-optimal-row-height
         10, 118, 97, 108, 117, 101, 45, 116, 121, 112, 101, // 154 value-type
         0, // 155 
         15, 100, 111, 99, 117, 109, 101, 110, 116, 45, 115, 116, 121, 108, 101, 115, // 156 document-styles
@@ -214,7 +214,7 @@ public static partial class SpreadsheetConverter2Oox
         11, 119, 114, 97, 112, 45, 111, 112, 116, 105, 111, 110, // 204 wrap-option
         12, 100, 105, 115, 112, 108, 97, 121, 45, 110, 97, 109, 101, // 205 display-name
         19, 116, 101, 120, 116, 45, 117, 110, 100, 101, 114, 108, 105, 110, 101, 45, 116, 121, 112, 101, // 206 text-underline-type
-        0, // 207 
+        13, 100, 101, 102, 97, 117, 108, 116, 45, 115, 116, 121, 108, 101, // 207 default-style
         0, // 208 
         0, // 209 
         0, // 210 
@@ -473,8 +473,8 @@ public static partial class SpreadsheetConverter2Oox
         0, 1, // filter 53: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         0, 1, // filter 54: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         51, 10, // filter 55: shapes {urn:oasis:names:tc:opendocument:xmlns:table:1.0}
-        0, 1, // filter 56: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
-        0, 1, // filter 57: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
+        122, 6, // filter 56: master-page {urn:oasis:names:tc:opendocument:xmlns:style:1.0}
+        83, 6, // filter 57: background-image {urn:oasis:names:tc:opendocument:xmlns:style:1.0}
         0, 1, // filter 58: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         0, 1, // filter 59: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         0, 1, // filter 60: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
