@@ -26,7 +26,7 @@ public static partial class SpreadsheetConverter2Oox {
         System.Xml.Xsl.Runtime.FollowingSiblingIterator fsi_8 = new System.Xml.Xsl.Runtime.FollowingSiblingIterator();
         System.Xml.Xsl.Runtime.FollowingSiblingIterator fsi_9 = new System.Xml.Xsl.Runtime.FollowingSiblingIterator();
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
-        output.WriteStartElement("", @"Relationship", @"http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+        output.WriteStartElement("", @"Relationship", @"http://schemas.openxmlformats.org/package/2006/relationships");
         output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
         output.WriteNamespaceDeclarationUnchecked("table", "urn:oasis:names:tc:opendocument:xmlns:table:1.0");
         output.WriteStartAttributeUnchecked("Id");
@@ -65,13 +65,14 @@ public static partial class SpreadsheetConverter2Oox {
                 }
                 string prefixLocalName_3 = fsi_8.Current.Prefix;
                 string prefixLocalName_4 = fsi_8.Current.LocalName;
-                if (string.Equals((prefixLocalName_3.Length != 0) ? (prefixLocalName_3 + @":" + prefixLocalName_4) : prefixLocalName_4, @"table:deletion")) {
+                if (string.Equals((prefixLocalName_3.Length != 0) ? (prefixLocalName_3 + @":" + prefixLocalName_4) : prefixLocalName_4, @"table:deletion") || string.Equals((prefixLocalName_3.Length != 0) ? (prefixLocalName_3 + @":" + prefixLocalName_4) : prefixLocalName_4, @"table:insertion") || string.Equals((prefixLocalName_3.Length != 0) ? (prefixLocalName_3 + @":" + prefixLocalName_4) : prefixLocalName_4, @"table:movement")) {
                     firstIsChange = true;
                     break;
                 }
             }
         }
-        // Nothing more is written unless the first sibling is a cell content change or a deletion.
+        // Nothing more is written unless the first sibling is a cell content change, deletion,
+        // insertion or movement.
         if (!firstIsChange) {
             return;
         }
@@ -93,14 +94,14 @@ public static partial class SpreadsheetConverter2Oox {
                     if (!string.Equals((prefixLocalName_7.Length != 0) ? (prefixLocalName_7 + @":" + prefixLocalName_8) : prefixLocalName_8, @"table:deletion")) {
                         string prefixLocalName_9 = fsi_9.Current.Prefix;
                         string prefixLocalName_10 = fsi_9.Current.LocalName;
-                        if (!string.Equals((prefixLocalName_9.Length != 0) ? (prefixLocalName_9 + @":" + prefixLocalName_10) : prefixLocalName_10, @"table:movement")) {
+                        if (!string.Equals((prefixLocalName_9.Length != 0) ? (prefixLocalName_9 + @":" + prefixLocalName_10) : prefixLocalName_10, @"table:movement") && !string.Equals((prefixLocalName_9.Length != 0) ? (prefixLocalName_9 + @":" + prefixLocalName_10) : prefixLocalName_10, @"table:insertion")) {
                             continue;
                         }
                     }
                 }
-                // Reached only when the first sibling is named as a cell content change, deletion
-                // or movement; any other name continues, and the loop then ends at the next
-                // sibling.
+                // Reached only when the first sibling is named as a cell content change, deletion,
+                // movement or insertion; any other name continues, and the loop then ends at the
+                // next sibling.
                 ve(runtime, fsi_9.Current);
             }
         }

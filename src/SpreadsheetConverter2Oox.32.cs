@@ -247,7 +247,7 @@ public static partial class SpreadsheetConverter2Oox {
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
-                    && runtime.IsQNameEqual(_arg0, 397, 10)) {
+                    && (runtime.IsQNameEqual(_arg0, 397, 10) || runtime.IsQNameEqual(_arg0, 398, 10))) {
             oc(runtime, _arg0);
             return;
         }

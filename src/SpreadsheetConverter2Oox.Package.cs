@@ -42,6 +42,7 @@ public static partial class SpreadsheetConverter2Oox {
                 WriteOverride(runtime, string.Concat("/xl/comments", XsltConvert.ToString(sheet), ".xml"), "application/vnd.openxmlformats-officedocument.spreadsheetml.comments+xml");
             }
         }
+        WriteRevisionOverrides(runtime);
         output.WriteEndElement();
         output.WriteEndElement();
 
@@ -84,6 +85,7 @@ public static partial class SpreadsheetConverter2Oox {
             WriteRelationship(runtime, string.Concat("rId", XsltConvert.ToString(sheet)), DocumentRelationshipsNamespace + "/worksheet", string.Concat("worksheets/sheet", XsltConvert.ToString(sheet), ".xml"));
         }
         WriteRelationship(runtime, "rIdSharedStrings", DocumentRelationshipsNamespace + "/sharedStrings", "sharedStrings.xml");
+        WriteRevisionHeadersRelationship(runtime);
         output.WriteEndElement();
         output.WriteEndElement();
 
@@ -98,6 +100,7 @@ public static partial class SpreadsheetConverter2Oox {
                 WriteVmlDrawingEntry(runtime, sheet);
             }
         }
+        WriteRevisionParts(runtime);
         output.WriteEndElement();
     }
 

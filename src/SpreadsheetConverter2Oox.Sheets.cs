@@ -90,6 +90,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
         output.WriteEndElement();
+        WriteScenarios(runtime, table);
         WriteHyperlinks(runtime, table);
         WriteLegacyDrawing(runtime, table);
         output.WriteEndElement();
