@@ -457,7 +457,7 @@ public static partial class SpreadsheetConverter2Oox
         0, 1, // filter 37: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         0, 1, // filter 38: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         246, 1, 54, // filter 39: fill-image {urn:oasis:names:tc:opendocument:xmlns:drawing:1.0}
-        0, 1, // filter 40: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
+        212, 1, 6, // filter 40: graphic-properties {urn:oasis:names:tc:opendocument:xmlns:style:1.0}
         109, 10, // filter 41: sort-by {urn:oasis:names:tc:opendocument:xmlns:table:1.0}
         0, 1, // filter 42: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         55, 42, // filter 43: p {urn:oasis:names:tc:opendocument:xmlns:text:1.0}
