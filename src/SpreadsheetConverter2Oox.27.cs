@@ -301,31 +301,31 @@ public static partial class SpreadsheetConverter2Oox {
                                 : 25)
                             : 26))) {
             case 18:
-                hx(_rt, _node);
+                WriteYear(_rt, _node);
                 break;
             case 19:
-                hy(_rt, _node);
+                WriteMonth(_rt, _node);
                 break;
             case 20:
-                hz(_rt, _node);
+                WriteDayOfWeek(_rt, _node);
                 break;
             case 21:
-                ia(_rt, _node);
+                WriteDay(_rt, _node);
                 break;
             case 22:
-                ib(_rt, _node);
+                WriteHours(_rt, _node);
                 break;
             case 23:
-                ic(_rt, _node);
+                WriteMinutes(_rt, _node);
                 break;
             case 24:
-                id(_rt);
+                WriteAmPm(_rt);
                 break;
             case 25:
-                ie(_rt, _node);
+                WriteSeconds(_rt, _node);
                 break;
             case 26:
-                ig(_rt, _node);
+                WriteDateText(_rt, _node);
                 break;
             default:
                 if ((((1 << (int)_node.NodeType) & 508) == 0)) {

@@ -157,11 +157,11 @@ public static partial class SpreadsheetConverter2Oox {
                 return;
             case 4:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
-                iz(runtime, contextNode, firstNodes);
+                WriteDateStyleNumFmt(runtime, contextNode, firstNodes);
                 return;
             case 5:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
-                ja(runtime, contextNode, firstNodes);
+                WriteTimeStyleNumFmt(runtime, contextNode, firstNodes);
                 return;
             default:
                 if (contextNode.NodeType == System.Xml.XPath.XPathNodeType.Root || contextNode.NodeType == System.Xml.XPath.XPathNodeType.Element) {

@@ -49,13 +49,13 @@ public static partial class SpreadsheetConverter2Oox {
             case 4: {
                 XmlQueryNodeSequence nodeset004 = null;
                 nodeset004 = XmlQueryNodeSequence.CreateOrReuse(nodeset004, navigator001);
-                iz(runtime, node, nodeset004);
+                WriteDateStyleNumFmt(runtime, node, nodeset004);
                 return;
             }
             case 5: {
                 XmlQueryNodeSequence nodeset005 = null;
                 nodeset005 = XmlQueryNodeSequence.CreateOrReuse(nodeset005, navigator001);
-                ja(runtime, node, nodeset005);
+                WriteTimeStyleNumFmt(runtime, node, nodeset005);
                 return;
             }
             default: {
@@ -119,13 +119,13 @@ public static partial class SpreadsheetConverter2Oox {
             case 4: {
                 XmlQueryNodeSequence nodeset008 = null;
                 nodeset008 = XmlQueryNodeSequence.CreateOrReuse(nodeset008, navigator001);
-                iz(runtime, node, nodeset008);
+                WriteDateStyleNumFmt(runtime, node, nodeset008);
                 return;
             }
             case 5: {
                 XmlQueryNodeSequence nodeset009 = null;
                 nodeset009 = XmlQueryNodeSequence.CreateOrReuse(nodeset009, navigator001);
-                ja(runtime, node, nodeset009);
+                WriteTimeStyleNumFmt(runtime, node, nodeset009);
                 return;
             }
             default: {

@@ -36,6 +36,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (custom) {
             WriteOverride(runtime, "/docProps/custom.xml", "application/vnd.openxmlformats-officedocument.custom-properties+xml");
         }
+        WriteOverride(runtime, "/xl/styles.xml", "application/vnd.openxmlformats-officedocument.spreadsheetml.styles+xml");
         for (double sheet = 1; sheet <= sheets; sheet++) {
             WriteOverride(runtime, string.Concat("/xl/worksheets/sheet", XsltConvert.ToString(sheet), ".xml"), "application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml");
             if (SheetHasNotes(runtime, sheet)) {
@@ -86,11 +87,16 @@ public static partial class SpreadsheetConverter2Oox {
         }
         WriteRelationship(runtime, "rIdSharedStrings", DocumentRelationshipsNamespace + "/sharedStrings", "sharedStrings.xml");
         WriteRevisionHeadersRelationship(runtime);
+        WriteRelationship(runtime, "rIdStyles", DocumentRelationshipsNamespace + "/styles", "styles.xml");
         output.WriteEndElement();
         output.WriteEndElement();
 
         StartEntry(runtime, "xl/sharedStrings.xml");
         WriteSharedStringTable(runtime);
+        output.WriteEndElement();
+
+        StartEntry(runtime, "xl/styles.xml");
+        WriteStyleSheet(runtime);
         output.WriteEndElement();
 
         qw(runtime);

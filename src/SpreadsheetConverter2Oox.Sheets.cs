@@ -224,6 +224,12 @@ public static partial class SpreadsheetConverter2Oox {
                     output.WriteStringUnchecked("s");
                     output.WriteEndAttributeUnchecked();
                 }
+                string styleIndex = CellStyleIndex(runtime, cell, column, multilines, cellFormats);
+                if (styleIndex != null) {
+                    output.WriteStartAttributeUnchecked("s");
+                    output.WriteStringUnchecked(styleIndex);
+                    output.WriteEndAttributeUnchecked();
+                }
                 output.WriteStartElement("", "v", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
                 output.WriteString(value);
                 output.WriteEndElement();

@@ -81,7 +81,7 @@ public static partial class SpreadsheetConverter2Oox
 				}
 			}
 		}
-		System.Xml.XPath.XPathNavigator contentCount = runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(contentStyleCount)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl");
+		System.Xml.XPath.XPathNavigator contentCount = runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(contentStyleCount) + 1.0 /* font 0: the default font */), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl");
 
 		int stylesStyleCount = 0;
 		System.Xml.XPath.XPathNavigator dataSource3 = runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl");

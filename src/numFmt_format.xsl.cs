@@ -40,7 +40,7 @@ public static partial class SpreadsheetConverter2Oox {
                     output.WriteNamespaceDeclaration("v", "urn:schemas-microsoft-com:vml");
                     output.WriteNamespaceDeclaration("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
                     output.WriteNamespaceDeclaration("fo", "urn:oasis:names:tc:opendocument:xmlns:xsl-fo-compatible:1.0");
-                    WriteFormatCode(runtime, contextNode, list4 = XmlQueryItemSequence.CreateOrReuse(list4, (XPathItem) XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+                    ik(runtime, contextNode, list4 = XmlQueryItemSequence.CreateOrReuse(list4, (XPathItem) XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
                     output.WriteEndElement();
                     return;
                 }
@@ -60,7 +60,7 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
                 output.WriteNamespaceDeclarationUnchecked("fo", "urn:oasis:names:tc:opendocument:xmlns:xsl-fo-compatible:1.0");
                 output.WriteStartAttributeUnchecked("formatCode");
-                WriteFormatCode(runtime, contextNode, list = XmlQueryItemSequence.CreateOrReuse(list, (XPathItem) XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+                ik(runtime, contextNode, list = XmlQueryItemSequence.CreateOrReuse(list, (XPathItem) XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
                 output.WriteEndAttributeUnchecked();
                 output.WriteEndElement();
                 return;
@@ -129,7 +129,7 @@ public static partial class SpreadsheetConverter2Oox {
         iterator.Create(contextNode);
         while (iterator.MoveNext())
         {
-            WriteDateStylePart(runtime, iterator.Current);
+            tw(runtime, iterator.Current);
         }
         output.WriteStringUnchecked(";@");
         output.WriteEndAttributeUnchecked();
@@ -148,7 +148,7 @@ public static partial class SpreadsheetConverter2Oox {
                 {
                     if (num == 1)
                     {
-                        WriteFollowingDateStyle(runtime, iterator3.Current, runtime.TextRtfConstruction(XsltConvert.ToString((double) (XsltConvert.ToDouble(numId) + 1.0)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
+                        tz(runtime, iterator3.Current, runtime.TextRtfConstruction(XsltConvert.ToString((double) (XsltConvert.ToDouble(numId) + 1.0)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
                     }
                     continue;
                 }
@@ -170,7 +170,7 @@ public static partial class SpreadsheetConverter2Oox {
         iterator.Create(contextNode);
         while (iterator.MoveNext())
         {
-            WriteDateStylePart(runtime, iterator.Current);
+            tw(runtime, iterator.Current);
         }
         output.WriteStringUnchecked(";@");
         output.WriteEndAttributeUnchecked();
@@ -189,7 +189,7 @@ public static partial class SpreadsheetConverter2Oox {
                 {
                     if (num == 1)
                     {
-                        WriteFollowingDateStyle(runtime, iterator3.Current, runtime.TextRtfConstruction(XsltConvert.ToString((double) (XsltConvert.ToDouble(numId) + 1.0)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
+                        tz(runtime, iterator3.Current, runtime.TextRtfConstruction(XsltConvert.ToString((double) (XsltConvert.ToDouble(numId) + 1.0)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
                     }
                     continue;
                 }
@@ -401,7 +401,7 @@ public static partial class SpreadsheetConverter2Oox {
                 XPathNavigator navigator4 = null;
                 navigator4 = SyncToNavigator(navigator4, contextNode);
                 string digit = (navigator4.MoveToAttribute(runtime.GetAtomizedName(314), runtime.GetAtomizedName(28)) && string.Equals(navigator4.Value, "")) ? "#" : "0";
-                WriteDecimalPart(runtime, separator, decimalPlaces, runtime.TextRtfConstruction(digit, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
+                RepeatDecimalReplacement(runtime, separator, decimalPlaces, runtime.TextRtfConstruction(digit, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
             }
         }
     }
