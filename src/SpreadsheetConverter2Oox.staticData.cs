@@ -447,7 +447,7 @@ public static partial class SpreadsheetConverter2Oox
         45, 6, // filter 27: page-layout {urn:oasis:names:tc:opendocument:xmlns:style:1.0}
         46, 6, // filter 28: map {urn:oasis:names:tc:opendocument:xmlns:style:1.0}
         56, 1, // filter 29: annotation {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
-        0, 1, // filter 30: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
+        50, 10, // filter 30: cell-range-source {urn:oasis:names:tc:opendocument:xmlns:table:1.0}
         0, 1, // filter 31: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         58, 54, // filter 32: frame {urn:oasis:names:tc:opendocument:xmlns:drawing:1.0}
         0, 1, // filter 33: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
