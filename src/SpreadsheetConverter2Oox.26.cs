@@ -39,7 +39,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq0 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq0;
           doubleSeq0 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq0, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          ju(caseRuntime, caseNode, firstArg, doubleSeq0);
+          hv(caseRuntime, caseNode, firstArg, doubleSeq0);
         }
         break;
         case 1:
@@ -49,7 +49,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq1 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq1;
           doubleSeq1 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq1, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          jv(caseRuntime, caseNode, firstArg, doubleSeq1);
+          hv(caseRuntime, caseNode, firstArg, doubleSeq1);
         }
         break;
         case 2:
@@ -61,7 +61,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq2b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence secondArg = stringSeq2b;
           doubleSeq2 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq2, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          kf(caseRuntime, caseNode, firstArg, secondArg, doubleSeq2);
+          ih(caseRuntime, caseNode, firstArg, secondArg, doubleSeq2);
         }
         break;
         case 3:
@@ -74,7 +74,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq3b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq3b;
           doubleSeq3 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq3, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          kg(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq3);
+          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq3);
         }
         break;
         case 4:
@@ -87,7 +87,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq4b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq4b;
           doubleSeq4 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq4, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          kh(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq4);
+          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq4);
         }
         break;
         case 5:
@@ -95,7 +95,7 @@ public static partial class SpreadsheetConverter2Oox {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
           doubleSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq5, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          ki(caseRuntime, caseNode, doubleSeq5);
+          WriteChartNumberFormat(caseRuntime, caseNode, doubleSeq5);
         }
         break;
         case 6:
@@ -115,7 +115,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq7 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq7;
           doubleSeq7 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq7, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          hw(caseRuntime, caseNode, firstArg, doubleSeq7);
+          hv(caseRuntime, caseNode, firstArg, doubleSeq7);
         }
         break;
         case 8:
@@ -140,7 +140,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq9b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq9b;
           doubleSeq9 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq9, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          ii(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq9);
+          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq9);
         }
         break;
         case 10:
@@ -153,7 +153,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq10b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq10b;
           doubleSeq10 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq10, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          ij(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq10);
+          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq10);
         }
         break;
         case 11:
@@ -161,7 +161,7 @@ public static partial class SpreadsheetConverter2Oox {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
           doubleSeq11 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq11, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          iy(caseRuntime, caseNode, doubleSeq11);
+          WriteChartNumberFormat(caseRuntime, caseNode, doubleSeq11);
         }
         break;
         default:
@@ -219,7 +219,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq0a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq0a;
           stringSeq0b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          ju(caseRuntime, caseNode, firstArg, stringSeq0b);
+          hv(caseRuntime, caseNode, firstArg, stringSeq0b);
         }
         break;
         case 1:
@@ -229,7 +229,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq1a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq1a;
           stringSeq1b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          jv(caseRuntime, caseNode, firstArg, stringSeq1b);
+          hv(caseRuntime, caseNode, firstArg, stringSeq1b);
         }
         break;
         case 2:
@@ -241,7 +241,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq2b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence secondArg = stringSeq2b;
           stringSeq2c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          kf(caseRuntime, caseNode, firstArg, secondArg, stringSeq2c);
+          ih(caseRuntime, caseNode, firstArg, secondArg, stringSeq2c);
         }
         break;
         case 3:
@@ -254,7 +254,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq3b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq3b;
           stringSeq3c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          kg(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq3c);
+          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq3c);
         }
         break;
         case 4:
@@ -267,7 +267,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq4b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq4b;
           stringSeq4c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          kh(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq4c);
+          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq4c);
         }
         break;
         case 5:
@@ -275,7 +275,7 @@ public static partial class SpreadsheetConverter2Oox {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
           stringSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq5, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          ki(caseRuntime, caseNode, stringSeq5);
+          WriteChartNumberFormat(caseRuntime, caseNode, stringSeq5);
         }
         break;
         case 6:
@@ -295,7 +295,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq7a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq7a;
           stringSeq7b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          hw(caseRuntime, caseNode, firstArg, stringSeq7b);
+          hv(caseRuntime, caseNode, firstArg, stringSeq7b);
         }
         break;
         case 8:
@@ -320,7 +320,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq9b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq9b;
           stringSeq9c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          ii(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq9c);
+          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq9c);
         }
         break;
         case 10:
@@ -333,7 +333,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq10b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq10b;
           stringSeq10c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          ij(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq10c);
+          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq10c);
         }
         break;
         case 11:
@@ -341,7 +341,7 @@ public static partial class SpreadsheetConverter2Oox {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
           stringSeq11 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq11, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          iy(caseRuntime, caseNode, stringSeq11);
+          WriteChartNumberFormat(caseRuntime, caseNode, stringSeq11);
         }
         break;
         default:

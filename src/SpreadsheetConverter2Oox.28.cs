@@ -24,7 +24,7 @@ public static partial class SpreadsheetConverter2Oox {
             case 7:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                hw(runtime, contextNode, firstNodes, numberItems);
+                hv(runtime, contextNode, firstNodes, numberItems);
                 return;
             case 8:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
@@ -36,17 +36,17 @@ public static partial class SpreadsheetConverter2Oox {
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 secondNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(secondNodes, secondParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                ii(runtime, contextNode, firstNodes, "", secondNodes, numberItems);
+                WriteNumberFormat(runtime, contextNode, firstNodes, "", secondNodes, numberItems);
                 return;
             case 10:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 secondNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(secondNodes, secondParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                ij(runtime, contextNode, firstNodes, "", secondNodes, numberItems);
+                WriteNumberFormat(runtime, contextNode, firstNodes, "", secondNodes, numberItems);
                 return;
             case 11:
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                iy(runtime, contextNode, numberItems);
+                WriteChartNumberFormat(runtime, contextNode, numberItems);
                 return;
             default:
                 if (contextNode.NodeType == System.Xml.XPath.XPathNodeType.Root || contextNode.NodeType == System.Xml.XPath.XPathNodeType.Element) {
@@ -82,7 +82,7 @@ public static partial class SpreadsheetConverter2Oox {
             case 7:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                hw(runtime, contextNode, firstNodes, numberItems);
+                hv(runtime, contextNode, firstNodes, numberItems);
                 return;
             case 8:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
@@ -94,17 +94,17 @@ public static partial class SpreadsheetConverter2Oox {
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 textItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(textItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(textParam, 1, runtime));
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                ii(runtime, contextNode, firstNodes, "", textItems, numberItems);
+                WriteNumberFormat(runtime, contextNode, firstNodes, "", textItems, numberItems);
                 return;
             case 10:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 textItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(textItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(textParam, 1, runtime));
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                ij(runtime, contextNode, firstNodes, "", textItems, numberItems);
+                WriteNumberFormat(runtime, contextNode, firstNodes, "", textItems, numberItems);
                 return;
             case 11:
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                iy(runtime, contextNode, numberItems);
+                WriteChartNumberFormat(runtime, contextNode, numberItems);
                 return;
             default:
                 if (contextNode.NodeType == System.Xml.XPath.XPathNodeType.Root || contextNode.NodeType == System.Xml.XPath.XPathNodeType.Element) {

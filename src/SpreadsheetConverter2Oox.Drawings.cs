@@ -1,0 +1,419 @@
+using System.Collections.Generic;
+using System.Xml.XPath;
+using System.Xml.Xsl.Runtime;
+
+/*
+ * The drawing part of a sheet (xl/drawings/drawing{sheetNum}.xml, written by ay; av writes its
+ * relationships): one anchor per draw:frame of the sheet that holds an embedded chart object. The
+ * anchor offsets come from fy/fz (from: svg:x/svg:y) and ga/gb (to: table:end-x/end-y), which
+ * convert lengths with fm. Chart frames are numbered in document order over the whole content.xml:
+ * frame N goes to xl/charts/chart{N}.xml, with the relationship id rId{N} in its drawing part.
+ */
+public static partial class SpreadsheetConverter2Oox {
+    const string DrawingStylesheetUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/drawing.xsl";
+    const string SpreadsheetDrawingNamespace = "http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing";
+    const string DrawingMainNamespace = "http://schemas.openxmlformats.org/drawingml/2006/main";
+    const string ChartNamespace = "http://schemas.openxmlformats.org/drawingml/2006/chart";
+    const string OfficeRelationshipsNamespace = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+
+    /// <summary>Writes a length (svg:x, svg:y, table:end-x, table:end-y, svg:width …) in EMU: 914400 per inch.</summary>
+    private static void fm(XmlQueryRuntime runtime, IList<XPathNavigator> nodes) {
+        XmlQueryOutput output = runtime.Output;
+        string value = FirstNodeValue(runtime, nodes);
+        string result;
+        if (XsltFunctions.Contains(value, "cm")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "cm")) * 360000));
+        }
+        else if (XsltFunctions.Contains(value, "mm")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "mm")) * 36000));
+        }
+        else if (XsltFunctions.Contains(value, "in")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "in")) * 914400));
+        }
+        else if (XsltFunctions.Contains(value, "pt")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "pt")) * 12700));
+        }
+        else if (XsltFunctions.Contains(value, "pica")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "pica")) * 152400));
+        }
+        else if (XsltFunctions.Contains(value, "px")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "px")) * 9525));
+        }
+        else if (string.Equals(value, "")) {
+            result = "0";
+        }
+        else {
+            result = value;
+        }
+        output.WriteStringUnchecked(result);
+    }
+
+    /// <summary>Body of xl/drawings/drawing{n}.xml: the chart frames of table sheetNum of content.xml, in the sg mode.</summary>
+    private static void fs(XmlQueryRuntime runtime, XPathNavigator sheetNum) {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("xdr", "wsDr", SpreadsheetDrawingNamespace);
+        output.WriteNamespaceDeclaration("a", DrawingMainNamespace);
+        output.WriteNamespaceDeclaration("r", OfficeRelationshipsNamespace);
+        output.WriteNamespaceDeclaration("c", ChartNamespace);
+        XPathNavigator table = SheetTable(runtime, XsltConvert.ToDouble(sheetNum.Value));
+        if (table != null) {
+            IList<XPathNavigator> frames = ChartFrames(runtime, table);
+            XmlQueryItemSequence chartCount = XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.DoubleToAtomicValue(ChartFramesBefore(runtime, table), 2, runtime));
+            for (int position = 0; position < frames.Count; position++) {
+                sg(runtime, frames[position], XsltConvert.ToDouble(position + 1), chartCount, sheetNum);
+            }
+        }
+        output.WriteEndElement();
+    }
+
+    /// <summary>No-parameter dispatcher of the sg mode: draw:frame → db, otherwise the built-in rule.</summary>
+    private static void sf(XmlQueryRuntime runtime, XPathNavigator parameter0, double parameter1) {
+        XmlQueryOutput output = runtime.Output;
+        if (parameter0.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(parameter0, 58, 54)) {
+            db(runtime, parameter0, parameter1, XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+            return;
+        }
+        ContentIterator contentIter = default(ContentIterator);
+        if ((1 << (int)parameter0.NodeType & 508) == 0) {
+            int position = 0;
+            contentIter.Create(parameter0);
+            while (contentIter.MoveNext()) {
+                position = position + 1;
+                sf(runtime, contentIter.Current, XsltConvert.ToDouble(position));
+            }
+        }
+        else if ((1 << (int)parameter0.NodeType & 395) == 0) {
+            output.WriteString(parameter0.Value);
+        }
+    }
+
+    /// <summary>
+    /// One chart frame in the sg mode: a two-cell anchor (cell-anchored frame with table:end-cell-address)
+    /// or a one-cell anchor with the frame's size, holding the graphic frame of chart {chartCount + position}.
+    /// </summary>
+    private static void db(XmlQueryRuntime runtime, XPathNavigator frame, double position, IList<XPathItem> chartCount) {
+        XmlQueryOutput output = runtime.Output;
+        XPathNavigator cell = frame.Clone();
+        bool inCell = cell.MoveToParent() && (runtime.IsQNameEqual(cell, 33, 10) || runtime.IsQNameEqual(cell, 189, 10));
+        XPathNavigator endCell = frame.Clone();
+        bool twoCell = inCell && endCell.MoveToAttribute(runtime.GetAtomizedName(248), runtime.GetAtomizedName(10));
+        output.WriteStartElement("xdr", twoCell ? "twoCellAnchor" : "oneCellAnchor", SpreadsheetDrawingNamespace);
+        output.WriteStartElement("xdr", "from", SpreadsheetDrawingNamespace);
+        output.WriteStartElement("xdr", "col", SpreadsheetDrawingNamespace);
+        output.WriteString(XsltConvert.ToString(inCell ? CellColumnIndex(runtime, cell) : 0d));
+        output.WriteEndElement();
+        output.WriteStartElement("xdr", "colOff", SpreadsheetDrawingNamespace);
+        output.StartElementContentUnchecked();
+        fy(runtime, frame);
+        output.WriteEndElement();
+        output.WriteStartElement("xdr", "row", SpreadsheetDrawingNamespace);
+        output.WriteString(XsltConvert.ToString(inCell ? CellRowIndex(runtime, cell) : 0d));
+        output.WriteEndElement();
+        output.WriteStartElement("xdr", "rowOff", SpreadsheetDrawingNamespace);
+        output.StartElementContentUnchecked();
+        fz(runtime, frame);
+        output.WriteEndElement();
+        output.WriteEndElement();
+        if (twoCell) {
+            string endAddress = XsltFunctions.Translate(endCell.Value, "$", "");
+            while (XsltFunctions.Contains(endAddress, ".")) {
+                endAddress = XsltFunctions.SubstringAfter(endAddress, ".");
+            }
+            XmlQueryItemSequence endItems = XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.StringToAtomicValue(endAddress, 1, runtime));
+            runtime.StartRtfConstruction(DrawingStylesheetUri, out output);
+            mw(runtime, endItems, "");
+            XPathNavigator endColumn = runtime.EndRtfConstruction(out output);
+            runtime.StartRtfConstruction(DrawingStylesheetUri, out output);
+            mv(runtime, endItems);
+            XPathNavigator endRow = runtime.EndRtfConstruction(out output);
+            output.WriteStartElement("xdr", "to", SpreadsheetDrawingNamespace);
+            output.WriteStartElement("xdr", "col", SpreadsheetDrawingNamespace);
+            output.WriteString(XsltConvert.ToString(XsltConvert.ToDouble(endColumn.Value) - 1d));
+            output.WriteEndElement();
+            output.WriteStartElement("xdr", "colOff", SpreadsheetDrawingNamespace);
+            output.StartElementContentUnchecked();
+            ga(runtime, frame);
+            output.WriteEndElement();
+            output.WriteStartElement("xdr", "row", SpreadsheetDrawingNamespace);
+            output.WriteString(XsltConvert.ToString(XsltConvert.ToDouble(endRow.Value) - 1d));
+            output.WriteEndElement();
+            output.WriteStartElement("xdr", "rowOff", SpreadsheetDrawingNamespace);
+            output.StartElementContentUnchecked();
+            gb(runtime, frame);
+            output.WriteEndElement();
+            output.WriteEndElement();
+        }
+        else {
+            output.WriteStartElement("xdr", "ext", SpreadsheetDrawingNamespace);
+            output.WriteStartAttributeUnchecked("cx");
+            fm(runtime, FrameAttribute(frame, runtime.GetAtomizedName(254), runtime.GetAtomizedName(68)));
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("cy");
+            fm(runtime, FrameAttribute(frame, runtime.GetAtomizedName(71), runtime.GetAtomizedName(68)));
+            output.WriteEndAttributeUnchecked();
+            output.WriteEndElement();
+        }
+        string chartNumber = XsltConvert.ToString(XsltConvert.ToDouble(chartCount) + position);
+        output.WriteStartElement("xdr", "graphicFrame", SpreadsheetDrawingNamespace);
+        output.WriteStartAttributeUnchecked("macro");
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartElement("xdr", "nvGraphicFramePr", SpreadsheetDrawingNamespace);
+        output.WriteStartElement("xdr", "cNvPr", SpreadsheetDrawingNamespace);
+        output.WriteStartAttributeUnchecked("id");
+        output.WriteStringUnchecked(XsltConvert.ToString(position + 1d));
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartAttributeUnchecked("name");
+        XPathNavigator name = frame.Clone();
+        output.WriteString(name.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(54)) ? name.Value : string.Concat("Chart ", chartNumber));
+        output.WriteEndAttributeUnchecked();
+        output.WriteEndElement();
+        output.WriteStartElement("xdr", "cNvGraphicFramePr", SpreadsheetDrawingNamespace);
+        output.WriteEndElement();
+        output.WriteEndElement();
+        output.WriteStartElement("xdr", "xfrm", SpreadsheetDrawingNamespace);
+        output.WriteStartElement("a", "off", DrawingMainNamespace);
+        output.WriteStartAttributeUnchecked("x");
+        output.WriteStringUnchecked("0");
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartAttributeUnchecked("y");
+        output.WriteStringUnchecked("0");
+        output.WriteEndAttributeUnchecked();
+        output.WriteEndElement();
+        output.WriteStartElement("a", "ext", DrawingMainNamespace);
+        output.WriteStartAttributeUnchecked("cx");
+        output.WriteStringUnchecked("0");
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartAttributeUnchecked("cy");
+        output.WriteStringUnchecked("0");
+        output.WriteEndAttributeUnchecked();
+        output.WriteEndElement();
+        output.WriteEndElement();
+        output.WriteStartElement("a", "graphic", DrawingMainNamespace);
+        output.WriteStartElement("a", "graphicData", DrawingMainNamespace);
+        output.WriteStartAttributeUnchecked("uri");
+        output.WriteStringUnchecked(ChartNamespace);
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartElement("c", "chart", ChartNamespace);
+        output.WriteStartAttribute("r", "id", OfficeRelationshipsNamespace);
+        output.WriteString(string.Concat("rId", chartNumber));
+        output.WriteEndAttribute();
+        output.WriteEndElement();
+        output.WriteEndElement();
+        output.WriteEndElement();
+        output.WriteEndElement();
+        output.WriteStartElement("xdr", "clientData", SpreadsheetDrawingNamespace);
+        output.WriteEndElement();
+        output.WriteEndElement();
+    }
+
+    /// <summary>Body of xl/drawings/_rels/drawing{ndx}.xml.rels: rId{N} → ../charts/chart{N}.xml per chart frame of table sheetNum.</summary>
+    private static void og(XmlQueryRuntime runtime, XPathNavigator sheetNum, double ndx) {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("", "Relationships", "http://schemas.openxmlformats.org/package/2006/relationships");
+        XPathNavigator table = SheetTable(runtime, XsltConvert.ToDouble(sheetNum.Value));
+        if (table != null) {
+            double chartCount = ChartFramesBefore(runtime, table);
+            IList<XPathNavigator> frames = ChartFrames(runtime, table);
+            for (int position = 1; position <= frames.Count; position++) {
+                string chartNumber = XsltConvert.ToString(chartCount + position);
+                output.WriteStartElement("", "Relationship", "http://schemas.openxmlformats.org/package/2006/relationships");
+                output.WriteStartAttributeUnchecked("Id");
+                output.WriteStringUnchecked(string.Concat("rId", chartNumber));
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("Type");
+                output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/chart");
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("Target");
+                output.WriteStringUnchecked(string.Concat("../charts/chart", chartNumber, ".xml"));
+                output.WriteEndAttributeUnchecked();
+                output.WriteEndElement();
+            }
+        }
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// The package entries of the charts: per table with chart frames its drawing part (ay) and the
+    /// drawing's relationships (av), then per chart frame xl/charts/chart{N}.xml and its relationships (of).
+    /// </summary>
+    private static void WriteChartEntries(XmlQueryRuntime runtime) {
+        XmlQueryOutput output = runtime.Output;
+        XPathNavigator table = null;
+        for (double sheetNum = 1d; (table = SheetTable(runtime, sheetNum)) != null; sheetNum++) {
+            if (ChartFrames(runtime, table).Count == 0) {
+                continue;
+            }
+            XPathNavigator sheetNumber = runtime.TextRtfConstruction(XsltConvert.ToString(sheetNum), DrawingStylesheetUri);
+            ay(runtime, sheetNumber, sheetNum);
+            av(runtime, sheetNumber, sheetNum);
+        }
+        int chartNumber = 0;
+        for (double sheetNum = 1d; (table = SheetTable(runtime, sheetNum)) != null; sheetNum++) {
+            foreach (XPathNavigator frame in ChartFrames(runtime, table)) {
+                chartNumber++;
+                string folder = ChartFolder(runtime, frame);
+                XPathNavigator chartDirectory = runtime.TextRtfConstruction(folder, DrawingStylesheetUri);
+                output.WriteStartElement("pzip", "entry", "urn:lanlebex:xmlns:post-processings:zip");
+                output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
+                output.WriteStringUnchecked(string.Concat("xl/charts/chart", XsltConvert.ToString(XsltConvert.ToDouble(chartNumber)), ".xml"));
+                output.WriteEndAttributeUnchecked();
+                WriteChartSpace(runtime, chartDirectory);
+                output.WriteEndElement();
+                output.WriteStartElement("pzip", "entry", "urn:lanlebex:xmlns:post-processings:zip");
+                output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
+                output.WriteStringUnchecked(string.Concat("xl/charts/_rels/chart", XsltConvert.ToString(XsltConvert.ToDouble(chartNumber)), ".xml.rels"));
+                output.WriteEndAttributeUnchecked();
+                of(runtime, runtime.ExternalContext.GetDataSource(string.Concat(folder, "/content.xml"), DrawingStylesheetUri), chartDirectory);
+                output.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>[Content_Types].xml Override elements of the drawing and chart parts that WriteChartEntries writes.</summary>
+    private static void WriteChartContentTypes(XmlQueryRuntime runtime) {
+        XmlQueryOutput output = runtime.Output;
+        XPathNavigator table = null;
+        int chartNumber = 0;
+        for (double sheetNum = 1d; (table = SheetTable(runtime, sheetNum)) != null; sheetNum++) {
+            int charts = ChartFrames(runtime, table).Count;
+            if (charts == 0) {
+                continue;
+            }
+            WriteContentTypeOverride(output, string.Concat("/xl/drawings/drawing", XsltConvert.ToString(sheetNum), ".xml"), "application/vnd.openxmlformats-officedocument.drawing+xml");
+            for (int i = 0; i < charts; i++) {
+                chartNumber++;
+                WriteContentTypeOverride(output, string.Concat("/xl/charts/chart", XsltConvert.ToString(XsltConvert.ToDouble(chartNumber)), ".xml"), "application/vnd.openxmlformats-officedocument.drawingml.chart+xml");
+            }
+        }
+    }
+
+    private static void WriteContentTypeOverride(XmlQueryOutput output, string partName, string contentType) {
+        output.WriteStartElement("", "Override", "http://schemas.openxmlformats.org/package/2006/content-types");
+        output.WriteStartAttributeUnchecked("PartName");
+        output.WriteStringUnchecked(partName);
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartAttributeUnchecked("ContentType");
+        output.WriteStringUnchecked(contentType);
+        output.WriteEndAttributeUnchecked();
+        output.WriteEndElement();
+    }
+
+    /// <summary>The sheetNum-th table:table of content.xml (1-based), or null.</summary>
+    private static XPathNavigator SheetTable(XmlQueryRuntime runtime, double sheetNum) {
+        XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", DrawingStylesheetUri);
+        if (content == null) {
+            return null;
+        }
+        int position = 0;
+        ElementContentIterator documents = default(ElementContentIterator);
+        documents.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
+        while (documents.MoveNext()) {
+            ElementContentIterator bodies = default(ElementContentIterator);
+            bodies.Create(documents.Current, runtime.GetAtomizedName(48), runtime.GetAtomizedName(1));
+            while (bodies.MoveNext()) {
+                ElementContentIterator spreadsheets = default(ElementContentIterator);
+                spreadsheets.Create(bodies.Current, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
+                while (spreadsheets.MoveNext()) {
+                    ElementContentIterator tables = default(ElementContentIterator);
+                    tables.Create(spreadsheets.Current, runtime.GetAtomizedName(11), runtime.GetAtomizedName(10));
+                    while (tables.MoveNext()) {
+                        position++;
+                        if (XsltConvert.ToDouble(position) == sheetNum) {
+                            return tables.Current.Clone();
+                        }
+                    }
+                }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The draw:frame descendants of a table that hold a chart object, in document order.</summary>
+    private static IList<XPathNavigator> ChartFrames(XmlQueryRuntime runtime, XPathNavigator table) {
+        List<XPathNavigator> frames = new List<XPathNavigator>();
+        DescendantIterator descendants = default(DescendantIterator);
+        descendants.Create(table, runtime.GetNameFilter(32), false);
+        while (descendants.MoveNext()) {
+            if (ChartFolder(runtime, descendants.Current).Length != 0) {
+                frames.Add(descendants.Current.Clone());
+            }
+        }
+        return frames;
+    }
+
+    /// <summary>The number of chart frames in the tables before this one.</summary>
+    private static double ChartFramesBefore(XmlQueryRuntime runtime, XPathNavigator table) {
+        double count = 0d;
+        PrecedingSiblingIterator tables = default(PrecedingSiblingIterator);
+        tables.Create(table, runtime.GetNameFilter(3));
+        while (tables.MoveNext()) {
+            count += ChartFrames(runtime, tables.Current).Count;
+        }
+        return count;
+    }
+
+    /// <summary>
+    /// The object folder ("Object 1") of a draw:frame whose draw:object is a chart document
+    /// (its content.xml holds office:chart), otherwise "".
+    /// </summary>
+    private static string ChartFolder(XmlQueryRuntime runtime, XPathNavigator frame) {
+        ElementContentIterator objects = default(ElementContentIterator);
+        objects.Create(frame, runtime.GetAtomizedName(256), runtime.GetAtomizedName(54));
+        XPathNavigator href = null;
+        while (objects.MoveNext()) {
+            href = SyncToNavigator(href, objects.Current);
+            if (!href.MoveToAttribute(runtime.GetAtomizedName(43), runtime.GetAtomizedName(44))) {
+                continue;
+            }
+            string folder = XsltFunctions.StartsWith(href.Value, "./") ? XsltFunctions.SubstringAfter(href.Value, "./") : href.Value;
+            XPathNavigator chartContent = runtime.ExternalContext.GetDataSource(string.Concat(folder, "/content.xml"), DrawingStylesheetUri);
+            if (chartContent != null && ebKeyMatch_Col(runtime, chartContent, "").Count != 0) {
+                return folder;
+            }
+        }
+        return "";
+    }
+
+    /// <summary>0-based column of a table cell: the cells before it, with their table:number-columns-repeated.</summary>
+    private static double CellColumnIndex(XmlQueryRuntime runtime, XPathNavigator cell) {
+        double column = 0d;
+        XPathNavigator repeated = null;
+        PrecedingSiblingIterator cells = default(PrecedingSiblingIterator);
+        cells.Create(cell, runtime.GetTypeFilter(XPathNodeType.Element));
+        while (cells.MoveNext()) {
+            if (!runtime.IsQNameEqual(cells.Current, 33, 10) && !runtime.IsQNameEqual(cells.Current, 189, 10)) {
+                continue;
+            }
+            repeated = SyncToNavigator(repeated, cells.Current);
+            column += repeated.MoveToAttribute(runtime.GetAtomizedName(79), runtime.GetAtomizedName(10)) ? XsltConvert.ToDouble(repeated.Value) : 1d;
+        }
+        return column;
+    }
+
+    /// <summary>0-based row of a table cell: the table's rows before the cell's row, with their table:number-rows-repeated.</summary>
+    private static double CellRowIndex(XmlQueryRuntime runtime, XPathNavigator cell) {
+        XPathNavigator row = cell.Clone();
+        row.MoveToParent();
+        XPathNavigator table = row.Clone();
+        while (table.MoveToParent() && !runtime.IsQNameEqual(table, 11, 10)) {
+        }
+        double rowIndex = 0d;
+        XPathNavigator repeated = null;
+        DescendantIterator rows = default(DescendantIterator);
+        rows.Create(table, runtime.GetNameFilter(5), false);
+        while (rows.MoveNext() && !rows.Current.IsSamePosition(row)) {
+            repeated = SyncToNavigator(repeated, rows.Current);
+            rowIndex += repeated.MoveToAttribute(runtime.GetAtomizedName(77), runtime.GetAtomizedName(10)) ? XsltConvert.ToDouble(repeated.Value) : 1d;
+        }
+        return rowIndex;
+    }
+
+    private static IList<XPathNavigator> FrameAttribute(XPathNavigator frame, string localName, string namespaceUri) {
+        XmlQueryNodeSequence attributes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
+        XPathNavigator attribute = frame.Clone();
+        if (attribute.MoveToAttribute(localName, namespaceUri)) {
+            attributes.AddClone(attribute);
+        }
+        return attributes;
+    }
+}
