@@ -31,7 +31,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
         string chartClass = XsltFunctions.SubstringAfter(ChartAttribute(runtime, chart, 253, 8), "chart:");
         XPathNavigator plotArea = ChartChild(runtime, chart, 239);
-        XPathNavigator xAxis = null, yAxis = null;
+        XPathNavigator xAxis = null, yAxis = null, secondaryAxis = null;
         XPathNavigator axis = null;
         ElementContentIterator axes = default(ElementContentIterator);
         if (plotArea != null) {
@@ -41,6 +41,9 @@ public static partial class SpreadsheetConverter2Oox {
                 string dimension = axis.MoveToAttribute(runtime.GetAtomizedName(242), runtime.GetAtomizedName(8)) ? axis.Value : "";
                 if (string.Equals(dimension, "x") && xAxis == null) {
                     xAxis = axes.Current.Clone();
+                }
+                else if (string.Equals(dimension, "y") && string.Equals(ChartAttribute(runtime, axes.Current, 12, 8), "secondary-y")) {
+                    secondaryAxis = axes.Current.Clone();
                 }
                 else if (string.Equals(dimension, "y") && yAxis == null) {
                     yAxis = axes.Current.Clone();
@@ -148,7 +151,7 @@ public static partial class SpreadsheetConverter2Oox {
             WriteChartAxis(runtime, "valAx", yAxis, "2", "1", valuePosition, false, "false");
             if (secondary) {
                 WriteChartAxis(runtime, string.Equals(chartClass, "scatter") ? "valAx" : "catAx", xAxis, "3", "4", categoryPosition, true, reverseCategories.Value);
-                WriteChartAxis(runtime, "valAx", null, "4", "3", horizontal ? "t" : "r", false, "max");
+                WriteChartAxis(runtime, "valAx", secondaryAxis, "4", "3", horizontal ? "t" : "r", false, "max");
             }
         }
         XPathNavigator wall = plotArea != null ? ChartChild(runtime, plotArea, 257) : null;
@@ -424,7 +427,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
     }
 
-    /// <summary>c:catAx or c:valAx for an ODF chart:axis (null: a secondary axis without its own chart:axis).</summary>
+    /// <summary>c:catAx or c:valAx for an ODF chart:axis (null: an axis without its own chart:axis).</summary>
     private static void WriteChartAxis(XmlQueryRuntime runtime, string axisElement, XPathNavigator axis, string id, string crossId, string position, bool deleted, string orientationOrCrosses) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("c", axisElement, ChartNamespace);

@@ -279,23 +279,12 @@ public static partial class SpreadsheetConverter2Oox {
             if (charts == 0) {
                 continue;
             }
-            WriteContentTypeOverride(output, string.Concat("/xl/drawings/drawing", XsltConvert.ToString(sheetNum), ".xml"), "application/vnd.openxmlformats-officedocument.drawing+xml");
+            WriteOverride(runtime, string.Concat("/xl/drawings/drawing", XsltConvert.ToString(sheetNum), ".xml"), "application/vnd.openxmlformats-officedocument.drawing+xml");
             for (int i = 0; i < charts; i++) {
                 chartNumber++;
-                WriteContentTypeOverride(output, string.Concat("/xl/charts/chart", XsltConvert.ToString(XsltConvert.ToDouble(chartNumber)), ".xml"), "application/vnd.openxmlformats-officedocument.drawingml.chart+xml");
+                WriteOverride(runtime, string.Concat("/xl/charts/chart", XsltConvert.ToString(XsltConvert.ToDouble(chartNumber)), ".xml"), "application/vnd.openxmlformats-officedocument.drawingml.chart+xml");
             }
         }
-    }
-
-    private static void WriteContentTypeOverride(XmlQueryOutput output, string partName, string contentType) {
-        output.WriteStartElement("", "Override", "http://schemas.openxmlformats.org/package/2006/content-types");
-        output.WriteStartAttributeUnchecked("PartName");
-        output.WriteStringUnchecked(partName);
-        output.WriteEndAttributeUnchecked();
-        output.WriteStartAttributeUnchecked("ContentType");
-        output.WriteStringUnchecked(contentType);
-        output.WriteEndAttributeUnchecked();
-        output.WriteEndElement();
     }
 
     /// <summary>The sheetNum-th table:table of content.xml (1-based), or null.</summary>

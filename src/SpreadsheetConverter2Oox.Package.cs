@@ -44,6 +44,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
         WriteRevisionOverrides(runtime);
+        WriteChartContentTypes(runtime);
         output.WriteEndElement();
         output.WriteEndElement();
 
@@ -107,6 +108,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
         WriteRevisionParts(runtime);
+        WriteChartEntries(runtime);
         output.WriteEndElement();
     }
 

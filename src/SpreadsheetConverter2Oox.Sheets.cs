@@ -92,6 +92,14 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
         WriteScenarios(runtime, table);
         WriteHyperlinks(runtime, table);
+        string chart = ChartFrames(runtime, table).Count != 0 ? "true" : "";
+        if (chart.Length != 0) {
+            output.WriteStartElement("", "drawing", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+            output.WriteStartAttribute("r", "id", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
+            output.WriteString(string.Concat("d_rId", XsltConvert.ToString(sheet)));
+            output.WriteEndAttribute();
+            output.WriteEndElement();
+        }
         WriteLegacyDrawing(runtime, table);
         output.WriteEndElement();
         output.WriteEndElement();
@@ -111,7 +119,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStringUnchecked(string.Concat("xl/worksheets/_rels/sheet", XsltConvert.ToString(sheet), ".xml.rels"));
         output.WriteEndAttributeUnchecked();
         oe(runtime, table, sheet, runtime.TextRtfConstruction(comment, WorksheetsStylesheetUri), runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction(hyperlink, WorksheetsStylesheetUri),
-            runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction("true", WorksheetsStylesheetUri));
+            runtime.TextRtfConstruction(chart, WorksheetsStylesheetUri), runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction("true", WorksheetsStylesheetUri));
         output.WriteEndElement();
         nextTables.Create(table, runtime.GetNameFilter(3));
         if (nextTables.MoveNext()) {
