@@ -279,7 +279,6 @@ public static partial class SpreadsheetConverter2Oox {
             categoriesAddress = ChartAttribute(runtime, domain, 63, 10);
         }
         else {
-            DescendantIterator categories = default(DescendantIterator);
             XPathNavigator plotArea = series.Clone();
             plotArea.MoveToParent();
             ElementContentIterator axes = default(ElementContentIterator);

@@ -269,20 +269,49 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    /// <summary>[Content_Types].xml Override elements of the drawing and chart parts that WriteChartEntries writes.</summary>
+    /// <summary>
+    /// [Content_Types].xml elements of the parts that WriteChartEntries writes: an Override per drawing
+    /// and chart part, a Default per file extension of the bitmap fills that of copies into xl/media.
+    /// </summary>
     private static void WriteChartContentTypes(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator table = null;
         int chartNumber = 0;
+        HashSet<string> extensions = new HashSet<string>();
         for (double sheetNum = 1d; (table = SheetTable(runtime, sheetNum)) != null; sheetNum++) {
-            int charts = ChartFrames(runtime, table).Count;
-            if (charts == 0) {
+            IList<XPathNavigator> frames = ChartFrames(runtime, table);
+            if (frames.Count == 0) {
                 continue;
             }
             WriteOverride(runtime, string.Concat("/xl/drawings/drawing", XsltConvert.ToString(sheetNum), ".xml"), "application/vnd.openxmlformats-officedocument.drawing+xml");
-            for (int i = 0; i < charts; i++) {
+            foreach (XPathNavigator frame in frames) {
                 chartNumber++;
                 WriteOverride(runtime, string.Concat("/xl/charts/chart", XsltConvert.ToString(XsltConvert.ToDouble(chartNumber)), ".xml"), "application/vnd.openxmlformats-officedocument.drawingml.chart+xml");
+                XPathNavigator chartDirectory = runtime.TextRtfConstruction(ChartFolder(runtime, frame), DrawingStylesheetUri);
+                XPathNavigator chartContent = runtime.ExternalContext.GetDataSource(string.Concat(chartDirectory.Value, "/content.xml"), DrawingStylesheetUri);
+                XPathNavigator stylesDocument = runtime.ExternalContext.GetDataSource(string.Concat(chartDirectory.Value, "/styles.xml"), DrawingStylesheetUri);
+                if (stylesDocument == null) {
+                    continue;
+                }
+                DescendantIterator properties = default(DescendantIterator);
+                properties.Create(chartContent, runtime.GetNameFilter(40), false);
+                while (properties.MoveNext()) {
+                    if (!string.Equals(ChartAttribute(runtime, properties.Current, 234, 54), "bitmap")) {
+                        continue;
+                    }
+                    DescendantIterator fillImages = default(DescendantIterator);
+                    fillImages.Create(stylesDocument, runtime.GetNameFilter(39), false);
+                    while (fillImages.MoveNext()) {
+                        string href = ChartAttribute(runtime, fillImages.Current, 43, 44);
+                        if (!string.Equals(ChartAttribute(runtime, fillImages.Current, 12, 54), ChartAttribute(runtime, properties.Current, 247, 54)) || href.LastIndexOf('.') < 0) {
+                            continue;
+                        }
+                        string extension = href.Substring(href.LastIndexOf('.') + 1).ToLowerInvariant();
+                        if (extensions.Add(extension)) {
+                            WriteDefault(runtime, extension, string.Concat("image/", string.Equals(extension, "jpg") ? "jpeg" : string.Equals(extension, "svg") ? "svg+xml" : extension));
+                        }
+                    }
+                }
             }
         }
     }
