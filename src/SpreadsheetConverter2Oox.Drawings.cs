@@ -316,36 +316,6 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    /// <summary>The sheetNum-th table:table of content.xml (1-based), or null.</summary>
-    private static XPathNavigator SheetTable(XmlQueryRuntime runtime, double sheetNum) {
-        XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", DrawingStylesheetUri);
-        if (content == null) {
-            return null;
-        }
-        int position = 0;
-        ElementContentIterator documents = default(ElementContentIterator);
-        documents.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
-        while (documents.MoveNext()) {
-            ElementContentIterator bodies = default(ElementContentIterator);
-            bodies.Create(documents.Current, runtime.GetAtomizedName(48), runtime.GetAtomizedName(1));
-            while (bodies.MoveNext()) {
-                ElementContentIterator spreadsheets = default(ElementContentIterator);
-                spreadsheets.Create(bodies.Current, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
-                while (spreadsheets.MoveNext()) {
-                    ElementContentIterator tables = default(ElementContentIterator);
-                    tables.Create(spreadsheets.Current, runtime.GetAtomizedName(11), runtime.GetAtomizedName(10));
-                    while (tables.MoveNext()) {
-                        position++;
-                        if (XsltConvert.ToDouble(position) == sheetNum) {
-                            return tables.Current.Clone();
-                        }
-                    }
-                }
-            }
-        }
-        return null;
-    }
-
     /// <summary>The draw:frame descendants of a table that hold a chart object, in document order.</summary>
     private static IList<XPathNavigator> ChartFrames(XmlQueryRuntime runtime, XPathNavigator table) {
         List<XPathNavigator> frames = new List<XPathNavigator>();
