@@ -143,6 +143,9 @@ public static class Program
     static void WritePart(XmlElement part, Stream stream)
     {
         XmlElement root = (XmlElement)part.CloneNode(true);
+        // The copies that a part's writer asks for are made by WritePackage; they are no content of the part.
+        foreach (XmlElement copy in new List<XmlElement>(Elements(root, ZipNs, "copy")))
+            copy.ParentNode.RemoveChild(copy);
         foreach (XmlElement limit in new List<XmlElement>(Elements(root, CellTextNs, "maxlength")))
         {
             Truncate(limit, CellTextLimit);
