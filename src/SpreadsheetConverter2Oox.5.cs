@@ -78,9 +78,9 @@ public static partial class SpreadsheetConverter2Oox {
 
                         bool leftRegionsHidden = true;
                         for (int i = 0; i < 2 && leftRegionsHidden; i++) {
-                            bool hidden = false;
+                            bool hidden = true;
                             regions.Create(masterPages.Current, runtime.GetAtomizedName(pageRegions[i]), runtime.GetAtomizedName(6));
-                            while (!hidden && regions.MoveNext()) {
+                            while (hidden && regions.MoveNext()) {
                                 display = SyncToNavigator(display, regions.Current);
                                 hidden = display.MoveToAttribute(runtime.GetAtomizedName(93), runtime.GetAtomizedName(6)) && string.Equals(display.Value, "false");
                             }
@@ -138,7 +138,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (documentStyles != null) {
             roots.Create(documentStyles, runtime.GetAtomizedName(156), runtime.GetAtomizedName(1));
             while (roots.MoveNext()) {
-                cf(runtime, roots.Current, masterPage);
+                WriteHeaderFooter(runtime, roots.Current, masterPage);
                 cg(runtime, roots.Current, masterPage);
             }
         }

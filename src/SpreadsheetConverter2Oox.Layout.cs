@@ -1,0 +1,461 @@
+/*
+ * Sheet layout: the header/footer text (cg, ch and its section templates ci…ck), the length
+ * conversion used by pageMargins (fh), the merge_cell.xsl row templates (me writes the mergeCell
+ * elements, mn counts them), the column template of the position-aware mode (em) and the
+ * filter-condition template of the default mode (bx).
+ */
+using System.Collections.Generic;
+using System.Xml.XPath;
+using System.Xml.Xsl.Runtime;
+
+public static partial class SpreadsheetConverter2Oox {
+
+    /// <summary>
+    /// The even-page twin of WriteHeaderFooter: style:header-left and style:footer-left of the
+    /// master page named masterPage, unless hidden by style:display="false", become evenHeader and
+    /// evenFooter.
+    /// </summary>
+    private static void cg(XmlQueryRuntime runtime, XPathNavigator it, XPathNavigator masterPage) {
+        XmlQueryOutput output = runtime.Output;
+        ElementContentIterator masterStyles = new ElementContentIterator();
+        ElementContentIterator masterPages = new ElementContentIterator();
+        ElementContentIterator sections = new ElementContentIterator();
+        XPathNavigator pageName = null;
+        XPathNavigator display = null;
+
+        int[] sectionNames = { 125, 126 };
+        string[] elementNames = { "evenHeader", "evenFooter" };
+        for (int i = 0; i < sectionNames.Length; i++) {
+            masterStyles.Create(it, runtime.GetAtomizedName(121), runtime.GetAtomizedName(1));
+            while (masterStyles.MoveNext()) {
+                masterPages.Create(masterStyles.Current, runtime.GetAtomizedName(122), runtime.GetAtomizedName(6));
+                while (masterPages.MoveNext()) {
+                    pageName = SyncToNavigator(pageName, masterPages.Current);
+                    if (!(pageName.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(6)) && string.Equals(pageName.Value, masterPage.Value))) continue;
+                    sections.Create(masterPages.Current, runtime.GetAtomizedName(sectionNames[i]), runtime.GetAtomizedName(6));
+                    while (sections.MoveNext()) {
+                        display = SyncToNavigator(display, sections.Current);
+                        if (display.MoveToAttribute(runtime.GetAtomizedName(93), runtime.GetAtomizedName(6)) && string.Equals(display.Value, "false")) continue;
+                        output.WriteStartElement("", elementNames[i], "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+                        output.WriteNamespaceDeclaration("fo", "urn:oasis:names:tc:opendocument:xmlns:xsl-fo-compatible:1.0");
+                        output.WriteNamespaceDeclaration("style", "urn:oasis:names:tc:opendocument:xmlns:style:1.0");
+                        output.WriteNamespaceDeclaration("text", "urn:oasis:names:tc:opendocument:xmlns:text:1.0");
+                        output.WriteNamespaceDeclaration("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+                        output.WriteStartAttributeUnchecked("xml", "space", "http://www.w3.org/XML/1998/namespace");
+                        output.WriteStringUnchecked("preserve");
+                        output.WriteEndAttributeUnchecked();
+                        ch(runtime, sections.Current);
+                        output.WriteEndElement();
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The header/footer code of one style:header / style:footer (or -left): each of
+    /// style:region-left, -center and -right becomes &amp;L, &amp;C or &amp;R followed by its
+    /// paragraphs; a section without regions is one centred section.
+    /// </summary>
+    private static void ch(XmlQueryRuntime runtime, XPathNavigator section) {
+        XmlQueryOutput output = runtime.Output;
+        ElementContentIterator regions = new ElementContentIterator();
+        int[] regionNames = { 127, 128, 129 };
+        string[] regionCodes = { "&L", "&C", "&R" };
+        bool hasRegions = false;
+        for (int i = 0; i < regionNames.Length; i++) {
+            regions.Create(section, runtime.GetAtomizedName(regionNames[i]), runtime.GetAtomizedName(6));
+            while (regions.MoveNext()) {
+                hasRegions = true;
+                output.WriteString(regionCodes[i]);
+                ci(runtime, regions.Current);
+            }
+        }
+        if (!hasRegions) {
+            output.WriteString("&C");
+            ci(runtime, section);
+        }
+    }
+
+    /// <summary>The text:p children of a header/footer region, one line each.</summary>
+    private static void ci(XmlQueryRuntime runtime, XPathNavigator region) {
+        XmlQueryOutput output = runtime.Output;
+        ElementContentIterator paragraphs = new ElementContentIterator();
+        int position = 0;
+        paragraphs.Create(region, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
+        while (paragraphs.MoveNext()) {
+            position++;
+            if (position > 1) {
+                output.WriteString("\n");
+            }
+            cj(runtime, paragraphs.Current);
+        }
+    }
+
+    /// <summary>
+    /// The content of a header/footer paragraph: text with every &amp; doubled, text:s as spaces,
+    /// text:tab and text:line-break, the fields as codes (sheet name &amp;A, page &amp;P, pages
+    /// &amp;N, date &amp;D, time &amp;T, file &amp;Z/&amp;F; a title as its text) and text:span
+    /// with the font codes of its style.
+    /// </summary>
+    private static void cj(XmlQueryRuntime runtime, XPathNavigator parent) {
+        XmlQueryOutput output = runtime.Output;
+        ContentIterator children = new ContentIterator();
+        children.Create(parent);
+        while (children.MoveNext()) {
+            XPathNavigator node = children.Current;
+            if (((1 << (int)node.NodeType) & 112) != 0) {
+                output.WriteString(node.Value.Replace("&", "&&"));
+                continue;
+            }
+            if (node.NodeType != XPathNodeType.Element) {
+                continue;
+            }
+            if (runtime.IsQNameEqual(node, 138, 42)) {
+                string count = GetAttributeValue(runtime, node, 217, 42);
+                double spaces = count == null ? 1d : XsltConvert.ToDouble(count);
+                for (double i = 0; i < spaces; i++) {
+                    output.WriteString(" ");
+                }
+            }
+            else if (runtime.IsQNameEqual(node, 139, 42)) {
+                output.WriteString("\t");
+            }
+            else if (runtime.IsQNameEqual(node, 140, 42)) {
+                output.WriteString("\n");
+            }
+            else if (runtime.IsQNameEqual(node, 131, 42)) {
+                output.WriteString("&A");
+            }
+            else if (runtime.IsQNameEqual(node, 132, 42)) {
+                output.WriteString("&P");
+            }
+            else if (runtime.IsQNameEqual(node, 133, 42)) {
+                output.WriteString("&N");
+            }
+            else if (runtime.IsQNameEqual(node, 134, 42)) {
+                output.WriteString("&D");
+            }
+            else if (runtime.IsQNameEqual(node, 135, 42)) {
+                output.WriteString("&T");
+            }
+            else if (runtime.IsQNameEqual(node, 136, 42)) {
+                // text:display: full (the default) = path and name, path, name, name-and-extension.
+                string display = GetAttributeValue(runtime, node, 93, 42) ?? "full";
+                if (string.Equals(display, "full") || string.Equals(display, "path")) {
+                    output.WriteString("&Z");
+                }
+                if (!string.Equals(display, "path")) {
+                    output.WriteString("&F");
+                }
+            }
+            else if (runtime.IsQNameEqual(node, 193, 42)) {
+                int reset = ck(runtime, node);
+                cj(runtime, node);
+                if ((reset & 1) != 0) {
+                    output.WriteString("&\"-,Regular\"");
+                }
+                if ((reset & 2) != 0) {
+                    output.WriteString("&U");
+                }
+            }
+            else {
+                // text:title and any other element (text:a, …): its text.
+                cj(runtime, node);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes the font codes of the text-properties of a span's style (looked up by
+    /// @text:style-name among the styles of the span's own document): &amp;"font,Bold Italic",
+    /// &amp;size, &amp;U. Returns 1 when a font style was set and 2 when underlining was switched
+    /// on, so that the caller can switch them off after the span.
+    /// </summary>
+    private static int ck(XmlQueryRuntime runtime, XPathNavigator span) {
+        XmlQueryOutput output = runtime.Output;
+        string styleName = GetAttributeValue(runtime, span, 34, 42);
+        if (styleName == null) {
+            return 0;
+        }
+        ElementContentIterator roots = new ElementContentIterator();
+        ElementContentIterator containers = new ElementContentIterator();
+        ElementContentIterator styles = new ElementContentIterator();
+        ElementContentIterator properties = new ElementContentIterator();
+        XPathNavigator root = span.Clone();
+        root.MoveToRoot();
+        int[] rootNames = { 156, 47 };
+        int[] containerNames = { 25, 158 };
+        for (int r = 0; r < rootNames.Length; r++) {
+            roots.Create(root, runtime.GetAtomizedName(rootNames[r]), runtime.GetAtomizedName(1));
+            while (roots.MoveNext()) {
+                for (int c = 0; c < containerNames.Length; c++) {
+                    containers.Create(roots.Current, runtime.GetAtomizedName(containerNames[c]), runtime.GetAtomizedName(1));
+                    while (containers.MoveNext()) {
+                        styles.Create(containers.Current, runtime.GetAtomizedName(16), runtime.GetAtomizedName(6));
+                        while (styles.MoveNext()) {
+                            if (!string.Equals(GetAttributeValue(runtime, styles.Current, 12, 6), styleName)) continue;
+                            properties.Create(styles.Current, runtime.GetAtomizedName(130), runtime.GetAtomizedName(6));
+                            if (!properties.MoveNext()) continue;
+                            XPathNavigator textProperties = properties.Current;
+                            int reset = 0;
+                            string fontName = GetAttributeValue(runtime, textProperties, 141, 6);
+                            string weight = GetAttributeValue(runtime, textProperties, 143, 116);
+                            string fontStyle = GetAttributeValue(runtime, textProperties, 144, 116);
+                            bool bold = string.Equals(weight, "bold") || (weight != null && XsltConvert.ToDouble(weight) >= 600d);
+                            bool italic = string.Equals(fontStyle, "italic") || string.Equals(fontStyle, "oblique");
+                            if (fontName != null || bold || italic) {
+                                string shape = bold ? (italic ? "Bold Italic" : "Bold") : (italic ? "Italic" : "Regular");
+                                output.WriteString(string.Concat("&\"", fontName ?? "-", ",", shape, "\""));
+                                if (bold || italic) {
+                                    reset |= 1;
+                                }
+                            }
+                            string size = GetAttributeValue(runtime, textProperties, 142, 116);
+                            if (size != null && XsltFunctions.Contains(size, "pt")) {
+                                output.WriteString(string.Concat("&", XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(size, "pt"))))));
+                            }
+                            string underline = GetAttributeValue(runtime, textProperties, 145, 6);
+                            if (underline != null && !string.Equals(underline, "none")) {
+                                output.WriteString("&U");
+                                reset |= 2;
+                            }
+                            return reset;
+                        }
+                    }
+                }
+            }
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Writes the first length of the list in the given unit (only "twips", 1440 to the inch, is
+    /// asked for), rounded to a whole number; a length without a known unit is written unchanged
+    /// and an empty one as "0".
+    /// </summary>
+    private static void fh(XmlQueryRuntime runtime, IList<XPathNavigator> length, XPathNavigator unit) {
+        XmlQueryOutput output = runtime.Output;
+        string value = FirstNodeValue(runtime, length);
+        double perInch = string.Equals(unit.Value, "twips") ? 1440d : double.NaN;
+        string result;
+        if (XsltFunctions.Contains(value, "cm")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "cm")) * perInch / 2.54));
+        }
+        else if (XsltFunctions.Contains(value, "mm")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "mm")) * perInch / 25.4));
+        }
+        else if (XsltFunctions.Contains(value, "in")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "in")) * perInch));
+        }
+        else if (XsltFunctions.Contains(value, "dpt")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "dpt")) * perInch / 72));
+        }
+        else if (XsltFunctions.Contains(value, "pt")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "pt")) * perInch / 72));
+        }
+        else if (XsltFunctions.Contains(value, "pica")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "pica")) * perInch / 6));
+        }
+        else if (XsltFunctions.Contains(value, "px")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "px")) * perInch / 96.19));
+        }
+        else if (string.Equals(value, "")) {
+            result = "0";
+        }
+        else {
+            result = value;
+        }
+        output.WriteStringUnchecked(result);
+    }
+
+    /// <summary>
+    /// table:table-row in the merge mode: a mergeCell for every cell of the row that spans more
+    /// than one column or row, then the next row with rowNumber advanced by its repeat count.
+    /// rowNumber is the number of the row's last repetition (md starts with the first row's count).
+    /// </summary>
+    private static void me(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber) {
+        const string baseUri = MergeCellXslUri;
+        XmlQueryOutput output = runtime.Output;
+        double lastRow = XsltConvert.ToDouble(rowNumber);
+        double firstRow = lastRow - RowRepeatCount(runtime, row) + 1d;
+        double colNumber = 1d;
+        ContentIterator children = new ContentIterator();
+        children.Create(row);
+        while (children.MoveNext()) {
+            XPathNavigator cell = children.Current;
+            if (cell.NodeType != XPathNodeType.Element || !(runtime.IsQNameEqual(cell, 33, 10) || runtime.IsQNameEqual(cell, 189, 10))) {
+                continue;
+            }
+            if (runtime.IsQNameEqual(cell, 33, 10)) {
+                string columnsSpanned = GetAttributeValue(runtime, cell, 146, 10);
+                string rowsSpanned = GetAttributeValue(runtime, cell, 147, 10);
+                double columns = columnsSpanned == null ? 1d : XsltConvert.ToDouble(columnsSpanned);
+                double rows = rowsSpanned == null ? 1d : XsltConvert.ToDouble(rowsSpanned);
+                if (columns > 1d || rows > 1d) {
+                    output.WriteStartElement("", "mergeCell", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+                    output.WriteStartAttributeUnchecked("ref");
+                    XmlQueryOutput refOutput = output;
+                    runtime.StartRtfConstruction(baseUri, out output);
+                    mq(runtime, XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber - 1d), baseUri)));
+                    string startColumn = runtime.EndRtfConstruction(out output).Value;
+                    runtime.StartRtfConstruction(baseUri, out output);
+                    mq(runtime, XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber + columns - 2d), baseUri)));
+                    string endColumn = runtime.EndRtfConstruction(out output).Value;
+                    refOutput.WriteStringUnchecked(string.Concat(startColumn, XsltConvert.ToString(firstRow), ":", endColumn, XsltConvert.ToString(firstRow + rows - 1d)));
+                    output.WriteEndAttributeUnchecked();
+                    output.WriteEndElement();
+                }
+            }
+            string repeated = GetAttributeValue(runtime, cell, 79, 10);
+            colNumber += repeated == null ? 1d : XsltConvert.ToDouble(repeated);
+        }
+        FollowingSiblingIterator nextRows = new FollowingSiblingIterator();
+        nextRows.Create(row, runtime.GetNameFilter(5));
+        if (nextRows.MoveNext()) {
+            uy(runtime, nextRows.Current, runtime.TextRtfConstruction(XsltConvert.ToString(lastRow + RowRepeatCount(runtime, nextRows.Current)), baseUri));
+        }
+    }
+
+    /// <summary>
+    /// table:table-row in the merge-count mode: adds the row's cells that span more than one
+    /// column or row to count (the mergeCells count so far, '' for none) and passes the sum to the
+    /// next row; the last row writes the total.
+    /// </summary>
+    private static void mn(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> count) {
+        const string baseUri = MergeCellXslUri;
+        XmlQueryOutput output = runtime.Output;
+        string countText = XsltConvert.ToString(count);
+        double total = string.Equals(countText, "") ? 0d : XsltConvert.ToDouble(countText);
+        ElementContentIterator cells = new ElementContentIterator();
+        cells.Create(row, runtime.GetAtomizedName(33), runtime.GetAtomizedName(10));
+        while (cells.MoveNext()) {
+            string columnsSpanned = GetAttributeValue(runtime, cells.Current, 146, 10);
+            string rowsSpanned = GetAttributeValue(runtime, cells.Current, 147, 10);
+            if ((columnsSpanned != null && XsltConvert.ToDouble(columnsSpanned) > 1d) || (rowsSpanned != null && XsltConvert.ToDouble(rowsSpanned) > 1d)) {
+                total++;
+            }
+        }
+        FollowingSiblingIterator nextRows = new FollowingSiblingIterator();
+        nextRows.Create(row, runtime.GetNameFilter(5));
+        if (nextRows.MoveNext()) {
+            va(runtime, nextRows.Current, runtime.TextRtfConstruction(XsltConvert.ToString(total), baseUri));
+            return;
+        }
+        output.WriteStringUnchecked(XsltConvert.ToString(total));
+    }
+
+    /// <summary>
+    /// A row's table:number-rows-repeated (1 when absent), with the 65536/1048576 clamp of
+    /// AccumulateRepeatCount and md.
+    /// </summary>
+    private static double RowRepeatCount(XmlQueryRuntime runtime, XPathNavigator row) {
+        string value = GetAttributeValue(runtime, row, 77, 10);
+        if (value == null) {
+            return 1d;
+        }
+        double number = XsltConvert.ToDouble(value);
+        return number > 65536d ? 65536d - (1048576d - number) : number;
+    }
+
+    /// <summary>
+    /// table:filter-condition in the default mode: one filterColumn for the condition's field,
+    /// "=" as a filters list, the top/bottom operators as top10, "empty" as a blank filter, and
+    /// every other operator as a customFilter (contains/begins/ends as wildcard patterns).
+    /// </summary>
+    private static void bx(XmlQueryRuntime runtime, XPathNavigator condition, IList<XPathItem> p) {
+        XmlQueryOutput output = runtime.Output;
+        const string main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+        string field = GetAttributeValue(runtime, condition, 101, 10) ?? "";
+        string op = GetAttributeValue(runtime, condition, 102, 10) ?? "=";
+        string value = GetAttributeValue(runtime, condition, 103, 10) ?? "";
+        output.WriteStartElement("", "filterColumn", main);
+        output.WriteStartAttributeUnchecked("colId");
+        output.WriteStringUnchecked(field);
+        output.WriteEndAttributeUnchecked();
+        if (string.Equals(op, "=") || string.Equals(op, "empty")) {
+            output.WriteStartElement("", "filters", main);
+            if (string.Equals(op, "empty")) {
+                output.WriteStartAttributeUnchecked("blank");
+                output.WriteStringUnchecked("1");
+                output.WriteEndAttributeUnchecked();
+            }
+            else {
+                output.WriteStartElement("", "filter", main);
+                output.WriteStartAttributeUnchecked("val");
+                output.WriteStringUnchecked(value);
+                output.WriteEndAttributeUnchecked();
+                output.WriteEndElement();
+            }
+            output.WriteEndElement();
+        }
+        else if (XsltFunctions.StartsWith(op, "top") || XsltFunctions.StartsWith(op, "bottom")) {
+            output.WriteStartElement("", "top10", main);
+            if (XsltFunctions.StartsWith(op, "bottom")) {
+                output.WriteStartAttributeUnchecked("top");
+                output.WriteStringUnchecked("0");
+                output.WriteEndAttributeUnchecked();
+            }
+            if (XsltFunctions.Contains(op, "percent")) {
+                output.WriteStartAttributeUnchecked("percent");
+                output.WriteStringUnchecked("1");
+                output.WriteEndAttributeUnchecked();
+            }
+            output.WriteStartAttributeUnchecked("val");
+            output.WriteStringUnchecked(value);
+            output.WriteEndAttributeUnchecked();
+            output.WriteEndElement();
+        }
+        else {
+            bool negated = XsltFunctions.StartsWith(op, "!");
+            string name = negated ? XsltFunctions.Substring(op, 2d) : op;
+            string filterOperator;
+            string filterValue = value;
+            if (string.Equals(name, "contains")) {
+                filterOperator = negated ? "notEqual" : "equal";
+                filterValue = string.Concat("*", value, "*");
+            }
+            else if (string.Equals(name, "begins")) {
+                filterOperator = negated ? "notEqual" : "equal";
+                filterValue = string.Concat(value, "*");
+            }
+            else if (string.Equals(name, "ends")) {
+                filterOperator = negated ? "notEqual" : "equal";
+                filterValue = string.Concat("*", value);
+            }
+            else if (string.Equals(name, "empty")) {
+                filterOperator = "notEqual";
+                filterValue = " ";
+            }
+            else if (string.Equals(op, "!=")) {
+                filterOperator = "notEqual";
+            }
+            else if (string.Equals(op, "<")) {
+                filterOperator = "lessThan";
+            }
+            else if (string.Equals(op, ">")) {
+                filterOperator = "greaterThan";
+            }
+            else if (string.Equals(op, "<=")) {
+                filterOperator = "lessThanOrEqual";
+            }
+            else if (string.Equals(op, ">=")) {
+                filterOperator = "greaterThanOrEqual";
+            }
+            else {
+                filterOperator = "equal";
+            }
+            output.WriteStartElement("", "customFilters", main);
+            output.WriteStartElement("", "customFilter", main);
+            output.WriteStartAttributeUnchecked("operator");
+            output.WriteStringUnchecked(filterOperator);
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("val");
+            output.WriteStringUnchecked(filterValue);
+            output.WriteEndAttributeUnchecked();
+            output.WriteEndElement();
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+    }
+}
