@@ -270,6 +270,272 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
+    /// table:table-column in the sheet mode: one col for the column and its repetitions (from
+    /// colNumber, 1 for the first), its width from the column style's style:column-width (eighths of
+    /// a point through fk, then widths of the 7-pixel digit), customWidth, and hidden for
+    /// table:visibility="collapse"; then the next column, from the column after the last one.
+    /// </summary>
+    private static void ei(XmlQueryRuntime runtime, XPathNavigator column, IList<XPathItem> colNumber, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4) {
+        const string baseUri = WorksheetsStylesheetUri;
+        XmlQueryOutput output = runtime.Output;
+        string startText = XsltConvert.ToString(colNumber);
+        double first = string.Equals(startText, "") ? 1d : XsltConvert.ToDouble(startText);
+        string repeated = GetAttributeValue(runtime, column, 79, 10);
+        double repeat = repeated == null ? 1d : XsltConvert.ToDouble(repeated);
+        if (first <= 16384d) {
+            output.WriteStartElement("", "col", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+            output.WriteStartAttributeUnchecked("min");
+            output.WriteStringUnchecked(XsltConvert.ToString(first));
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("max");
+            output.WriteStringUnchecked(XsltConvert.ToString(first + repeat - 1d > 16384d ? 16384d : first + repeat - 1d));
+            output.WriteEndAttributeUnchecked();
+            XPathNavigator width = LayoutStyleProperty(runtime, column, 149, 148);
+            if (width != null) {
+                runtime.StartRtfConstruction(baseUri, out output);
+                fk(runtime, XmlQueryNodeSequence.CreateOrReuse(null, width));
+                double eighths = XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value);
+                output.WriteStartAttributeUnchecked("width");
+                output.WriteStringUnchecked(XsltConvert.ToString(XsltFunctions.Round(eighths / 42d * 256d) / 256d));
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("customWidth");
+                output.WriteStringUnchecked("1");
+                output.WriteEndAttributeUnchecked();
+            }
+            if (string.Equals(GetAttributeValue(runtime, column, 150, 10), "collapse")) {
+                output.WriteStartAttributeUnchecked("hidden");
+                output.WriteStringUnchecked("1");
+                output.WriteEndAttributeUnchecked();
+            }
+            output.WriteEndElement();
+        }
+        FollowingSiblingIterator nextColumns = new FollowingSiblingIterator();
+        nextColumns.Create(column, runtime.GetNameFilter(46));
+        if (nextColumns.MoveNext()) {
+            sx(runtime, nextColumns.Current, runtime.TextRtfConstruction(XsltConvert.ToString(first + repeat), baseUri), Rtf(runtime, p2), Rtf(runtime, p3), Rtf(runtime, p4));
+        }
+    }
+
+    /// <summary>
+    /// table:table-column in the position mode: writes the column's position when it covers column
+    /// colNumber (its first column is one after the repetitions of the columns before it), so that
+    /// the mode applied to a table's columns gives the TableColumnTagNum of a cell.
+    /// </summary>
+    private static void em(XmlQueryRuntime runtime, XPathNavigator column, double position, IList<XPathItem> colNumber, IList<XPathItem> p2) {
+        XmlQueryOutput output = runtime.Output;
+        double wanted = XsltConvert.ToDouble(colNumber);
+        double first = 1d;
+        PrecedingSiblingIterator previousColumns = new PrecedingSiblingIterator();
+        previousColumns.Create(column, runtime.GetNameFilter(46));
+        while (previousColumns.MoveNext()) {
+            string previousRepeated = GetAttributeValue(runtime, previousColumns.Current, 79, 10);
+            first += previousRepeated == null ? 1d : XsltConvert.ToDouble(previousRepeated);
+        }
+        string repeated = GetAttributeValue(runtime, column, 79, 10);
+        double repeat = repeated == null ? 1d : XsltConvert.ToDouble(repeated);
+        if (wanted >= first && wanted < first + repeat) {
+            output.WriteStringUnchecked(XsltConvert.ToString(position));
+        }
+    }
+
+    /// <summary>
+    /// An attribute (style ns) of the properties element (style ns) of the automatic style that the
+    /// element names in table:style-name, or null.
+    /// </summary>
+    private static XPathNavigator LayoutStyleProperty(XmlQueryRuntime runtime, XPathNavigator element, int propertiesName, int attributeName) {
+        string styleName = GetAttributeValue(runtime, element, 34, 10);
+        if (styleName == null) {
+            return null;
+        }
+        foreach (XPathNavigator style in SelectNamedStyles(runtime, @"content.xml", 47, 25, styleName)) {
+            ElementContentIterator properties = new ElementContentIterator();
+            properties.Create(style, runtime.GetAtomizedName(propertiesName), runtime.GetAtomizedName(6));
+            while (properties.MoveNext()) {
+                XPathNavigator attribute = properties.Current.Clone();
+                if (attribute.MoveToAttribute(runtime.GetAtomizedName(attributeName), runtime.GetAtomizedName(6))) {
+                    return attribute;
+                }
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// True when a row must be written for its own sake: its style sets a height that is not the
+    /// optimal one, or it is hidden.
+    /// </summary>
+    private static bool HasRowLayout(XmlQueryRuntime runtime, XPathNavigator row) {
+        XPathNavigator optimal = LayoutStyleProperty(runtime, row, 152, 153);
+        return (LayoutStyleProperty(runtime, row, 152, 151) != null && !(optimal != null && string.Equals(optimal.Value, "true")))
+            || string.Equals(GetAttributeValue(runtime, row, 150, 10), "collapse");
+    }
+
+    /// <summary>
+    /// The row attributes of a row's style and visibility: ht in points (style:row-height through
+    /// fk, in eighths of a point), customHeight unless the height is the optimal one, hidden for
+    /// table:visibility="collapse".
+    /// </summary>
+    private static void WriteRowLayout(XmlQueryRuntime runtime, XPathNavigator row) {
+        const string baseUri = WorksheetsStylesheetUri;
+        XmlQueryOutput output = runtime.Output;
+        XPathNavigator height = LayoutStyleProperty(runtime, row, 152, 151);
+        if (height != null) {
+            runtime.StartRtfConstruction(baseUri, out output);
+            fk(runtime, XmlQueryNodeSequence.CreateOrReuse(null, height));
+            double eighths = XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value);
+            output.WriteStartAttributeUnchecked("ht");
+            output.WriteStringUnchecked(XsltConvert.ToString(eighths / 8d));
+            output.WriteEndAttributeUnchecked();
+            XPathNavigator optimal = LayoutStyleProperty(runtime, row, 152, 153);
+            if (!(optimal != null && string.Equals(optimal.Value, "true"))) {
+                output.WriteStartAttributeUnchecked("customHeight");
+                output.WriteStringUnchecked("1");
+                output.WriteEndAttributeUnchecked();
+            }
+        }
+        if (string.Equals(GetAttributeValue(runtime, row, 150, 10), "collapse")) {
+            output.WriteStartAttributeUnchecked("hidden");
+            output.WriteStringUnchecked("1");
+            output.WriteEndAttributeUnchecked();
+        }
+    }
+
+    /// <summary>
+    /// cols of a worksheet: the sheet mode from the first table:table-column of each run of sibling
+    /// columns (also those in column groups and header columns), numbered on from the columns before.
+    /// </summary>
+    private static void WriteColumns(XmlQueryRuntime runtime, XPathNavigator table) {
+        const string baseUri = WorksheetsStylesheetUri;
+        XmlQueryOutput output = runtime.Output;
+        DescendantIterator columns = new DescendantIterator();
+        PrecedingSiblingIterator previousColumns = new PrecedingSiblingIterator();
+        double colNumber = 1d;
+        bool started = false;
+        columns.Create(table, runtime.GetNameFilter(46), false);
+        while (columns.MoveNext()) {
+            if (!started) {
+                output.WriteStartElement("", "cols", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+                started = true;
+            }
+            previousColumns.Create(columns.Current, runtime.GetNameFilter(46));
+            if (!previousColumns.MoveNext()) {
+                sx(runtime, columns.Current, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri));
+            }
+            string repeated = GetAttributeValue(runtime, columns.Current, 79, 10);
+            colNumber += repeated == null ? 1d : XsltConvert.ToDouble(repeated);
+        }
+        if (started) {
+            output.WriteEndElement();
+        }
+    }
+
+    /// <summary>
+    /// mergeCells of a worksheet: the merge count of its rows (mn), and when there are merges the
+    /// mergeCell elements of the merge mode (md).
+    /// </summary>
+    private static void WriteMergeCells(XmlQueryRuntime runtime, XPathNavigator table) {
+        const string baseUri = MergeCellXslUri;
+        XmlQueryOutput output = runtime.Output;
+        DescendantIterator rows = new DescendantIterator();
+        rows.Create(table, runtime.GetNameFilter(5), false);
+        if (!rows.MoveNext()) {
+            return;
+        }
+        runtime.StartRtfConstruction(baseUri, out output);
+        vb(runtime, rows.Current);
+        string count = runtime.EndRtfConstruction(out output).Value;
+        if (XsltConvert.ToDouble(count) > 0d) {
+            output.WriteStartElement("", "mergeCells", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+            output.WriteStartAttributeUnchecked("count");
+            output.WriteStringUnchecked(count);
+            output.WriteEndAttributeUnchecked();
+            md(runtime, table);
+            output.WriteEndElement();
+        }
+    }
+
+    /// <summary>
+    /// pageMargins (dl), pageSetup (paperSize through dm from the page size, orientation) and
+    /// headerFooter (dj) of the master page of the table's style (key tableMasterPage) and its
+    /// page layout (key pageStyle in styles.xml).
+    /// </summary>
+    private static void WritePageSetup(XmlQueryRuntime runtime, XPathNavigator table) {
+        const string baseUri = WorksheetsStylesheetUri;
+        XmlQueryOutput output = runtime.Output;
+        string styleName = GetAttributeValue(runtime, table, 34, 10);
+        XPathNavigator styles = runtime.ExternalContext.GetDataSource("styles.xml", baseUri);
+        if (styleName == null || styles == null) {
+            return;
+        }
+        string masterPage = null;
+        foreach (XPathNavigator tableStyle in ebKeyMatch_ActiveXData(runtime, table, styleName)) {
+            masterPage = GetAttributeValue(runtime, tableStyle, 160, 6);
+            break;
+        }
+        if (masterPage == null) {
+            return;
+        }
+        string pageLayout = null;
+        ElementContentIterator roots = new ElementContentIterator();
+        ElementContentIterator masterStyles = new ElementContentIterator();
+        ElementContentIterator masterPages = new ElementContentIterator();
+        roots.Create(styles, runtime.GetAtomizedName(156), runtime.GetAtomizedName(1));
+        while (pageLayout == null && roots.MoveNext()) {
+            masterStyles.Create(roots.Current, runtime.GetAtomizedName(121), runtime.GetAtomizedName(1));
+            while (pageLayout == null && masterStyles.MoveNext()) {
+                masterPages.Create(masterStyles.Current, runtime.GetAtomizedName(122), runtime.GetAtomizedName(6));
+                while (pageLayout == null && masterPages.MoveNext()) {
+                    if (string.Equals(GetAttributeValue(runtime, masterPages.Current, 12, 6), masterPage)) {
+                        pageLayout = GetAttributeValue(runtime, masterPages.Current, 161, 6);
+                    }
+                }
+            }
+        }
+        if (pageLayout != null) {
+            foreach (XPathNavigator layout in ao(runtime, styles, pageLayout)) {
+                ElementContentIterator properties = new ElementContentIterator();
+                properties.Create(layout, runtime.GetAtomizedName(162), runtime.GetAtomizedName(6));
+                while (properties.MoveNext()) {
+                    dl(runtime, properties.Current, runtime.TextRtfConstruction(pageLayout, baseUri));
+                    string width = GetAttributeValue(runtime, properties.Current, 163, 116);
+                    string height = GetAttributeValue(runtime, properties.Current, 164, 116);
+                    string orientation = GetAttributeValue(runtime, properties.Current, 165, 6);
+                    if (width == null && height == null && orientation == null) {
+                        continue;
+                    }
+                    output.WriteStartElement("", "pageSetup", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+                    if (width != null && height != null) {
+                        string unit = XsltFunctions.Contains(width, "in") ? "in" : "cm";
+                        output.WriteStartAttributeUnchecked("paperSize");
+                        XmlQueryOutput paperOutput = output;
+                        runtime.StartRtfConstruction(baseUri, out output);
+                        dm(runtime, runtime.TextRtfConstruction(PageLength(height, unit), baseUri), runtime.TextRtfConstruction(PageLength(width, unit), baseUri), runtime.TextRtfConstruction(unit, baseUri));
+                        paperOutput.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
+                        output.WriteEndAttributeUnchecked();
+                    }
+                    if (orientation != null) {
+                        output.WriteStartAttributeUnchecked("orientation");
+                        output.WriteStringUnchecked(orientation);
+                        output.WriteEndAttributeUnchecked();
+                    }
+                    output.WriteEndElement();
+                }
+                break;
+            }
+        }
+        dj(runtime, runtime.TextRtfConstruction(masterPage, baseUri));
+    }
+
+    /// <summary>A page length in cm or in as the number dm compares: without its unit, to two decimals.</summary>
+    private static string PageLength(string length, string unit) {
+        double value = XsltConvert.ToDouble(XsltFunctions.SubstringBefore(length, unit));
+        if (string.Equals(unit, "cm") && XsltFunctions.Contains(length, "mm")) {
+            value = XsltConvert.ToDouble(XsltFunctions.SubstringBefore(length, "mm")) / 10d;
+        }
+        return XsltConvert.ToString(XsltFunctions.Round(value * 100d) / 100d);
+    }
+
+    /// <summary>
     /// table:table-row in the merge mode: a mergeCell for every cell of the row that spans more
     /// than one column or row, then the next row with rowNumber advanced by its repeat count.
     /// rowNumber is the number of the row's last repetition (md starts with the first row's count).
@@ -346,17 +612,6 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// A row's table:number-rows-repeated (1 when absent), with the 65536/1048576 clamp of
-    /// AccumulateRepeatCount and md.
-    /// </summary>
-    private static double RowRepeatCount(XmlQueryRuntime runtime, XPathNavigator row) {
-        string value = GetAttributeValue(runtime, row, 77, 10);
-        if (value == null) {
-            return 1d;
-        }
-        double number = XsltConvert.ToDouble(value);
-        return number > 65536d ? 65536d - (1048576d - number) : number;
-    }
 
     /// <summary>
     /// table:filter-condition in the default mode: one filterColumn for the condition's field,

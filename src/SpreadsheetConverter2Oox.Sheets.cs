@@ -72,6 +72,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndAttributeUnchecked();
         output.WriteStartElement("", "worksheet", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
         output.WriteNamespaceDeclaration("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
+        WriteColumns(runtime, table);
         output.WriteStartElement("", "sheetData", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
         // Rows are taken in document order, also those inside header rows and row groups; each
         // moves the row number on by its repeat count and the shared-string index by the string
@@ -91,7 +92,11 @@ public static partial class SpreadsheetConverter2Oox {
         }
         output.WriteEndElement();
         WriteScenarios(runtime, table);
+        repeat = SyncToNavigator(repeat, table);
+        Ref_ConditionsSort1(runtime, table, runtime.TextRtfConstruction(repeat.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? repeat.Value : "", WorksheetsStylesheetUri));
+        WriteMergeCells(runtime, table);
         WriteHyperlinks(runtime, table);
+        WritePageSetup(runtime, table);
         string chart = ChartFrames(runtime, table).Count != 0 ? "true" : "";
         if (chart.Length != 0) {
             output.WriteStartElement("", "drawing", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
@@ -155,7 +160,7 @@ public static partial class SpreadsheetConverter2Oox {
         while (!content && cells.MoveNext()) {
             content = HasCellContent(runtime, cells.Current);
         }
-        if (!content) {
+        if (!content && !HasRowLayout(runtime, row)) {
             return;
         }
         for (double number = first; number < first + repeat && number <= 1048576; number++) {
@@ -163,6 +168,7 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteStartAttributeUnchecked("r");
             output.WriteStringUnchecked(XsltConvert.ToString(number));
             output.WriteEndAttributeUnchecked();
+            WriteRowLayout(runtime, row);
             firstCells.Create(row);
             while (firstCells.MoveNext()) {
                 if (firstCells.Current.NodeType == XPathNodeType.Element && (runtime.IsQNameEqual(firstCells.Current, 33, 10) || runtime.IsQNameEqual(firstCells.Current, 189, 10))) {
