@@ -536,6 +536,62 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
+    /// table:table-row in the query-table mode (workbook.xsl): the mode goes on with the row's first
+    /// cell from column 0 (ri writes the definedName of each table:cell-range-source, rh and ri walk
+    /// the cells) and with the next row, numbered on by this row's repeat count.
+    /// </summary>
+    private static void rg(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> p2, IList<XPathItem> SheetId, IList<XPathItem> tableName) {
+        const string baseUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl";
+        ContentIterator cells = new ContentIterator();
+        cells.Create(row);
+        while (cells.MoveNext()) {
+            if (cells.Current.NodeType == XPathNodeType.Element && (runtime.IsQNameEqual(cells.Current, 33, 10) || runtime.IsQNameEqual(cells.Current, 189, 10))) {
+                vr(runtime, cells.Current, runtime.TextRtfConstruction("0", baseUri), rowNumber, runtime.TextRtfConstruction(XsltConvert.ToString(SheetId), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(tableName), baseUri));
+                break;
+            }
+        }
+        FollowingSiblingIterator nextRows = new FollowingSiblingIterator();
+        nextRows.Create(row, runtime.GetNameFilter(5));
+        if (nextRows.MoveNext()) {
+            vs(runtime, nextRows.Current, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(rowNumber) + RowRepeatCount(runtime, row)), baseUri),
+                runtime.TextRtfConstruction(XsltConvert.ToString(p2), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(SheetId), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(tableName), baseUri));
+        }
+    }
+
+    /// <summary>
+    /// definedNames of the workbook, when a table holds a table:cell-range-source: the query-table
+    /// mode from the first row of each table, with its 0-based sheet index as SheetId and its sheet
+    /// name (as qv writes it, through qx) quoted as tableName.
+    /// </summary>
+    private static void WriteDefinedNames(XmlQueryRuntime runtime, XPathNavigator spreadsheet) {
+        const string baseUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl";
+        XmlQueryOutput output = runtime.Output;
+        DescendantIterator sources = new DescendantIterator();
+        sources.Create(spreadsheet, runtime.GetNameFilter(30), false);
+        if (!sources.MoveNext()) {
+            return;
+        }
+        output.WriteStartElement("", "definedNames", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+        ElementContentIterator tables = new ElementContentIterator();
+        DescendantIterator rows = new DescendantIterator();
+        int position = 0;
+        tables.Create(spreadsheet, runtime.GetAtomizedName(11), runtime.GetAtomizedName(10));
+        while (tables.MoveNext()) {
+            position++;
+            string name = GetAttributeValue(runtime, tables.Current, 12, 10) ?? "";
+            runtime.StartRtfConstruction(baseUri, out output);
+            qx(runtime, tables.Current, runtime.TextRtfConstruction(XsltFunctions.Substring(XsltFunctions.Translate(name, "*\\/[]:'?", ""), 1, 31), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(position)), baseUri));
+            string sheetName = runtime.EndRtfConstruction(out output).Value;
+            rows.Create(tables.Current, runtime.GetNameFilter(5), false);
+            if (rows.MoveNext()) {
+                vs(runtime, rows.Current, runtime.TextRtfConstruction("1", baseUri), runtime.TextRtfConstruction("", baseUri),
+                    runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(position - 1)), baseUri), runtime.TextRtfConstruction(string.Concat("'", sheetName, "'"), baseUri));
+            }
+        }
+        output.WriteEndElement();
+    }
+
+    /// <summary>
     /// table:table-row in the merge mode: a mergeCell for every cell of the row that spans more
     /// than one column or row, then the next row with rowNumber advanced by its repeat count.
     /// rowNumber is the number of the row's last repetition (md starts with the first row's count).

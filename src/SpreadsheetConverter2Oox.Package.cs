@@ -252,5 +252,6 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteEndElement();
         }
         output.WriteEndElement();
+        WriteDefinedNames(runtime, spreadsheet);
     }
 }

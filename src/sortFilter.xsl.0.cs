@@ -123,7 +123,7 @@ public static partial class SpreadsheetConverter2Oox
             "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sortFilter.xsl");
 
         attributeNav = SyncToNavigator(attributeNav, node);
-        bool hasHeader = attributeNav.MoveToAttribute(runtime.GetAtomizedName(108), runtime.GetAtomizedName(10)) && !string.Equals(attributeNav.Value, "false");
+        bool hasHeader = !(attributeNav.MoveToAttribute(runtime.GetAtomizedName(108), runtime.GetAtomizedName(10)) && string.Equals(attributeNav.Value, "false"));
         string firstDataRowText = hasHeader
             ? XsltConvert.ToString(XsltConvert.ToDouble(startRow.Value) + 1d)
             : startRow.Value;
@@ -306,7 +306,7 @@ public static partial class SpreadsheetConverter2Oox
 
         runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sortFilter.xsl", out output);
         attributeNav = SyncToNavigator(attributeNav, node);
-        bool hasHeader = attributeNav.MoveToAttribute(runtime.GetAtomizedName(108), runtime.GetAtomizedName(10)) && !string.Equals(attributeNav.Value, "false");
+        bool hasHeader = !(attributeNav.MoveToAttribute(runtime.GetAtomizedName(108), runtime.GetAtomizedName(10)) && string.Equals(attributeNav.Value, "false"));
         if (hasHeader)
         {
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sortFilter.xsl", out output);
