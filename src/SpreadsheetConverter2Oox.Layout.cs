@@ -270,10 +270,11 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// table:table-column in the sheet mode: one col for the column and its repetitions (from
-    /// colNumber, 1 for the first), its width from the column style's style:column-width (eighths of
-    /// a point through fk, then widths of the 7-pixel digit), customWidth, and hidden for
-    /// table:visibility="collapse"; then the next column, from the column after the last one.
+    /// table:table-column in the sheet mode: when the column has a width or is hidden, one col for
+    /// it and its repetitions (from colNumber, 1 for the first) with the width of the column style's
+    /// style:column-width (eighths of a point through fk, then widths of the 7-pixel digit at
+    /// 96 dpi, ECMA-376 18.3.1.13), customWidth, and hidden for table:visibility="collapse"; then
+    /// the next column, from the column after the last one.
     /// </summary>
     private static void ei(XmlQueryRuntime runtime, XPathNavigator column, IList<XPathItem> colNumber, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4) {
         const string baseUri = WorksheetsStylesheetUri;
@@ -282,7 +283,9 @@ public static partial class SpreadsheetConverter2Oox {
         double first = string.Equals(startText, "") ? 1d : XsltConvert.ToDouble(startText);
         string repeated = GetAttributeValue(runtime, column, 79, 10);
         double repeat = repeated == null ? 1d : XsltConvert.ToDouble(repeated);
-        if (first <= 16384d) {
+        XPathNavigator width = LayoutStyleProperty(runtime, column, 149, 148);
+        bool hidden = string.Equals(GetAttributeValue(runtime, column, 150, 10), "collapse");
+        if (first <= 16384d && (width != null || hidden)) {
             output.WriteStartElement("", "col", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
             output.WriteStartAttributeUnchecked("min");
             output.WriteStringUnchecked(XsltConvert.ToString(first));
@@ -290,7 +293,6 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteStartAttributeUnchecked("max");
             output.WriteStringUnchecked(XsltConvert.ToString(first + repeat - 1d > 16384d ? 16384d : first + repeat - 1d));
             output.WriteEndAttributeUnchecked();
-            XPathNavigator width = LayoutStyleProperty(runtime, column, 149, 148);
             if (width != null) {
                 runtime.StartRtfConstruction(baseUri, out output);
                 fk(runtime, XmlQueryNodeSequence.CreateOrReuse(null, width));
@@ -302,7 +304,7 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteStringUnchecked("1");
                 output.WriteEndAttributeUnchecked();
             }
-            if (string.Equals(GetAttributeValue(runtime, column, 150, 10), "collapse")) {
+            if (hidden) {
                 output.WriteStartAttributeUnchecked("hidden");
                 output.WriteStringUnchecked("1");
                 output.WriteEndAttributeUnchecked();
@@ -401,8 +403,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// cols of a worksheet: the sheet mode from the first table:table-column of each run of sibling
-    /// columns (also those in column groups and header columns), numbered on from the columns before.
+    /// cols of a worksheet, when a column has a width or is hidden: the sheet mode from the first
+    /// table:table-column of each run of sibling columns (also those in column groups and header
+    /// columns), numbered on from the columns before.
     /// </summary>
     private static void WriteColumns(XmlQueryRuntime runtime, XPathNavigator table) {
         const string baseUri = WorksheetsStylesheetUri;
@@ -412,11 +415,15 @@ public static partial class SpreadsheetConverter2Oox {
         double colNumber = 1d;
         bool started = false;
         columns.Create(table, runtime.GetNameFilter(46), false);
+        while (!started && columns.MoveNext()) {
+            started = LayoutStyleProperty(runtime, columns.Current, 149, 148) != null || string.Equals(GetAttributeValue(runtime, columns.Current, 150, 10), "collapse");
+        }
+        if (!started) {
+            return;
+        }
+        output.WriteStartElement("", "cols", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+        columns.Create(table, runtime.GetNameFilter(46), false);
         while (columns.MoveNext()) {
-            if (!started) {
-                output.WriteStartElement("", "cols", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
-                started = true;
-            }
             previousColumns.Create(columns.Current, runtime.GetNameFilter(46));
             if (!previousColumns.MoveNext()) {
                 sx(runtime, columns.Current, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri));
@@ -424,9 +431,7 @@ public static partial class SpreadsheetConverter2Oox {
             string repeated = GetAttributeValue(runtime, columns.Current, 79, 10);
             colNumber += repeated == null ? 1d : XsltConvert.ToDouble(repeated);
         }
-        if (started) {
-            output.WriteEndElement();
-        }
+        output.WriteEndElement();
     }
 
     /// <summary>

@@ -32,15 +32,16 @@ public class LayoutTests
         var xlsx = Ods.Convert(Ods.Content("<table:table table:name='Sheet1'>" +
             "<table:table-column table:style-name='co1'/>" +
             "<table:table-column table:style-name='co2' table:number-columns-repeated='3'/>" +
-            "<table:table-column table:style-name='co2' table:visibility='collapse'/>" +
-            Row(Cell("x")) + "</table:table>",
+            "<table:table-column table:style-name='co2' table:visibility='collapse'/><table:table-column/>" +
+            Row(Cell("x")) + "</table:table><table:table table:name='Plain'><table:table-column/>" + Row(Cell("x")) + "</table:table>",
             "<style:style style:name='co1' style:family='table-column'><style:table-column-properties style:column-width='3.5cm'/></style:style>" +
             "<style:style style:name='co2' style:family='table-column'><style:table-column-properties style:column-width='1in'/></style:style>"));
 
         var cols = Sheet(xlsx).Root.Element(Ods.Main + "cols").Elements(Ods.Main + "col");
         // 3.5 cm = 794 eighths of a point; 1 in = 576; widths in 7-pixel digits (96 dpi), in 1/256.
         Assert.Equal(new[] { "1 1 18.90625 1 ", "2 4 13.71484375 1 ", "5 5 13.71484375 1 1" }, Attributes(cols, "min", "max", "width", "customWidth", "hidden"));
-        Assert.True(Sheet(xlsx).Root.Elements().Select(e => e.Name.LocalName).ToList().IndexOf("cols") < Sheet(xlsx).Root.Elements().Select(e => e.Name.LocalName).ToList().IndexOf("sheetData"));
+        Assert.Equal("sheetData", Sheet(xlsx).Root.Element(Ods.Main + "cols").ElementsAfterSelf().First().Name.LocalName);
+        Assert.Null(xlsx.Xml("xl/worksheets/sheet2.xml").Root.Element(Ods.Main + "cols"));
     }
 
     [Fact]
