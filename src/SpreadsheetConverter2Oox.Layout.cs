@@ -311,10 +311,9 @@ public static partial class SpreadsheetConverter2Oox {
             }
             output.WriteEndElement();
         }
-        FollowingSiblingIterator nextColumns = new FollowingSiblingIterator();
-        nextColumns.Create(column, runtime.GetNameFilter(46));
-        if (nextColumns.MoveNext()) {
-            sx(runtime, nextColumns.Current, runtime.TextRtfConstruction(XsltConvert.ToString(first + repeat), baseUri), Rtf(runtime, p2), Rtf(runtime, p3), Rtf(runtime, p4));
+        XPathNavigator nextColumn = NextInTable(runtime, column, 46);
+        if (nextColumn != null) {
+            sx(runtime, nextColumn, runtime.TextRtfConstruction(XsltConvert.ToString(first + repeat), baseUri), Rtf(runtime, p2), Rtf(runtime, p3), Rtf(runtime, p4));
         }
     }
 
@@ -403,16 +402,13 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// cols of a worksheet, when a column has a width or is hidden: the sheet mode from the first
-    /// table:table-column of each run of sibling columns (also those in column groups and header
-    /// columns), numbered on from the columns before.
+    /// cols of a worksheet, when a column has a width or is hidden: the sheet mode from the table's
+    /// first table:table-column, in column 1.
     /// </summary>
     private static void WriteColumns(XmlQueryRuntime runtime, XPathNavigator table) {
         const string baseUri = WorksheetsStylesheetUri;
         XmlQueryOutput output = runtime.Output;
         DescendantIterator columns = new DescendantIterator();
-        PrecedingSiblingIterator previousColumns = new PrecedingSiblingIterator();
-        double colNumber = 1d;
         bool started = false;
         columns.Create(table, runtime.GetNameFilter(46), false);
         while (!started && columns.MoveNext()) {
@@ -423,14 +419,8 @@ public static partial class SpreadsheetConverter2Oox {
         }
         output.WriteStartElement("", "cols", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
         columns.Create(table, runtime.GetNameFilter(46), false);
-        while (columns.MoveNext()) {
-            previousColumns.Create(columns.Current, runtime.GetNameFilter(46));
-            if (!previousColumns.MoveNext()) {
-                sx(runtime, columns.Current, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri));
-            }
-            string repeated = GetAttributeValue(runtime, columns.Current, 79, 10);
-            colNumber += repeated == null ? 1d : XsltConvert.ToDouble(repeated);
-        }
+        columns.MoveNext();
+        sx(runtime, columns.Current, runtime.TextRtfConstruction("1", baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri));
         output.WriteEndElement();
     }
 
@@ -555,10 +545,9 @@ public static partial class SpreadsheetConverter2Oox {
                 break;
             }
         }
-        FollowingSiblingIterator nextRows = new FollowingSiblingIterator();
-        nextRows.Create(row, runtime.GetNameFilter(5));
-        if (nextRows.MoveNext()) {
-            vs(runtime, nextRows.Current, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(rowNumber) + RowRepeatCount(runtime, row)), baseUri),
+        XPathNavigator nextRow = NextInTable(runtime, row, 5);
+        if (nextRow != null) {
+            vs(runtime, nextRow, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(rowNumber) + RowRepeatCount(runtime, row)), baseUri),
                 runtime.TextRtfConstruction(XsltConvert.ToString(p2), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(SheetId), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(tableName), baseUri));
         }
     }
@@ -598,7 +587,8 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// table:table-row in the merge mode: a mergeCell for every cell of the row that spans more
-    /// than one column or row, then the next row with rowNumber advanced by its repeat count.
+    /// than one column or row, then the next row of the table (NextInTable) with rowNumber
+    /// advanced by its repeat count.
     /// rowNumber is the number of the row's last repetition (md starts with the first row's count).
     /// </summary>
     private static void me(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber) {
@@ -637,10 +627,9 @@ public static partial class SpreadsheetConverter2Oox {
             string repeated = GetAttributeValue(runtime, cell, 79, 10);
             colNumber += repeated == null ? 1d : XsltConvert.ToDouble(repeated);
         }
-        FollowingSiblingIterator nextRows = new FollowingSiblingIterator();
-        nextRows.Create(row, runtime.GetNameFilter(5));
-        if (nextRows.MoveNext()) {
-            uy(runtime, nextRows.Current, runtime.TextRtfConstruction(XsltConvert.ToString(lastRow + RowRepeatCount(runtime, nextRows.Current)), baseUri));
+        XPathNavigator nextRow = NextInTable(runtime, row, 5);
+        if (nextRow != null) {
+            uy(runtime, nextRow, runtime.TextRtfConstruction(XsltConvert.ToString(lastRow + RowRepeatCount(runtime, nextRow)), baseUri));
         }
     }
 
@@ -663,16 +652,29 @@ public static partial class SpreadsheetConverter2Oox {
                 total++;
             }
         }
-        FollowingSiblingIterator nextRows = new FollowingSiblingIterator();
-        nextRows.Create(row, runtime.GetNameFilter(5));
-        if (nextRows.MoveNext()) {
-            va(runtime, nextRows.Current, runtime.TextRtfConstruction(XsltConvert.ToString(total), baseUri));
+        XPathNavigator nextRow = NextInTable(runtime, row, 5);
+        if (nextRow != null) {
+            va(runtime, nextRow, runtime.TextRtfConstruction(XsltConvert.ToString(total), baseUri));
             return;
         }
         output.WriteStringUnchecked(XsltConvert.ToString(total));
     }
 
     /// <summary>
+
+    /// <summary>
+    /// The row (filter 5) or column (filter 46) after a row or column in its table, also across
+    /// header rows/columns and row/column groups: the first following element of the filter that
+    /// lies in the same table:table, or null.
+    /// </summary>
+    private static XPathNavigator NextInTable(XmlQueryRuntime runtime, XPathNavigator node, int filter) {
+        XPathNavigator table = node.Clone();
+        while (table.MoveToParent() && !(table.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(table, 11, 10))) {
+        }
+        XPathFollowingIterator following = new XPathFollowingIterator();
+        following.Create(node, runtime.GetNameFilter(filter));
+        return following.MoveNext() && table.IsDescendant(following.Current) ? following.Current : null;
+    }
 
     /// <summary>
     /// table:filter-condition in the default mode: one filterColumn for the condition's field,

@@ -27,11 +27,11 @@ public class LayoutTests
             PageStyles(layoutProperties, masterPageContent));
 
     [Fact]
-    public void ColumnsGetTheirWidthRepeatSpanAndVisibility()
+    public void ColumnsAlsoInGroupsGetTheirWidthRepeatSpanAndVisibility()
     {
         var xlsx = Ods.Convert(Ods.Content("<table:table table:name='Sheet1'>" +
             "<table:table-column table:style-name='co1'/>" +
-            "<table:table-column table:style-name='co2' table:number-columns-repeated='3'/>" +
+            "<table:table-column-group><table:table-column table:style-name='co2' table:number-columns-repeated='3'/></table:table-column-group>" +
             "<table:table-column table:style-name='co2' table:visibility='collapse'/><table:table-column/>" +
             Row(Cell("x")) + "</table:table><table:table table:name='Plain'><table:table-column/>" + Row(Cell("x")) + "</table:table>",
             "<style:style style:name='co1' style:family='table-column'><style:table-column-properties style:column-width='3.5cm'/></style:style>" +
@@ -58,11 +58,11 @@ public class LayoutTests
     }
 
     [Fact]
-    public void SpannedCellsBecomeMergeCellsCountedAfterRepeatedRowsAndCells()
+    public void SpannedCellsBecomeMergeCellsCountedAfterRepeatedAndHeaderRowsAndCells()
     {
         var xlsx = Ods.Convert(Ods.Content("<table:table table:name='Sheet1'>" +
             Row("<table:table-cell table:number-columns-spanned='3' office:value-type='string'><text:p>a</text:p></table:table-cell><table:covered-table-cell table:number-columns-repeated='2'/>") +
-            Row("<table:table-cell/>", " table:number-rows-repeated='2'") +
+            "<table:table-header-rows>" + Row("<table:table-cell/>", " table:number-rows-repeated='2'") + "</table:table-header-rows>" +
             Row("<table:table-cell table:number-columns-repeated='2'/><table:table-cell table:number-columns-spanned='2' table:number-rows-spanned='2' office:value-type='string'><text:p>b</text:p></table:table-cell><table:covered-table-cell/>") +
             Row("<table:covered-table-cell table:number-columns-repeated='4'/>") + "</table:table>"));
 
