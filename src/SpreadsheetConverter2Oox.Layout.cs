@@ -363,12 +363,12 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// True when a row must be written for its own sake: its style sets a height that is not the
-    /// optimal one, or it is hidden.
+    /// optimal one, or it is hidden; but not the table's last row, the run that fills the sheet.
     /// </summary>
     private static bool HasRowLayout(XmlQueryRuntime runtime, XPathNavigator row) {
         XPathNavigator optimal = LayoutStyleProperty(runtime, row, 152, 153);
-        return (LayoutStyleProperty(runtime, row, 152, 151) != null && !(optimal != null && string.Equals(optimal.Value, "true")))
-            || string.Equals(GetAttributeValue(runtime, row, 150, 10), "collapse");
+        return ((LayoutStyleProperty(runtime, row, 152, 151) != null && !(optimal != null && string.Equals(optimal.Value, "true")))
+            || string.Equals(GetAttributeValue(runtime, row, 150, 10), "collapse")) && NextInTable(runtime, row, 5) != null;
     }
 
     /// <summary>

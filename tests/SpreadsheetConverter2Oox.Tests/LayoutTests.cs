@@ -45,11 +45,12 @@ public class LayoutTests
     }
 
     [Fact]
-    public void RowsGetTheHeightAndVisibilityOfTheirStyleAlsoWhenEmpty()
+    public void RowsGetTheHeightAndVisibilityOfTheirStyleAlsoWhenEmptyButNotTheLastRun()
     {
         var xlsx = Ods.Convert(Ods.Content("<table:table table:name='Sheet1'>" +
             Row(Cell("tall"), " table:style-name='ro1'") + Row("<table:table-cell/>", " table:style-name='ro1'") +
-            Row(Cell("auto"), " table:style-name='ro2'") + Row(Cell("hidden"), " table:visibility='collapse'") + "</table:table>",
+            Row(Cell("auto"), " table:style-name='ro2'") + Row(Cell("hidden"), " table:visibility='collapse'") +
+            Row("<table:table-cell/>", " table:style-name='ro1' table:number-rows-repeated='1048571'") + "</table:table>",
             "<style:style style:name='ro1' style:family='table-row'><style:table-row-properties style:row-height='0.6cm' style:use-optimal-row-height='false'/></style:style>" +
             "<style:style style:name='ro2' style:family='table-row'><style:table-row-properties style:row-height='0.178in' style:use-optimal-row-height='true'/></style:style>"));
 
