@@ -131,6 +131,8 @@ public static partial class SpreadsheetConverter2Oox
                                     while (sources.MoveNext())
                                     {
                                         queryTableCount++;
+                                        if (!tables.Current.IsSamePosition(context))
+                                            continue;
                                         output.WriteStartElement("", "Relationship", "http://schemas.openxmlformats.org/package/2006/relationships");
                                         output.WriteStartAttributeUnchecked("Id");
                                         output.WriteStringUnchecked(runtime.GenerateId(sources.Current));

@@ -45,6 +45,8 @@ public static partial class SpreadsheetConverter2Oox {
         }
         WriteRevisionOverrides(runtime);
         WriteChartContentTypes(runtime);
+        WritePivotParts(runtime, PivotContentTypeForm);
+        WriteQueryTableParts(runtime, PivotContentTypeForm);
         output.WriteEndElement();
         output.WriteEndElement();
 
@@ -89,6 +91,7 @@ public static partial class SpreadsheetConverter2Oox {
         WriteRelationship(runtime, "rIdSharedStrings", DocumentRelationshipsNamespace + "/sharedStrings", "sharedStrings.xml");
         WriteRevisionHeadersRelationship(runtime);
         WriteRelationship(runtime, "rIdStyles", DocumentRelationshipsNamespace + "/styles", "styles.xml");
+        WritePivotParts(runtime, PivotWorkbookRelationshipForm);
         output.WriteEndElement();
         output.WriteEndElement();
 
@@ -109,6 +112,8 @@ public static partial class SpreadsheetConverter2Oox {
         }
         WriteRevisionParts(runtime);
         WriteChartEntries(runtime);
+        WritePivotParts(runtime, PivotEntriesForm);
+        WriteQueryTableParts(runtime, PivotEntriesForm);
         output.WriteEndElement();
     }
 
@@ -253,5 +258,6 @@ public static partial class SpreadsheetConverter2Oox {
         }
         output.WriteEndElement();
         WriteDefinedNames(runtime, spreadsheet);
+        WritePivotCaches(runtime);
     }
 }
