@@ -345,8 +345,11 @@ public static partial class SpreadsheetConverter2Oox {
             if (value != null || string.Equals(styleName, "")) {
                 continue;
             }
+            // SelectNamedStyles hands out its iterator's own navigator, so each style is read before the next is found.
             List<XPathNavigator> styles = new List<XPathNavigator>(ebKeyMatch_TableColumn(runtime, textProperties, styleName));
-            styles.AddRange(SelectNamedStyles(runtime, @"styles.xml", 156, 158, styleName));
+            foreach (XPathNavigator named in SelectNamedStyles(runtime, @"styles.xml", 156, 158, styleName)) {
+                styles.Add(named.Clone());
+            }
             foreach (XPathNavigator style in styles) {
                 ElementContentIterator properties = default(ElementContentIterator);
                 properties.Create(style, runtime.GetAtomizedName(130), runtime.GetAtomizedName(6));

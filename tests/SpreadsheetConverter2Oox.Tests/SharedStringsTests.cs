@@ -54,6 +54,20 @@ public class SharedStringsTests
         Assert.Equal("single", (string)link.Element(Ods.Main + "u").Attribute("val"));
     }
 
+    [Fact]
+    public void ASpanTakesWhatItsStyleLacksFromTheDefaultStyleAloneNotFromTheStylesAfterIt()
+    {
+        string styles = "<office:document-styles " + Ods.Namespaces + "><office:styles>" +
+            "<style:style style:name='Default' style:family='table-cell'><style:text-properties fo:font-size='9pt'/></style:style>" +
+            "<style:style style:name='Heading' style:family='table-cell'><style:text-properties fo:font-weight='bold' style:text-underline-style='solid'/></style:style>" +
+            "</office:styles></office:document-styles>";
+        var xlsx = Ods.Convert(Ods.Content("<table:table table:name='T'><table:table-row>" + Text("<text:p><text:span text:style-name='T1'>it</text:span></text:p>") + "</table:table-row></table:table>",
+            "<style:style style:name='T1' style:family='text'><style:text-properties fo:font-style='italic'/></style:style>"), styles);
+
+        var rPr = Items(xlsx)[0].Element(Ods.Main + "r").Element(Ods.Main + "rPr");
+        Assert.Equal(new[] { "i", "sz" }, rPr.Elements().Select(e => e.Name.LocalName));
+    }
+
     [Theory]
     [InlineData(25, "Z1")]
     [InlineData(26, "AA1")]
