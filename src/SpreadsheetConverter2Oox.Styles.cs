@@ -187,13 +187,28 @@ public static partial class SpreadsheetConverter2Oox {
         while (styleName == null && table.MoveToParent()) {
             if (runtime.IsQNameEqual(table, 11, 10)) {
                 double last = 0;
-                DescendantIterator columns = new DescendantIterator();
-                columns.Create(table, runtime.GetNameFilter(46), false);
-                while (columns.MoveNext() && last < column) {
-                    string repeated = GetAttributeValue(runtime, columns.Current, 79, 10);
-                    last += repeated == null ? 1 : XsltConvert.ToDouble(repeated);
-                    if (last >= column) {
-                        styleName = GetAttributeValue(runtime, columns.Current, 188, 10);
+                // The columns (alone or in column groups) come before the rows; the walk stops at the first row.
+                ContentIterator children = new ContentIterator();
+                children.Create(table);
+                while (last < column && children.MoveNext()) {
+                    XPathNavigator child = children.Current;
+                    if (child.NodeType != XPathNodeType.Element) {
+                        continue;
+                    }
+                    if (XsltFunctions.Contains(child.LocalName, "row")) {
+                        break;
+                    }
+                    bool isColumn = runtime.IsQNameEqual(child, 159, 10);
+                    ElementContentIterator grouped = new ElementContentIterator();
+                    grouped.Create(child, runtime.GetAtomizedName(159), runtime.GetAtomizedName(10));
+                    XPathNavigator current = isColumn ? child : (grouped.MoveNext() ? grouped.Current : null);
+                    while (current != null && last < column) {
+                        string repeated = GetAttributeValue(runtime, current, 79, 10);
+                        last += repeated == null ? 1 : XsltConvert.ToDouble(repeated);
+                        if (last >= column) {
+                            styleName = GetAttributeValue(runtime, current, 188, 10);
+                        }
+                        current = isColumn ? null : (grouped.MoveNext() ? grouped.Current : null);
                     }
                 }
                 break;
