@@ -137,6 +137,10 @@ public static partial class SpreadsheetConverter2Oox {
                                         }
                                     }
                                 }
+                                // cellXfs holds the named table-cell styles after the automatic ones.
+                                foreach (System.Xml.XPath.XPathNavigator namedStyle in SelectFamilyStyles(runtime, "styles.xml", 156, 158, "table-cell")) {
+                                    contentCellStyles++;
+                                }
                                 System.Xml.XPath.XPathNavigator nextCellStyle = runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(contentCellStyles) + (double)1), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl");
                                 int officeCellStyles = 0;
                                 System.Xml.Xsl.Runtime.ElementContentIterator officeRoots = default(System.Xml.Xsl.Runtime.ElementContentIterator);

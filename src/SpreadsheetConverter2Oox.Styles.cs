@@ -12,7 +12,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Body of xl/styles.xml: numFmts, fonts, fills, borders, cellStyleXfs, cellXfs, cellStyles in schema order.
     /// cellStyleXfs: 0 = plain, then one per table-cell style of office:styles (the index lb computes), then lx's.
     /// cellXfs: 0 = plain, then one per table-cell style of content.xml's automatic styles (a cell's s is that style's
-    /// 1-based position among them), then one per cell with more than one text:p (ma, from cellFormats on), then lx's.
+    /// 1-based position among them), then one per table-cell style of office:styles (xfId its own), then one per cell with more than one text:p (ma, from cellFormats on), then lx's.
     /// fonts: 0 = style:default-style's, then the table-cell styles' text properties (styles.xml, then content.xml), the
     /// text-family styles' (idem), then the hyperlink fonts of mc, the first of which lx points at.
     /// </summary>
@@ -116,6 +116,15 @@ public static partial class SpreadsheetConverter2Oox {
             position++;
             un(runtime, style, (double) position, counts[0], counts[1], counts[2], counts[3], counts[4], counts[5], counts[6], counts[7], counts[8], fromContent, empty, empty, empty, empty);
         }
+        position = 0;
+        IList<XPathItem>[] named = new IList<XPathItem>[10];
+        for (int i = 0; i < 10; i++) {
+            named[i] = XmlQueryNodeSequence.CreateOrReuse(null, i < 9 ? counts[i] : fromStyles);
+        }
+        foreach (XPathNavigator style in SelectFamilyStyles(runtime, "styles.xml", 156, 158, "table-cell")) {
+            position++;
+            WriteStyleXf(runtime, style, named[9], named[0], named[1], named[2], named[3], named[4], named[5], named[6], named[7], named[8], false, XsltConvert.ToString((double) position));
+        }
         foreach (XPathNavigator cell in SpreadsheetCells(runtime)) {
             uu(runtime, cell, counts[0], counts[1], counts[2], counts[3], counts[4], counts[5], counts[6], counts[7], counts[8], empty, empty, empty, empty, empty);
         }
@@ -140,7 +149,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// The s of a cell: its cellXfs entry in WriteStyleSheet's order. A cell of more than one text:p: cellFormats +
     /// the number of such cells before it (ma's entries); a cell with a hyperlink: cellFormats + multilines (lx's);
     /// else the place of its table:style-name (or its row's or column's table:default-cell-style-name) among content.xml's
-    /// automatic table-cell styles; null for none.
+    /// automatic table-cell styles, then styles.xml's table-cell styles; null for none.
     /// </summary>
     private static string CellStyleIndex(XmlQueryRuntime runtime, XPathNavigator cell, double column, IList<XPathItem> multilines, IList<XPathItem> cellFormats) {
         if (ParagraphCount(runtime, cell) > 1) {
@@ -168,6 +177,12 @@ public static partial class SpreadsheetConverter2Oox {
         string styleName = CellStyleName(runtime, cell, column);
         int position = 0;
         foreach (XPathNavigator style in SelectFamilyStyles(runtime, "content.xml", 47, 25, "table-cell")) {
+            position++;
+            if (string.Equals(GetAttributeValue(runtime, style, 12, 6), styleName)) {
+                return XsltConvert.ToString((double) position);
+            }
+        }
+        foreach (XPathNavigator style in SelectFamilyStyles(runtime, "styles.xml", 156, 158, "table-cell")) {
             position++;
             if (string.Equals(GetAttributeValue(runtime, style, 12, 6), styleName)) {
                 return XsltConvert.ToString((double) position);
@@ -435,7 +450,7 @@ public static partial class SpreadsheetConverter2Oox {
         WriteStyleXf(runtime, style, p10, p1, p2, p3, p4, p5, p6, p7, p8, p9, false);
     }
 
-    private static void WriteStyleXf(XmlQueryRuntime runtime, XPathNavigator style, IList<XPathItem> fileName, IList<XPathItem> p1, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4, IList<XPathItem> p5, IList<XPathItem> p6, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, bool wrapText) {
+    private static void WriteStyleXf(XmlQueryRuntime runtime, XPathNavigator style, IList<XPathItem> fileName, IList<XPathItem> p1, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4, IList<XPathItem> p5, IList<XPathItem> p6, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, bool wrapText, string ownXfId = null) {
         XmlQueryOutput output = runtime.Output;
         string numFmtId = "0", fontId = "0", fillId = "0", borderId = "0", xfId = "0";
         string horizontal = null, vertical = null, wrap = wrapText ? "1" : null;
@@ -446,6 +461,7 @@ public static partial class SpreadsheetConverter2Oox {
             runtime.StartRtfConstruction(StylesXslUri, out output);
             lb(runtime, style);
             xfId = StyleNumber(runtime.EndRtfConstruction(out output));
+            xfId = ownXfId ?? xfId;
             fontId = StyleItemIndex(runtime, style, 0);
             fillId = StyleItemIndex(runtime, style, 1);
             borderId = StyleItemIndex(runtime, style, 2);
@@ -530,13 +546,21 @@ public static partial class SpreadsheetConverter2Oox {
         }
         XPathNavigator cellStyle = null;
         string styleName = CellStyleName(runtime, current, CellColumn(runtime, current));
+        string document = "content";
         if (styleName != null) {
             foreach (XPathNavigator style in SelectNamedStyles(runtime, "content.xml", 47, 25, styleName)) {
                 cellStyle = style;
                 break;
             }
+            foreach (XPathNavigator style in SelectNamedStyles(runtime, "styles.xml", 156, 158, styleName)) {
+                if (cellStyle == null) {
+                    cellStyle = style;
+                    document = "styles";
+                }
+                break;
+            }
         }
-        XmlQueryNodeSequence fileName = XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction("content", StylesXslUri));
+        XmlQueryNodeSequence fileName = XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(document, StylesXslUri));
         WriteStyleXf(runtime, cellStyle, fileName, p1, p2, p3, p4, p5, p6, p7, p8, p9, true);
     }
 

@@ -91,4 +91,15 @@ public class StylesTests
             dataStyle + "<style:style style:name='ce1' style:family='table-cell' style:data-style-name='" + dataStyleName + "'/>");
         Assert.Equal(numFmtId, (string)CellXf(styles, 1).Attribute("numFmtId"));
     }
+
+    [Fact]
+    public void ANamedStyleOnTheCellPointsAtAnXfOfThatStyle()
+    {
+        var parts = Ods.Convert(Ods.Content("<table:table table:name='S'><table:table-row><table:table-cell table:style-name='Heading' office:value-type='string'>" +
+            "<text:p>a</text:p></table:table-cell></table:table-row></table:table>", ""),
+            "<office:document-styles " + Ods.Namespaces + "><office:styles><style:style style:name='Heading' style:family='table-cell'>" +
+            "<style:text-properties fo:font-weight='bold'/></style:style></office:styles></office:document-styles>");
+        XElement xf = CellXf(parts.Xml("xl/styles.xml"), int.Parse((string)parts.Xml("xl/worksheets/sheet1.xml").Descendants(M + "c").Single().Attribute("s")));
+        Assert.Equal(new[] { "1", "1" }, new[] { (string)xf.Attribute("xfId"), (string)xf.Attribute("fontId") });
+    }
 }
