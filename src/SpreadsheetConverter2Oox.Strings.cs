@@ -338,7 +338,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     // The attribute of a style:text-properties, else of the text-properties of the named cell styles (content.xml,
-    // then styles.xml), else of the "Default" style; null when none has it.
+    // then styles.xml), else of the "Default" style, else of the table-cell default style; null when none has it.
     private static string TextPropertyValue(XmlQueryRuntime runtime, XPathNavigator textProperties, string parentCellStyleName, string defaultCellStyleName, int localName, int namespaceName) {
         string value = GetAttributeValue(runtime, textProperties, localName, namespaceName);
         foreach (string styleName in new string[] { parentCellStyleName, defaultCellStyleName, "Default" }) {
@@ -358,7 +358,8 @@ public static partial class SpreadsheetConverter2Oox {
                 }
             }
         }
-        return value;
+        XPathNavigator defaults = value == null ? DefaultTextProperties(runtime) : null;
+        return defaults == null ? value : GetAttributeValue(runtime, defaults, localName, namespaceName);
     }
 
     // Writes "true" when code holds only hexadecimal digits (from the 1-based position p on), else "false".

@@ -58,6 +58,7 @@ public class SharedStringsTests
     public void ASpanTakesWhatItsStyleLacksFromTheDefaultStyleAloneNotFromTheStylesAfterIt()
     {
         string styles = "<office:document-styles " + Ods.Namespaces + "><office:styles>" +
+            "<style:default-style style:family='table-cell'><style:text-properties style:font-name='Arial' fo:font-size='20pt'/></style:default-style>" +
             "<style:style style:name='Default' style:family='table-cell'><style:text-properties fo:font-size='9pt'/></style:style>" +
             "<style:style style:name='Heading' style:family='table-cell'><style:text-properties fo:font-weight='bold' style:text-underline-style='solid'/></style:style>" +
             "</office:styles></office:document-styles>";
@@ -65,7 +66,7 @@ public class SharedStringsTests
             "<style:style style:name='T1' style:family='text'><style:text-properties fo:font-style='italic'/></style:style>"), styles);
 
         var rPr = Items(xlsx)[0].Element(Ods.Main + "r").Element(Ods.Main + "rPr");
-        Assert.Equal(new[] { "i", "sz" }, rPr.Elements().Select(e => e.Name.LocalName));
+        Assert.Equal(new[] { "rFont=Arial", "i=", "sz=9" }, rPr.Elements().Select(e => e.Name.LocalName + "=" + (string)e.Attribute("val")));
     }
 
     [Theory]
