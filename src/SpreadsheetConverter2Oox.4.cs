@@ -93,7 +93,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
         else if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(value, "pt ")) {
             double points = System.Xml.Xsl.Runtime.XsltConvert.ToDouble(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(value, "pt"));
-            lineStyle = points < 1.0 ? "thin" : (points < 2.0 ? "medium" : "thick");
+            lineStyle = points < 1.0 ? "thin" : (points <= 2.0 ? "medium" : "thick");
         }
         else if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(value, "thin solid")) {
             lineStyle = "thin";
