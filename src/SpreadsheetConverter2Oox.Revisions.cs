@@ -188,6 +188,9 @@ public static partial class SpreadsheetConverter2Oox {
         if (nextRows.MoveNext()) {
             rr(runtime, nextRows.Current, runtime.TextRtfConstruction("", RevisionsStylesheetUri), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(first + rowsRepeated, 2, runtime)), targetColumn, targetRow, reference);
         }
+        else {
+            WriteEmptyNewCell(runtime, reference);
+        }
     }
 
     /// <summary>
@@ -220,6 +223,17 @@ public static partial class SpreadsheetConverter2Oox {
                 return;
             }
         }
+        WriteEmptyNewCell(runtime, reference);
+    }
+
+    /// <summary>rcc requires nc: an empty one for a cell past the last cell or row that the table writes.</summary>
+    private static void WriteEmptyNewCell(XmlQueryRuntime runtime, IList<XPathItem> reference) {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("", "nc", SpreadsheetMainNamespace);
+        output.WriteStartAttributeUnchecked("r");
+        output.WriteStringUnchecked(XsltConvert.ToString(reference));
+        output.WriteEndAttributeUnchecked();
+        output.WriteEndElement();
     }
 
     /// <summary>
@@ -297,7 +311,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    /// <summary>content.xml's table:tracked-changes, or null when the document records no changes.</summary>
+    /// <summary>content.xml's table:tracked-changes, or null when it holds no change.</summary>
     private static XPathNavigator TrackedChanges(XmlQueryRuntime runtime, string stylesheetUri) {
         XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", stylesheetUri);
         if (content == null) {
@@ -314,8 +328,15 @@ public static partial class SpreadsheetConverter2Oox {
                 while (spreadsheets.MoveNext()) {
                     ElementContentIterator changes = default(ElementContentIterator);
                     changes.Create(spreadsheets.Current, runtime.GetAtomizedName(354), runtime.GetAtomizedName(10));
+                    // LibreOffice keeps an empty table:tracked-changes while changes are recorded: no parts for it.
                     if (changes.MoveNext()) {
-                        return changes.Current.Clone();
+                        ContentIterator children = default(ContentIterator);
+                        children.Create(changes.Current);
+                        while (children.MoveNext()) {
+                            if (IsTrackedChange(runtime, children.Current)) {
+                                return changes.Current.Clone();
+                            }
+                        }
                     }
                 }
             }

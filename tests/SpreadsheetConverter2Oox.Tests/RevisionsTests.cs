@@ -80,4 +80,17 @@ public class RevisionsTests
         Assert.Equal(new[] { "oc B2 inlineStr old & gone", "nc B2 inlineStr new" }, rcc.Elements().Select(c =>
             c.Name.LocalName + " " + c.Attribute("r").Value + " " + c.Attribute("t").Value + " " + c.Value));
     }
+
+    [Fact]
+    public void EmptyTrackedChangesGiveNoPartsAndACellPastTheTableGetsAnEmptyNewValue()
+    {
+        var table = "<table:table table:name='S'>" + Row("1") + "</table:table>";
+        Assert.DoesNotContain(Ods.Convert(Ods.Content("<table:tracked-changes/>" + table)).Keys, k => k.StartsWith("xl/revisions/"));
+
+        var parts = Ods.Convert(Ods.Content("<table:tracked-changes><table:cell-content-change><table:cell-address table:column='3' table:row='4' table:table='0'/>" +
+            Info("A", "2024-01-01T00:00:00") + "<table:previous><table:change-track-table-cell office:value-type='float' office:value='2'/></table:previous>" +
+            "</table:cell-content-change></table:tracked-changes>" + table));
+        var rcc = parts.Xml(parts.Keys.Single(k => k.StartsWith("xl/revisions/revisionLog"))).Root.Elements().Single();
+        Assert.Equal("oc nc", string.Join(" ", rcc.Elements().Select(c => c.Name.LocalName)));
+    }
 }
