@@ -294,7 +294,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
         XmlQueryItemSequence pointIndex = XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(numPoints.Value), 2, runtime));
-        if (rows != null && (categoriesAddress.Length != 0 || scatter)) {
+        if (rows != null && categoriesAddress.Length != 0) {
             output.WriteStartElement("c", scatter ? "xVal" : "cat", ChartNamespace);
             output.WriteStartElement("c", scatter ? "numRef" : "strRef", ChartNamespace);
             output.WriteStartElement("c", "f", ChartNamespace);

@@ -136,4 +136,14 @@ public class ChartsTests
 
         Assert.Equal(formatCode, xlsx.Xml("xl/charts/chart1.xml").Descendants(C + "numCache").Single().Element(C + "formatCode").Value);
     }
+
+    [Fact]
+    public void AScatterChartWithoutXRangeHasNoXValues()
+    {
+        var chart = Chart("chart:scatter").Replace("<chart:categories table:cell-range-address='Sheet1.A2:Sheet1.A3'/>", "");
+        var series = Convert("<table:table-row><table:table-cell>" + Frame("table:end-cell-address='Sheet1.F12'") + "</table:table-cell></table:table-row>", chart)
+            .Xml("xl/charts/chart1.xml").Descendants(C + "ser").Single();
+        Assert.Null(series.Element(C + "xVal"));
+        Assert.Equal("Sheet1!$B$2:$B$3", series.Element(C + "yVal").Descendants(C + "f").Single().Value);
+    }
 }
