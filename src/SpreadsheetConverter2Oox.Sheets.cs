@@ -272,7 +272,7 @@ public static partial class SpreadsheetConverter2Oox {
         return XsltConvert.ToString(serial);
     }
 
-    /// <summary>office:time-value (PThhHmmMss.sssS) as a fraction of a day.</summary>
+    /// <summary>office:time-value ([-]PThhHmmMss.sssS) as a fraction of a day.</summary>
     private static string TimeSerial(string duration) {
         string rest = XsltFunctions.SubstringAfter(duration, "T");
         double hours = XsltFunctions.Contains(rest, "H") ? XsltConvert.ToDouble(XsltFunctions.SubstringBefore(rest, "H")) : 0;
@@ -280,6 +280,6 @@ public static partial class SpreadsheetConverter2Oox {
         double minutes = XsltFunctions.Contains(rest, "M") ? XsltConvert.ToDouble(XsltFunctions.SubstringBefore(rest, "M")) : 0;
         rest = XsltFunctions.Contains(rest, "M") ? XsltFunctions.SubstringAfter(rest, "M") : rest;
         double seconds = XsltFunctions.Contains(rest, "S") ? XsltConvert.ToDouble(XsltFunctions.SubstringBefore(rest, "S")) : 0;
-        return XsltConvert.ToString((hours * 3600 + minutes * 60 + seconds) / 86400);
+        return XsltConvert.ToString((XsltFunctions.StartsWith(duration, "-") ? -1 : 1) * (hours * 3600 + minutes * 60 + seconds) / 86400);
     }
 }

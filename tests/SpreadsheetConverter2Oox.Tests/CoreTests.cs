@@ -33,6 +33,7 @@ public class CoreTests
             "</table:table-row><table:table-row>" +
             "<table:table-cell office:value-type='string'><text:p>one</text:p><text:p>two</text:p></table:table-cell>" +
             "<table:table-cell office:value-type='boolean' office:boolean-value='true'><text:p>TRUE</text:p></table:table-cell>" +
+            "<table:table-cell office:value-type='time' office:time-value='-PT01H30M00S'><text:p>-01:30</text:p></table:table-cell>" +
             "</table:table-row></table:table>" +
             "<table:table table:name='Other'><table:table-row><table:table-cell office:value-type='string'><text:p>x</text:p></table:table-cell></table:table-row></table:table>"));
 
@@ -51,6 +52,7 @@ public class CoreTests
         Assert.Equal("0.75", cells["F1"]);
         Assert.Equal("onetwo", cells["A2"].Replace("\n", "").Replace("\r", ""));
         Assert.Equal("TRUE", cells["B2"]);
+        Assert.Equal("-0.0625", cells["C2"]);
         Assert.Equal("x", Cells(xlsx, 2)["A1"]);
     }
 
