@@ -12,8 +12,9 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The even-page twin of WriteHeaderFooter: style:header-left and style:footer-left of the
-    /// master page named masterPage, unless hidden by style:display="false", become evenHeader and
-    /// evenFooter.
+    /// master page named masterPage become evenHeader and evenFooter. When the other one is shown
+    /// (differentOddEven), a left one that is absent or style:display="false" shares the content
+    /// of the right pages, so style:header or style:footer is written in its place.
     /// </summary>
     private static void cg(XmlQueryRuntime runtime, XPathNavigator it, XPathNavigator masterPage) {
         XmlQueryOutput output = runtime.Output;
@@ -32,7 +33,8 @@ public static partial class SpreadsheetConverter2Oox {
                 while (masterPages.MoveNext()) {
                     pageName = SyncToNavigator(pageName, masterPages.Current);
                     if (!(pageName.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(6)) && string.Equals(pageName.Value, masterPage.Value))) continue;
-                    sections.Create(masterPages.Current, runtime.GetAtomizedName(sectionNames[i]), runtime.GetAtomizedName(6));
+                    bool shared = !SectionShown(runtime, masterPages.Current, sectionNames[i]) && SectionShown(runtime, masterPages.Current, sectionNames[1 - i]);
+                    sections.Create(masterPages.Current, runtime.GetAtomizedName(shared ? sectionNames[i] - 2 : sectionNames[i]), runtime.GetAtomizedName(6));
                     while (sections.MoveNext()) {
                         display = SyncToNavigator(display, sections.Current);
                         if (display.MoveToAttribute(runtime.GetAtomizedName(93), runtime.GetAtomizedName(6)) && string.Equals(display.Value, "false")) continue;
@@ -50,6 +52,13 @@ public static partial class SpreadsheetConverter2Oox {
                 }
             }
         }
+    }
+
+    /// <summary>Whether the master page has the section (style:header-left, …) and does not hide it by style:display="false".</summary>
+    private static bool SectionShown(XmlQueryRuntime runtime, XPathNavigator masterPage, int sectionName) {
+        ElementContentIterator sections = new ElementContentIterator();
+        sections.Create(masterPage, runtime.GetAtomizedName(sectionName), runtime.GetAtomizedName(6));
+        return sections.MoveNext() && !string.Equals(GetAttributeValue(runtime, sections.Current, 93, 6), "false");
     }
 
     /// <summary>

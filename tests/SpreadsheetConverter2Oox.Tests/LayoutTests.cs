@@ -149,7 +149,8 @@ public class LayoutTests
             "<style:footer><text:p>f</text:p></style:footer><style:footer-left style:display='false'><text:p>hidden</text:p></style:footer-left>");
         var headerFooter = Sheet(xlsx).Root.Element(Ods.Main + "headerFooter");
         Assert.Equal("1", (string)headerFooter.Attribute("differentOddEven"));
-        Assert.Equal(new[] { "oddHeader:&Codd", "oddFooter:&Cf", "evenHeader:&Ceven" }, headerFooter.Elements().Select(e => e.Name.LocalName + ":" + e.Value));
+        // footer-left hidden: left pages share the footer (as LibreOffice writes "same content left and right").
+        Assert.Equal(new[] { "oddHeader:&Codd", "oddFooter:&Cf", "evenHeader:&Ceven", "evenFooter:&Cf" }, headerFooter.Elements().Select(e => e.Name.LocalName + ":" + e.Value));
     }
 
     [Fact]
