@@ -102,6 +102,7 @@ public static partial class SpreadsheetConverter2Oox {
         return annotations.MoveNext();
     }
 
+    /// <summary>
     /// The dc:creator of each office:annotation in the table, once each, in document order; a note
     /// without one has the empty author. Its index in this list is the comment's authorId.
     /// </summary>
