@@ -188,8 +188,9 @@ public static class Program
         {
             if (child is XmlCharacterData && !(child is XmlComment))
             {
+                // A cut between the two halves of a surrogate pair would leave text that cannot be written.
                 if (child.Value.Length > limit)
-                    child.Value = child.Value.Substring(0, limit);
+                    child.Value = child.Value.Substring(0, limit > 0 && char.IsHighSurrogate(child.Value[limit - 1]) ? limit - 1 : limit);
                 limit -= child.Value.Length;
             }
             else

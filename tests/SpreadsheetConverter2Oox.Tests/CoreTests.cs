@@ -74,6 +74,14 @@ public class CoreTests
         Assert.Single(xlsx.Xml("xl/sharedStrings.xml").Root.Elements(Ods.Main + "si"));
     }
 
+    [Fact]
+    public void CellTextIsCutToTheCellLimitWithoutSplittingACharacter()
+    {
+        var xlsx = Ods.Convert(Ods.Content("<table:table table:name='T'><table:table-row><table:table-cell office:value-type='string'><text:p>" +
+            new string('a', 32766) + "\U0001F600b</text:p></table:table-cell></table:table-row></table:table>"));
+        Assert.Equal(new string('a', 32766), Cells(xlsx, 1)["A1"]);
+    }
+
     [Theory]
     [InlineData("Sales: 2024/Q1?", "Sales 2024Q1")]
     [InlineData("A name that is much longer than thirty-one characters", "A name that is much longer than")]
