@@ -212,7 +212,8 @@ public static partial class SpreadsheetConverter2Oox {
             string valueType = GetValueType(runtime, cell);
             string value = null;
             if (IsSharedStringCell(runtime, cell)) {
-                value = XsltConvert.ToString(cellNumber);
+                // Only table-cells have a shared string item; the text of a covered cell has none.
+                value = runtime.IsQNameEqual(cell, 33, 10) ? XsltConvert.ToString(cellNumber) : null;
             } else if (string.Equals(valueType, "date")) {
                 attribute = SyncToNavigator(attribute, cell);
                 value = attribute.MoveToAttribute(runtime.GetAtomizedName(74), runtime.GetAtomizedName(1)) ? DateSerial(attribute.Value) : null;

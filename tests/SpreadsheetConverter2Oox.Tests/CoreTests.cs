@@ -34,6 +34,10 @@ public class CoreTests
             "<table:table-cell office:value-type='string'><text:p>one</text:p><text:p>two</text:p></table:table-cell>" +
             "<table:table-cell office:value-type='boolean' office:boolean-value='true'><text:p>TRUE</text:p></table:table-cell>" +
             "<table:table-cell office:value-type='time' office:time-value='-PT01H30M00S'><text:p>-01:30</text:p></table:table-cell>" +
+            "</table:table-row><table:table-row>" +
+            "<table:table-cell table:number-columns-spanned='2' office:value-type='string'><text:p>top</text:p></table:table-cell>" +
+            "<table:covered-table-cell office:value-type='string'><text:p>hidden</text:p></table:covered-table-cell>" +
+            "<table:table-cell office:value-type='string'><text:p>next</text:p></table:table-cell>" +
             "</table:table-row></table:table>" +
             "<table:table table:name='Other'><table:table-row><table:table-cell office:value-type='string'><text:p>x</text:p></table:table-cell></table:table-row></table:table>"));
 
@@ -53,6 +57,7 @@ public class CoreTests
         Assert.Equal("onetwo", cells["A2"].Replace("\n", "").Replace("\r", ""));
         Assert.Equal("TRUE", cells["B2"]);
         Assert.Equal("-0.0625", cells["C2"]);
+        Assert.Equal(new[] { "top", null, "next" }, new[] { "A3", "B3", "C3" }.Select(r => cells.TryGetValue(r, out var v) ? v : null));
         Assert.Equal("x", Cells(xlsx, 2)["A1"]);
     }
 
