@@ -212,7 +212,8 @@ public static partial class SpreadsheetConverter2Oox {
             string valueType = GetValueType(runtime, cell);
             string value = null;
             if (IsSharedStringCell(runtime, cell)) {
-                value = XsltConvert.ToString(cellNumber);
+                // Only table-cells have a shared string item; the text of a covered cell has none.
+                value = runtime.IsQNameEqual(cell, 33, 10) ? XsltConvert.ToString(cellNumber) : null;
             } else if (string.Equals(valueType, "date")) {
                 attribute = SyncToNavigator(attribute, cell);
                 value = attribute.MoveToAttribute(runtime.GetAtomizedName(74), runtime.GetAtomizedName(1)) ? DateSerial(attribute.Value) : null;
@@ -272,7 +273,7 @@ public static partial class SpreadsheetConverter2Oox {
         return XsltConvert.ToString(serial);
     }
 
-    /// <summary>office:time-value (PThhHmmMss.sssS) as a fraction of a day.</summary>
+    /// <summary>office:time-value ([-]PThhHmmMss.sssS) as a fraction of a day.</summary>
     private static string TimeSerial(string duration) {
         string rest = XsltFunctions.SubstringAfter(duration, "T");
         double hours = XsltFunctions.Contains(rest, "H") ? XsltConvert.ToDouble(XsltFunctions.SubstringBefore(rest, "H")) : 0;
@@ -280,6 +281,6 @@ public static partial class SpreadsheetConverter2Oox {
         double minutes = XsltFunctions.Contains(rest, "M") ? XsltConvert.ToDouble(XsltFunctions.SubstringBefore(rest, "M")) : 0;
         rest = XsltFunctions.Contains(rest, "M") ? XsltFunctions.SubstringAfter(rest, "M") : rest;
         double seconds = XsltFunctions.Contains(rest, "S") ? XsltConvert.ToDouble(XsltFunctions.SubstringBefore(rest, "S")) : 0;
-        return XsltConvert.ToString((hours * 3600 + minutes * 60 + seconds) / 86400);
+        return XsltConvert.ToString((XsltFunctions.StartsWith(duration, "-") ? -1 : 1) * (hours * 3600 + minutes * 60 + seconds) / 86400);
     }
 }

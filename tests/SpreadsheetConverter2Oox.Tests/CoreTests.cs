@@ -33,6 +33,11 @@ public class CoreTests
             "</table:table-row><table:table-row>" +
             "<table:table-cell office:value-type='string'><text:p>one</text:p><text:p>two</text:p></table:table-cell>" +
             "<table:table-cell office:value-type='boolean' office:boolean-value='true'><text:p>TRUE</text:p></table:table-cell>" +
+            "<table:table-cell office:value-type='time' office:time-value='-PT01H30M00S'><text:p>-01:30</text:p></table:table-cell>" +
+            "</table:table-row><table:table-row>" +
+            "<table:table-cell table:number-columns-spanned='2' office:value-type='string'><text:p>top</text:p></table:table-cell>" +
+            "<table:covered-table-cell office:value-type='string'><text:p>hidden</text:p></table:covered-table-cell>" +
+            "<table:table-cell office:value-type='string'><text:p>next</text:p></table:table-cell>" +
             "</table:table-row></table:table>" +
             "<table:table table:name='Other'><table:table-row><table:table-cell office:value-type='string'><text:p>x</text:p></table:table-cell></table:table-row></table:table>"));
 
@@ -51,6 +56,8 @@ public class CoreTests
         Assert.Equal("0.75", cells["F1"]);
         Assert.Equal("onetwo", cells["A2"].Replace("\n", "").Replace("\r", ""));
         Assert.Equal("TRUE", cells["B2"]);
+        Assert.Equal("-0.0625", cells["C2"]);
+        Assert.Equal(new[] { "top", null, "next" }, new[] { "A3", "B3", "C3" }.Select(r => cells.TryGetValue(r, out var v) ? v : null));
         Assert.Equal("x", Cells(xlsx, 2)["A1"]);
     }
 
@@ -70,6 +77,14 @@ public class CoreTests
         Assert.Equal(new[] { "A1", "B1", "C1", "A2", "B2", "C2", "C8" }, cells.Keys);
         Assert.Equal("end", cells["C8"]);
         Assert.Single(xlsx.Xml("xl/sharedStrings.xml").Root.Elements(Ods.Main + "si"));
+    }
+
+    [Fact]
+    public void CellTextIsCutToTheCellLimitWithoutSplittingACharacter()
+    {
+        var xlsx = Ods.Convert(Ods.Content("<table:table table:name='T'><table:table-row><table:table-cell office:value-type='string'><text:p>" +
+            new string('a', 32766) + "\U0001F600b</text:p></table:table-cell></table:table-row></table:table>"));
+        Assert.Equal(new string('a', 32766), Cells(xlsx, 1)["A1"]);
     }
 
     [Theory]
