@@ -156,11 +156,14 @@ public static partial class SpreadsheetConverter2Oox {
         double first = XsltConvert.ToDouble(XsltConvert.ToString(rowNumber));
         double repeat = RowRepeatCount(runtime, row);
         bool content = false;
+        bool styled = false;
         cells.Create(row, runtime.GetAtomizedName(33), runtime.GetAtomizedName(10));
         while (!content && cells.MoveNext()) {
             content = HasCellContent(runtime, cells.Current);
+            styled = styled || HasOwnStyle(runtime, cells.Current);
         }
-        if (!content && !HasRowLayout(runtime, row)) {
+        // Styled empty cells are written, but not in the table's last run of rows, the filler to the end of the sheet.
+        if (!content && !(styled && NextInTable(runtime, row, 5) != null) && !HasRowLayout(runtime, row)) {
             return;
         }
         for (double number = first; number < first + repeat && number <= 1048576; number++) {
@@ -186,6 +189,22 @@ public static partial class SpreadsheetConverter2Oox {
         return runtime.TextRtfConstruction(XsltConvert.ToString(value), WorksheetsStylesheetUri);
     }
 
+    /// <summary>Opens the c element of the given column in the row, its r the column letters and the row number.</summary>
+    private static void StartCell(XmlQueryRuntime runtime, double column, IList<XPathItem> rowNumber) {
+        XmlQueryOutput output = runtime.Output;
+        XmlQueryOutput letterOutput;
+        output.WriteStartElement("", "c", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+        output.WriteStartAttributeUnchecked("r");
+        runtime.StartRtfConstruction(WorksheetsStylesheetUri, out letterOutput);
+        mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(column - 1, 2, runtime)));
+        output.WriteStringUnchecked(string.Concat(runtime.EndRtfConstruction(out letterOutput).Value, XsltConvert.ToString(rowNumber)));
+        output.WriteEndAttributeUnchecked();
+    }
+
+    private static bool HasOwnStyle(XmlQueryRuntime runtime, XPathNavigator cell) {
+        return GetAttributeValue(runtime, cell, 34, 10) != null;
+    }
+
     private static bool HasCellContent(XmlQueryRuntime runtime, XPathNavigator cell) {
         ElementContentIterator paragraphs = default(ElementContentIterator);
         paragraphs.Create(cell, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
@@ -199,7 +218,6 @@ public static partial class SpreadsheetConverter2Oox {
     /// </summary>
     private static void eq(XmlQueryRuntime runtime, XPathNavigator cell, IList<XPathItem> colNumber, IList<XPathItem> rowNumber, IList<XPathItem> cellNumber, IList<XPathItem> TableColumnTagNum, IList<XPathItem> MergeCell, IList<XPathItem> MergeCellStyle, IList<XPathItem> multilines, IList<XPathItem> hyperlinkStyle, IList<XPathItem> contentFontsCount, IList<XPathItem> styleFontsCount, IList<XPathItem> cellFormats, IList<XPathItem> cellStyles, IList<XPathItem> CheckIfConditional, IList<XPathItem> pivotCells) {
         XmlQueryOutput output = runtime.Output;
-        XmlQueryOutput letterOutput;
         ElementContentIterator paragraphs = default(ElementContentIterator);
         XPathNavigator attribute = null;
         double first = XsltConvert.ToDouble(XsltConvert.ToString(colNumber));
@@ -207,6 +225,22 @@ public static partial class SpreadsheetConverter2Oox {
         attribute = SyncToNavigator(attribute, cell);
         if (attribute.MoveToAttribute(runtime.GetAtomizedName(79), runtime.GetAtomizedName(10))) {
             repeat = XsltConvert.ToDouble(attribute.Value);
+        }
+        XPathNavigator next = SyncToNavigator(null, cell);
+        if (!HasCellContent(runtime, cell) && HasOwnStyle(runtime, cell) && next.MoveToNext(XPathNodeType.Element)) {
+            // An empty cell with a style of its own keeps its format (fill, borders, number format), but not the
+            // row's last run of cells, the filler to the end of the row.
+            for (double column = first; column < first + repeat && column <= 16384; column++) {
+                string styleIndex = CellStyleIndex(runtime, cell, column, multilines, cellFormats);
+                if (styleIndex == null) {
+                    break;
+                }
+                StartCell(runtime, column, rowNumber);
+                output.WriteStartAttributeUnchecked("s");
+                output.WriteStringUnchecked(styleIndex);
+                output.WriteEndAttributeUnchecked();
+                output.WriteEndElement();
+            }
         }
         if (HasCellContent(runtime, cell)) {
             string valueType = GetValueType(runtime, cell);
@@ -228,12 +262,7 @@ public static partial class SpreadsheetConverter2Oox {
                 value = paragraphs.MoveNext() ? XsltConvert.ToString(XsltConvert.ToDouble(paragraphs.Current.Value)) : null;
             }
             for (double column = first; column < first + repeat && column <= 16384 && value != null; column++) {
-                output.WriteStartElement("", "c", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
-                output.WriteStartAttributeUnchecked("r");
-                runtime.StartRtfConstruction(WorksheetsStylesheetUri, out letterOutput);
-                mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(column - 1, 2, runtime)));
-                output.WriteStringUnchecked(string.Concat(runtime.EndRtfConstruction(out letterOutput).Value, XsltConvert.ToString(rowNumber)));
-                output.WriteEndAttributeUnchecked();
+                StartCell(runtime, column, rowNumber);
                 if (IsSharedStringCell(runtime, cell)) {
                     output.WriteStartAttributeUnchecked("t");
                     output.WriteStringUnchecked("s");

@@ -102,4 +102,17 @@ public class StylesTests
         XElement xf = CellXf(parts.Xml("xl/styles.xml"), int.Parse((string)parts.Xml("xl/worksheets/sheet1.xml").Descendants(M + "c").Single().Attribute("s")));
         Assert.Equal(new[] { "1", "1" }, new[] { (string)xf.Attribute("xfId"), (string)xf.Attribute("fontId") });
     }
+
+    [Fact]
+    public void EmptyCellsWithAStyleOfTheirOwnKeepItButNotTheFillersToTheEndOfTheRowOrSheet()
+    {
+        string styled = "<table:table-cell table:style-name='ce1' table:number-columns-repeated='2'/>";
+        var sheet = Ods.Convert(Ods.Content("<table:table table:name='S'>" +
+            "<table:table-row>" + styled + "<table:table-cell office:value-type='float' office:value='1'><text:p>1</text:p></table:table-cell>" + styled + "</table:table-row>" +
+            "<table:table-row>" + styled + "<table:table-cell/></table:table-row>" +
+            "<table:table-row table:number-rows-repeated='1048574'>" + styled + "<table:table-cell/></table:table-row></table:table>",
+            "<style:style style:name='ce1' style:family='table-cell'><style:table-cell-properties fo:background-color='#ffff00'/></style:style>")).Xml("xl/worksheets/sheet1.xml");
+
+        Assert.Equal(new[] { "A1:1", "B1:1", "C1:", "A2:1", "B2:1" }, sheet.Descendants(M + "c").Select(c => (string)c.Attribute("r") + ":" + (string)c.Attribute("s")));
+    }
 }
