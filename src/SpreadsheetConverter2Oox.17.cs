@@ -92,21 +92,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
         output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
         output.WriteStartElement("pxsi", "maxlength", "urn:lanlebex:xmlns:post-processings:cellText");
-        paragraphs.Create(current, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
-        if (!HasInlineMarkup(runtime, current)) {
-            output.WriteStartElement("", "t", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
-            output.WriteStartAttributeUnchecked("xml", "space", "http://www.w3.org/XML/1998/namespace");
-            output.WriteStringUnchecked("preserve");
-            output.WriteEndAttributeUnchecked();
-            while (paragraphs.MoveNext()) {
-                uc(runtime, paragraphs.Current);
-            }
-            output.WriteEndElement();
-        } else {
-            while (paragraphs.MoveNext()) {
-                ud(runtime, paragraphs.Current);
-            }
-        }
+        WriteCommentText(runtime, current);
         output.WriteEndElement();
         output.WriteEndElement();
     }

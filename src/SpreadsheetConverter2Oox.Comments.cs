@@ -35,7 +35,8 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The text of a comment: the annotation's text:p paragraphs, as one plain t when they carry no
-    /// spans or links, else as runs, through the shared-string modes (uc, ud) as a cell's text.
+    /// spans or links, else as runs, through the shared-string modes (uc, ud). qg writes a cell's
+    /// shared-string item with it too.
     /// </summary>
     private static void WriteCommentText(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator annotation) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
