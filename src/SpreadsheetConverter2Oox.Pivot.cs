@@ -18,46 +18,29 @@ public static partial class SpreadsheetConverter2Oox {
     /// </summary>
     private static void nd(XmlQueryRuntime runtime, XPathNavigator tableName, XPathNavigator range) {
         XmlQueryOutput output = runtime.Output;
-        ElementContentIterator documents = default(ElementContentIterator), bodies = default(ElementContentIterator), spreadsheets = default(ElementContentIterator), tables = default(ElementContentIterator);
         DescendantIterator rows = default(DescendantIterator);
         DescendantIterator paragraphs = default(DescendantIterator);
         ElementContentIterator cells = default(ElementContentIterator);
-        XPathNavigator tableNameNavigator = null;
         XPathNavigator repeatNavigator = null;
         XPathNavigator valueTypeNavigator = null;
         double rowNumber = 0d;
         double lastRow = 0d;
-        XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", PivotTableXslUri);
-        if (content != null) {
-            documents.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
-            while (documents.MoveNext()) {
-                bodies.Create(documents.Current, runtime.GetAtomizedName(48), runtime.GetAtomizedName(1));
-                while (bodies.MoveNext()) {
-                    spreadsheets.Create(bodies.Current, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
-                    while (spreadsheets.MoveNext()) {
-                        tables.Create(spreadsheets.Current, runtime.GetAtomizedName(11), runtime.GetAtomizedName(10));
-                        while (tables.MoveNext()) {
-                            tableNameNavigator = SyncToNavigator(tableNameNavigator, tables.Current);
-                            if (!tableNameNavigator.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) || !string.Equals(tableNameNavigator.Value, tableName.Value)) {
-                                continue;
-                            }
-                            rows.Create(tables.Current, runtime.GetNameFilter(5), false);
-                            while (rows.MoveNext()) {
-                                repeatNavigator = SyncToNavigator(repeatNavigator, rows.Current);
-                                rowNumber = rowNumber + (repeatNavigator.MoveToAttribute(runtime.GetAtomizedName(77), runtime.GetAtomizedName(10)) ? XsltConvert.ToDouble(repeatNavigator.Value) : 1d);
-                                paragraphs.Create(rows.Current, runtime.GetNameFilter(43), false);
-                                bool used = paragraphs.MoveNext();
-                                cells.Create(rows.Current, runtime.GetAtomizedName(33), runtime.GetAtomizedName(10));
-                                while (!used && cells.MoveNext()) {
-                                    valueTypeNavigator = SyncToNavigator(valueTypeNavigator, cells.Current);
-                                    used = valueTypeNavigator.MoveToAttribute(runtime.GetAtomizedName(154), runtime.GetAtomizedName(1));
-                                }
-                                if (used) {
-                                    lastRow = rowNumber;
-                                }
-                            }
-                        }
-                    }
+        double position;
+        XPathNavigator table = PivotNamedTable(runtime, tableName.Value, out position);
+        if (table != null) {
+            rows.Create(table, runtime.GetNameFilter(5), false);
+            while (rows.MoveNext()) {
+                repeatNavigator = SyncToNavigator(repeatNavigator, rows.Current);
+                rowNumber = rowNumber + (repeatNavigator.MoveToAttribute(runtime.GetAtomizedName(77), runtime.GetAtomizedName(10)) ? XsltConvert.ToDouble(repeatNavigator.Value) : 1d);
+                paragraphs.Create(rows.Current, runtime.GetNameFilter(43), false);
+                bool used = paragraphs.MoveNext();
+                cells.Create(rows.Current, runtime.GetAtomizedName(33), runtime.GetAtomizedName(10));
+                while (!used && cells.MoveNext()) {
+                    valueTypeNavigator = SyncToNavigator(valueTypeNavigator, cells.Current);
+                    used = valueTypeNavigator.MoveToAttribute(runtime.GetAtomizedName(154), runtime.GetAtomizedName(1));
+                }
+                if (used) {
+                    lastRow = rowNumber;
                 }
             }
         }
