@@ -562,16 +562,17 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// definedNames of the workbook, when a table holds a table:cell-range-source: the query-table
-    /// mode from the first row of each table, with its 0-based sheet index as SheetId and its sheet
-    /// name (as qv writes it, through qx) quoted as tableName.
+    /// definedNames of the workbook, when a table holds a table:cell-range-source or a database range
+    /// shows filter buttons: the query-table mode from the first row of each table, with its 0-based
+    /// sheet index as SheetId and its sheet name (as qv writes it, through qx) quoted as tableName,
+    /// then the hidden _xlnm._FilterDatabase of each of the table's ranges with filter buttons.
     /// </summary>
     private static void WriteDefinedNames(XmlQueryRuntime runtime, XPathNavigator spreadsheet) {
         const string baseUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl";
         XmlQueryOutput output = runtime.Output;
         DescendantIterator sources = new DescendantIterator();
         sources.Create(spreadsheet, runtime.GetNameFilter(30), false);
-        if (!sources.MoveNext()) {
+        if (!sources.MoveNext() && FilterRanges(runtime, spreadsheet, null).Count == 0) {
             return;
         }
         output.WriteStartElement("", "definedNames", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
@@ -589,6 +590,21 @@ public static partial class SpreadsheetConverter2Oox {
             if (rows.MoveNext()) {
                 vs(runtime, rows.Current, runtime.TextRtfConstruction("1", baseUri), runtime.TextRtfConstruction("", baseUri),
                     runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(position - 1)), baseUri), runtime.TextRtfConstruction(string.Concat("'", sheetName, "'"), baseUri));
+            }
+            foreach (XPathNavigator range in FilterRanges(runtime, spreadsheet, name)) {
+                output.WriteStartElement("", "definedName", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+                output.WriteStartAttributeUnchecked("name");
+                output.WriteStringUnchecked("_xlnm._FilterDatabase");
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("localSheetId");
+                output.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(position - 1)));
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("hidden");
+                output.WriteStringUnchecked("1");
+                output.WriteEndAttributeUnchecked();
+                output.StartElementContentUnchecked();
+                output.WriteStringUnchecked(string.Concat("'", sheetName, "'!", RangeCells(runtime, range, "$")));
+                output.WriteEndElement();
             }
         }
         output.WriteEndElement();

@@ -92,6 +92,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
         output.WriteEndElement();
         WriteScenarios(runtime, table);
+        WriteAutoFilter(runtime, table);
         repeat = SyncToNavigator(repeat, table);
         Ref_ConditionsSort1(runtime, table, runtime.TextRtfConstruction(repeat.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? repeat.Value : "", WorksheetsStylesheetUri));
         WriteMergeCells(runtime, table);

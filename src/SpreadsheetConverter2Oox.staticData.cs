@@ -111,7 +111,7 @@ public static partial class SpreadsheetConverter2Oox
         12, 102, 105, 101, 108, 100, 45, 110, 117, 109, 98, 101, 114, // 101 field-number
         8, 111, 112, 101, 114, 97, 116, 111, 114, // 102 operator
         5, 118, 97, 108, 117, 101, // 103 value
-        0, // 104 
+        22, 100, 105, 115, 112, 108, 97, 121, 45, 102, 105, 108, 116, 101, 114, 45, 98, 117, 116, 116, 111, 110, 115, // 104 display-filter-buttons
         4, 115, 111, 114, 116, // 105 sort
         11, 111, 114, 105, 101, 110, 116, 97, 116, 105, 111, 110, // 106 orientation
         14, 99, 97, 115, 101, 45, 115, 101, 110, 115, 105, 116, 105, 118, 101, // 107 case-sensitive
@@ -428,7 +428,7 @@ public static partial class SpreadsheetConverter2Oox
         0, 1, // filter 8: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         0, 1, // filter 9: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         0, 1, // filter 10: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
-        0, 1, // filter 11: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
+        100, 10, // filter 11: filter-condition {urn:oasis:names:tc:opendocument:xmlns:table:1.0}
         0, 1, // filter 12: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         0, 1, // filter 13: document-meta {urn:oasis:names:tc:opendocument:xmlns:office:1.0}
         27, 28, // filter 14: number-style {urn:oasis:names:tc:opendocument:xmlns:datastyle:1.0}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
@@ -10,7 +11,6 @@ public static partial class SpreadsheetConverter2Oox
         ElementContentIterator rangeIterator = new ElementContentIterator();
         ElementContentIterator sortIterator = new ElementContentIterator();
         ElementContentIterator sortByIterator = new ElementContentIterator();
-        ElementContentIterator excludedIterator = new ElementContentIterator();
         parent = SyncToNavigator(parent, node);
         if (parent.MoveToParent())
         {
@@ -25,8 +25,8 @@ public static partial class SpreadsheetConverter2Oox
                     {
                         continue;
                     }
-                    excludedIterator.Create(sortIterator.Current, runtime.GetAtomizedName(97), runtime.GetAtomizedName(10));
-                    if (excludedIterator.MoveNext())
+                    sortNav = SyncToNavigator(sortNav, sortIterator.Current);
+                    if (sortNav.MoveToAttribute(runtime.GetAtomizedName(104), runtime.GetAtomizedName(10)) && string.Equals(sortNav.Value, "true"))
                     {
                         continue;
                     }
@@ -411,5 +411,97 @@ public static partial class SpreadsheetConverter2Oox
             }
         }
         output.WriteEndElement();
+    }
+
+    private const string SortFilterXslUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sortFilter.xsl";
+
+    /// <summary>
+    /// The filter half of the module, beside Ref_ConditionsSort1: an autoFilter over the cells of each database range of
+    /// the table that shows filter buttons, holding the default mode's output for each of its filter conditions (bx)
+    /// and, when the range is sorted, its sortState.
+    /// </summary>
+    private static void WriteAutoFilter(XmlQueryRuntime runtime, XPathNavigator table)
+    {
+        XmlQueryOutput output = runtime.Output;
+        DescendantIterator conditionIterator = new DescendantIterator();
+        ElementContentIterator sortIterator = new ElementContentIterator();
+        XPathNavigator spreadsheet = table.Clone();
+        spreadsheet.MoveToParent();
+        foreach (XPathNavigator range in FilterRanges(runtime, spreadsheet, GetAttributeValue(runtime, table, 12, 10) ?? ""))
+        {
+            string rangeRef = RangeCells(runtime, range, "");
+            output.WriteStartElement("", "autoFilter", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+            output.WriteStartAttributeUnchecked("ref");
+            output.WriteStringUnchecked(rangeRef);
+            output.WriteEndAttributeUnchecked();
+            int position = 0;
+            conditionIterator.Create(range, runtime.GetNameFilter(11), false);
+            while (conditionIterator.MoveNext())
+            {
+                position++;
+                rm(runtime, conditionIterator.Current, XsltConvert.ToDouble(position));
+            }
+            sortIterator.Create(range, runtime.GetAtomizedName(105), runtime.GetAtomizedName(10));
+            if (sortIterator.MoveNext())
+            {
+                if (string.Equals(GetAttributeValue(runtime, range, 106, 10), "column"))
+                {
+                    ref_Sort(runtime, range);
+                }
+                else
+                {
+                    se_Sort(runtime, range);
+                }
+            }
+            output.WriteEndElement();
+        }
+    }
+
+    /// <summary>
+    /// The database ranges of the spreadsheet with table:display-filter-buttons="true" whose target-range-address lies
+    /// in the table named tableName (Ref_ConditionsSort1's test), or all of them when tableName is null.
+    /// </summary>
+    private static List<XPathNavigator> FilterRanges(XmlQueryRuntime runtime, XPathNavigator spreadsheet, string tableName)
+    {
+        List<XPathNavigator> ranges = new List<XPathNavigator>();
+        ElementContentIterator rangesIterator = new ElementContentIterator();
+        ElementContentIterator rangeIterator = new ElementContentIterator();
+        rangesIterator.Create(spreadsheet, runtime.GetAtomizedName(95), runtime.GetAtomizedName(10));
+        while (rangesIterator.MoveNext())
+        {
+            rangeIterator.Create(rangesIterator.Current, runtime.GetAtomizedName(96), runtime.GetAtomizedName(10));
+            while (rangeIterator.MoveNext())
+            {
+                string address = GetAttributeValue(runtime, rangeIterator.Current, 61, 10) ?? "";
+                if (string.Equals(GetAttributeValue(runtime, rangeIterator.Current, 104, 10), "true")
+                    && (tableName == null || string.Equals(tableName, XsltFunctions.SubstringBefore(XsltFunctions.Translate(address, "'", ""), "."))))
+                {
+                    ranges.Add(rangeIterator.Current.Clone());
+                }
+            }
+        }
+        return ranges;
+    }
+
+    /// <summary>
+    /// The cells of a database range's target-range-address without the sheet names, read as se_Sort reads them
+    /// ("Orders.A1:Orders.B4" gives A1:B4); prefix goes before each column and row ("$" gives $A$1:$B$4).
+    /// </summary>
+    private static string RangeCells(XmlQueryRuntime runtime, XPathNavigator range, string prefix)
+    {
+        XmlQueryOutput output;
+        string address = GetAttributeValue(runtime, range, 61, 10) ?? "";
+        string[] cells = {
+            XsltFunctions.Contains(address, ":") ? XsltFunctions.SubstringAfter(XsltFunctions.SubstringBefore(address, ":"), ".") : XsltFunctions.SubstringAfter(address, "."),
+            XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(address, ":"), ".") };
+        string result = "";
+        for (int i = 0; i < cells.Length && !string.Equals(cells[i], ""); i++)
+        {
+            runtime.StartRtfConstruction(SortFilterXslUri, out output);
+            mv(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(cells[i], 1, runtime)));
+            string row = runtime.EndRtfConstruction(out output).Value;
+            result = string.Concat(result, i == 0 ? "" : ":", prefix, XsltFunctions.SubstringBefore(cells[i], row), prefix, row);
+        }
+        return result;
     }
 }
