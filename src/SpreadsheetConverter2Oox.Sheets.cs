@@ -95,6 +95,7 @@ public static partial class SpreadsheetConverter2Oox {
         repeat = SyncToNavigator(repeat, table);
         Ref_ConditionsSort1(runtime, table, runtime.TextRtfConstruction(repeat.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? repeat.Value : "", WorksheetsStylesheetUri));
         WriteMergeCells(runtime, table);
+        WriteConditionalFormatting(runtime, table, CheckIfConditional);
         WriteHyperlinks(runtime, table);
         WritePageSetup(runtime, table);
         string chart = ChartFrames(runtime, table).Count != 0 ? "true" : "";

@@ -142,6 +142,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (position > 0) {
             output.WriteEndElement();
         }
+        WriteDifferentialFormats(runtime);
         output.WriteEndElement();
     }
 
@@ -700,6 +701,176 @@ public static partial class SpreadsheetConverter2Oox {
     /// <summary>&lt;font&gt; of a text-family style's text properties: the same as ku.</summary>
     private static void kv(XmlQueryRuntime runtime, XPathNavigator textProperties, string hyperlink) {
         ku(runtime, textProperties, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(hyperlink, 1, runtime)));
+    }
+
+    // ---------------------------------------------------------------- conditional formats
+
+    /// <summary>
+    /// key('styleMap', '') of content.xml: every style:map in document order (dxfs follows it, a cfRule's dxfId is a
+    /// place in it); empty unless qw's CheckIfConditional holds, an automatic style having a style:map with a condition.
+    /// </summary>
+    private static IList<XPathNavigator> ConditionalMaps(XmlQueryRuntime runtime) {
+        XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", StylesXslUri);
+        IList<XPathNavigator> maps = content == null ? new XPathNavigator[0] : ap(runtime, content, "");
+        foreach (XPathNavigator map in maps) {
+            XPathNavigator style = map.Clone();
+            if (!string.Equals(GetAttributeValue(runtime, map, 87, 6) ?? "", "") && style.MoveToParent() && runtime.IsQNameEqual(style, 16, 6) && style.MoveToParent() && runtime.IsQNameEqual(style, 25, 1)) {
+                return maps;
+            }
+        }
+        return new XPathNavigator[0];
+    }
+
+    /// <summary>
+    /// dxfs: one dxf per style:map of ConditionalMaps, with the bold, italic, underline and colour of the font, the
+    /// background colour and the border (WriteBorder) of the office:styles style that its style:apply-style-name names.
+    /// </summary>
+    private static void WriteDifferentialFormats(XmlQueryRuntime runtime) {
+        XmlQueryOutput output = runtime.Output;
+        IList<XPathNavigator> maps = ConditionalMaps(runtime);
+        if (maps.Count == 0) {
+            return;
+        }
+        output.WriteStartElement("", "dxfs", StyleSheetNs);
+        foreach (XPathNavigator map in maps) {
+            output.WriteStartElement("", "dxf", StyleSheetNs);
+            foreach (XPathNavigator style in SelectNamedStyles(runtime, "styles.xml", 156, 158, GetAttributeValue(runtime, map, 5, 6))) {
+                XPathNavigator properties = StyleItem(runtime, style, 0);
+                if (properties != null) {
+                    output.WriteStartElement("", "font", StyleSheetNs);
+                    if (string.Equals(GetAttributeValue(runtime, properties, 191, 116), "bold")) {
+                        WriteFontValue(output, "b", null, null);
+                    }
+                    string fontStyle = GetAttributeValue(runtime, properties, 192, 116);
+                    if (string.Equals(fontStyle, "italic") || string.Equals(fontStyle, "oblique")) {
+                        WriteFontValue(output, "i", null, null);
+                    }
+                    string underline = GetAttributeValue(runtime, properties, 195, 6);
+                    if (underline != null && !string.Equals(underline, "none")) {
+                        WriteFontValue(output, "u", "val", string.Equals(GetAttributeValue(runtime, properties, 206, 6), "double") ? "double" : "single");
+                    }
+                    string color = GetAttributeValue(runtime, properties, 190, 116);
+                    if (color != null && XsltFunctions.StartsWith(color, "#")) {
+                        WriteFontValue(output, "color", "rgb", "FF" + XsltFunctions.Translate(XsltFunctions.SubstringAfter(color, "#"), "abcdef", "ABCDEF"));
+                    }
+                    output.WriteEndElement();
+                }
+                // A dxf's solid fill takes its colour from bgColor (WritePatternFill's fgColor would show black).
+                properties = StyleItem(runtime, style, 1);
+                if (properties != null) {
+                    output.WriteStartElement("", "fill", StyleSheetNs);
+                    output.WriteStartElement("", "patternFill", StyleSheetNs);
+                    output.WriteStartAttributeUnchecked("patternType");
+                    output.WriteStringUnchecked("solid");
+                    output.WriteEndAttributeUnchecked();
+                    WriteFontValue(output, "bgColor", "rgb", "FF" + XsltFunctions.Translate(XsltFunctions.SubstringAfter(GetAttributeValue(runtime, properties, 200, 116), "#"), "abcdef", "ABCDEF"));
+                    output.WriteEndElement();
+                    output.WriteEndElement();
+                }
+                properties = StyleItem(runtime, style, 2);
+                if (properties != null) {
+                    WriteBorder(runtime, properties);
+                }
+                break;
+            }
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// conditionalFormatting of a worksheet when CheckIfConditional is "true": per automatic table-cell style with
+    /// style:map children that cells of the table use (CellStyleName), sqref = those cells, and a cellIs cfRule per map
+    /// that compares cell-content() (dxfId its place in key('styleMap', ''), priority one more); other conditions are
+    /// left out.
+    /// </summary>
+    private static void WriteConditionalFormatting(XmlQueryRuntime runtime, XPathNavigator table, IList<XPathItem> CheckIfConditional) {
+        XmlQueryOutput output = runtime.Output;
+        if (!string.Equals(XsltConvert.ToString(CheckIfConditional), "true")) {
+            return;
+        }
+        IList<XPathNavigator> keyed = ap(runtime, table, "");
+        string[] signs = { "<=", ">=", "!=", "<", ">", "=", "-is-between(", "-is-not-between(" };
+        string[] operators = { "lessThanOrEqual", "greaterThanOrEqual", "notEqual", "lessThan", "greaterThan", "equal", "between", "notBetween" };
+        foreach (XPathNavigator style in SelectFamilyStyles(runtime, "content.xml", 47, 25, "table-cell")) {
+            ElementContentIterator maps = default(ElementContentIterator);
+            maps.Create(style, runtime.GetAtomizedName(46), runtime.GetAtomizedName(6));
+            if (!maps.MoveNext()) {
+                continue;
+            }
+            string name = GetAttributeValue(runtime, style, 12, 6);
+            runtime.StartRtfConstruction(WorksheetsStylesheetUri, out output);
+            DescendantIterator cells = default(DescendantIterator);
+            cells.Create(table, runtime.GetNameFilter(19), false);
+            string separator = "";
+            while (cells.MoveNext()) {
+                XPathNavigator row = cells.Current.Clone();
+                double column = CellColumnNumber(runtime, cells.Current);
+                if (!string.Equals(CellStyleName(runtime, cells.Current, column), name) || !row.MoveToParent()) {
+                    continue;
+                }
+                string columns = GetAttributeValue(runtime, cells.Current, 79, 10);
+                double rows = RowRepeatCount(runtime, row);
+                output.WriteString(separator);
+                separator = " ";
+                WriteCellReference(runtime, cells.Current);
+                if (columns != null || rows > 1) {
+                    output.WriteString(":");
+                    mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(column + XsltConvert.ToDouble(columns ?? "1") - 2, 2, runtime)));
+                    output.WriteString(XsltConvert.ToString(CellRowNumber(runtime, cells.Current) + rows - 1));
+                }
+            }
+            string sqref = runtime.EndRtfConstruction(out output).Value;
+            if (sqref.Length == 0) {
+                continue;
+            }
+            bool started = false;
+            do {
+                string condition = GetAttributeValue(runtime, maps.Current, 87, 6) ?? "";
+                string rest = XsltFunctions.StartsWith(condition, "cell-content()") ? XsltFunctions.Substring(condition, 15) : XsltFunctions.StartsWith(condition, "cell-content") ? XsltFunctions.Substring(condition, 13) : "";
+                int form = 0;
+                while (form < signs.Length && !XsltFunctions.StartsWith(rest, signs[form])) {
+                    form++;
+                }
+                if (form == signs.Length) {
+                    continue;
+                }
+                string value = XsltFunctions.Substring(rest, signs[form].Length + 1);
+                int dxfId = 0;
+                while (!keyed[dxfId].IsSamePosition(maps.Current)) {
+                    dxfId++;
+                }
+                if (!started) {
+                    output.WriteStartElement("", "conditionalFormatting", StyleSheetNs);
+                    output.WriteStartAttributeUnchecked("sqref");
+                    output.WriteStringUnchecked(sqref);
+                    output.WriteEndAttributeUnchecked();
+                    started = true;
+                }
+                output.WriteStartElement("", "cfRule", StyleSheetNs);
+                output.WriteStartAttributeUnchecked("type");
+                output.WriteStringUnchecked("cellIs");
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("dxfId");
+                output.WriteStringUnchecked(XsltConvert.ToString((double) dxfId));
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("priority");
+                output.WriteStringUnchecked(XsltConvert.ToString((double) dxfId + 1));
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("operator");
+                output.WriteStringUnchecked(operators[form]);
+                output.WriteEndAttributeUnchecked();
+                foreach (string formula in form < 6 ? new string[] { value } : new string[] { XsltFunctions.SubstringBefore(value, ","), XsltFunctions.SubstringBefore(XsltFunctions.SubstringAfter(value, ","), ")") }) {
+                    output.WriteStartElement("", "formula", StyleSheetNs);
+                    output.WriteString(formula);
+                    output.WriteEndElement();
+                }
+                output.WriteEndElement();
+            } while (maps.MoveNext());
+            if (started) {
+                output.WriteEndElement();
+            }
+        }
     }
 
     // ---------------------------------------------------------------- number formats
