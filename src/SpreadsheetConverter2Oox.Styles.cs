@@ -799,25 +799,35 @@ public static partial class SpreadsheetConverter2Oox {
                 continue;
             }
             string name = GetAttributeValue(runtime, style, 12, 6);
-            runtime.StartRtfConstruction(WorksheetsStylesheetUri, out output);
             DescendantIterator cells = default(DescendantIterator);
             cells.Create(table, runtime.GetNameFilter(19), false);
-            string separator = "";
+            List<double[]> ranges = new List<double[]>();
             while (cells.MoveNext()) {
                 XPathNavigator row = cells.Current.Clone();
                 double column = CellColumnNumber(runtime, cells.Current);
                 if (!string.Equals(CellStyleName(runtime, cells.Current, column), name) || !row.MoveToParent()) {
                     continue;
                 }
-                string columns = GetAttributeValue(runtime, cells.Current, 79, 10);
-                double rows = RowRepeatCount(runtime, row);
-                output.WriteString(separator);
-                separator = " ";
-                WriteCellReference(runtime, cells.Current);
-                if (columns != null || rows > 1) {
+                double lastColumn = column + XsltConvert.ToDouble(GetAttributeValue(runtime, cells.Current, 79, 10) ?? "1") - 1;
+                double firstRow = CellRowNumber(runtime, cells.Current);
+                double lastRow = firstRow + RowRepeatCount(runtime, row) - 1;
+                // The cells right below a range of the same columns join it: B2, B3 and B4 give B2:B4.
+                double[] above = ranges.Find(range => range[0] == column && range[1] == lastColumn && range[3] + 1 == firstRow);
+                if (above != null) {
+                    above[3] = lastRow;
+                } else {
+                    ranges.Add(new double[] { column, lastColumn, firstRow, lastRow });
+                }
+            }
+            runtime.StartRtfConstruction(WorksheetsStylesheetUri, out output);
+            foreach (double[] range in ranges) {
+                output.WriteString(range == ranges[0] ? "" : " ");
+                mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(range[0] - 1, 2, runtime)));
+                output.WriteString(XsltConvert.ToString(range[2]));
+                if (range[1] != range[0] || range[3] != range[2]) {
                     output.WriteString(":");
-                    mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(column + XsltConvert.ToDouble(columns ?? "1") - 2, 2, runtime)));
-                    output.WriteString(XsltConvert.ToString(CellRowNumber(runtime, cells.Current) + rows - 1));
+                    mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(range[1] - 1, 2, runtime)));
+                    output.WriteString(XsltConvert.ToString(range[3]));
                 }
             }
             string sqref = runtime.EndRtfConstruction(out output).Value;

@@ -28,6 +28,7 @@ public class ConditionalFormattingTests
             "<table:table table:name='S'><table:table-column/><table:table-column table:default-cell-style-name='ce2'/>" +
             "<table:table-row><table:table-cell/><table:table-cell office:value-type='float' office:value='9'/></table:table-row>" +
             "<table:table-row table:number-rows-repeated='2'><table:table-cell table:number-columns-repeated='2' table:style-name='ce2'/></table:table-row>" +
+            "<table:table-row><table:table-cell table:number-columns-repeated='2' table:style-name='ce2'/></table:table-row>" +
             "</table:table><table:table table:name='T'><table:table-row><table:table-cell/></table:table-row></table:table>",
             Style("ce1", "cell-content()&gt;5", "cell-content-is-between(1,2)") + Style("ce2", "cell-content()&gt;5", "cell-content-is-between(1,2)")), Named);
 
@@ -39,7 +40,7 @@ public class ConditionalFormattingTests
         Assert.Equal("i", dxfs[3].Elements().Single().Elements().Single().Name.LocalName);
 
         var formatting = parts.Xml("xl/worksheets/sheet1.xml").Descendants(M + "conditionalFormatting").Single();
-        Assert.Equal("B1 A2:B3", (string)formatting.Attribute("sqref"));
+        Assert.Equal("B1 A2:B4", (string)formatting.Attribute("sqref"));
         Assert.Equal(new[] { "2 3 greaterThan 5", "3 4 between 1 2" }, formatting.Elements(M + "cfRule").Select(r =>
             string.Join(" ", new[] { (string)r.Attribute("dxfId"), (string)r.Attribute("priority"), (string)r.Attribute("operator") }.Concat(r.Elements(M + "formula").Select(f => f.Value)))));
         Assert.Empty(parts.Xml("xl/worksheets/sheet2.xml").Descendants(M + "conditionalFormatting"));
