@@ -4,10 +4,12 @@ using System.Xml.Xsl.Runtime;
 
 /*
  * The drawing part of a sheet (xl/drawings/drawing{sheetNum}.xml, written by ay; av writes its
- * relationships): one anchor per draw:frame of the sheet that holds an embedded chart object. The
- * anchor offsets come from fy/fz (from: svg:x/svg:y) and ga/gb (to: table:end-x/end-y), which
- * convert lengths with fm. Chart frames are numbered in document order over the whole content.xml:
- * frame N goes to xl/charts/chart{N}.xml, with the relationship id rId{N} in its drawing part.
+ * relationships): one anchor per draw:frame of the sheet that holds an embedded chart object, a
+ * draw:image (a picture) or a draw:text-box. The anchor offsets come from fy/fz (from: svg:x/svg:y)
+ * and ga/gb (to: table:end-x/end-y), which convert lengths with fm. Chart frames are numbered in
+ * document order over the whole content.xml: frame N goes to xl/charts/chart{N}.xml, with the
+ * relationship id rId{N} in its drawing part; a picture's relationship id is the generated id of
+ * its draw:image, its copy xl/media/{id}{file name}.
  */
 public static partial class SpreadsheetConverter2Oox {
     const string DrawingStylesheetUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/drawing.xsl";
@@ -48,7 +50,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStringUnchecked(result);
     }
 
-    /// <summary>Body of xl/drawings/drawing{n}.xml: the chart frames of table sheetNum of content.xml, in the sg mode.</summary>
+    /// <summary>Body of xl/drawings/drawing{n}.xml: the drawing frames of table sheetNum of content.xml, in the sg mode.</summary>
     private static void fs(XmlQueryRuntime runtime, XPathNavigator sheetNum) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("xdr", "wsDr", SpreadsheetDrawingNamespace);
@@ -57,10 +59,11 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteNamespaceDeclaration("c", ChartNamespace);
         XPathNavigator table = SheetTable(runtime, XsltConvert.ToDouble(sheetNum.Value));
         if (table != null) {
-            IList<XPathNavigator> frames = ChartFrames(runtime, table);
-            XmlQueryItemSequence chartCount = XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.DoubleToAtomicValue(ChartFramesBefore(runtime, table), 2, runtime));
+            IList<XPathNavigator> frames = DrawingFrames(runtime, table);
+            double chartCount = ChartFramesBefore(runtime, table);
             for (int position = 0; position < frames.Count; position++) {
-                sg(runtime, frames[position], XsltConvert.ToDouble(position + 1), chartCount, sheetNum);
+                sg(runtime, frames[position], XsltConvert.ToDouble(position + 1), XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.DoubleToAtomicValue(chartCount, 2, runtime)), sheetNum);
+                chartCount += DrawingShape(runtime, frames[position]) == null ? 1d : 0d;
             }
         }
         output.WriteEndElement();
@@ -88,8 +91,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// One chart frame in the sg mode: a two-cell anchor (cell-anchored frame with table:end-cell-address)
-    /// or a one-cell anchor with the frame's size, holding the graphic frame of chart {chartCount + position}.
+    /// One drawing frame in the sg mode: a two-cell anchor (cell-anchored frame with table:end-cell-address)
+    /// or a one-cell anchor with the frame's size, holding the frame's picture or text box, else the
+    /// graphic frame of chart {chartCount + 1} (chartCount: the chart frames before it).
     /// </summary>
     private static void db(XmlQueryRuntime runtime, XPathNavigator frame, double position, IList<XPathItem> chartCount) {
         XmlQueryOutput output = runtime.Output;
@@ -153,20 +157,117 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteEndAttributeUnchecked();
             output.WriteEndElement();
         }
-        string chartNumber = XsltConvert.ToString(XsltConvert.ToDouble(chartCount) + position);
-        output.WriteStartElement("xdr", "graphicFrame", SpreadsheetDrawingNamespace);
-        output.WriteStartAttributeUnchecked("macro");
-        output.WriteEndAttributeUnchecked();
-        output.WriteStartElement("xdr", "nvGraphicFramePr", SpreadsheetDrawingNamespace);
+        XPathNavigator shape = DrawingShape(runtime, frame);
+        if (shape != null) {
+            WriteDrawingShape(runtime, frame, shape, position);
+        }
+        else {
+            WriteChartFrame(runtime, frame, position, chartCount);
+        }
+        output.WriteStartElement("xdr", "clientData", SpreadsheetDrawingNamespace);
+        output.WriteEndElement();
+        output.WriteEndElement();
+    }
+
+    /// <summary>The cNvPr of a frame: id position + 1, the frame's draw:name or else the given name.</summary>
+    private static void WriteFrameName(XmlQueryRuntime runtime, XPathNavigator frame, double position, string otherName) {
+        XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("xdr", "cNvPr", SpreadsheetDrawingNamespace);
         output.WriteStartAttributeUnchecked("id");
         output.WriteStringUnchecked(XsltConvert.ToString(position + 1d));
         output.WriteEndAttributeUnchecked();
         output.WriteStartAttributeUnchecked("name");
         XPathNavigator name = frame.Clone();
-        output.WriteString(name.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(54)) ? name.Value : string.Concat("Chart ", chartNumber));
+        output.WriteString(name.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(54)) ? name.Value : otherName);
         output.WriteEndAttributeUnchecked();
         output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// A picture (xdr:pic, its blip the image relationship that og writes) or a text box (xdr:sp with
+    /// one a:p per text:p: the text through gg and gh, an empty paragraph through gi), as a rectangle.
+    /// </summary>
+    private static void WriteDrawingShape(XmlQueryRuntime runtime, XPathNavigator frame, XPathNavigator shape, double position) {
+        XmlQueryOutput output = runtime.Output;
+        bool picture = runtime.IsQNameEqual(shape, 208, 54);
+        output.WriteStartElement("xdr", picture ? "pic" : "sp", SpreadsheetDrawingNamespace);
+        output.WriteStartElement("xdr", picture ? "nvPicPr" : "nvSpPr", SpreadsheetDrawingNamespace);
+        WriteFrameName(runtime, frame, position, "");
+        output.WriteStartElement("xdr", picture ? "cNvPicPr" : "cNvSpPr", SpreadsheetDrawingNamespace);
+        if (!picture) {
+            output.WriteStartAttributeUnchecked("txBox");
+            output.WriteStringUnchecked("1");
+            output.WriteEndAttributeUnchecked();
+        }
+        output.WriteEndElement();
+        output.WriteEndElement();
+        if (picture) {
+            output.WriteStartElement("xdr", "blipFill", SpreadsheetDrawingNamespace);
+            output.WriteStartElement("a", "blip", DrawingMainNamespace);
+            output.WriteStartAttribute("r", "embed", OfficeRelationshipsNamespace);
+            output.WriteString(runtime.GenerateId(shape));
+            output.WriteEndAttribute();
+            output.WriteEndElement();
+            output.WriteEndElement();
+        }
+        output.WriteStartElement("xdr", "spPr", SpreadsheetDrawingNamespace);
+        output.WriteStartElement("a", "prstGeom", DrawingMainNamespace);
+        output.WriteStartAttributeUnchecked("prst");
+        output.WriteStringUnchecked("rect");
+        output.WriteEndAttributeUnchecked();
+        output.WriteEndElement();
+        output.WriteEndElement();
+        if (!picture) {
+            output.WriteStartElement("xdr", "txBody", SpreadsheetDrawingNamespace);
+            output.WriteStartElement("a", "bodyPr", DrawingMainNamespace);
+            output.WriteEndElement();
+            ElementContentIterator paragraphs = default(ElementContentIterator);
+            paragraphs.Create(shape, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
+            while (paragraphs.MoveNext()) {
+                output.WriteStartElement("a", "p", DrawingMainNamespace);
+                if (paragraphs.Current.HasChildren) {
+                    output.WriteStartElement("a", "r", DrawingMainNamespace);
+                    output.WriteStartElement("a", "t", DrawingMainNamespace);
+                    WriteDrawingText(runtime, paragraphs.Current);
+                    output.WriteEndElement();
+                    output.WriteEndElement();
+                }
+                else {
+                    gi(runtime);
+                }
+                output.WriteEndElement();
+            }
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+    }
+
+    /// <summary>The text of a text box's paragraph: a text node through gg, text:s through gh, other elements by their content.</summary>
+    private static void WriteDrawingText(XmlQueryRuntime runtime, XPathNavigator node) {
+        if (node.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(node, 20, 42)) {
+            gh(runtime, node);
+            return;
+        }
+        if ((1 << (int)node.NodeType & 112) != 0) {
+            gg(runtime, node);
+            return;
+        }
+        ContentIterator children = default(ContentIterator);
+        children.Create(node);
+        while (children.MoveNext()) {
+            WriteDrawingText(runtime, children.Current);
+        }
+    }
+
+    /// <summary>The graphic frame of chart {chartCount + 1}.</summary>
+    private static void WriteChartFrame(XmlQueryRuntime runtime, XPathNavigator frame, double position, IList<XPathItem> chartCount) {
+        XmlQueryOutput output = runtime.Output;
+        string chartNumber = XsltConvert.ToString(XsltConvert.ToDouble(chartCount) + 1d);
+        output.WriteStartElement("xdr", "graphicFrame", SpreadsheetDrawingNamespace);
+        output.WriteStartAttributeUnchecked("macro");
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartElement("xdr", "nvGraphicFramePr", SpreadsheetDrawingNamespace);
+        WriteFrameName(runtime, frame, position, string.Concat("Chart ", chartNumber));
         output.WriteStartElement("xdr", "cNvGraphicFramePr", SpreadsheetDrawingNamespace);
         output.WriteEndElement();
         output.WriteEndElement();
@@ -201,12 +302,12 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
         output.WriteEndElement();
         output.WriteEndElement();
-        output.WriteStartElement("xdr", "clientData", SpreadsheetDrawingNamespace);
-        output.WriteEndElement();
-        output.WriteEndElement();
     }
 
-    /// <summary>Body of xl/drawings/_rels/drawing{ndx}.xml.rels: rId{N} → ../charts/chart{N}.xml per chart frame of table sheetNum.</summary>
+    /// <summary>
+    /// Body of xl/drawings/_rels/drawing{ndx}.xml.rels: rId{N} → ../charts/chart{N}.xml per chart frame of
+    /// table sheetNum, then per picture its image relationship and the copy of the image into xl/media.
+    /// </summary>
     private static void og(XmlQueryRuntime runtime, XPathNavigator sheetNum, double ndx) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("", "Relationships", "http://schemas.openxmlformats.org/package/2006/relationships");
@@ -228,19 +329,46 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteEndAttributeUnchecked();
                 output.WriteEndElement();
             }
+            foreach (XPathNavigator frame in DrawingFrames(runtime, table)) {
+                XPathNavigator image = DrawingShape(runtime, frame);
+                if (image == null || !runtime.IsQNameEqual(image, 208, 54)) {
+                    continue;
+                }
+                string source = ChartAttribute(runtime, image, 43, 44);
+                string fileName = string.Concat(runtime.GenerateId(image), XsltFunctions.SubstringAfter(source, "/"));
+                output.WriteStartElement("pzip", "copy", "urn:lanlebex:xmlns:post-processings:zip");
+                output.WriteStartAttributeUnchecked("pzip", "source", "urn:lanlebex:xmlns:post-processings:zip");
+                output.WriteStringUnchecked(source);
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
+                output.WriteStringUnchecked(string.Concat("xl/media/", fileName));
+                output.WriteEndAttributeUnchecked();
+                output.WriteEndElement();
+                output.WriteStartElement("", "Relationship", "http://schemas.openxmlformats.org/package/2006/relationships");
+                output.WriteStartAttributeUnchecked("Id");
+                output.WriteStringUnchecked(runtime.GenerateId(image));
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("Type");
+                output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/image");
+                output.WriteEndAttributeUnchecked();
+                output.WriteStartAttributeUnchecked("Target");
+                output.WriteStringUnchecked(string.Concat("../media/", fileName));
+                output.WriteEndAttributeUnchecked();
+                output.WriteEndElement();
+            }
         }
         output.WriteEndElement();
     }
 
     /// <summary>
-    /// The package entries of the charts: per table with chart frames its drawing part (ay) and the
+    /// The package entries of the drawings: per table with drawing frames its drawing part (ay) and the
     /// drawing's relationships (av), then per chart frame xl/charts/chart{N}.xml and its relationships (of).
     /// </summary>
     private static void WriteChartEntries(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator table = null;
         for (double sheetNum = 1d; (table = SheetTable(runtime, sheetNum)) != null; sheetNum++) {
-            if (ChartFrames(runtime, table).Count == 0) {
+            if (DrawingFrames(runtime, table).Count == 0) {
                 continue;
             }
             XPathNavigator sheetNumber = runtime.TextRtfConstruction(XsltConvert.ToString(sheetNum), DrawingStylesheetUri);
@@ -271,7 +399,8 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// [Content_Types].xml elements of the parts that WriteChartEntries writes: an Override per drawing
-    /// and chart part, a Default per file extension of the bitmap fills that of copies into xl/media.
+    /// and chart part, a Default per file extension of the pictures that og and the bitmap fills that of
+    /// copy into xl/media.
     /// </summary>
     private static void WriteChartContentTypes(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
@@ -279,12 +408,19 @@ public static partial class SpreadsheetConverter2Oox {
         int chartNumber = 0;
         HashSet<string> extensions = new HashSet<string>();
         for (double sheetNum = 1d; (table = SheetTable(runtime, sheetNum)) != null; sheetNum++) {
-            IList<XPathNavigator> frames = ChartFrames(runtime, table);
+            IList<XPathNavigator> frames = DrawingFrames(runtime, table);
             if (frames.Count == 0) {
                 continue;
             }
             WriteOverride(runtime, string.Concat("/xl/drawings/drawing", XsltConvert.ToString(sheetNum), ".xml"), "application/vnd.openxmlformats-officedocument.drawing+xml");
             foreach (XPathNavigator frame in frames) {
+                XPathNavigator shape = DrawingShape(runtime, frame);
+                if (shape != null) {
+                    if (runtime.IsQNameEqual(shape, 208, 54)) {
+                        WriteImageDefault(runtime, extensions, ChartAttribute(runtime, shape, 43, 44));
+                    }
+                    continue;
+                }
                 chartNumber++;
                 WriteOverride(runtime, string.Concat("/xl/charts/chart", XsltConvert.ToString(XsltConvert.ToDouble(chartNumber)), ".xml"), "application/vnd.openxmlformats-officedocument.drawingml.chart+xml");
                 XPathNavigator chartDirectory = runtime.TextRtfConstruction(ChartFolder(runtime, frame), DrawingStylesheetUri);
@@ -303,17 +439,40 @@ public static partial class SpreadsheetConverter2Oox {
                     fillImages.Create(stylesDocument, runtime.GetNameFilter(39), false);
                     while (fillImages.MoveNext()) {
                         string href = ChartAttribute(runtime, fillImages.Current, 43, 44);
-                        if (!string.Equals(ChartAttribute(runtime, fillImages.Current, 12, 54), ChartAttribute(runtime, properties.Current, 247, 54)) || href.LastIndexOf('.') < 0) {
-                            continue;
-                        }
-                        string extension = href.Substring(href.LastIndexOf('.') + 1).ToLowerInvariant();
-                        if (extensions.Add(extension)) {
-                            WriteDefault(runtime, extension, string.Concat("image/", string.Equals(extension, "jpg") ? "jpeg" : string.Equals(extension, "svg") ? "svg+xml" : extension));
+                        if (string.Equals(ChartAttribute(runtime, fillImages.Current, 12, 54), ChartAttribute(runtime, properties.Current, 247, 54))) {
+                            WriteImageDefault(runtime, extensions, href);
                         }
                     }
                 }
             }
         }
+    }
+
+    /// <summary>The Default content type of an image file's extension, once per extension.</summary>
+    private static void WriteImageDefault(XmlQueryRuntime runtime, HashSet<string> extensions, string href) {
+        string extension = href.Substring(href.LastIndexOf('.') + 1).ToLowerInvariant();
+        if (href.LastIndexOf('.') >= 0 && extensions.Add(extension)) {
+            WriteDefault(runtime, extension, string.Concat("image/", string.Equals(extension, "jpg") ? "jpeg" : string.Equals(extension, "svg") ? "svg+xml" : extension));
+        }
+    }
+
+    /// <summary>The draw:frame descendants of a table that hold a chart object, a picture or a text box, in document order.</summary>
+    private static IList<XPathNavigator> DrawingFrames(XmlQueryRuntime runtime, XPathNavigator table) {
+        List<XPathNavigator> frames = new List<XPathNavigator>();
+        DescendantIterator descendants = default(DescendantIterator);
+        descendants.Create(table, runtime.GetNameFilter(32), false);
+        while (descendants.MoveNext()) {
+            if (DrawingShape(runtime, descendants.Current) != null || ChartFolder(runtime, descendants.Current).Length != 0) {
+                frames.Add(descendants.Current.Clone());
+            }
+        }
+        return frames;
+    }
+
+    /// <summary>The draw:image (a picture) or draw:text-box that a frame holds as its first element, otherwise null.</summary>
+    private static XPathNavigator DrawingShape(XmlQueryRuntime runtime, XPathNavigator frame) {
+        XPathNavigator shape = frame.Clone();
+        return shape.MoveToChild(XPathNodeType.Element) && (runtime.IsQNameEqual(shape, 208, 54) || runtime.IsQNameEqual(shape, 209, 54)) ? shape : null;
     }
 
     /// <summary>The draw:frame descendants of a table that hold a chart object, in document order.</summary>

@@ -98,7 +98,14 @@ public static partial class SpreadsheetConverter2Oox {
         WriteHyperlinks(runtime, table);
         WritePageSetup(runtime, table);
         string chart = ChartFrames(runtime, table).Count != 0 ? "true" : "";
-        if (chart.Length != 0) {
+        string picture = "";
+        string textBox = "";
+        foreach (XPathNavigator frame in DrawingFrames(runtime, table)) {
+            XPathNavigator shape = DrawingShape(runtime, frame);
+            picture = shape != null && runtime.IsQNameEqual(shape, 208, 54) ? "true" : picture;
+            textBox = shape != null && runtime.IsQNameEqual(shape, 209, 54) ? "true" : textBox;
+        }
+        if (string.Concat(chart, picture, textBox).Length != 0) {
             output.WriteStartElement("", "drawing", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
             output.WriteStartAttribute("r", "id", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
             output.WriteString(string.Concat("d_rId", XsltConvert.ToString(sheet)));
@@ -123,8 +130,8 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
         output.WriteStringUnchecked(string.Concat("xl/worksheets/_rels/sheet", XsltConvert.ToString(sheet), ".xml.rels"));
         output.WriteEndAttributeUnchecked();
-        oe(runtime, table, sheet, runtime.TextRtfConstruction(comment, WorksheetsStylesheetUri), runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction(hyperlink, WorksheetsStylesheetUri),
-            runtime.TextRtfConstruction(chart, WorksheetsStylesheetUri), runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction("true", WorksheetsStylesheetUri));
+        oe(runtime, table, sheet, runtime.TextRtfConstruction(comment, WorksheetsStylesheetUri), runtime.TextRtfConstruction(picture, WorksheetsStylesheetUri), runtime.TextRtfConstruction(hyperlink, WorksheetsStylesheetUri),
+            runtime.TextRtfConstruction(chart, WorksheetsStylesheetUri), runtime.TextRtfConstruction(textBox, WorksheetsStylesheetUri), runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction("true", WorksheetsStylesheetUri));
         output.WriteEndElement();
         nextTables.Create(table, runtime.GetNameFilter(3));
         if (nextTables.MoveNext()) {
