@@ -442,25 +442,7 @@ public static partial class SpreadsheetConverter2Oox {
                             }
                             pictures++;
                             string target = string.Concat(runtime.GenerateId(images.Current), System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(href, "/"));
-                            output.WriteStartElement("pzip", "copy", "urn:lanlebex:xmlns:post-processings:zip");
-                            output.WriteStartAttributeUnchecked("pzip", "source", "urn:lanlebex:xmlns:post-processings:zip");
-                            output.WriteStringUnchecked(href);
-                            output.WriteEndAttributeUnchecked();
-                            output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
-                            output.WriteStringUnchecked(string.Concat("xl/media/", target));
-                            output.WriteEndAttributeUnchecked();
-                            output.WriteEndElement();
-                            output.WriteStartElement("", "Relationship", "http://schemas.openxmlformats.org/package/2006/relationships");
-                            output.WriteStartAttributeUnchecked("Id");
-                            output.WriteStringUnchecked(string.Concat(picturePosition.Value, System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(pictures))));
-                            output.WriteEndAttributeUnchecked();
-                            output.WriteStartAttributeUnchecked("Type");
-                            output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/image");
-                            output.WriteEndAttributeUnchecked();
-                            output.WriteStartAttributeUnchecked("Target");
-                            output.WriteStringUnchecked(string.Concat("../media/", target));
-                            output.WriteEndAttributeUnchecked();
-                            output.WriteEndElement();
+                            WriteImageRelationship(runtime, string.Concat(picturePosition.Value, System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(pictures))), href, target);
                         }
                     }
                 }

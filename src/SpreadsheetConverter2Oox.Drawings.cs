@@ -336,30 +336,36 @@ public static partial class SpreadsheetConverter2Oox {
                 }
                 string source = ChartAttribute(runtime, image, 43, 44);
                 string fileName = string.Concat(runtime.GenerateId(image), XsltFunctions.SubstringAfter(source, "/"));
-                output.WriteStartElement("pzip", "copy", "urn:lanlebex:xmlns:post-processings:zip");
-                output.WriteStartAttributeUnchecked("pzip", "source", "urn:lanlebex:xmlns:post-processings:zip");
-                output.WriteStringUnchecked(source);
-                output.WriteEndAttributeUnchecked();
-                output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
-                output.WriteStringUnchecked(string.Concat("xl/media/", fileName));
-                output.WriteEndAttributeUnchecked();
-                output.WriteEndElement();
-                output.WriteStartElement("", "Relationship", "http://schemas.openxmlformats.org/package/2006/relationships");
-                output.WriteStartAttributeUnchecked("Id");
-                output.WriteStringUnchecked(runtime.GenerateId(image));
-                output.WriteEndAttributeUnchecked();
-                output.WriteStartAttributeUnchecked("Type");
-                output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/image");
-                output.WriteEndAttributeUnchecked();
-                output.WriteStartAttributeUnchecked("Target");
-                output.WriteStringUnchecked(string.Concat("../media/", fileName));
-                output.WriteEndAttributeUnchecked();
-                output.WriteEndElement();
+                WriteImageRelationship(runtime, runtime.GenerateId(image), source, fileName);
             }
         }
         output.WriteEndElement();
     }
 
+
+    /// <summary>The copy of a package picture into xl/media/{fileName} and its image relationship: id → ../media/{fileName}.</summary>
+    private static void WriteImageRelationship(XmlQueryRuntime runtime, string id, string source, string fileName) {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("pzip", "copy", "urn:lanlebex:xmlns:post-processings:zip");
+        output.WriteStartAttributeUnchecked("pzip", "source", "urn:lanlebex:xmlns:post-processings:zip");
+        output.WriteStringUnchecked(source);
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
+        output.WriteStringUnchecked(string.Concat("xl/media/", fileName));
+        output.WriteEndAttributeUnchecked();
+        output.WriteEndElement();
+        output.WriteStartElement("", "Relationship", "http://schemas.openxmlformats.org/package/2006/relationships");
+        output.WriteStartAttributeUnchecked("Id");
+        output.WriteStringUnchecked(id);
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartAttributeUnchecked("Type");
+        output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/image");
+        output.WriteEndAttributeUnchecked();
+        output.WriteStartAttributeUnchecked("Target");
+        output.WriteStringUnchecked(string.Concat("../media/", fileName));
+        output.WriteEndAttributeUnchecked();
+        output.WriteEndElement();
+    }
     /// <summary>
     /// The package entries of the drawings: per table with drawing frames its drawing part (ay) and the
     /// drawing's relationships (av), then per chart frame xl/charts/chart{N}.xml and its relationships (of).
