@@ -204,7 +204,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (picture) {
             output.WriteStartElement("xdr", "blipFill", SpreadsheetDrawingNamespace);
             output.WriteStartElement("a", "blip", DrawingMainNamespace);
-            output.WriteStartAttribute("r", "embed", OfficeRelationshipsNamespace);
+            output.WriteStartAttribute("r", ImageLink(ChartAttribute(runtime, shape, 43, 44)) == null ? "embed" : "link", OfficeRelationshipsNamespace);
             output.WriteString(runtime.GenerateId(shape));
             output.WriteEndAttribute();
             output.WriteEndElement();
@@ -343,17 +343,23 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
 
-    /// <summary>The copy of a package picture into xl/media/{fileName} and its image relationship: id → ../media/{fileName}.</summary>
+    /// <summary>
+    /// The copy of a package picture into xl/media/{fileName} and its image relationship: id → ../media/{fileName}; a
+    /// picture linked from outside the package gets no copy and an External relationship to its link (ImageLink).
+    /// </summary>
     private static void WriteImageRelationship(XmlQueryRuntime runtime, string id, string source, string fileName) {
         XmlQueryOutput output = runtime.Output;
-        output.WriteStartElement("pzip", "copy", "urn:lanlebex:xmlns:post-processings:zip");
-        output.WriteStartAttributeUnchecked("pzip", "source", "urn:lanlebex:xmlns:post-processings:zip");
-        output.WriteStringUnchecked(source);
-        output.WriteEndAttributeUnchecked();
-        output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
-        output.WriteStringUnchecked(string.Concat("xl/media/", fileName));
-        output.WriteEndAttributeUnchecked();
-        output.WriteEndElement();
+        string link = ImageLink(source);
+        if (link == null) {
+            output.WriteStartElement("pzip", "copy", "urn:lanlebex:xmlns:post-processings:zip");
+            output.WriteStartAttributeUnchecked("pzip", "source", "urn:lanlebex:xmlns:post-processings:zip");
+            output.WriteStringUnchecked(source);
+            output.WriteEndAttributeUnchecked();
+            output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
+            output.WriteStringUnchecked(string.Concat("xl/media/", fileName));
+            output.WriteEndAttributeUnchecked();
+            output.WriteEndElement();
+        }
         output.WriteStartElement("", "Relationship", "http://schemas.openxmlformats.org/package/2006/relationships");
         output.WriteStartAttributeUnchecked("Id");
         output.WriteStringUnchecked(id);
@@ -361,10 +367,26 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStartAttributeUnchecked("Type");
         output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/image");
         output.WriteEndAttributeUnchecked();
+        if (link != null) {
+            output.WriteStartAttributeUnchecked("TargetMode");
+            output.WriteStringUnchecked("External");
+            output.WriteEndAttributeUnchecked();
+        }
         output.WriteStartAttributeUnchecked("Target");
-        output.WriteStringUnchecked(string.Concat("../media/", fileName));
+        output.WriteString(link ?? string.Concat("../media/", fileName));
         output.WriteEndAttributeUnchecked();
         output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// The link of a picture whose href is not a path inside the package (it starts with ../ or has a scheme such as
+    /// file: or http:), relative links without their first ../ (the .ods counts them from inside the package); else null.
+    /// </summary>
+    private static string ImageLink(string href) {
+        if (XsltFunctions.StartsWith(href, "../")) {
+            return XsltFunctions.SubstringAfter(href, "../");
+        }
+        return XsltFunctions.Contains(href, ":") ? href : null;
     }
     /// <summary>
     /// The package entries of the drawings: per table with drawing frames its drawing part (ay) and the
@@ -422,7 +444,7 @@ public static partial class SpreadsheetConverter2Oox {
             foreach (XPathNavigator frame in frames) {
                 XPathNavigator shape = DrawingShape(runtime, frame);
                 if (shape != null) {
-                    if (runtime.IsQNameEqual(shape, 208, 54)) {
+                    if (runtime.IsQNameEqual(shape, 208, 54) && ImageLink(ChartAttribute(runtime, shape, 43, 44)) == null) {
                         WriteImageDefault(runtime, extensions, ChartAttribute(runtime, shape, 43, 44));
                     }
                     continue;

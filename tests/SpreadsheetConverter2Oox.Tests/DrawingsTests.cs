@@ -65,6 +65,20 @@ public class DrawingsTests
     }
 
     [Theory]
+    [InlineData("../../outside/photo.jpg", "../outside/photo.jpg")]
+    [InlineData("http://example.org/photo.jpg", "http://example.org/photo.jpg")]
+    public void LinkedPictureGetsAnExternalRelationshipAndNoCopy(string href, string target)
+    {
+        var xlsx = Convert("<draw:frame><draw:image xlink:href='" + href + "'/></draw:frame>", "");
+
+        string id = (string)Anchors(xlsx).Single().Descendants(A + "blip").Single().Attribute(R + "link");
+        var rel = xlsx.Xml("xl/drawings/_rels/drawing1.xml.rels").Root.Elements().Single();
+        Assert.Equal(id + " External " + target, (string)rel.Attribute("Id") + " " + (string)rel.Attribute("TargetMode") + " " + (string)rel.Attribute("Target"));
+        Assert.DoesNotContain(xlsx.Keys, k => k.StartsWith("xl/media/"));
+        Assert.DoesNotContain("image/", xlsx["[Content_Types].xml"]);
+    }
+
+    [Theory]
     [InlineData(Picture, "", "oneCellAnchor", "0 714375 0 104775")]
     [InlineData("", Picture, "oneCellAnchor", "1 360000 0 180000")]
     public void AnchorsAFrameInACellAtItAndOneOnThePageAtTheSheetStart(string shapes, string cell, string anchor, string from)
