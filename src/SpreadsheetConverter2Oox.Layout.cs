@@ -565,7 +565,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// definedNames of the workbook, when a table holds a table:cell-range-source or a database range
     /// shows filter buttons: the query-table mode from the first row of each table, with its 0-based
     /// sheet index as SheetId and its sheet name (as qv writes it, through qx) quoted as tableName,
-    /// then the hidden _xlnm._FilterDatabase of each of the table's ranges with filter buttons.
+    /// then the hidden _xlnm._FilterDatabase of the table's first range with filter buttons (its autoFilter).
     /// </summary>
     private static void WriteDefinedNames(XmlQueryRuntime runtime, XPathNavigator spreadsheet) {
         const string baseUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl";

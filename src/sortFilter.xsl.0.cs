@@ -416,9 +416,9 @@ public static partial class SpreadsheetConverter2Oox
     private const string SortFilterXslUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sortFilter.xsl";
 
     /// <summary>
-    /// The filter half of the module, beside Ref_ConditionsSort1: an autoFilter over the cells of each database range of
-    /// the table that shows filter buttons, holding the default mode's output for each of its filter conditions (bx)
-    /// and, when the range is sorted, its sortState.
+    /// The filter half of the module, beside Ref_ConditionsSort1: an autoFilter over the cells of the first database range
+    /// of the table that shows filter buttons (a worksheet holds one autoFilter; the others are left out), holding the
+    /// default mode's output for each of its filter conditions (bx) and, when the range is sorted, its sortState.
     /// </summary>
     private static void WriteAutoFilter(XmlQueryRuntime runtime, XPathNavigator table)
     {
@@ -458,8 +458,9 @@ public static partial class SpreadsheetConverter2Oox
     }
 
     /// <summary>
-    /// The database ranges of the spreadsheet with table:display-filter-buttons="true" whose target-range-address lies
-    /// in the table named tableName (Ref_ConditionsSort1's test), or all of them when tableName is null.
+    /// The database ranges of the spreadsheet with table:display-filter-buttons="true": the first, in the order of
+    /// table:database-ranges, whose target-range-address lies in the table named tableName (Ref_ConditionsSort1's test),
+    /// or all of them when tableName is null.
     /// </summary>
     private static List<XPathNavigator> FilterRanges(XmlQueryRuntime runtime, XPathNavigator spreadsheet, string tableName)
     {
@@ -477,6 +478,10 @@ public static partial class SpreadsheetConverter2Oox
                     && (tableName == null || string.Equals(tableName, XsltFunctions.SubstringBefore(XsltFunctions.Translate(address, "'", ""), "."))))
                 {
                     ranges.Add(rangeIterator.Current.Clone());
+                    if (tableName != null)
+                    {
+                        return ranges;
+                    }
                 }
             }
         }

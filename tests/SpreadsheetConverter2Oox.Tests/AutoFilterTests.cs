@@ -61,6 +61,17 @@ public class AutoFilterTests
         Assert.Equal("1 'My Data'!$A$1:$B$3", (string)name.Attribute("localSheetId") + " " + name.Value);
     }
 
+    [Fact]
+    public void OnlyTheFirstRangeWithButtonsOfASheetBecomesItsAutoFilter()
+    {
+        var xlsx = Convert(Table("S"), "S.D1:S.E3", "table:display-filter-buttons='true'",
+            "</table:database-range><table:database-range table:target-range-address='S.A1:S.B3' table:display-filter-buttons='true'>");
+
+        Assert.Equal("autoFilter ref=D1:E3", string.Concat(Sheet(xlsx, 1).Elements(Ods.Main + "autoFilter").Select(Describe)));
+        Assert.Equal("'S'!$D$1:$E$3", xlsx.Xml("xl/workbook.xml").Root.Element(Ods.Main + "definedNames").Element(Ods.Main + "definedName").Value);
+        Assert.Single(xlsx.Xml("xl/workbook.xml").Root.Descendants(Ods.Main + "definedName"));
+    }
+
     [Theory]
     [InlineData("table:display-filter-buttons='true'", "autoFilter ref=A1:B4 filterColumn colId=0 filters filter val=x sortState ref=A2:B4 sortCondition ref=B2:B4", "")]
     [InlineData("", "", "sortState ref=A2:B4 sortCondition ref=B2:B4")]
