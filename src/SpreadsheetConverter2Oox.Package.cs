@@ -92,6 +92,7 @@ public static partial class SpreadsheetConverter2Oox {
         WriteRevisionHeadersRelationship(runtime);
         WriteRelationship(runtime, "rIdStyles", DocumentRelationshipsNamespace + "/styles", "styles.xml");
         WritePivotParts(runtime, PivotWorkbookRelationshipForm);
+        WriteQueryTableParts(runtime, PivotWorkbookRelationshipForm);
         output.WriteEndElement();
         output.WriteEndElement();
 

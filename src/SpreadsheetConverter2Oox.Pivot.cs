@@ -781,13 +781,16 @@ public static partial class SpreadsheetConverter2Oox {
     /// The query table parts of the table:cell-range-source elements, numbered k as oe numbers them (document order
     /// over the rows and cells of every table): PivotEntriesForm gives the pzip:entry of xl/queryTables/queryTable{k}.xml,
     /// whose queryTable carries the name of the definedName that ri writes for the source (its generate-id) and the
-    /// connection number k; PivotContentTypeForm gives its Override.
+    /// connection number k, then the entry of xl/connections.xml with connection k of each (named like its query table,
+    /// a web query of the link's href); PivotWorkbookRelationshipForm gives the relationship to xl/connections.xml and
+    /// PivotContentTypeForm the Overrides of the parts.
     /// </summary>
     private static void WriteQueryTableParts(XmlQueryRuntime runtime, int form) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator documents = default(ElementContentIterator), bodies = default(ElementContentIterator), spreadsheets = default(ElementContentIterator), tables = default(ElementContentIterator);
         ElementContentIterator rows = default(ElementContentIterator), cells = default(ElementContentIterator), sources = default(ElementContentIterator);
         int queryTableCount = 0;
+        List<XPathNavigator> linkedRanges = new List<XPathNavigator>();
         XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", PivotTableXslUri);
         if (content == null) {
             return;
@@ -808,10 +811,20 @@ public static partial class SpreadsheetConverter2Oox {
                                 while (sources.MoveNext()) {
                                     queryTableCount++;
                                     string number = XsltConvert.ToString(XsltConvert.ToDouble(queryTableCount));
+                                    if (form == PivotWorkbookRelationshipForm) {
+                                        if (queryTableCount == 1) {
+                                            WriteRelationship(runtime, "rIdConnections", "http://schemas.openxmlformats.org/officeDocument/2006/relationships/connections", "connections.xml");
+                                        }
+                                        continue;
+                                    }
                                     if (form == PivotContentTypeForm) {
+                                        if (queryTableCount == 1) {
+                                            WriteOverride(runtime, "/xl/connections.xml", "application/vnd.openxmlformats-officedocument.spreadsheetml.connections+xml");
+                                        }
                                         WriteOverride(runtime, string.Concat("/xl/queryTables/queryTable", number, ".xml"), "application/vnd.openxmlformats-officedocument.spreadsheetml.queryTable+xml");
                                         continue;
                                     }
+                                    linkedRanges.Add(sources.Current.Clone());
                                     StartEntry(runtime, string.Concat("xl/queryTables/queryTable", number, ".xml"));
                                     output.WriteStartElement("", "queryTable", PivotMainNs);
                                     WritePivotAttribute(output, "name", runtime.GenerateId(sources.Current));
@@ -825,5 +838,23 @@ public static partial class SpreadsheetConverter2Oox {
                 }
             }
         }
+        if (linkedRanges.Count == 0) {
+            return;
+        }
+        StartEntry(runtime, "xl/connections.xml");
+        output.WriteStartElement("", "connections", PivotMainNs);
+        for (int connection = 1; connection <= linkedRanges.Count; connection++) {
+            output.WriteStartElement("", "connection", PivotMainNs);
+            WritePivotAttribute(output, "id", XsltConvert.ToString(XsltConvert.ToDouble(connection)));
+            WritePivotAttribute(output, "name", runtime.GenerateId(linkedRanges[connection - 1]));
+            WritePivotAttribute(output, "type", "4");
+            WritePivotAttribute(output, "refreshedVersion", "3");
+            output.WriteStartElement("", "webPr", PivotMainNs);
+            WritePivotAttribute(output, "url", GetAttributeValue(runtime, linkedRanges[connection - 1], 43, 44) ?? "");
+            output.WriteEndElement();
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+        output.WriteEndElement();
     }
 }

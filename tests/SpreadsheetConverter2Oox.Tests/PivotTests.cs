@@ -93,7 +93,7 @@ public class PivotTests
     }
 
     [Fact]
-    public void LinkedCellRangeGetsQueryTableNamedAsItsDefinedNameOnItsOwnSheetOnly()
+    public void LinkedCellRangeGetsQueryTableNamedAsItsDefinedNameOnItsOwnSheetOnlyAndItsConnection()
     {
         string linked = "<table:table-cell office:value-type='float' office:value='1'><table:cell-range-source table:name='Sheet1' xlink:type='simple' " +
             "xlink:href='file:///tmp/other.ods' table:filter-name='calc8' table:last-column-spanned='2' table:last-row-spanned='3'/><text:p>1</text:p></table:table-cell>";
@@ -107,5 +107,10 @@ public class PivotTests
         Assert.Equal("../queryTables/queryTable1.xml", (string)xlsx.Xml("xl/worksheets/_rels/sheet2.xml.rels").Root.Element(Relationships + "Relationship").Attribute("Target"));
         Assert.Empty(xlsx.Xml("xl/worksheets/_rels/sheet1.xml.rels").Root.Elements());
         Assert.Contains("/xl/queryTables/queryTable1.xml", xlsx["[Content_Types].xml"]);
+        var connection = xlsx.Xml("xl/connections.xml").Root.Elements(Ods.Main + "connection").Single();
+        Assert.Equal("1 " + (string)queryTable.Attribute("name") + " file:///tmp/other.ods", (string)connection.Attribute("id") + " " + (string)connection.Attribute("name") + " " +
+            (string)connection.Element(Ods.Main + "webPr").Attribute("url"));
+        Assert.Contains("Target=\"connections.xml\"", xlsx["xl/_rels/workbook.xml.rels"]);
+        Assert.Contains("\"/xl/connections.xml\"", xlsx["[Content_Types].xml"]);
     }
 }
