@@ -782,8 +782,8 @@ public static partial class SpreadsheetConverter2Oox {
     /// over the rows and cells of every table): PivotEntriesForm gives the pzip:entry of xl/queryTables/queryTable{k}.xml,
     /// whose queryTable carries the name of the definedName that ri writes for the source (its generate-id) and the
     /// connection number k, then the entry of xl/connections.xml with connection k of each (named like its query table,
-    /// a web query of the link's href); PivotWorkbookRelationshipForm gives the relationship to xl/connections.xml and
-    /// PivotContentTypeForm the Overrides of the parts.
+    /// a web query of the link's href, a relative one without its first ../ as ImageLink gives it);
+    /// PivotWorkbookRelationshipForm gives the relationship to xl/connections.xml and PivotContentTypeForm the Overrides.
     /// </summary>
     private static void WriteQueryTableParts(XmlQueryRuntime runtime, int form) {
         XmlQueryOutput output = runtime.Output;
@@ -850,7 +850,8 @@ public static partial class SpreadsheetConverter2Oox {
             WritePivotAttribute(output, "type", "4");
             WritePivotAttribute(output, "refreshedVersion", "3");
             output.WriteStartElement("", "webPr", PivotMainNs);
-            WritePivotAttribute(output, "url", GetAttributeValue(runtime, linkedRanges[connection - 1], 43, 44) ?? "");
+            string href = GetAttributeValue(runtime, linkedRanges[connection - 1], 43, 44) ?? "";
+            WritePivotAttribute(output, "url", ImageLink(href) ?? href);
             output.WriteEndElement();
             output.WriteEndElement();
         }

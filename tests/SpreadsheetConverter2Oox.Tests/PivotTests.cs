@@ -92,11 +92,14 @@ public class PivotTests
         Assert.Equal(expectedRef, (string)xlsx.Xml("xl/pivotTables/pivotTable2_1.xml").Root.Element(Ods.Main + "location").Attribute("ref"));
     }
 
-    [Fact]
-    public void LinkedCellRangeGetsQueryTableNamedAsItsDefinedNameOnItsOwnSheetOnlyAndItsConnection()
+    [Theory]
+    // A relative link counts from inside the .ods package, the connection's url from the .xlsx's folder.
+    [InlineData("file:///tmp/other.ods", "file:///tmp/other.ods")]
+    [InlineData("../other.ods", "other.ods")]
+    public void LinkedCellRangeGetsQueryTableNamedAsItsDefinedNameOnItsOwnSheetOnlyAndItsConnection(string href, string expectedUrl)
     {
         string linked = "<table:table-cell office:value-type='float' office:value='1'><table:cell-range-source table:name='Sheet1' xlink:type='simple' " +
-            "xlink:href='file:///tmp/other.ods' table:filter-name='calc8' table:last-column-spanned='2' table:last-row-spanned='3'/><text:p>1</text:p></table:table-cell>";
+            "xlink:href='" + href + "' table:filter-name='calc8' table:last-column-spanned='2' table:last-row-spanned='3'/><text:p>1</text:p></table:table-cell>";
         var xlsx = Ods.Convert(Ods.Content("<table:table table:name='First'>" + Row(Text("a")) + "</table:table>" +
             "<table:table table:name='Second'>" + Row(Text("x")) + Row("<table:table-cell/>", linked) + "</table:table>"));
 
@@ -108,7 +111,7 @@ public class PivotTests
         Assert.Empty(xlsx.Xml("xl/worksheets/_rels/sheet1.xml.rels").Root.Elements());
         Assert.Contains("/xl/queryTables/queryTable1.xml", xlsx["[Content_Types].xml"]);
         var connection = xlsx.Xml("xl/connections.xml").Root.Elements(Ods.Main + "connection").Single();
-        Assert.Equal("1 " + (string)queryTable.Attribute("name") + " file:///tmp/other.ods", (string)connection.Attribute("id") + " " + (string)connection.Attribute("name") + " " +
+        Assert.Equal("1 " + (string)queryTable.Attribute("name") + " " + expectedUrl, (string)connection.Attribute("id") + " " + (string)connection.Attribute("name") + " " +
             (string)connection.Element(Ods.Main + "webPr").Attribute("url"));
         Assert.Contains("Target=\"connections.xml\"", xlsx["xl/_rels/workbook.xml.rels"]);
         Assert.Contains("\"/xl/connections.xml\"", xlsx["[Content_Types].xml"]);
