@@ -144,7 +144,7 @@ public static partial class SpreadsheetConverter2Oox {
                                 System.Xml.XPath.XPathNavigator nextCellStyle = runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(contentCellStyles) + (double)1), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl");
                                 int officeCellStyles = 0;
                                 System.Xml.Xsl.Runtime.ElementContentIterator officeRoots = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-                                officeRoots.Create(content, runtime.GetAtomizedName(156), runtime.GetAtomizedName(1));
+                                officeRoots.Create(stylesDocument ?? content, runtime.GetAtomizedName(156), runtime.GetAtomizedName(1));
                                 while (officeRoots.MoveNext()) {
                                     System.Xml.Xsl.Runtime.ElementContentIterator officeGroups = default(System.Xml.Xsl.Runtime.ElementContentIterator);
                                     officeGroups.Create(officeRoots.Current, runtime.GetAtomizedName(158), runtime.GetAtomizedName(1));

@@ -100,9 +100,8 @@ public static partial class SpreadsheetConverter2Oox {
                                 display = SyncToNavigator(display, regions.Current);
                                 hidden = display.MoveToAttribute(runtime.GetAtomizedName(93), runtime.GetAtomizedName(6)) && string.Equals(display.Value, "false");
                             }
-                            if (!hidden) {
-                                sendMessage = true;
-                                break;
+                            if (hidden) {
+                                continue;
                             }
                             regions.Create(masterPages.Current, runtime.GetAtomizedName(pageRegions[i]), runtime.GetAtomizedName(6));
                             while (!sendMessage && regions.MoveNext()) {

@@ -32,6 +32,9 @@ public static partial class SpreadsheetConverter2Oox {
         else if (XsltFunctions.Contains(value, "in")) {
             result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "in")) * 914400));
         }
+        else if (XsltFunctions.Contains(value, "dpt")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "dpt")) * 12700));
+        }
         else if (XsltFunctions.Contains(value, "pt")) {
             result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(value, "pt")) * 12700));
         }

@@ -22,15 +22,15 @@ public static partial class SpreadsheetConverter2Oox {
         else if (XsltFunctions.Contains(FirstNodeValue(runtime, nodes), "in")) {
             result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(FirstNodeValue(runtime, nodes), "in")) * 576));
         }
+        else if (XsltFunctions.Contains(FirstNodeValue(runtime, nodes), "dpt")) {
+            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(FirstNodeValue(runtime, nodes), "dpt")) * 8));
+        }
         else if (XsltFunctions.Contains(FirstNodeValue(runtime, nodes), "pt")) {
             result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(FirstNodeValue(runtime, nodes), "pt")) * 8));
         }
         else if (XsltFunctions.Contains(FirstNodeValue(runtime, nodes), "pica")) {
             // One pica is 12 points, so it is 12 * 8 = 96 eighths, and "1pica" gives "96".
             result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(FirstNodeValue(runtime, nodes), "pica")) * 96));
-        }
-        else if (XsltFunctions.Contains(FirstNodeValue(runtime, nodes), "dpt")) {
-            result = XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(FirstNodeValue(runtime, nodes), "dpt")) * 8));
         }
         else if (XsltFunctions.Contains(FirstNodeValue(runtime, nodes), "px")) {
             // Pixels are scaled at 96.19 per inch, so "96.19px" gives 576.

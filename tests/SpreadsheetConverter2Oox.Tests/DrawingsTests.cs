@@ -81,6 +81,7 @@ public class DrawingsTests
     [Theory]
     [InlineData(Picture, "", "oneCellAnchor", "0 714375 0 104775")]
     [InlineData("", Picture, "oneCellAnchor", "1 360000 0 180000")]
+    [InlineData("", "<draw:frame svg:width='2cm' svg:height='1cm' svg:x='10dpt' svg:y='0.5cm'><draw:image xlink:href='" + Png + "'/></draw:frame>", "oneCellAnchor", "1 127000 0 180000")]
     public void AnchorsAFrameInACellAtItAndOneOnThePageAtTheSheetStart(string shapes, string cell, string anchor, string from)
     {
         var found = Anchors(Convert(shapes, cell)).Single();

@@ -49,13 +49,14 @@ public class LayoutTests
     {
         var xlsx = Ods.Convert(Ods.Content("<table:table table:name='Sheet1'>" +
             Row(Cell("tall"), " table:style-name='ro1'") + Row("<table:table-cell/>", " table:style-name='ro1'") +
-            Row(Cell("auto"), " table:style-name='ro2'") + Row(Cell("hidden"), " table:visibility='collapse'") +
+            Row(Cell("auto"), " table:style-name='ro2'") + Row(Cell("hidden"), " table:visibility='collapse'") + Row(Cell("didot"), " table:style-name='ro3'") +
             Row("<table:table-cell/>", " table:style-name='ro1' table:number-rows-repeated='1048571'") + "</table:table>",
             "<style:style style:name='ro1' style:family='table-row'><style:table-row-properties style:row-height='0.6cm' style:use-optimal-row-height='false'/></style:style>" +
-            "<style:style style:name='ro2' style:family='table-row'><style:table-row-properties style:row-height='0.178in' style:use-optimal-row-height='true'/></style:style>"));
+            "<style:style style:name='ro2' style:family='table-row'><style:table-row-properties style:row-height='0.178in' style:use-optimal-row-height='true'/></style:style>" +
+            "<style:style style:name='ro3' style:family='table-row'><style:table-row-properties style:row-height='20dpt'/></style:style>"));
 
         var rows = Sheet(xlsx).Descendants(Ods.Main + "row");
-        Assert.Equal(new[] { "1 17 1 ", "2 17 1 ", "3 12.875  ", "4   1" }, Attributes(rows, "r", "ht", "customHeight", "hidden"));
+        Assert.Equal(new[] { "1 17 1 ", "2 17 1 ", "3 12.875  ", "4   1", "5 20 1 " }, Attributes(rows, "r", "ht", "customHeight", "hidden"));
     }
 
     [Fact]
