@@ -447,8 +447,9 @@ public static partial class SpreadsheetConverter2Oox {
             foreach (XPathNavigator frame in frames) {
                 XPathNavigator shape = DrawingShape(runtime, frame);
                 if (shape != null) {
-                    if (runtime.IsQNameEqual(shape, 208, 54) && ImageLink(ChartAttribute(runtime, shape, 43, 44)) == null) {
-                        WriteImageDefault(runtime, extensions, ChartAttribute(runtime, shape, 43, 44));
+                    string source = ChartAttribute(runtime, shape, 43, 44);
+                    if (runtime.IsQNameEqual(shape, 208, 54) && ImageLink(source) == null) {
+                        WriteImageDefault(runtime, extensions, source);
                     }
                     continue;
                 }
