@@ -17,13 +17,13 @@ public static partial class SpreadsheetConverter2Oox {
     XPathNavigator position = runtime.TextRtfConstruction(!string.Equals(reverseSeries.Value, "true") ? XsltConvert.ToString(count + 1d) : XsltConvert.ToString(XsltConvert.ToDouble(numSeries) - count), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl");
 
     XmlQueryNodeSequence chartNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-    foreach (XPathNavigator node in ebKeyMatch_Col(runtime, current, "")) {
+    foreach (XPathNavigator node in ChartKeyDefinition1(runtime, current, "")) {
       chartNodes.AddClone(node);
     }
-    foreach (XPathNavigator node in ebKeyMatch_Cell(runtime, current, "")) {
+    foreach (XPathNavigator node in ChartKeyDefinition2(runtime, current, "")) {
       chartNodes.AddClone(node);
     }
-    foreach (XPathNavigator node in ebKeyMatch_SharedString(runtime, current, "")) {
+    foreach (XPathNavigator node in ChartKeyDefinition3(runtime, current, "")) {
       chartNodes.AddClone(node);
     }
 
@@ -39,18 +39,18 @@ public static partial class SpreadsheetConverter2Oox {
 
     if (isStockChart) {
       XmlQueryNodeSequence stockSeries = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-      foreach (XPathNavigator node in ebKeyMatch_ThemeElements(runtime, current, "")) {
+      foreach (XPathNavigator node in SeriesKeyDefinition1(runtime, current, "")) {
         stockSeries.AddClone(node);
       }
-      foreach (XPathNavigator node in ad(runtime, current, "")) {
+      foreach (XPathNavigator node in SeriesKeyDefinition2(runtime, current, "")) {
         stockSeries.AddClone(node);
       }
       if (runtime.DocOrderDistinct(stockSeries).Count == 4 && count == 3d) {
         XmlQueryNodeSequence seriesNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-        foreach (XPathNavigator node in ebKeyMatch_ThemeElements(runtime, current, "")) {
+        foreach (XPathNavigator node in SeriesKeyDefinition1(runtime, current, "")) {
           seriesNodes.AddClone(node);
         }
-        foreach (XPathNavigator node in ad(runtime, current, "")) {
+        foreach (XPathNavigator node in SeriesKeyDefinition2(runtime, current, "")) {
           seriesNodes.AddClone(node);
         }
         int stockIndex = 0;
@@ -69,10 +69,10 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     XmlQueryNodeSequence axisNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-    foreach (XPathNavigator node in ebKeyMatch_ThemeElements(runtime, current, "")) {
+    foreach (XPathNavigator node in SeriesKeyDefinition1(runtime, current, "")) {
       axisNodes.AddClone(node);
     }
-    foreach (XPathNavigator node in ad(runtime, current, "")) {
+    foreach (XPathNavigator node in SeriesKeyDefinition2(runtime, current, "")) {
       axisNodes.AddClone(node);
     }
     int seriesIndex = 0;
@@ -290,7 +290,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (!children.MoveNext()) break;
         XPathNavigator child;
         child = children.Current;
-        tw(runtime, child);
+        ApplyDateTimeFormatTemplates(runtime, child);
       }
       output.WriteString(";@");
       output.WriteEndElement();
@@ -318,7 +318,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (!children.MoveNext()) break;
         XPathNavigator child;
         child = children.Current;
-        tw(runtime, child);
+        ApplyDateTimeFormatTemplates(runtime, child);
       }
       output.WriteStringUnchecked(";@");
       output.WriteEndAttributeUnchecked();

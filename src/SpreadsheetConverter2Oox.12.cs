@@ -50,13 +50,13 @@ public static partial class SpreadsheetConverter2Oox
             XmlQueryNodeSequence matches = default;
             matches = XmlQueryNodeSequence.CreateOrReuse(matches);
             string matchName = styleName.Value;
-            foreach (XPathNavigator node in ebKeyMatch_TableColumn(runtime, context, matchName))
+            foreach (XPathNavigator node in StyleKeyDefinition1(runtime, context, matchName))
                 matches.AddClone(node);
             foreach (XPathNavigator node in o(runtime, context, matchName))
                 matches.AddClone(node);
             foreach (XPathNavigator node in p(runtime, context, matchName))
                 matches.AddClone(node);
-            foreach (XPathNavigator node in ebKeyMatch_WordsBodyId(runtime, context, matchName))
+            foreach (XPathNavigator node in StyleKeyDefinition4(runtime, context, matchName))
                 matches.AddClone(node);
 
             if (runtime.DocOrderDistinct(matches).Count == 0)
@@ -68,13 +68,13 @@ public static partial class SpreadsheetConverter2Oox
                 XmlQueryNodeSequence parents = default;
                 parents = XmlQueryNodeSequence.CreateOrReuse(parents);
                 string parentName = styleName.Value;
-                foreach (XPathNavigator node in ebKeyMatch_TableColumn(runtime, context, parentName))
+                foreach (XPathNavigator node in StyleKeyDefinition1(runtime, context, parentName))
                     parents.AddClone(node);
                 foreach (XPathNavigator node in o(runtime, context, parentName))
                     parents.AddClone(node);
                 foreach (XPathNavigator node in p(runtime, context, parentName))
                     parents.AddClone(node);
-                foreach (XPathNavigator node in ebKeyMatch_WordsBodyId(runtime, context, parentName))
+                foreach (XPathNavigator node in StyleKeyDefinition4(runtime, context, parentName))
                     parents.AddClone(node);
 
                 IList<XPathNavigator> orderedParents = runtime.DocOrderDistinct(parents);

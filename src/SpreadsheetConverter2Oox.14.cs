@@ -43,7 +43,7 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator currentTableName = runtime.TextRtfConstruction((!contextNode.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? "" : contextNode.Value), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl");
         output.WriteStringUnchecked(";");
 
-        IList<XPathNavigator> sourceNodes = ebKeyMatch_Comment(runtime, navigator, "");
+        IList<XPathNavigator> sourceNodes = PivotKey(runtime, navigator, "");
         for (int index = 0; index < sourceNodes.Count; index++)
         {
             XPathNavigator sourceNode = sourceNodes[index];

@@ -191,7 +191,7 @@ public static partial class SpreadsheetConverter2Oox
             XmlQueryItemSequence endColumnItems = null;
             XmlQueryNodeSequence previousColumnNodes = null;
             StringConcat targetPath = default(StringConcat);
-            IList<XPathNavigator> pivotTables = ebKeyMatch_Comment(runtime, context, "");
+            IList<XPathNavigator> pivotTables = PivotKey(runtime, context, "");
             for (int pivotPosition = 0; pivotPosition < pivotTables.Count; pivotPosition++)
             {
                 XPathNavigator pivotTable = pivotTables[pivotPosition];

@@ -30,7 +30,7 @@ public static partial class SpreadsheetConverter2Oox {
 				System.Xml.XPath.XPathNavigator attributeNavigator = SyncToNavigator(null, first);
 				if (attributeNavigator.MoveToAttribute(runtime.GetAtomizedName(34), runtime.GetAtomizedName(42))) {
 					string attributeValue = attributeNavigator.Value;
-					foreach (System.Xml.XPath.XPathNavigator found in ebKeyMatch_TableColumn(runtime, first, attributeValue)) {
+					foreach (System.Xml.XPath.XPathNavigator found in StyleKeyDefinition1(runtime, first, attributeValue)) {
 						nodes.AddClone(found);
 					}
 					foreach (System.Xml.XPath.XPathNavigator found in o(runtime, first, attributeValue)) {
@@ -39,7 +39,7 @@ public static partial class SpreadsheetConverter2Oox {
 					foreach (System.Xml.XPath.XPathNavigator found in p(runtime, first, attributeValue)) {
 						nodes.AddClone(found);
 					}
-					foreach (System.Xml.XPath.XPathNavigator found in ebKeyMatch_WordsBodyId(runtime, first, attributeValue)) {
+					foreach (System.Xml.XPath.XPathNavigator found in StyleKeyDefinition4(runtime, first, attributeValue)) {
 						nodes.AddClone(found);
 					}
 				}
@@ -182,7 +182,7 @@ public static partial class SpreadsheetConverter2Oox {
 		outRTFCurrent.WriteNamespaceDeclaration("draw", "urn:oasis:names:tc:opendocument:xmlns:drawing:1.0");
 		outRTFCurrent.WriteNamespaceDeclaration("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
 		
-		qu(runtime, context);
+		WriteBookViews(runtime, context);
 		int position = 0;
 		System.Xml.Xsl.Runtime.ElementContentIterator childIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		childIterator.Create(context, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));

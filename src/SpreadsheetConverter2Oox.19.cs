@@ -1,5 +1,5 @@
 public static partial class SpreadsheetConverter2Oox {
-    private static void qw(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
+    private static void WriteWorksheets(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
         System.Xml.XPath.XPathNavigator styleNavigator = null;
         System.Xml.XPath.XPathNavigator siblingNavigator = null;
         System.Xml.XPath.XPathNavigator contentStyleNavigator = null;
@@ -215,7 +215,7 @@ public static partial class SpreadsheetConverter2Oox {
                                         }
                                     }
                                 }
-                                Execute4(runtime, firstTable, initialOffset, initialIndex, rowCount, hyperlinkStyle, hyperlinkStyle, styleCountValue, nextCellStyle, officeCellStyleCount, foundValue, tableNames);
+                                ApplySheetFirstTableTemplates(runtime, firstTable, initialOffset, initialIndex, rowCount, hyperlinkStyle, hyperlinkStyle, styleCountValue, nextCellStyle, officeCellStyleCount, foundValue, tableNames);
                             }
                         }
                     }
@@ -223,7 +223,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
     }
-    private static void qx(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator table, System.Xml.XPath.XPathNavigator name, System.Xml.XPath.XPathNavigator sheetNumber) {
+    private static void WriteUniqueSheetName(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator table, System.Xml.XPath.XPathNavigator name, System.Xml.XPath.XPathNavigator sheetNumber) {
         System.Xml.XPath.XPathNavigator tableNavigator = null;
         System.Xml.XPath.XPathNavigator otherTableNavigator = null;
         System.Xml.XPath.XPathNavigator sheetNavigator = null;

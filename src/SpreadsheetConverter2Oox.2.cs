@@ -1,10 +1,10 @@
 /*
  * Builds cached keyed indexes over the source document and writes parts of the output package.
- * Each lookup method from ad to ap does the same steps. It scans every descendant of the document
+ * Each key method from SeriesKeyDefinition2 to StyleMapKey does the same steps. It scans every descendant of the document
  * root that passes one name filter, files each match under a key, and stores the index in the
  * query runtime under a fixed id. It then answers from that index, so only the first call per
- * document pays for the scan. The writer methods from ar to az all emit into the shared ctx.Output
- * stream. ar writes a whole properties element, while each of the others opens one pzip entry
+ * document pays for the scan. The writer methods from WriteExtendedProperties to WriteRevisionHeadersRelationshipsEntry all emit into the shared ctx.Output
+ * stream. WriteExtendedProperties writes a whole properties element, while each of the others opens one pzip entry
  * element, builds its target path from its numeric argument, hands the body to another routine and
  * closes the entry, always in that fixed order.
  */
@@ -16,7 +16,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Every element is filed under one constant key, so only that key finds anything and any other
     /// key gets an empty list.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ad(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> SeriesKeyDefinition2(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -53,10 +53,10 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Same scheme as ad, but over name filter 18 and cached as index 29. All matches sit under the
+    /// Same scheme as SeriesKeyDefinition2, but over name filter 18 and cached as index 29. All matches sit under the
     /// one constant key.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ae(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> Sp2AxisKeyDefinition1(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -78,10 +78,10 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Uses the same name filter 18 as ae but caches under id 30, so it builds and keeps its own
+    /// Uses the same name filter 18 as Sp2AxisKeyDefinition1 but caches under id 30, so it builds and keeps its own
     /// index of the same elements.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> af(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> Sp2AxisKeyDefinition2(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -109,7 +109,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// atomized names 34 and 10, and caches the result as index 31. It returns the elements whose
     /// attribute value equals key.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ag(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> TableCellKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -145,10 +145,10 @@ public static partial class SpreadsheetConverter2Oox {
     
     /// <summary>
     /// Keys elements that pass name filter 20 by the attribute given by atomized names 12 and 6,
-    /// cached as index 32. The methods from ai to am, and ao, use this same key attribute with
+    /// cached as index 32. The methods from PercentageKey to FontKey, and PageStyleKey, use this same key attribute with
     /// other filters and ids.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ah(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> TextKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -176,9 +176,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Same as ah, but over name filter 21 with cache id 33.
+    /// Same as TextKey, but over name filter 21 with cache id 33.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ai(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> PercentageKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -204,9 +204,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Same as ah, but over name filter 22 with cache id 34.
+    /// Same as TextKey, but over name filter 22 with cache id 34.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> aj(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> CurrencyKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -232,9 +232,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Same as ah, but over name filter 23 with cache id 35.
+    /// Same as TextKey, but over name filter 23 with cache id 35.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ak(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> DateKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -260,9 +260,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Same as ah, but over name filter 24 with cache id 36.
+    /// Same as TextKey, but over name filter 24 with cache id 36.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> al(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> TimeKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -288,9 +288,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Same as ah, but over name filter 25 with cache id 37.
+    /// Same as TextKey, but over name filter 25 with cache id 37.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> am(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> FontKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -319,7 +319,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Keys elements that pass name filter 26 by the attribute given by atomized names 43 and 44,
     /// cached as index 38. It is the only lookup here that reads this attribute pair.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> an(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> HyperlinkKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -347,9 +347,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Same as ah, with the same key attribute, but over name filter 27 with cache id 39.
+    /// Same as TextKey, with the same key attribute, but over name filter 27 with cache id 39.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ao(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> PageStyleKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -375,10 +375,10 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Same constant-key scheme as ad, over name filter 28 with cache id 40. It returns every match
+    /// Same constant-key scheme as SeriesKeyDefinition2, over name filter 28 with cache id 40. It returns every match
     /// for the one key and nothing for any other.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ap(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> StyleMapKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator contextNode, string key) {
         System.Xml.Xsl.Runtime.XmlILIndex iA;
         System.Xml.Xsl.Runtime.DescendantIterator iB = default(System.Xml.Xsl.Runtime.DescendantIterator);
         System.Xml.XPath.XPathNavigator iC = default(System.Xml.XPath.XPathNavigator);
@@ -404,7 +404,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// the value of generator, and then numbers selected elements from meta.xml, passing each one
     /// with its position to rm.
     /// </summary>
-    private static void ar(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx) {
+    private static void WriteExtendedProperties(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx) {
         System.Xml.Xsl.Runtime.ElementContentIterator iA = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator iB = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator iC = default(System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -469,7 +469,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Writes one zip entry whose target is the comments part for sheetId. Its content is produced
     /// by jk for the same sheetId.
     /// </summary>
-    private static void at(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, double sheetId) {
+    private static void WriteSheetCommentsEntry(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, double sheetId) {
         System.Xml.Xsl.Runtime.XmlQueryOutput v = ctx.Output;
         // The pzip prefix is bound on this start element itself, and the other prefixes are
         // declared before any attribute or content.
@@ -506,7 +506,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Writes the relationships entry for drawing ndx. og receives both sheetNum and ndx to produce
     /// the body.
     /// </summary>
-    private static void av(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator sheetNum, double ndx) {
+    private static void WriteDrawingRelationshipsEntry(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator sheetNum, double ndx) {
         System.Xml.Xsl.Runtime.XmlQueryOutput v = ctx.Output;
         v.WriteStartElement("pzip", "entry", "urn:lanlebex:xmlns:post-processings:zip");
         v.WriteNamespaceDeclaration("math", "http://www.w3.org/1998/Math/MathML");
@@ -524,7 +524,7 @@ public static partial class SpreadsheetConverter2Oox {
         v.WriteNamespaceDeclaration("x", "urn:schemas-microsoft-com:office:excel");
         v.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
         // With ndx 2, the target is xl/drawings/_rels/drawing2.xml.rels. This sits beside the
-        // drawing2.xml entry that ay writes for the same ndx.
+        // drawing2.xml entry that WriteWorksheetDrawingEntry writes for the same ndx.
         v.WriteStringUnchecked(("xl/drawings/_rels/drawing" + System.Xml.Xsl.Runtime.XsltConvert.ToString(ndx)));
         v.WriteStringUnchecked(".xml.rels");
         v.WriteEndAttributeUnchecked();
@@ -536,7 +536,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Writes the relationships entry for VML drawing ndx. ndx only shapes the path; it is not
     /// passed to oh, which works from picturePosition and sheetNum.
     /// </summary>
-    private static void aw(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator picturePosition, double ndx, System.Xml.XPath.XPathNavigator sheetNum) {
+    private static void WriteVmlDrawingRelationshipsEntry(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator picturePosition, double ndx, System.Xml.XPath.XPathNavigator sheetNum) {
         System.Xml.Xsl.Runtime.XmlQueryOutput v = ctx.Output;
         v.WriteStartElement("pzip", "entry", "urn:lanlebex:xmlns:post-processings:zip");
         v.WriteNamespaceDeclaration("math", "http://www.w3.org/1998/Math/MathML");
@@ -565,7 +565,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Writes drawing part ndx, with its body coming from fs for sheetNum. ndx appears only in the
     /// target path.
     /// </summary>
-    private static void ay(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator sheetNum, double ndx) {
+    private static void WriteWorksheetDrawingEntry(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator sheetNum, double ndx) {
         System.Xml.Xsl.Runtime.XmlQueryOutput v = ctx.Output;
         v.WriteStartElement("pzip", "entry", "urn:lanlebex:xmlns:post-processings:zip");
         v.WriteNamespaceDeclaration("math", "http://www.w3.org/1998/Math/MathML");
@@ -583,7 +583,7 @@ public static partial class SpreadsheetConverter2Oox {
         v.WriteNamespaceDeclaration("x", "urn:schemas-microsoft-com:office:excel");
         v.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
         // With ndx 4, the target is xl/drawings/drawing4.xml. Its relationships part is found at
-        // drawings/_rels/drawing4.xml.rels by package naming, so av has to be called with the same
+        // drawings/_rels/drawing4.xml.rels by package naming, so WriteDrawingRelationshipsEntry has to be called with the same
         // ndx for the two to pair up.
         v.WriteStringUnchecked(("xl/drawings/drawing" + System.Xml.Xsl.Runtime.XsltConvert.ToString(ndx)));
         v.WriteStringUnchecked(".xml");
@@ -597,7 +597,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// body. The target is fixed, so calling this twice would produce two entries with the same
     /// path.
     /// </summary>
-    private static void az(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx) {
+    private static void WriteRevisionHeadersRelationshipsEntry(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx) {
         System.Xml.Xsl.Runtime.XmlQueryOutput v = ctx.Output;
         v.WriteStartElement("pzip", "entry", "urn:lanlebex:xmlns:post-processings:zip");
         v.WriteNamespaceDeclaration("math", "http://www.w3.org/1998/Math/MathML");

@@ -142,7 +142,7 @@ public static partial class SpreadsheetConverter2Oox {
                 qt(runtime, current);
                 return;
             case 1:
-                qv(runtime, current);
+                WriteWorkbookSheets(runtime, current);
                 return;
             case 2:
                 qg(runtime, current);
@@ -186,7 +186,7 @@ public static partial class SpreadsheetConverter2Oox {
                 bx(bxRuntime, bxCurrent, bxArgSeq);
                 return;
             case 14:
-                aq(runtime, current);
+                WriteArchive(runtime, current);
                 return;
             default:
                 if (((1 << ((int)(current.NodeType))) & 508) == 0) {
@@ -236,7 +236,7 @@ public static partial class SpreadsheetConverter2Oox {
             bjSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bjSeq5, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
             System.Xml.Xsl.Runtime.XmlQueryItemSequence bjArg5 = bjSeq5;
             bjSeq6 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bjSeq6, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-            bj(bjRuntime, bjCurrent, bjArg1, bjArg2, bjArg3, bjArg4, bjArg5, bjSeq6);
+            WriteScenarioInputCells(bjRuntime, bjCurrent, bjArg1, bjArg2, bjArg3, bjArg4, bjArg5, bjSeq6);
         }
         else {
             if ((current.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(current, 15, 10)) {
@@ -310,7 +310,7 @@ public static partial class SpreadsheetConverter2Oox {
             bjSeq5 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(bjSeq5, fifthNode);
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence bjArg5 = bjSeq5;
             bjSeq6 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(bjSeq6, sixthNode);
-            bj(bjRuntime, bjCurrent, bjArg1, bjArg2, bjArg3, bjArg4, bjArg5, bjSeq6);
+            WriteScenarioInputCells(bjRuntime, bjCurrent, bjArg1, bjArg2, bjArg3, bjArg4, bjArg5, bjSeq6);
         }
         else {
             if ((current.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(current, 15, 10)) {
@@ -383,7 +383,7 @@ public static partial class SpreadsheetConverter2Oox {
             bjSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bjSeq5, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
             System.Xml.Xsl.Runtime.XmlQueryItemSequence bjArg5 = bjSeq5;
             bjSeq6 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bjSeq6, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-            bj(bjRuntime, bjCurrent, bjArg1, bjArg2, bjArg3, bjArg4, bjArg5, bjSeq6);
+            WriteScenarioInputCells(bjRuntime, bjCurrent, bjArg1, bjArg2, bjArg3, bjArg4, bjArg5, bjSeq6);
         }
         else {
             if ((current.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(current, 15, 10)) {
@@ -456,7 +456,7 @@ public static partial class SpreadsheetConverter2Oox {
             bjSeq5 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(bjSeq5, fifthNode);
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence bjArg5 = bjSeq5;
             bjSeq6 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(bjSeq6, sixthNode);
-            bj(bjRuntime, bjCurrent, bjArg1, bjArg2, bjArg3, bjArg4, bjArg5, bjSeq6);
+            WriteScenarioInputCells(bjRuntime, bjCurrent, bjArg1, bjArg2, bjArg3, bjArg4, bjArg5, bjSeq6);
         }
         else {
             if ((current.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(current, 15, 10)) {

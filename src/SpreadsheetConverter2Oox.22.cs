@@ -1,6 +1,6 @@
 public static partial class SpreadsheetConverter2Oox
 {
-    private static void sg(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator parameter0, double parameter1, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter2, System.Xml.XPath.XPathNavigator parameter3)
+    private static void ApplyDrawingFrameTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator parameter0, double parameter1, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter2, System.Xml.XPath.XPathNavigator parameter3)
     {
       System.Xml.Xsl.Runtime.XmlQueryOutput output;
       output = runtime.Output;
@@ -32,7 +32,7 @@ public static partial class SpreadsheetConverter2Oox
       }
     }
 
-    private static void sh(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator parameter0, System.Xml.XPath.XPathNavigator parameter1, double parameter2, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter3, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter4, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter5, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter6, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter7, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter8, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter9, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> parameter10)
+    private static void ApplySheetNextTableTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator parameter0, System.Xml.XPath.XPathNavigator parameter1, double parameter2, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter3, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter4, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter5, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter6, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter7, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter8, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter9, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> parameter10)
     {
       System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
       System.Xml.Xsl.Runtime.XmlQueryItemSequence seqTmp = null;
@@ -83,7 +83,7 @@ public static partial class SpreadsheetConverter2Oox
                   contentIter0.Create(parameter0);
                   while (contentIter0.MoveNext())
                   {
-                    si(runtime, contentIter0.Current);
+                    ApplySheetTemplatesWithoutParameters(runtime, contentIter0.Current);
                   }
                 }
                 else
@@ -116,7 +116,7 @@ public static partial class SpreadsheetConverter2Oox
               seqTmp11 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp11, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
               seqTmp12 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp12, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
               seqTmp13 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp13, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-              eo(runtime, parameter0, seqTmp3, seqTmp4, seqTmp5, seqTmp6, seqTmp7, seqTmp8, seqTmp9, seqTmp10, seqTmp11, seqTmp12, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, seqTmp13);
+              WriteWorksheetRow(runtime, parameter0, seqTmp3, seqTmp4, seqTmp5, seqTmp6, seqTmp7, seqTmp8, seqTmp9, seqTmp10, seqTmp11, seqTmp12, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, seqTmp13);
             }
           }
           else
@@ -128,7 +128,7 @@ public static partial class SpreadsheetConverter2Oox
             seqTmp18 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp18, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
             seqTmp19 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp19, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
             seqTmp20 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp20, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-            eq(runtime, parameter0, seqTmp14, seqTmp15, seqTmp16, seqTmp17, seqTmp18, seqTmp19, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, seqTmp20);
+            WriteWorksheetCell(runtime, parameter0, seqTmp14, seqTmp15, seqTmp16, seqTmp17, seqTmp18, seqTmp19, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, seqTmp20);
           }
         }
         else
@@ -140,7 +140,7 @@ public static partial class SpreadsheetConverter2Oox
           seqTmp25 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp25, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           seqTmp26 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp26, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           seqTmp27 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp27, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-          eq(runtime, parameter0, seqTmp21, seqTmp22, seqTmp23, seqTmp24, seqTmp25, seqTmp26, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, seqTmp27);
+          WriteWorksheetCell(runtime, parameter0, seqTmp21, seqTmp22, seqTmp23, seqTmp24, seqTmp25, seqTmp26, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, seqTmp27);
         }
       }
       else
@@ -148,7 +148,7 @@ public static partial class SpreadsheetConverter2Oox
         seqTmp28 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(seqTmp28, parameter1);
         seqTmp29 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp29, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameter2, 2, runtime));
         seqTmp30 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp30, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(runtime.GenerateId(parameter0), 1, runtime));
-        df(runtime, parameter0, seqTmp28, seqTmp29, seqTmp30, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(parameter10));
+        WriteWorksheetEntries(runtime, parameter0, seqTmp28, seqTmp29, seqTmp30, parameter3, parameter4, parameter5, parameter6, parameter7, parameter8, parameter9, System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(parameter10));
       }
     }
 }

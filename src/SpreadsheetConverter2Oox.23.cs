@@ -1,8 +1,8 @@
 /*
  * Dispatches spreadsheet source nodes to conversion handlers by element name, much as XSLT
- * apply-templates does. si tests an element against five name pairs and calls the matching handler
- * with empty-string parameters. Any other node makes si recurse into its children or copy its
- * text. sk does the same for a single name and passes each child's 1-based position. sj is the
+ * apply-templates does. ApplySheetTemplatesWithoutParameters tests an element against five name pairs and calls the matching handler
+ * with empty-string parameters. Any other node makes ApplySheetTemplatesWithoutParameters recurse into its children or copy its
+ * text. ApplyColumnPositionTemplatesWithoutParameters does the same for a single name and passes each child's 1-based position. ApplyColumnPositionTemplatesWithExtraNode is the
  * entry variant that hands a caller-supplied node to that handler. All output goes through the
  * shared runtime writer, so the order in which nodes are visited is the order in which content is
  * written.
@@ -21,7 +21,7 @@ public static partial class SpreadsheetConverter2Oox {
         return XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(value, 1, runtime));
     }
 
-    private static void si(XmlQueryRuntime runtime, XPathNavigator current) {
+    private static void ApplySheetTemplatesWithoutParameters(XmlQueryRuntime runtime, XPathNavigator current) {
         XmlQueryOutput output = runtime.Output;
         ContentIterator children = default(ContentIterator);
         int match;
@@ -61,7 +61,7 @@ public static partial class SpreadsheetConverter2Oox {
                 return;
             }
             case 1: {
-                eo(runtime, current,
+                WriteWorksheetRow(runtime, current,
                     CreateStringSequence(runtime, ""),
                     CreateStringSequence(runtime, ""),
                     CreateStringSequence(runtime, ""),
@@ -84,7 +84,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
             case 2:
             case 3: {
-                eq(runtime, current,
+                WriteWorksheetCell(runtime, current,
                     CreateStringSequence(runtime, ""),
                     CreateStringSequence(runtime, ""),
                     CreateStringSequence(runtime, ""),
@@ -102,7 +102,7 @@ public static partial class SpreadsheetConverter2Oox {
                 return;
             }
             case 4: {
-                df(runtime, current,
+                WriteWorksheetEntries(runtime, current,
                     CreateStringSequence(runtime, ""),
                     CreateStringSequence(runtime, ""),
                     CreateStringSequence(runtime, runtime.GenerateId(current)),
@@ -122,7 +122,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if ((1 << (int)current.NodeType & 508) == 0) {
                     children.Create(current);
                     while (children.MoveNext()) {
-                        si(runtime, children.Current);
+                        ApplySheetTemplatesWithoutParameters(runtime, children.Current);
                     }
                 }
                 else if ((1 << (int)current.NodeType & 395) == 0) {
@@ -136,10 +136,10 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void sj(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator nodeParam, XPathNavigator extraNode) {
+    private static void ApplyColumnPositionTemplatesWithExtraNode(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator nodeParam, XPathNavigator extraNode) {
         XmlQueryOutput output = runtime.Output;
         // The one named element goes to em with the caller's node wrapped as a one-item node
-        // sequence. Here sk passes an empty string instead.
+        // sequence. Here ApplyColumnPositionTemplatesWithoutParameters passes an empty string instead.
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 159, 10)) {
             XmlQueryNodeSequence nodes = XmlQueryNodeSequence.CreateOrReuse(null, nodeParam);
             em(runtime, current, position, nodes, CreateStringSequence(runtime, ""));
@@ -154,9 +154,9 @@ public static partial class SpreadsheetConverter2Oox {
             children.Create(current);
             while (children.MoveNext()) {
                 childPosition++;
-                // Children are dispatched to sk rather than sj, so nodeParam only reaches a
+                // Children are dispatched to ApplyColumnPositionTemplatesWithoutParameters rather than ApplyColumnPositionTemplatesWithExtraNode, so nodeParam only reaches a
                 // top-level match.
-                sk(runtime, children.Current, XsltConvert.ToDouble(childPosition));
+                ApplyColumnPositionTemplatesWithoutParameters(runtime, children.Current, XsltConvert.ToDouble(childPosition));
             }
         }
         else if ((1 << (int)current.NodeType & 395) == 0) {
@@ -164,7 +164,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void sk(XmlQueryRuntime runtime, XPathNavigator current, double position) {
+    private static void ApplyColumnPositionTemplatesWithoutParameters(XmlQueryRuntime runtime, XPathNavigator current, double position) {
         XmlQueryOutput output = runtime.Output;
         // When this name matches, em takes over and the node's children are not walked here.
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 159, 10)) {
@@ -181,11 +181,11 @@ public static partial class SpreadsheetConverter2Oox {
                 childPosition++;
                 // Each level restarts its numbering at 1, so a position is relative to the node's
                 // own parent. Recursion depth follows the depth of the tree.
-                sk(runtime, children.Current, XsltConvert.ToDouble(childPosition));
+                ApplyColumnPositionTemplatesWithoutParameters(runtime, children.Current, XsltConvert.ToDouble(childPosition));
             }
         }
         else if ((1 << (int)current.NodeType & 395) == 0) {
-            // This copies text, attribute and whitespace values, using the same mask test as si.
+            // This copies text, attribute and whitespace values, using the same mask test as ApplySheetTemplatesWithoutParameters.
             output.WriteString(current.Value);
         }
     }

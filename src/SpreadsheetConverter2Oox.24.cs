@@ -2,9 +2,9 @@ public static partial class SpreadsheetConverter2Oox {
     /// <summary>
     /// Dispatches on the context node: elements with one of five registered names go to a per-name
     /// handler with mostly empty string arguments, while other nodes either have each child passed
-    /// to si or have their string value written out.
+    /// to ApplySheetTemplatesWithoutParameters or have their string value written out.
     /// </summary>
-    private static void sx(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Xml.XPath.XPathNavigator firstNodes, System.Xml.XPath.XPathNavigator secondNodes, System.Xml.XPath.XPathNavigator thirdNodes, System.Xml.XPath.XPathNavigator fourthNodes) {
+    private static void ApplySheetColumnTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Xml.XPath.XPathNavigator firstNodes, System.Xml.XPath.XPathNavigator secondNodes, System.Xml.XPath.XPathNavigator thirdNodes, System.Xml.XPath.XPathNavigator fourthNodes) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.ContentIterator children = default(System.Xml.Xsl.Runtime.ContentIterator);
         // Non-elements give -1; the nested ternaries number names in reverse, so the first name
@@ -19,8 +19,8 @@ public static partial class SpreadsheetConverter2Oox {
                 System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, fourthNodes));
             return;
         case 1:
-            // eo takes eighteen parameters here, and every one is the empty string.
-            eo(runtime, context,
+            // WriteWorksheetRow takes eighteen parameters here, and every one is the empty string.
+            WriteWorksheetRow(runtime, context,
                 ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""),
                 ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""),
                 ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""),
@@ -30,7 +30,7 @@ public static partial class SpreadsheetConverter2Oox {
         case 2:
         case 3:
             // Two names share this handler; it gets the first node set and thirteen empty strings.
-            eq(runtime, context,
+            WriteWorksheetCell(runtime, context,
                 System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, firstNodes),
                 ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""),
                 ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""),
@@ -38,7 +38,7 @@ public static partial class SpreadsheetConverter2Oox {
                 ToItemSequence(runtime, ""));
             return;
         case 4:
-            df(runtime, context,
+            WriteWorksheetEntries(runtime, context,
                 ToItemSequence(runtime, ""), ToItemSequence(runtime, ""),
                 ToItemSequence(runtime, runtime.GenerateId(context)),
                 ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""),
@@ -55,7 +55,7 @@ public static partial class SpreadsheetConverter2Oox {
                         break;
                     }
                     // Children are handed over one at a time, in document order.
-                    si(runtime, children.Current);
+                    ApplySheetTemplatesWithoutParameters(runtime, children.Current);
                 }
             } else if ((1 << (int)context.NodeType & 395) == 0) {
                 // Only node kinds outside both masks reach here, and their value is copied as

@@ -1,6 +1,6 @@
 public static partial class SpreadsheetConverter2Oox {
     // Methods
-    private static void tp(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator node, System.Xml.XPath.XPathNavigator context, System.Xml.XPath.XPathNavigator os, System.Xml.XPath.XPathNavigator nullReq, System.Xml.XPath.XPathNavigator int32Req, System.Xml.XPath.XPathNavigator starReq, System.Xml.XPath.XPathNavigator decimalReq, System.Xml.XPath.XPathNavigator stringOrBoolReq, System.Xml.XPath.XPathNavigator resultCell, System.Xml.XPath.XPathNavigator result, System.Xml.XPath.XPathNavigator resultRange, System.Xml.XPath.XPathNavigator resultLine, System.Xml.XPath.XPathNavigator resultWorkbook, System.Xml.XPath.XPathNavigator resultSheet, System.Xml.XPath.XPathNavigator resultDoc, System.Xml.XPath.XPathNavigator navigator)
+    private static void ApplySheetCoveredCellTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator node, System.Xml.XPath.XPathNavigator context, System.Xml.XPath.XPathNavigator os, System.Xml.XPath.XPathNavigator nullReq, System.Xml.XPath.XPathNavigator int32Req, System.Xml.XPath.XPathNavigator starReq, System.Xml.XPath.XPathNavigator decimalReq, System.Xml.XPath.XPathNavigator stringOrBoolReq, System.Xml.XPath.XPathNavigator resultCell, System.Xml.XPath.XPathNavigator result, System.Xml.XPath.XPathNavigator resultRange, System.Xml.XPath.XPathNavigator resultLine, System.Xml.XPath.XPathNavigator resultWorkbook, System.Xml.XPath.XPathNavigator resultSheet, System.Xml.XPath.XPathNavigator resultDoc, System.Xml.XPath.XPathNavigator navigator)
     {
         // The output writer is read once from the runtime. Only the text branch of the default
         // case writes to it directly. The matched cases leave all output to the method they call.
@@ -109,8 +109,8 @@ public static partial class SpreadsheetConverter2Oox {
                     // called methods take sequences rather than bare navigators.
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg8 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq1, os);
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg9 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq2, nullReq);
-                    // This empty atomic value fills the third sequence slot of eo, between nullReq
-                    // and starReq. It is a new item, not one taken from the parameters of tp.
+                    // This empty atomic value fills the third sequence slot of WriteWorksheetRow, between nullReq
+                    // and starReq. It is a new item, not one taken from the parameters of ApplySheetCoveredCellTemplates.
                     System.Xml.Xsl.Runtime.XmlQueryItemSequence i_arg10 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(i_items3, ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg11 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq3, starReq);
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg12 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq4, decimalReq);
@@ -131,17 +131,17 @@ public static partial class SpreadsheetConverter2Oox {
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg23 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq11, resultSheet);
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg24 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq12, resultDoc);
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg25 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq13, navigator);
-                    // eo takes twenty arguments in the order built above. Most of them are node
+                    // WriteWorksheetRow takes twenty arguments in the order built above. Most of them are node
                     // sequences of the same type, so swapping two would still compile. The written
                     // order is the only thing that keeps each value in its intended parameter.
-                    SpreadsheetConverter2Oox.eo(i_arg6, i_arg7, i_arg8, i_arg9, i_arg10, i_arg11, i_arg12, i_arg13, i_arg14, i_arg15, i_arg16, i_arg17, i_arg18, i_arg19, i_arg20, i_arg21, i_arg22, i_arg23, i_arg24, i_arg25);
+                    SpreadsheetConverter2Oox.WriteWorksheetRow(i_arg6, i_arg7, i_arg8, i_arg9, i_arg10, i_arg11, i_arg12, i_arg13, i_arg14, i_arg15, i_arg16, i_arg17, i_arg18, i_arg19, i_arg20, i_arg21, i_arg22, i_arg23, i_arg24, i_arg25);
                     break;
                 }
-            // Cases 2 and 3 are two different element names that lead to the same method, eq, with
+            // Cases 2 and 3 are two different element names that lead to the same method, WriteWorksheetCell, with
             // identical arguments. The two names are therefore treated alike at this point.
             case 2:
                 {
-                    // Unlike cases 0 and 1, this case forwards every navigator tp received,
+                    // Unlike cases 0 and 1, this case forwards every navigator ApplySheetCoveredCellTemplates received,
                     // including context and os, in parameter order. No atomic values are added.
                     System.Xml.Xsl.Runtime.XmlQueryRuntime i_arg26 = runtime;
                     System.Xml.XPath.XPathNavigator i_arg27 = node;
@@ -159,7 +159,7 @@ public static partial class SpreadsheetConverter2Oox {
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg39 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq25, resultSheet);
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg40 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq26, resultDoc);
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg41 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq27, navigator);
-                    SpreadsheetConverter2Oox.eq(i_arg26, i_arg27, i_arg28, i_arg29, i_arg30, i_arg31, i_arg32, i_arg33, i_arg34, i_arg35, i_arg36, i_arg37, i_arg38, i_arg39, i_arg40, i_arg41);
+                    SpreadsheetConverter2Oox.WriteWorksheetCell(i_arg26, i_arg27, i_arg28, i_arg29, i_arg30, i_arg31, i_arg32, i_arg33, i_arg34, i_arg35, i_arg36, i_arg37, i_arg38, i_arg39, i_arg40, i_arg41);
                     break;
                 }
             // Case 3 repeats case 2 with its own new sequences. The two could share one body only
@@ -182,10 +182,10 @@ public static partial class SpreadsheetConverter2Oox {
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg55 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq39, resultSheet);
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg56 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq40, resultDoc);
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg57 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq41, navigator);
-                    // This is the second call to eq. Any change to the arguments of one eq call
+                    // This is the second call to WriteWorksheetCell. Any change to the arguments of one WriteWorksheetCell call
                     // must be made to the other as well, or the two element names will receive
                     // different state.
-                    SpreadsheetConverter2Oox.eq(i_arg42, i_arg43, i_arg44, i_arg45, i_arg46, i_arg47, i_arg48, i_arg49, i_arg50, i_arg51, i_arg52, i_arg53, i_arg54, i_arg55, i_arg56, i_arg57);
+                    SpreadsheetConverter2Oox.WriteWorksheetCell(i_arg42, i_arg43, i_arg44, i_arg45, i_arg46, i_arg47, i_arg48, i_arg49, i_arg50, i_arg51, i_arg52, i_arg53, i_arg54, i_arg55, i_arg56, i_arg57);
                     break;
                 }
             // Case 4 forwards nullReq and the seven result navigators. It does not forward
@@ -195,7 +195,7 @@ public static partial class SpreadsheetConverter2Oox {
                     System.Xml.Xsl.Runtime.XmlQueryRuntime i_arg67 = runtime;
                     System.Xml.XPath.XPathNavigator i_arg68 = node;
                     // Of the requirement navigators, only nullReq is passed here, as the first
-                    // sequence argument of df.
+                    // sequence argument of WriteWorksheetEntries.
                     System.Xml.Xsl.Runtime.XmlQueryNodeSequence i_arg69 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(i_nodeSeq42, nullReq);
                     System.Xml.Xsl.Runtime.XmlQueryItemSequence i_arg70 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(i_items8, ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
                     // GenerateId returns an identifier for this node that stays the same for that
@@ -213,9 +213,9 @@ public static partial class SpreadsheetConverter2Oox {
                     // A final atomic value built from an empty string ends the argument list,
                     // after resultDoc.
                     System.Xml.Xsl.Runtime.XmlQueryItemSequence i_arg79 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(i_items10, ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
-                    // df receives thirteen arguments. The generated identifier is the fifth, after
+                    // WriteWorksheetEntries receives thirteen arguments. The generated identifier is the fifth, after
                     // runtime, node, nullReq and an empty value, and just before resultCell.
-                    SpreadsheetConverter2Oox.df(i_arg67, i_arg68, i_arg69, i_arg70, i_arg71, i_arg72, i_arg73, i_arg74, i_arg75, i_arg76, i_arg77, i_arg78, i_arg79);
+                    SpreadsheetConverter2Oox.WriteWorksheetEntries(i_arg67, i_arg68, i_arg69, i_arg70, i_arg71, i_arg72, i_arg73, i_arg74, i_arg75, i_arg76, i_arg77, i_arg78, i_arg79);
                     break;
                 }
             // Every node that no case claims lands here: either a non-element, or an element whose
@@ -232,10 +232,10 @@ public static partial class SpreadsheetConverter2Oox {
                     // out, so a node with no children makes no calls.
                     iter.Create(node);
                     while (iter.MoveNext()) {
-                        // Each child is passed with the runtime alone. None of the navigators tp
-                        // received reaches si, so for unmatched nodes that state is not carried
+                        // Each child is passed with the runtime alone. None of the navigators ApplySheetCoveredCellTemplates
+                        // received reaches ApplySheetTemplatesWithoutParameters, so for unmatched nodes that state is not carried
                         // any further down.
-                        SpreadsheetConverter2Oox.si(runtime, iter.Current);
+                        SpreadsheetConverter2Oox.ApplySheetTemplatesWithoutParameters(runtime, iter.Current);
                     }
                 }
                 else {
@@ -252,7 +252,7 @@ public static partial class SpreadsheetConverter2Oox {
                         output.WriteString(node.Value);
                     }
                 }
-                // tp has no return value. Its whole effect is whatever the one method it called
+                // ApplySheetCoveredCellTemplates has no return value. Its whole effect is whatever the one method it called
                 // did, or whatever WriteString emitted above.
                 break;
         }

@@ -11,155 +11,155 @@ public static partial class SpreadsheetConverter2Oox {
         int _iterCurr;
         
         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("styleMap", "")) == true)) {
-            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ap(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleMapKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                 _output.WriteItem(_item);
             }
         }
         else {
             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("pageStyle", "")) == true)) {
-                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ao(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(PageStyleKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                     _output.WriteItem(_item);
                 }
             }
             else {
                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("hyperlink", "")) == true)) {
-                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(an(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(HyperlinkKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                         _output.WriteItem(_item);
                     }
                 }
                 else {
                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("font", "")) == true)) {
-                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(am(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(FontKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                             _output.WriteItem(_item);
                         }
                     }
                     else {
                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("time", "")) == true)) {
-                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(al(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TimeKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                 _output.WriteItem(_item);
                             }
                         }
                         else {
                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("date", "")) == true)) {
-                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ak(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(DateKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                     _output.WriteItem(_item);
                                 }
                             }
                             else {
                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("currency", "")) == true)) {
-                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(aj(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(CurrencyKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                         _output.WriteItem(_item);
                                     }
                                 }
                                 else {
                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("percentage", "")) == true)) {
-                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ai(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(PercentageKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                             _output.WriteItem(_item);
                                         }
                                     }
                                     else {
                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("text", "")) == true)) {
-                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ah(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TextKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                 _output.WriteItem(_item);
                                             }
                                         }
                                         else {
                                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("table-cell", "")) == true)) {
-                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ag(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableCellKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                     _output.WriteItem(_item);
                                                 }
                                             }
                                             else {
                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("SP2axis", "")) == true)) {
-                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ae(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(Sp2AxisKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                         _output.WriteItem(_item);
                                                     }
-                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(af(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(Sp2AxisKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                         _output.WriteItem(_item);
                                                     }
                                                 }
                                                 else {
                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("series", "")) == true)) {
-                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_ThemeElements(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(SeriesKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                             _output.WriteItem(_item);
                                                         }
-                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ad(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(SeriesKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                             _output.WriteItem(_item);
                                                         }
                                                     }
                                                     else {
                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("header", "")) == true)) {
-                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WpsBodyPr(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(HeaderKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                 _output.WriteItem(_item);
                                                             }
-                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_AlternateContent(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(HeaderKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                 _output.WriteItem(_item);
                                                             }
                                                         }
                                                         else {
                                                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("rows", "")) == true)) {
-                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsVmlShapeId(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(RowsKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                     _output.WriteItem(_item);
                                                                 }
-                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_StyleName(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(RowsKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                     _output.WriteItem(_item);
                                                                 }
                                                             }
                                                             else {
                                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("number", "")) == true)) {
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsHyperlink(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsHlinkClick(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsHlinkHover(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition3(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsHlinkMouseOver(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition4(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
                                                                 }
                                                                 else {
                                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("numtextStyle", "")) == true)) {
-                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsBookmark(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumtextStyleKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                             _output.WriteItem(_item);
                                                                         }
-                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsBookmarkStart(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumtextStyleKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                             _output.WriteItem(_item);
                                                                         }
-                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsBookmarkEnd(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumtextStyleKeyDefinition3(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                             _output.WriteItem(_item);
                                                                         }
                                                                     }
                                                                     else {
                                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("style", "")) == true)) {
-                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_TableColumn(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
@@ -171,7 +171,7 @@ public static partial class SpreadsheetConverter2Oox {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
-                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_WordsBodyId(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition4(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
@@ -182,68 +182,68 @@ public static partial class SpreadsheetConverter2Oox {
                                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                     _output.WriteItem(_item);
                                                                                 }
-                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Table(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ConfigItemKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                     _output.WriteItem(_item);
                                                                                 }
                                                                             }
                                                                             else {
                                                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("tableMasterPage", "")) == true)) {
-                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_ActiveXData(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableMasterPageKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                         _output.WriteItem(_item);
                                                                                     }
                                                                                 }
                                                                                 else {
                                                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("StyleFamily", "")) == true)) {
-                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_ActiveXClsid(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleFamilyKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                             _output.WriteItem(_item);
                                                                                         }
                                                                                     }
                                                                                     else {
                                                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("table-row", "")) == true)) {
-                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_ActiveXControl(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableRowKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                 _output.WriteItem(_item);
                                                                                             }
                                                                                         }
                                                                                         else {
                                                                                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("OldValue", "")) == true)) {
-                                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_DrawingXfrm(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(OldValueKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                     _output.WriteItem(_item);
                                                                                                 }
                                                                                             }
                                                                                             else {
                                                                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("table", "")) == true)) {
-                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Run(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                         _output.WriteItem(_item);
                                                                                                     }
-                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Hyperlink(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                         _output.WriteItem(_item);
                                                                                                     }
                                                                                                 }
                                                                                                 else {
                                                                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("pivot", "")) == true)) {
-                                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Comment(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(PivotKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                             _output.WriteItem(_item);
                                                                                                         }
                                                                                                     }
                                                                                                     else {
                                                                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("chart", "")) == true)) {
-                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Col(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ChartKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                                 _output.WriteItem(_item);
                                                                                                             }
-                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_Cell(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ChartKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                                 _output.WriteItem(_item);
                                                                                                             }
-                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ebKeyMatch_SharedString(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ChartKeyDefinition3(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                                 _output.WriteItem(_item);
                                                                                                             }
@@ -277,7 +277,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void tw(global::System.Xml.Xsl.Runtime.XmlQueryRuntime _rt, global::System.Xml.XPath.XPathNavigator _node) {
+    private static void ApplyDateTimeFormatTemplates(global::System.Xml.Xsl.Runtime.XmlQueryRuntime _rt, global::System.Xml.XPath.XPathNavigator _node) {
         global::System.Xml.Xsl.Runtime.XmlQueryOutput _output = _rt.Output;
         switch (((_node.NodeType != global::System.Xml.XPath.XPathNodeType.Element) 
                     ? -1
@@ -331,7 +331,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if ((((1 << (int)_node.NodeType) & 508) == 0)) {
                     global::System.Xml.Xsl.Runtime.ContentIterator _iterInner = default(global::System.Xml.Xsl.Runtime.ContentIterator);
                     for (_iterInner.Create(_node); _iterInner.MoveNext(); ) {
-                        tw(_rt, _iterInner.Current);
+                        ApplyDateTimeFormatTemplates(_rt, _iterInner.Current);
                     }
                 }
                 else if ((((1 << (int)_node.NodeType) & 395) == 0)) {

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 public static partial class SpreadsheetConverter2Oox
 {
-    private static void bj(XmlQueryRuntime runtime, XPathNavigator root, IList<XPathItem> colNumber, IList<XPathItem> rowNumber, IList<XPathItem> row1, IList<XPathItem> row2, IList<XPathItem> startCol, IList<XPathItem> endCol)
+    private static void WriteScenarioInputCells(XmlQueryRuntime runtime, XPathNavigator root, IList<XPathItem> colNumber, IList<XPathItem> rowNumber, IList<XPathItem> row1, IList<XPathItem> row2, IList<XPathItem> startCol, IList<XPathItem> endCol)
     {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator documentMetaIterator = default(ElementContentIterator);
@@ -145,7 +145,7 @@ public static partial class SpreadsheetConverter2Oox
                 getValue = XmlQueryItemSequence.CreateOrReuse(getValue, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value), 2, runtime));
                 if (runtime.XsltFunctions.RelationalOperator(4d /* > */, getValue, endCol))
                 {
-                    bk(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(startCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(endCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
+                    WriteScenarioInputCellRange(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(startCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(endCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
                     cellsWritten = true;
                 }
             }
@@ -158,7 +158,7 @@ public static partial class SpreadsheetConverter2Oox
                     getValue_2 = XmlQueryItemSequence.CreateOrReuse(getValue_2, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value), 2, runtime));
                     if (runtime.XsltFunctions.RelationalOperator(2d /* < */, getValue_2, endCol))
                     {
-                        bk(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(startCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value) - 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
+                        WriteScenarioInputCellRange(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(startCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value) - 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
                         cellsWritten = true;
                     }
                 }
@@ -169,7 +169,7 @@ public static partial class SpreadsheetConverter2Oox
                 getValue_3 = XmlQueryItemSequence.CreateOrReuse(getValue_3, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value), 2, runtime));
                 if (runtime.XsltFunctions.RelationalOperator(4d /* > */, getValue_3, endCol))
                 {
-                    bk(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(endCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
+                    WriteScenarioInputCellRange(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(endCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
                     cellsWritten = true;
                 }
             }
@@ -179,7 +179,7 @@ public static partial class SpreadsheetConverter2Oox
                 getValue_4 = XmlQueryItemSequence.CreateOrReuse(getValue_4, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value), 2, runtime));
                 if (runtime.XsltFunctions.RelationalOperator(3d /* <= */, getValue_4, endCol))
                 {
-                    bk(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value) - 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
+                    WriteScenarioInputCellRange(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value) - 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
                 }
             }
         }
@@ -212,7 +212,7 @@ public static partial class SpreadsheetConverter2Oox
         }
     }
 
-    private static void bk(XmlQueryRuntime runtime, XPathNavigator root, XPathNavigator start, XPathNavigator end, XPathNavigator rowNumber)
+    private static void WriteScenarioInputCellRange(XmlQueryRuntime runtime, XPathNavigator root, XPathNavigator start, XPathNavigator end, XPathNavigator rowNumber)
     {
         XmlQueryOutput output = runtime.Output;
         XmlQueryItemSequence previousColumn = null;
@@ -249,7 +249,7 @@ public static partial class SpreadsheetConverter2Oox
             output.WriteEndAttributeUnchecked();
             output.WriteEndElement();
 
-            bk(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(start.Value) + 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(end.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(rowNumber.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
+            WriteScenarioInputCellRange(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(start.Value) + 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(end.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(rowNumber.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
         }
     }
 }

@@ -14,7 +14,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// Sends the one element it recognises to em, passing param1 and an empty-string item. Any
-    /// other node takes the default path, and its children go to sk with their 1-based position.
+    /// other node takes the default path, and its children go to ApplyColumnPositionTemplatesWithoutParameters with their 1-based position.
     /// </summary>
     private static void ur(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator param1) {
         XmlQueryOutput output = runtime.Output;
@@ -31,9 +31,9 @@ public static partial class SpreadsheetConverter2Oox {
             ContentIterator children = default(ContentIterator);
             for (children.Create(current); children.MoveNext(); ) {
                 // Position is counted over all child nodes, text included: a cell after one text
-                // node and one element arrives at sk with position 3.0.
+                // node and one element arrives at ApplyColumnPositionTemplatesWithoutParameters with position 3.0.
                 index++;
-                sk(runtime, children.Current, XsltConvert.ToDouble(index));
+                ApplyColumnPositionTemplatesWithoutParameters(runtime, children.Current, XsltConvert.ToDouble(index));
             }
         }
         else if (((1 << (int)current.NodeType) & 395) == 0) {

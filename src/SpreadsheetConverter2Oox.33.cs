@@ -8,7 +8,7 @@ using System.Xml.Xsl.Runtime;
 
 public static partial class SpreadsheetConverter2Oox
 {
-    private static void Execute0(XmlQueryRuntime runtime, XPathNavigator variable1, XPathNavigator variable2)
+    private static void ApplyRunPropertyTemplatesWithDefaultStyle(XmlQueryRuntime runtime, XPathNavigator variable1, XPathNavigator variable2)
     {
         XmlQueryOutput output = runtime.Output;
         XmlQueryItemSequence seq0 = null;
@@ -47,7 +47,7 @@ public static partial class SpreadsheetConverter2Oox
                 break;
         }
     }
-    private static void Execute3(XmlQueryRuntime runtime, XPathNavigator variable1, XPathNavigator variable2, XPathNavigator variable3)
+    private static void ApplyRunPropertyTemplatesWithDefaultStyleAndHyperlink(XmlQueryRuntime runtime, XPathNavigator variable1, XPathNavigator variable2, XPathNavigator variable3)
     {
         XmlQueryOutput output = runtime.Output;
         XmlQueryItemSequence seq0 = null;
@@ -86,7 +86,7 @@ public static partial class SpreadsheetConverter2Oox
                 break;
         }
     }
-    private static void Execute4(XmlQueryRuntime runtime, XPathNavigator variable1, double variable2, double variable3, XPathNavigator variable4, XPathNavigator variable5, XPathNavigator variable6, XPathNavigator variable7, XPathNavigator variable8, XPathNavigator variable9, XPathNavigator variable10, IList<XPathNavigator> variable11)
+    private static void ApplySheetFirstTableTemplates(XmlQueryRuntime runtime, XPathNavigator variable1, double variable2, double variable3, XPathNavigator variable4, XPathNavigator variable5, XPathNavigator variable6, XPathNavigator variable7, XPathNavigator variable8, XPathNavigator variable9, XPathNavigator variable10, IList<XPathNavigator> variable11)
     {
         XmlQueryOutput output = runtime.Output;
         XmlQueryItemSequence seq0 = null, seq1 = null, seq2 = null, seq3 = null, seq4 = null, seq5 = null, seq6 = null, seq7 = null, seq8 = null, seq9 = null, seq10 = null, seq11 = null, seq12 = null, seq13 = null;
@@ -125,7 +125,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq19 = XmlQueryNodeSequence.CreateOrReuse(seq19, variable9);
                 seq20 = XmlQueryNodeSequence.CreateOrReuse(seq20, variable10);
                 seq21 = XmlQueryItemSequence.CreateOrReuse(seq21, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                eo(runtime, variable1, seq4, seq5, seq6, seq7, seq8, seq9, seq10, seq11, seq12, seq13, seq14, seq15, seq16, seq17, seq18, seq19, seq20, seq21);
+                WriteWorksheetRow(runtime, variable1, seq4, seq5, seq6, seq7, seq8, seq9, seq10, seq11, seq12, seq13, seq14, seq15, seq16, seq17, seq18, seq19, seq20, seq21);
                 break;
             case 2:
                 seq22 = XmlQueryItemSequence.CreateOrReuse(seq22, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
@@ -142,7 +142,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq33 = XmlQueryNodeSequence.CreateOrReuse(seq33, variable9);
                 seq34 = XmlQueryNodeSequence.CreateOrReuse(seq34, variable10);
                 seq35 = XmlQueryItemSequence.CreateOrReuse(seq35, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                eq(runtime, variable1, seq22, seq23, seq24, seq25, seq26, seq27, seq28, seq29, seq30, seq31, seq32, seq33, seq34, seq35);
+                WriteWorksheetCell(runtime, variable1, seq22, seq23, seq24, seq25, seq26, seq27, seq28, seq29, seq30, seq31, seq32, seq33, seq34, seq35);
                 break;
             case 3:
                 seq36 = XmlQueryItemSequence.CreateOrReuse(seq36, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
@@ -159,7 +159,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq47 = XmlQueryNodeSequence.CreateOrReuse(seq47, variable9);
                 seq48 = XmlQueryNodeSequence.CreateOrReuse(seq48, variable10);
                 seq49 = XmlQueryItemSequence.CreateOrReuse(seq49, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                eq(runtime, variable1, seq36, seq37, seq38, seq39, seq40, seq41, seq42, seq43, seq44, seq45, seq46, seq47, seq48, seq49);
+                WriteWorksheetCell(runtime, variable1, seq36, seq37, seq38, seq39, seq40, seq41, seq42, seq43, seq44, seq45, seq46, seq47, seq48, seq49);
                 break;
             case 4:
                 seq50 = XmlQueryItemSequence.CreateOrReuse(seq50, XmlILStorageConverter.DoubleToAtomicValue(variable2, 2, runtime));
@@ -172,7 +172,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq57 = XmlQueryNodeSequence.CreateOrReuse(seq57, variable8);
                 seq58 = XmlQueryNodeSequence.CreateOrReuse(seq58, variable9);
                 seq59 = XmlQueryNodeSequence.CreateOrReuse(seq59, variable10);
-                df(runtime, variable1, seq50, seq51, seq52, seq53, seq54, seq55, seq56, seq57, seq58, seq59, XmlILStorageConverter.NavigatorsToItems(variable11));
+                WriteWorksheetEntries(runtime, variable1, seq50, seq51, seq52, seq53, seq54, seq55, seq56, seq57, seq58, seq59, XmlILStorageConverter.NavigatorsToItems(variable11));
                 break;
             default:
                 if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Attribute) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.Text) | (1 << (int)XPathNodeType.SignificantWhitespace) | (1 << (int)XPathNodeType.Whitespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -181,7 +181,7 @@ public static partial class SpreadsheetConverter2Oox
                     iterChild.Create(variable1);
                     while (iterChild.MoveNext())
                     {
-                        si(runtime, iterChild.Current);
+                        ApplySheetTemplatesWithoutParameters(runtime, iterChild.Current);
                     }
                 }
                 else if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Root) | (1 << (int)XPathNodeType.Element) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -191,7 +191,7 @@ public static partial class SpreadsheetConverter2Oox
                 break;
         }
     }
-    private static void Execute5(XmlQueryRuntime runtime, XPathNavigator variable1, XPathNavigator variable2, XPathNavigator variable3, XPathNavigator variable4, IList<XPathNavigator> variable5)
+    private static void ApplyQueryTableTemplatesWithTableNames(XmlQueryRuntime runtime, XPathNavigator variable1, XPathNavigator variable2, XPathNavigator variable3, XPathNavigator variable4, IList<XPathNavigator> variable5)
     {
         XmlQueryOutput output = runtime.Output;
         XmlQueryNodeSequence seq0 = null, seq1 = null, seq2 = null;

@@ -5,7 +5,7 @@ using System.Xml.Xsl.Runtime;
             
 public static partial class SpreadsheetConverter2Oox
 {
-    private static void AccumulateRepeatCount(XmlQueryRuntime _rt, XPathNavigator sc, double value)
+    private static void AccumulateRowRepeatCount(XmlQueryRuntime _rt, XPathNavigator sc, double value)
     {
         XmlQueryOutput _output = _rt.Output;
         _rt.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/worksheets.xsl"
@@ -43,13 +43,13 @@ public static partial class SpreadsheetConverter2Oox
         tmpItr8.Create(sc, _rt.GetNameFilter(5));
         if (tmpItr8.MoveNext())
         {
-            AccumulateRepeatCount(_rt, tmpItr8.Current, (value) + XsltConvert.ToDouble(stl12.Value));
+            AccumulateRowRepeatCount(_rt, tmpItr8.Current, (value) + XsltConvert.ToDouble(stl12.Value));
             return;
         }
         _output.WriteString(XsltConvert.ToString((value) + XsltConvert.ToDouble(stl12.Value)));
     }
 
-    private static void AccumulateGeneratorRepeatCount(XmlQueryRuntime _rt, XPathNavigator sc, double value)
+    private static void AccumulateColumnRepeatCount(XmlQueryRuntime _rt, XPathNavigator sc, double value)
     {
         XmlQueryOutput _output = _rt.Output;
         XPathNavigator n1 = null;
@@ -126,7 +126,7 @@ public static partial class SpreadsheetConverter2Oox
         tmpItr8.Create(sc, _rt.GetNameFilter(46));
         if (tmpItr8.MoveNext())
         {
-            AccumulateGeneratorRepeatCount(_rt, tmpItr8.Current, (value) + XsltConvert.ToDouble(stl12.Value));
+            AccumulateColumnRepeatCount(_rt, tmpItr8.Current, (value) + XsltConvert.ToDouble(stl12.Value));
             return;
         }
         _output.WriteString(XsltConvert.ToString((value) + XsltConvert.ToDouble(stl12.Value)));

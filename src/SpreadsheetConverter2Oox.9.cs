@@ -38,11 +38,11 @@ public static partial class SpreadsheetConverter2Oox {
 
       int position = 0;
       axisNodes = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(axisNodes);
-      ends = ebKeyMatch_ThemeElements(runtime, context, "");
+      ends = SeriesKeyDefinition1(runtime, context, "");
       for (int ends_ctr = 0; ends_ctr < ends.Count; ends_ctr++) {
         axisNodes.AddClone(ends[ends_ctr]);
       }
-      stgs = ad(runtime, context, "");
+      stgs = SeriesKeyDefinition2(runtime, context, "");
       for (int stgs_ctr = 0; stgs_ctr < stgs.Count; stgs_ctr++) {
         axisNodes.AddClone(stgs[stgs_ctr]);
       }
@@ -66,11 +66,11 @@ public static partial class SpreadsheetConverter2Oox {
       else {
         int primaryPosition = 0;
         primaryAxisNodes = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(primaryAxisNodes);
-        enda = ebKeyMatch_ThemeElements(runtime, context, "");
+        enda = SeriesKeyDefinition1(runtime, context, "");
         for (int enda_ctr = 0; enda_ctr < enda.Count; enda_ctr++) {
           primaryAxisNodes.AddClone(enda[enda_ctr]);
         }
-        stga = ad(runtime, context, "");
+        stga = SeriesKeyDefinition2(runtime, context, "");
         for (int stga_ctr = 0; stga_ctr < stga.Count; stga_ctr++) {
           primaryAxisNodes.AddClone(stga[stga_ctr]);
         }

@@ -22,7 +22,7 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator chart = null;
         XPathNavigator content = runtime.ExternalContext.GetDataSource(string.Concat(chartDirectory.Value, "/content.xml"), ChartStylesheetUri);
         if (content != null) {
-            IList<XPathNavigator> charts = ebKeyMatch_Cell(runtime, content, "");
+            IList<XPathNavigator> charts = ChartKeyDefinition2(runtime, content, "");
             chart = charts.Count != 0 ? charts[0] : null;
         }
         if (chart == null) {
@@ -53,10 +53,10 @@ public static partial class SpreadsheetConverter2Oox {
         double numSeries = 0d;
         bool secondary = false;
         XmlQueryNodeSequence seriesNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-        foreach (XPathNavigator node in ebKeyMatch_ThemeElements(runtime, chart, "")) {
+        foreach (XPathNavigator node in SeriesKeyDefinition1(runtime, chart, "")) {
             seriesNodes.AddClone(node);
         }
-        foreach (XPathNavigator node in ad(runtime, chart, "")) {
+        foreach (XPathNavigator node in SeriesKeyDefinition2(runtime, chart, "")) {
             seriesNodes.AddClone(node);
         }
         foreach (XPathNavigator node in runtime.DocOrderDistinct(seriesNodes)) {
@@ -190,10 +190,10 @@ public static partial class SpreadsheetConverter2Oox {
         XmlQueryOutput output = runtime.Output;
         double position = !string.Equals(reverseSeries.Value, "true") ? count + 1d : XsltConvert.ToDouble(numSeries) - count;
         XmlQueryNodeSequence seriesNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-        foreach (XPathNavigator node in ebKeyMatch_ThemeElements(runtime, context, "")) {
+        foreach (XPathNavigator node in SeriesKeyDefinition1(runtime, context, "")) {
             seriesNodes.AddClone(node);
         }
-        foreach (XPathNavigator node in ad(runtime, context, "")) {
+        foreach (XPathNavigator node in SeriesKeyDefinition2(runtime, context, "")) {
             seriesNodes.AddClone(node);
         }
         IList<XPathNavigator> orderedSeries = runtime.DocOrderDistinct(seriesNodes);
@@ -210,10 +210,10 @@ public static partial class SpreadsheetConverter2Oox {
 
         string seriesName = "";
         XmlQueryNodeSequence headerNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-        foreach (XPathNavigator node in ebKeyMatch_WpsBodyPr(runtime, context, "")) {
+        foreach (XPathNavigator node in HeaderKeyDefinition1(runtime, context, "")) {
             headerNodes.AddClone(node);
         }
-        foreach (XPathNavigator node in ebKeyMatch_AlternateContent(runtime, context, "")) {
+        foreach (XPathNavigator node in HeaderKeyDefinition2(runtime, context, "")) {
             headerNodes.AddClone(node);
         }
         foreach (XPathNavigator header in runtime.DocOrderDistinct(headerNodes)) {
@@ -417,7 +417,7 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteString("@");
             }
             else {
-                tw(runtime, children.Current);
+                ApplyDateTimeFormatTemplates(runtime, children.Current);
             }
         }
         if (!element) {
@@ -542,10 +542,10 @@ public static partial class SpreadsheetConverter2Oox {
     /// <summary>The table:table-rows of the chart's local table (key 'rows'), or null.</summary>
     private static XPathNavigator ChartTableRows(XmlQueryRuntime runtime, XPathNavigator context) {
         XmlQueryNodeSequence rowNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
-        foreach (XPathNavigator node in ebKeyMatch_WordsVmlShapeId(runtime, context, "")) {
+        foreach (XPathNavigator node in RowsKeyDefinition1(runtime, context, "")) {
             rowNodes.AddClone(node);
         }
-        foreach (XPathNavigator node in ebKeyMatch_StyleName(runtime, context, "")) {
+        foreach (XPathNavigator node in RowsKeyDefinition2(runtime, context, "")) {
             rowNodes.AddClone(node);
         }
         IList<XPathNavigator> rows = runtime.DocOrderDistinct(rowNodes);

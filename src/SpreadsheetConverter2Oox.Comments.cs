@@ -424,7 +424,7 @@ public static partial class SpreadsheetConverter2Oox {
         attribute = table == null ? null : SyncToNavigator(attribute, table);
         if (styles != null && attribute != null && attribute.MoveToAttribute(runtime.GetAtomizedName(34), runtime.GetAtomizedName(10))) {
             int pictures = 0;
-            foreach (System.Xml.XPath.XPathNavigator tableStyle in ebKeyMatch_ActiveXData(runtime, table, attribute.Value)) {
+            foreach (System.Xml.XPath.XPathNavigator tableStyle in TableMasterPageKey(runtime, table, attribute.Value)) {
                 string masterPageName = GetAttributeValue(runtime, tableStyle, 81, 6) ?? "";
                 System.Xml.Xsl.Runtime.DescendantIterator masterPages = default(System.Xml.Xsl.Runtime.DescendantIterator);
                 masterPages.Create(styles, runtime.GetNameFilter(56), false);
@@ -432,7 +432,7 @@ public static partial class SpreadsheetConverter2Oox {
                     if (!string.Equals(GetAttributeValue(runtime, masterPages.Current, 12, 6), masterPageName)) {
                         continue;
                     }
-                    foreach (System.Xml.XPath.XPathNavigator layout in ao(runtime, styles, GetAttributeValue(runtime, masterPages.Current, 82, 6) ?? "")) {
+                    foreach (System.Xml.XPath.XPathNavigator layout in PageStyleKey(runtime, styles, GetAttributeValue(runtime, masterPages.Current, 82, 6) ?? "")) {
                         System.Xml.Xsl.Runtime.DescendantIterator images = default(System.Xml.Xsl.Runtime.DescendantIterator);
                         images.Create(layout, runtime.GetNameFilter(57), false);
                         while (images.MoveNext()) {

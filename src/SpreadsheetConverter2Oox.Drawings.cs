@@ -3,7 +3,7 @@ using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
 /*
- * The drawing part of a sheet (xl/drawings/drawing{sheetNum}.xml, written by ay; av writes its
+ * The drawing part of a sheet (xl/drawings/drawing{sheetNum}.xml, written by WriteWorksheetDrawingEntry; WriteDrawingRelationshipsEntry writes its
  * relationships): one anchor per draw:frame of the sheet that holds an embedded chart object, a
  * draw:image (a picture) or a draw:text-box. The anchor offsets come from fy/fz (from: svg:x/svg:y)
  * and ga/gb (to: table:end-x/end-y), which convert lengths with fm. Chart frames are numbered in
@@ -53,7 +53,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStringUnchecked(result);
     }
 
-    /// <summary>Body of xl/drawings/drawing{n}.xml: the drawing frames of table sheetNum of content.xml, in the sg mode.</summary>
+    /// <summary>Body of xl/drawings/drawing{n}.xml: the drawing frames of table sheetNum of content.xml, in the ApplyDrawingFrameTemplates mode.</summary>
     private static void fs(XmlQueryRuntime runtime, XPathNavigator sheetNum) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("xdr", "wsDr", SpreadsheetDrawingNamespace);
@@ -65,14 +65,14 @@ public static partial class SpreadsheetConverter2Oox {
             IList<XPathNavigator> frames = DrawingFrames(runtime, table);
             double chartCount = ChartFramesBefore(runtime, table);
             for (int position = 0; position < frames.Count; position++) {
-                sg(runtime, frames[position], XsltConvert.ToDouble(position + 1), XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.DoubleToAtomicValue(chartCount, 2, runtime)), sheetNum);
+                ApplyDrawingFrameTemplates(runtime, frames[position], XsltConvert.ToDouble(position + 1), XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.DoubleToAtomicValue(chartCount, 2, runtime)), sheetNum);
                 chartCount += DrawingShape(runtime, frames[position]) == null ? 1d : 0d;
             }
         }
         output.WriteEndElement();
     }
 
-    /// <summary>No-parameter dispatcher of the sg mode: draw:frame → db, otherwise the built-in rule.</summary>
+    /// <summary>No-parameter dispatcher of the ApplyDrawingFrameTemplates mode: draw:frame → db, otherwise the built-in rule.</summary>
     private static void sf(XmlQueryRuntime runtime, XPathNavigator parameter0, double parameter1) {
         XmlQueryOutput output = runtime.Output;
         if (parameter0.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(parameter0, 58, 54)) {
@@ -94,7 +94,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// One drawing frame in the sg mode: a two-cell anchor (cell-anchored frame with table:end-cell-address)
+    /// One drawing frame in the ApplyDrawingFrameTemplates mode: a two-cell anchor (cell-anchored frame with table:end-cell-address)
     /// or a one-cell anchor with the frame's size, holding the frame's picture or text box, else the
     /// graphic frame of chart {chartCount + 1} (chartCount: the chart frames before it).
     /// </summary>
@@ -392,8 +392,8 @@ public static partial class SpreadsheetConverter2Oox {
         return XsltFunctions.Contains(href, ":") ? href : null;
     }
     /// <summary>
-    /// The package entries of the drawings: per table with drawing frames its drawing part (ay) and the
-    /// drawing's relationships (av), then per chart frame xl/charts/chart{N}.xml and its relationships (of).
+    /// The package entries of the drawings: per table with drawing frames its drawing part (WriteWorksheetDrawingEntry) and the
+    /// drawing's relationships (WriteDrawingRelationshipsEntry), then per chart frame xl/charts/chart{N}.xml and its relationships (of).
     /// </summary>
     private static void WriteChartEntries(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
@@ -403,8 +403,8 @@ public static partial class SpreadsheetConverter2Oox {
                 continue;
             }
             XPathNavigator sheetNumber = runtime.TextRtfConstruction(XsltConvert.ToString(sheetNum), DrawingStylesheetUri);
-            ay(runtime, sheetNumber, sheetNum);
-            av(runtime, sheetNumber, sheetNum);
+            WriteWorksheetDrawingEntry(runtime, sheetNumber, sheetNum);
+            WriteDrawingRelationshipsEntry(runtime, sheetNumber, sheetNum);
         }
         int chartNumber = 0;
         for (double sheetNum = 1d; (table = SheetTable(runtime, sheetNum)) != null; sheetNum++) {
@@ -546,7 +546,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
             string folder = XsltFunctions.StartsWith(href.Value, "./") ? XsltFunctions.SubstringAfter(href.Value, "./") : href.Value;
             XPathNavigator chartContent = runtime.ExternalContext.GetDataSource(string.Concat(folder, "/content.xml"), DrawingStylesheetUri);
-            if (chartContent != null && ebKeyMatch_Col(runtime, chartContent, "").Count != 0) {
+            if (chartContent != null && ChartKeyDefinition1(runtime, chartContent, "").Count != 0) {
                 return folder;
             }
         }

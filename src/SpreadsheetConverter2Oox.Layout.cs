@@ -322,7 +322,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
         XPathNavigator nextColumn = NextInTable(runtime, column, 46);
         if (nextColumn != null) {
-            sx(runtime, nextColumn, runtime.TextRtfConstruction(XsltConvert.ToString(first + repeat), baseUri), Rtf(runtime, p2), Rtf(runtime, p3), Rtf(runtime, p4));
+            ApplySheetColumnTemplates(runtime, nextColumn, runtime.TextRtfConstruction(XsltConvert.ToString(first + repeat), baseUri), ToTextRtf(runtime, p2), ToTextRtf(runtime, p3), ToTextRtf(runtime, p4));
         }
     }
 
@@ -429,7 +429,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStartElement("", "cols", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
         columns.Create(table, runtime.GetNameFilter(46), false);
         columns.MoveNext();
-        sx(runtime, columns.Current, runtime.TextRtfConstruction("1", baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri));
+        ApplySheetColumnTemplates(runtime, columns.Current, runtime.TextRtfConstruction("1", baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri), runtime.TextRtfConstruction("", baseUri));
         output.WriteEndElement();
     }
 
@@ -472,7 +472,7 @@ public static partial class SpreadsheetConverter2Oox {
             return;
         }
         string masterPage = null;
-        foreach (XPathNavigator tableStyle in ebKeyMatch_ActiveXData(runtime, table, styleName)) {
+        foreach (XPathNavigator tableStyle in TableMasterPageKey(runtime, table, styleName)) {
             masterPage = GetAttributeValue(runtime, tableStyle, 160, 6);
             break;
         }
@@ -496,7 +496,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
         if (pageLayout != null) {
-            foreach (XPathNavigator layout in ao(runtime, styles, pageLayout)) {
+            foreach (XPathNavigator layout in PageStyleKey(runtime, styles, pageLayout)) {
                 ElementContentIterator properties = new ElementContentIterator();
                 properties.Create(layout, runtime.GetAtomizedName(162), runtime.GetAtomizedName(6));
                 while (properties.MoveNext()) {
@@ -564,7 +564,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// <summary>
     /// definedNames of the workbook, when a table holds a table:cell-range-source or a database range
     /// shows filter buttons: the query-table mode from the first row of each table, with its 0-based
-    /// sheet index as SheetId and its sheet name (as qv writes it, through qx) quoted as tableName,
+    /// sheet index as SheetId and its sheet name (as WriteWorkbookSheets writes it, through WriteUniqueSheetName) quoted as tableName,
     /// then the hidden _xlnm._FilterDatabase of the table's first range with filter buttons (its autoFilter).
     /// </summary>
     private static void WriteDefinedNames(XmlQueryRuntime runtime, XPathNavigator spreadsheet) {
@@ -584,7 +584,7 @@ public static partial class SpreadsheetConverter2Oox {
             position++;
             string name = GetAttributeValue(runtime, tables.Current, 12, 10) ?? "";
             runtime.StartRtfConstruction(baseUri, out output);
-            qx(runtime, tables.Current, runtime.TextRtfConstruction(XsltFunctions.Substring(XsltFunctions.Translate(name, "*\\/[]:'?", ""), 1, 31), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(position)), baseUri));
+            WriteUniqueSheetName(runtime, tables.Current, runtime.TextRtfConstruction(XsltFunctions.Substring(XsltFunctions.Translate(name, "*\\/[]:'?", ""), 1, 31), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(position)), baseUri));
             string sheetName = runtime.EndRtfConstruction(out output).Value;
             rows.Create(tables.Current, runtime.GetNameFilter(5), false);
             if (rows.MoveNext()) {

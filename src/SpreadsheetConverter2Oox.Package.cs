@@ -10,9 +10,9 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The root template for the driver document: the archive with one entry per part of the
-    /// workbook package, the worksheets through qw.
+    /// workbook package, the worksheets through WriteWorksheets.
     /// </summary>
-    private static void aq(XmlQueryRuntime runtime, XPathNavigator current) {
+    private static void WriteArchive(XmlQueryRuntime runtime, XPathNavigator current) {
         XmlQueryOutput output = runtime.Output;
         double sheets = TableCount(runtime);
         XPathNavigator meta = runtime.ExternalContext.GetDataSource("meta.xml", PackageStylesheetUri);
@@ -64,7 +64,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
 
         StartEntry(runtime, "docProps/app.xml");
-        ar(runtime);
+        WriteExtendedProperties(runtime);
         output.WriteEndElement();
 
         if (meta != null) {
@@ -104,10 +104,10 @@ public static partial class SpreadsheetConverter2Oox {
         WriteStyleSheet(runtime);
         output.WriteEndElement();
 
-        qw(runtime);
+        WriteWorksheets(runtime);
         for (double sheet = 1; sheet <= sheets; sheet++) {
             if (SheetHasNotes(runtime, sheet)) {
-                at(runtime, sheet);
+                WriteSheetCommentsEntry(runtime, sheet);
                 WriteVmlDrawingEntry(runtime, sheet);
             }
         }
@@ -196,14 +196,14 @@ public static partial class SpreadsheetConverter2Oox {
     /// The workbook children before sheets: the book view, whose active tab is the table that
     /// settings.xml names as ActiveTable.
     /// </summary>
-    private static void qu(XmlQueryRuntime runtime, XPathNavigator body) {
+    private static void WriteBookViews(XmlQueryRuntime runtime, XPathNavigator body) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator name = null;
         output.WriteStartElement("", "bookViews", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
         output.WriteStartElement("", "workbookView", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
         XPathNavigator settings = runtime.ExternalContext.GetDataSource("settings.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl");
         if (settings != null) {
-            foreach (XPathNavigator item in ebKeyMatch_Table(runtime, settings, "ActiveTable")) {
+            foreach (XPathNavigator item in ConfigItemKeyDefinition2(runtime, settings, "ActiveTable")) {
                 int position = 0;
                 ElementContentIterator containers = default(ElementContentIterator);
                 containers.Create(body, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
@@ -228,10 +228,10 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// office:spreadsheet in the default mode: the sheets of the workbook, each named through qx
+    /// office:spreadsheet in the default mode: the sheets of the workbook, each named through WriteUniqueSheetName
     /// from its table name without the characters a sheet name may not hold, cut to 31.
     /// </summary>
-    private static void qv(XmlQueryRuntime runtime, XPathNavigator spreadsheet) {
+    private static void WriteWorkbookSheets(XmlQueryRuntime runtime, XPathNavigator spreadsheet) {
         XmlQueryOutput output = runtime.Output;
         XmlQueryOutput nameOutput;
         XPathNavigator name = null;
@@ -246,7 +246,7 @@ public static partial class SpreadsheetConverter2Oox {
             name = SyncToNavigator(name, tables.Current);
             string tableName = name.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? name.Value : "";
             runtime.StartRtfConstruction(PackageStylesheetUri, out nameOutput);
-            qx(runtime, tables.Current, runtime.TextRtfConstruction(XsltFunctions.Substring(XsltFunctions.Translate(tableName, "*\\/[]:'?", ""), 1, 31), PackageStylesheetUri), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(position)), PackageStylesheetUri));
+            WriteUniqueSheetName(runtime, tables.Current, runtime.TextRtfConstruction(XsltFunctions.Substring(XsltFunctions.Translate(tableName, "*\\/[]:'?", ""), 1, 31), PackageStylesheetUri), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(position)), PackageStylesheetUri));
             output.WriteStringUnchecked(runtime.EndRtfConstruction(out nameOutput).Value);
             output.WriteEndAttributeUnchecked();
             output.WriteStartAttributeUnchecked("sheetId");

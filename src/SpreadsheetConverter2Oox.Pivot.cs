@@ -262,7 +262,7 @@ public static partial class SpreadsheetConverter2Oox {
             return;
         }
         int pivotCounter = 0;
-        IList<XPathNavigator> pivotTables = ebKeyMatch_Comment(runtime, pivotTable, "");
+        IList<XPathNavigator> pivotTables = PivotKey(runtime, pivotTable, "");
         for (int pivotPosition = 0; pivotPosition < pivotTables.Count; pivotPosition++) {
             targetNavigator = SyncToNavigator(targetNavigator, pivotTables[pivotPosition]);
             if (string.Equals(targetSheet, XsltFunctions.Translate(XsltFunctions.SubstringBefore(targetNavigator.MoveToAttribute(runtime.GetAtomizedName(61), runtime.GetAtomizedName(10)) ? targetNavigator.Value : "", "."), "'", ""))) {
@@ -287,7 +287,7 @@ public static partial class SpreadsheetConverter2Oox {
     private static void PivotCacheNumber(XmlQueryRuntime runtime, XPathNavigator pivotTable) {
         XmlQueryOutput output = runtime.Output;
         string sourceRange = PivotSourceRangeAddress(runtime, pivotTable);
-        IList<XPathNavigator> pivotTables = ebKeyMatch_Comment(runtime, pivotTable, "");
+        IList<XPathNavigator> pivotTables = PivotKey(runtime, pivotTable, "");
         for (int pivotPosition = 0; pivotPosition < pivotTables.Count; pivotPosition++) {
             if (string.Equals(PivotSourceRangeAddress(runtime, pivotTables[pivotPosition]), sourceRange)) {
                 output.WriteString(XsltConvert.ToString(XsltConvert.ToDouble(pivotPosition + 1)));
@@ -448,8 +448,8 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// xl/pivotCache/pivotCacheDefinition{n}.xml: the worksheet source of the data pilot table and one cache field per
-    /// column of its source range, named by the header row, with the shared items of the column. The sheet is named as qv
-    /// names it (qx).
+    /// column of its source range, named by the header row, with the shared items of the column. The sheet is named as WriteWorkbookSheets
+    /// names it (WriteUniqueSheetName).
     /// </summary>
     private static void WritePivotCacheDefinition(XmlQueryRuntime runtime, XPathNavigator pivotTable) {
         XmlQueryOutput output = runtime.Output;
@@ -471,7 +471,7 @@ public static partial class SpreadsheetConverter2Oox {
         double position;
         XPathNavigator sourceTable = PivotNamedTable(runtime, XsltFunctions.Translate(XsltFunctions.SubstringBefore(sourceRange, "."), "'", ""), out position);
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
-        qx(runtime, sourceTable, runtime.TextRtfConstruction(XsltFunctions.Substring(XsltFunctions.Translate(XsltFunctions.SubstringBefore(sourceRange, "."), "*\\/[]:'?", ""), 1d, 31d), PivotTableXslUri), runtime.TextRtfConstruction(XsltConvert.ToString(position), PivotTableXslUri));
+        WriteUniqueSheetName(runtime, sourceTable, runtime.TextRtfConstruction(XsltFunctions.Substring(XsltFunctions.Translate(XsltFunctions.SubstringBefore(sourceRange, "."), "*\\/[]:'?", ""), 1d, 31d), PivotTableXslUri), runtime.TextRtfConstruction(XsltConvert.ToString(position), PivotTableXslUri));
         string sheetName = runtime.EndRtfConstruction(out output).Value;
         WritePivotAttribute(output, "sheet", sheetName);
         output.WriteEndElement();
@@ -685,7 +685,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// The pivot parts of the data pilot tables of content.xml, in one of four forms: PivotEntriesForm (aq):
+    /// The pivot parts of the data pilot tables of content.xml, in one of four forms: PivotEntriesForm (WriteArchive):
     /// the pzip:entry of each pivot table part (the ones oe relates the sheets to) and of its relationships to its cache,
     /// and, once per cache, the entries of the cache definition, its relationships and its records; PivotCacheForm (the
     /// workbook): a pivotCache element per cache; PivotWorkbookRelationshipForm (xl/_rels/workbook.xml.rels): a
@@ -698,7 +698,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (content == null) {
             return;
         }
-        IList<XPathNavigator> pivotTables = ebKeyMatch_Comment(runtime, content, "");
+        IList<XPathNavigator> pivotTables = PivotKey(runtime, content, "");
         for (int pivotPosition = 0; pivotPosition < pivotTables.Count; pivotPosition++) {
             XPathNavigator pivotTable = pivotTables[pivotPosition];
             runtime.StartRtfConstruction(PivotTableXslUri, out output);
@@ -767,7 +767,7 @@ public static partial class SpreadsheetConverter2Oox {
             return;
         }
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
-        foreach (XPathNavigator pivotTable in ebKeyMatch_Comment(runtime, content, "")) {
+        foreach (XPathNavigator pivotTable in PivotKey(runtime, content, "")) {
             PivotTablePartNumber(runtime, pivotTable);
         }
         if (!string.Equals(runtime.EndRtfConstruction(out output).Value, "")) {

@@ -10,7 +10,7 @@ public static partial class SpreadsheetConverter2Oox {
     private const string SpreadsheetMainNamespace = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
 
     /// <summary>
-    /// The scenarios of a sheet (called by df after sheetData): the scenario tables that follow a
+    /// The scenarios of a sheet (called by WriteWorksheetEntries after sheetData): the scenario tables that follow a
     /// table which is not one itself go through the scenario mode, whose first table (bg with 1)
     /// writes the scenarios element around all of them.
     /// </summary>
@@ -32,7 +32,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// table:table in the scenario mode: one scenario with its name, comment and the inputCells of
-    /// the first range of table:scenario-ranges (rows through ro to bh, cells to bj/bk), then the
+    /// the first range of table:scenario-ranges (rows through ro to bh, cells to WriteScenarioInputCells/bk), then the
     /// next scenario table through rp with the number carried on. The first one (number 1) opens
     /// the scenarios element, naming the active scenario as the current and shown one, and closes
     /// it after the others.
@@ -129,7 +129,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// table:table-row in the scenario mode: for each row it stands for inside row1…row2 the cells
-    /// from the first one on (ro, bj), then the next row through rq while row2 is not passed.
+    /// from the first one on (ro, WriteScenarioInputCells), then the next row through rq while row2 is not passed.
     /// </summary>
     private static void bh(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> colNumber, IList<XPathItem> row1, IList<XPathItem> row2, IList<XPathItem> startCol, IList<XPathItem> endCol) {
         ContentIterator cells = default(ContentIterator);
@@ -367,9 +367,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// The parts of the recorded changes (called by aq inside the archive when content.xml has
+    /// The parts of the recorded changes (called by WriteArchive inside the archive when content.xml has
     /// table:tracked-changes): xl/revisions/revisionHeaders.xml with a header per change (vf, ol),
-    /// its relationships (az), and a revisionLog part per change (vj, qd).
+    /// its relationships (WriteRevisionHeadersRelationshipsEntry), and a revisionLog part per change (vj, qd).
     /// </summary>
     private static void WriteRevisionParts(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
@@ -407,7 +407,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
         output.WriteEndElement();
         output.WriteEndElement();
-        az(runtime);
+        WriteRevisionHeadersRelationshipsEntry(runtime);
         vj(runtime, trackedChanges);
     }
 

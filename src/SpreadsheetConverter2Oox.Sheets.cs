@@ -6,11 +6,11 @@ public static partial class SpreadsheetConverter2Oox {
     private const string WorksheetsStylesheetUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/worksheets.xsl";
 
     /// <summary>
-    /// The sheet-mode dispatcher for the fourteen parameters that es hands on: a table goes to df, a
-    /// cell or covered cell to eq, a row to eo and a table column to ei, like tp without its fourth
+    /// The sheet-mode dispatcher for the fourteen parameters that WriteNextCell hands on: a table goes to WriteWorksheetEntries, a
+    /// cell or covered cell to WriteWorksheetCell, a row to WriteWorksheetRow and a table column to ei, like ApplySheetCoveredCellTemplates without its fourth
     /// parameter.
     /// </summary>
-    private static void tq(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator colNumber, XPathNavigator rowNumber, XPathNavigator cellNumber, XPathNavigator TableColumnTagNum, XPathNavigator MergeCell, XPathNavigator MergeCellStyle, XPathNavigator multilines, XPathNavigator hyperlinkStyle, XPathNavigator contentFontsCount, XPathNavigator styleFontsCount, XPathNavigator cellFormats, XPathNavigator cellStyles, XPathNavigator CheckIfConditional, XPathNavigator pivotCells) {
+    private static void ApplySheetCellTemplates(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator colNumber, XPathNavigator rowNumber, XPathNavigator cellNumber, XPathNavigator TableColumnTagNum, XPathNavigator MergeCell, XPathNavigator MergeCellStyle, XPathNavigator multilines, XPathNavigator hyperlinkStyle, XPathNavigator contentFontsCount, XPathNavigator styleFontsCount, XPathNavigator cellFormats, XPathNavigator cellStyles, XPathNavigator CheckIfConditional, XPathNavigator pivotCells) {
         XmlQueryOutput output = runtime.Output;
         ContentIterator children = default(ContentIterator);
         switch (current.NodeType != XPathNodeType.Element ? -1 : runtime.IsQNameEqual(current, 11, 10) ? 4 : runtime.IsQNameEqual(current, 33, 10) ? 3 : runtime.IsQNameEqual(current, 189, 10) ? 2 : runtime.IsQNameEqual(current, 15, 10) ? 1 : runtime.IsQNameEqual(current, 159, 10) ? 0 : -1) {
@@ -18,7 +18,7 @@ public static partial class SpreadsheetConverter2Oox {
             ei(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, colNumber), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""));
             return;
         case 1:
-            eo(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, rowNumber), XmlQueryNodeSequence.CreateOrReuse(null, cellNumber), ToItemSequence(runtime, ""),
+            WriteWorksheetRow(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, rowNumber), XmlQueryNodeSequence.CreateOrReuse(null, cellNumber), ToItemSequence(runtime, ""),
                 XmlQueryNodeSequence.CreateOrReuse(null, TableColumnTagNum), XmlQueryNodeSequence.CreateOrReuse(null, MergeCell), XmlQueryNodeSequence.CreateOrReuse(null, MergeCellStyle),
                 ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""),
                 XmlQueryNodeSequence.CreateOrReuse(null, multilines), XmlQueryNodeSequence.CreateOrReuse(null, hyperlinkStyle), XmlQueryNodeSequence.CreateOrReuse(null, contentFontsCount),
@@ -27,14 +27,14 @@ public static partial class SpreadsheetConverter2Oox {
             return;
         case 2:
         case 3:
-            eq(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, colNumber), XmlQueryNodeSequence.CreateOrReuse(null, rowNumber), XmlQueryNodeSequence.CreateOrReuse(null, cellNumber),
+            WriteWorksheetCell(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, colNumber), XmlQueryNodeSequence.CreateOrReuse(null, rowNumber), XmlQueryNodeSequence.CreateOrReuse(null, cellNumber),
                 XmlQueryNodeSequence.CreateOrReuse(null, TableColumnTagNum), XmlQueryNodeSequence.CreateOrReuse(null, MergeCell), XmlQueryNodeSequence.CreateOrReuse(null, MergeCellStyle),
                 XmlQueryNodeSequence.CreateOrReuse(null, multilines), XmlQueryNodeSequence.CreateOrReuse(null, hyperlinkStyle), XmlQueryNodeSequence.CreateOrReuse(null, contentFontsCount),
                 XmlQueryNodeSequence.CreateOrReuse(null, styleFontsCount), XmlQueryNodeSequence.CreateOrReuse(null, cellFormats), XmlQueryNodeSequence.CreateOrReuse(null, cellStyles),
                 XmlQueryNodeSequence.CreateOrReuse(null, CheckIfConditional), XmlQueryNodeSequence.CreateOrReuse(null, pivotCells));
             return;
         case 4:
-            df(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, cellNumber), ToItemSequence(runtime, ""), ToItemSequence(runtime, runtime.GenerateId(current)),
+            WriteWorksheetEntries(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, cellNumber), ToItemSequence(runtime, ""), ToItemSequence(runtime, runtime.GenerateId(current)),
                 XmlQueryNodeSequence.CreateOrReuse(null, multilines), XmlQueryNodeSequence.CreateOrReuse(null, hyperlinkStyle), XmlQueryNodeSequence.CreateOrReuse(null, contentFontsCount),
                 XmlQueryNodeSequence.CreateOrReuse(null, styleFontsCount), XmlQueryNodeSequence.CreateOrReuse(null, cellFormats), XmlQueryNodeSequence.CreateOrReuse(null, cellStyles),
                 XmlQueryNodeSequence.CreateOrReuse(null, CheckIfConditional), ToItemSequence(runtime, ""));
@@ -43,7 +43,7 @@ public static partial class SpreadsheetConverter2Oox {
             if ((1 << (int)current.NodeType & 508) == 0) {
                 children.Create(current);
                 while (children.MoveNext()) {
-                    si(runtime, children.Current);
+                    ApplySheetTemplatesWithoutParameters(runtime, children.Current);
                 }
             } else if ((1 << (int)current.NodeType & 395) == 0) {
                 output.WriteString(current.Value);
@@ -56,7 +56,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// table:table in the sheet mode: the worksheet entry of sheet p2 with its rows, the entry of its
     /// relationships, then the next table with the shared-string count carried on.
     /// </summary>
-    private static void df(XmlQueryRuntime runtime, XPathNavigator table, IList<XPathItem> cellNumber, IList<XPathItem> sheetNum, IList<XPathItem> tableId, IList<XPathItem> multilines, IList<XPathItem> hyperlinkStyle, IList<XPathItem> contentFontsCount, IList<XPathItem> styleFontsCount, IList<XPathItem> cellFormats, IList<XPathItem> cellStyles, IList<XPathItem> CheckIfConditional, IList<XPathItem> tableNames) {
+    private static void WriteWorksheetEntries(XmlQueryRuntime runtime, XPathNavigator table, IList<XPathItem> cellNumber, IList<XPathItem> sheetNum, IList<XPathItem> tableId, IList<XPathItem> multilines, IList<XPathItem> hyperlinkStyle, IList<XPathItem> contentFontsCount, IList<XPathItem> styleFontsCount, IList<XPathItem> cellFormats, IList<XPathItem> cellStyles, IList<XPathItem> CheckIfConditional, IList<XPathItem> tableNames) {
         XmlQueryOutput output = runtime.Output;
         DescendantIterator rows = default(DescendantIterator);
         ElementContentIterator cells = default(ElementContentIterator);
@@ -79,7 +79,7 @@ public static partial class SpreadsheetConverter2Oox {
         // cells it holds (the order in which WriteSharedStringItems lists them).
         rows.Create(table, runtime.GetNameFilter(5), false);
         while (rows.MoveNext()) {
-            eo(runtime, rows.Current, ToItemSequence(runtime, XsltConvert.ToString(rowNumber)), ToItemSequence(runtime, XsltConvert.ToString(stringCount)), ToItemSequence(runtime, ""),
+            WriteWorksheetRow(runtime, rows.Current, ToItemSequence(runtime, XsltConvert.ToString(rowNumber)), ToItemSequence(runtime, XsltConvert.ToString(stringCount)), ToItemSequence(runtime, ""),
                 ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""),
                 multilines, hyperlinkStyle, contentFontsCount, styleFontsCount, cellFormats, cellStyles, CheckIfConditional, ToItemSequence(runtime, ""));
             rowNumber = rowNumber + RowRepeatCount(runtime, rows.Current);
@@ -137,13 +137,13 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
         nextTables.Create(table, runtime.GetNameFilter(3));
         if (nextTables.MoveNext()) {
-            sh(runtime, nextTables.Current, runtime.TextRtfConstruction(XsltConvert.ToString(stringCount), WorksheetsStylesheetUri), sheet + 1, multilines, hyperlinkStyle, contentFontsCount, styleFontsCount, cellFormats, cellStyles, CheckIfConditional, XmlILStorageConverter.ItemsToNavigators(tableNames));
+            ApplySheetNextTableTemplates(runtime, nextTables.Current, runtime.TextRtfConstruction(XsltConvert.ToString(stringCount), WorksheetsStylesheetUri), sheet + 1, multilines, hyperlinkStyle, contentFontsCount, styleFontsCount, cellFormats, cellStyles, CheckIfConditional, XmlILStorageConverter.ItemsToNavigators(tableNames));
         }
     }
 
     /// <summary>
     /// The number of rows that a table-row stands for: its number-rows-repeated, with the limit of
-    /// AccumulateRepeatCount for the long runs that end a sheet.
+    /// AccumulateRowRepeatCount for the long runs that end a sheet.
     /// </summary>
     private static double RowRepeatCount(XmlQueryRuntime runtime, XPathNavigator row) {
         XPathNavigator repeat = SyncToNavigator(null, row);
@@ -156,9 +156,9 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// table:table-row in the sheet mode: one row element per repetition of a row that holds
-    /// content, its cells written by the sheet mode from the first cell on (eq, then es).
+    /// content, its cells written by the sheet mode from the first cell on (WriteWorksheetCell, then WriteNextCell).
     /// </summary>
-    private static void eo(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> cellNumber, IList<XPathItem> p3, IList<XPathItem> TableColumnTagNum, IList<XPathItem> MergeCell, IList<XPathItem> MergeCellStyle, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, IList<XPathItem> p10, IList<XPathItem> multilines, IList<XPathItem> hyperlinkStyle, IList<XPathItem> contentFontsCount, IList<XPathItem> styleFontsCount, IList<XPathItem> cellFormats, IList<XPathItem> cellStyles, IList<XPathItem> CheckIfConditional, IList<XPathItem> pivotCells) {
+    private static void WriteWorksheetRow(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> cellNumber, IList<XPathItem> p3, IList<XPathItem> TableColumnTagNum, IList<XPathItem> MergeCell, IList<XPathItem> MergeCellStyle, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, IList<XPathItem> p10, IList<XPathItem> multilines, IList<XPathItem> hyperlinkStyle, IList<XPathItem> contentFontsCount, IList<XPathItem> styleFontsCount, IList<XPathItem> cellFormats, IList<XPathItem> cellStyles, IList<XPathItem> CheckIfConditional, IList<XPathItem> pivotCells) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator cells = default(ElementContentIterator);
         ContentIterator firstCells = default(ContentIterator);
@@ -184,9 +184,9 @@ public static partial class SpreadsheetConverter2Oox {
             firstCells.Create(row);
             while (firstCells.MoveNext()) {
                 if (firstCells.Current.NodeType == XPathNodeType.Element && (runtime.IsQNameEqual(firstCells.Current, 33, 10) || runtime.IsQNameEqual(firstCells.Current, 189, 10))) {
-                    tq(runtime, firstCells.Current, runtime.TextRtfConstruction("1", WorksheetsStylesheetUri), runtime.TextRtfConstruction(XsltConvert.ToString(number), WorksheetsStylesheetUri),
-                        Rtf(runtime, cellNumber), Rtf(runtime, TableColumnTagNum), Rtf(runtime, MergeCell), Rtf(runtime, MergeCellStyle), Rtf(runtime, multilines), Rtf(runtime, hyperlinkStyle),
-                        Rtf(runtime, contentFontsCount), Rtf(runtime, styleFontsCount), Rtf(runtime, cellFormats), Rtf(runtime, cellStyles), Rtf(runtime, CheckIfConditional), Rtf(runtime, pivotCells));
+                    ApplySheetCellTemplates(runtime, firstCells.Current, runtime.TextRtfConstruction("1", WorksheetsStylesheetUri), runtime.TextRtfConstruction(XsltConvert.ToString(number), WorksheetsStylesheetUri),
+                        ToTextRtf(runtime, cellNumber), ToTextRtf(runtime, TableColumnTagNum), ToTextRtf(runtime, MergeCell), ToTextRtf(runtime, MergeCellStyle), ToTextRtf(runtime, multilines), ToTextRtf(runtime, hyperlinkStyle),
+                        ToTextRtf(runtime, contentFontsCount), ToTextRtf(runtime, styleFontsCount), ToTextRtf(runtime, cellFormats), ToTextRtf(runtime, cellStyles), ToTextRtf(runtime, CheckIfConditional), ToTextRtf(runtime, pivotCells));
                     break;
                 }
             }
@@ -194,7 +194,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static XPathNavigator Rtf(XmlQueryRuntime runtime, IList<XPathItem> value) {
+    private static XPathNavigator ToTextRtf(XmlQueryRuntime runtime, IList<XPathItem> value) {
         return runtime.TextRtfConstruction(XsltConvert.ToString(value), WorksheetsStylesheetUri);
     }
 
@@ -222,10 +222,10 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// A table-cell or covered cell in the sheet mode: one c element per repetition of a cell that
-    /// holds content (a shared string by its index, a number, date or time as its value), then es
+    /// holds content (a shared string by its index, a number, date or time as its value), then WriteNextCell
     /// goes on to the next cell from the last column this cell covers.
     /// </summary>
-    private static void eq(XmlQueryRuntime runtime, XPathNavigator cell, IList<XPathItem> colNumber, IList<XPathItem> rowNumber, IList<XPathItem> cellNumber, IList<XPathItem> TableColumnTagNum, IList<XPathItem> MergeCell, IList<XPathItem> MergeCellStyle, IList<XPathItem> multilines, IList<XPathItem> hyperlinkStyle, IList<XPathItem> contentFontsCount, IList<XPathItem> styleFontsCount, IList<XPathItem> cellFormats, IList<XPathItem> cellStyles, IList<XPathItem> CheckIfConditional, IList<XPathItem> pivotCells) {
+    private static void WriteWorksheetCell(XmlQueryRuntime runtime, XPathNavigator cell, IList<XPathItem> colNumber, IList<XPathItem> rowNumber, IList<XPathItem> cellNumber, IList<XPathItem> TableColumnTagNum, IList<XPathItem> MergeCell, IList<XPathItem> MergeCellStyle, IList<XPathItem> multilines, IList<XPathItem> hyperlinkStyle, IList<XPathItem> contentFontsCount, IList<XPathItem> styleFontsCount, IList<XPathItem> cellFormats, IList<XPathItem> cellStyles, IList<XPathItem> CheckIfConditional, IList<XPathItem> pivotCells) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator paragraphs = default(ElementContentIterator);
         XPathNavigator attribute = null;
@@ -289,9 +289,9 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteEndElement();
             }
         }
-        es(runtime, cell, runtime.TextRtfConstruction(XsltConvert.ToString(first + repeat - 1), WorksheetsStylesheetUri), Rtf(runtime, rowNumber), Rtf(runtime, cellNumber), Rtf(runtime, TableColumnTagNum),
-            Rtf(runtime, MergeCell), Rtf(runtime, MergeCellStyle), Rtf(runtime, multilines), Rtf(runtime, hyperlinkStyle), Rtf(runtime, contentFontsCount), Rtf(runtime, styleFontsCount),
-            Rtf(runtime, cellFormats), Rtf(runtime, cellStyles), Rtf(runtime, CheckIfConditional), Rtf(runtime, pivotCells));
+        WriteNextCell(runtime, cell, runtime.TextRtfConstruction(XsltConvert.ToString(first + repeat - 1), WorksheetsStylesheetUri), ToTextRtf(runtime, rowNumber), ToTextRtf(runtime, cellNumber), ToTextRtf(runtime, TableColumnTagNum),
+            ToTextRtf(runtime, MergeCell), ToTextRtf(runtime, MergeCellStyle), ToTextRtf(runtime, multilines), ToTextRtf(runtime, hyperlinkStyle), ToTextRtf(runtime, contentFontsCount), ToTextRtf(runtime, styleFontsCount),
+            ToTextRtf(runtime, cellFormats), ToTextRtf(runtime, cellStyles), ToTextRtf(runtime, CheckIfConditional), ToTextRtf(runtime, pivotCells));
     }
 
     /// <summary>office:date-value (yyyy-mm-dd with an optional Thh:mm:ss) as a serial day number from 1899-12-30.</summary>

@@ -70,7 +70,7 @@ public static partial class SpreadsheetConverter2Oox {
         return ebNewIndex.Lookup(ebValue);
     }
 
-    // The shared-strings module's own root template; the main root template (aq) always wins.
+    // The shared-strings module's own root template; the main root template (WriteArchive) always wins.
     private static void qf(XmlQueryRuntime runtime) {
         WriteSharedStringTable(runtime);
     }
@@ -206,7 +206,7 @@ public static partial class SpreadsheetConverter2Oox {
         string styleName = GetAttributeValue(runtime, span, 34, 42);
         if (styleName != null) {
             XmlQueryNodeSequence styles = XmlQueryNodeSequence.CreateOrReuse(null);
-            foreach (XPathNavigator found in ebKeyMatch_TableColumn(runtime, span, styleName)) {
+            foreach (XPathNavigator found in StyleKeyDefinition1(runtime, span, styleName)) {
                 styles.AddClone(found);
             }
             foreach (XPathNavigator found in o(runtime, span, styleName)) {
@@ -215,7 +215,7 @@ public static partial class SpreadsheetConverter2Oox {
             foreach (XPathNavigator found in p(runtime, span, styleName)) {
                 styles.AddClone(found);
             }
-            foreach (XPathNavigator found in ebKeyMatch_WordsBodyId(runtime, span, styleName)) {
+            foreach (XPathNavigator found in StyleKeyDefinition4(runtime, span, styleName)) {
                 styles.AddClone(found);
             }
             string cellStyleName = "";
@@ -274,7 +274,7 @@ public static partial class SpreadsheetConverter2Oox {
         string fontName = TextPropertyValue(runtime, current, parentName, defaultName, 21, 6);
         if (fontName != null) {
             string family = fontName;
-            foreach (XPathNavigator face in am(runtime, current, fontName)) {
+            foreach (XPathNavigator face in FontKey(runtime, current, fontName)) {
                 family = GetAttributeValue(runtime, face, 60, 68) ?? fontName;
                 break;
             }
@@ -346,7 +346,7 @@ public static partial class SpreadsheetConverter2Oox {
                 continue;
             }
             // SelectNamedStyles hands out its iterator's own navigator, so each style is read before the next is found.
-            List<XPathNavigator> styles = new List<XPathNavigator>(ebKeyMatch_TableColumn(runtime, textProperties, styleName));
+            List<XPathNavigator> styles = new List<XPathNavigator>(StyleKeyDefinition1(runtime, textProperties, styleName));
             foreach (XPathNavigator named in SelectNamedStyles(runtime, @"styles.xml", 156, 158, styleName)) {
                 styles.Add(named.Clone());
             }

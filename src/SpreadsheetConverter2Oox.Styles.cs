@@ -539,7 +539,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// table:table-cell in the uu/uv mode: a cell of more than one text:p gets its own cellXfs entry, its style's xf
-    /// with wrapped text (qw counts these cells as multilines). p1…p9: ly's nine data-style counts.
+    /// with wrapped text (WriteWorksheets counts these cells as multilines). p1…p9: ly's nine data-style counts.
     /// </summary>
     private static void ma(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> p1, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4, IList<XPathItem> p5, IList<XPathItem> p6, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, string p10, string p11, IList<XPathItem> p12, IList<XPathItem> p13, IList<XPathItem> p14, IList<XPathItem> p15, IList<XPathItem> p16) {
         if (ParagraphCount(runtime, current) < 2) {
@@ -629,7 +629,7 @@ public static partial class SpreadsheetConverter2Oox {
         string fontName = InheritedTextProperty(runtime, style, 197, 6, 0);
         if (fontName != null) {
             string family = null;
-            foreach (XPathNavigator face in am(runtime, textProperties, fontName)) {
+            foreach (XPathNavigator face in FontKey(runtime, textProperties, fontName)) {
                 family = GetAttributeValue(runtime, face, 198, 68);
                 break;
             }
@@ -707,11 +707,11 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// key('styleMap', '') of content.xml: every style:map in document order (dxfs follows it, a cfRule's dxfId is a
-    /// place in it); empty unless qw's CheckIfConditional holds, an automatic style having a style:map with a condition.
+    /// place in it); empty unless WriteWorksheets's CheckIfConditional holds, an automatic style having a style:map with a condition.
     /// </summary>
     private static IList<XPathNavigator> ConditionalMaps(XmlQueryRuntime runtime) {
         XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", StylesXslUri);
-        IList<XPathNavigator> maps = content == null ? new XPathNavigator[0] : ap(runtime, content, "");
+        IList<XPathNavigator> maps = content == null ? new XPathNavigator[0] : StyleMapKey(runtime, content, "");
         foreach (XPathNavigator map in maps) {
             XPathNavigator style = map.Clone();
             if (!string.Equals(GetAttributeValue(runtime, map, 87, 6) ?? "", "") && style.MoveToParent() && runtime.IsQNameEqual(style, 16, 6) && style.MoveToParent() && runtime.IsQNameEqual(style, 25, 1)) {
@@ -789,7 +789,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (!string.Equals(XsltConvert.ToString(CheckIfConditional), "true")) {
             return;
         }
-        IList<XPathNavigator> keyed = ap(runtime, table, "");
+        IList<XPathNavigator> keyed = StyleMapKey(runtime, table, "");
         string[] signs = { "<=", ">=", "!=", "<", ">", "=", "-is-between(", "-is-not-between(" };
         string[] operators = { "lessThanOrEqual", "greaterThanOrEqual", "notEqual", "lessThan", "greaterThan", "equal", "between", "notBetween" };
         foreach (XPathNavigator style in SelectFamilyStyles(runtime, "content.xml", 47, 25, "table-cell")) {
@@ -990,7 +990,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Format-code text of a number, percentage, currency (or text) style, $currencyToken standing for
     /// number:currency-symbol: the style:map sections first ([condition]code;), then the style's own section:
     /// [colour], number (leading zeros, grouping, decimals, display factor), scientific, fraction, literal text.
-    /// Date and time parts go to tw.
+    /// Date and time parts go to ApplyDateTimeFormatTemplates.
     /// </summary>
     private static void ik(XmlQueryRuntime runtime, XPathNavigator style, IList<XPathItem> currencyToken) {
         XmlQueryOutput output = runtime.Output;
@@ -1075,7 +1075,7 @@ public static partial class SpreadsheetConverter2Oox {
                 }
             }
             else if (!runtime.IsQNameEqual(part, 130, 6) && !runtime.IsQNameEqual(part, 46, 6)) {
-                tw(runtime, part);
+                ApplyDateTimeFormatTemplates(runtime, part);
             }
         }
     }
@@ -1107,22 +1107,22 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>The data style named name in the document of context (keys number, text, percentage, currency, date, time).</summary>
     private static XPathNavigator FindDataStyle(XmlQueryRuntime runtime, XPathNavigator context, string name) {
-        foreach (XPathNavigator found in ebKeyMatch_WordsHyperlink(runtime, context, name)) {
+        foreach (XPathNavigator found in NumberKeyDefinition1(runtime, context, name)) {
             return found;
         }
-        foreach (XPathNavigator found in ah(runtime, context, name)) {
+        foreach (XPathNavigator found in TextKey(runtime, context, name)) {
             return found;
         }
-        foreach (XPathNavigator found in ai(runtime, context, name)) {
+        foreach (XPathNavigator found in PercentageKey(runtime, context, name)) {
             return found;
         }
-        foreach (XPathNavigator found in aj(runtime, context, name)) {
+        foreach (XPathNavigator found in CurrencyKey(runtime, context, name)) {
             return found;
         }
-        foreach (XPathNavigator found in ak(runtime, context, name)) {
+        foreach (XPathNavigator found in DateKey(runtime, context, name)) {
             return found;
         }
-        foreach (XPathNavigator found in al(runtime, context, name)) {
+        foreach (XPathNavigator found in TimeKey(runtime, context, name)) {
             return found;
         }
         return null;

@@ -23,7 +23,7 @@ public static partial class SpreadsheetConverter2Oox
         ebOutput.WriteEndRoot();
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_Col(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ChartKeyDefinition1(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -45,7 +45,7 @@ public static partial class SpreadsheetConverter2Oox
         }
         return ebNewIndex.Lookup(ebValue);
     }
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_Cell(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ChartKeyDefinition2(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -68,7 +68,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_SharedString(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ChartKeyDefinition3(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -91,7 +91,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_Comment(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> PivotKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -114,7 +114,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_Run(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> TableKeyDefinition1(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -137,7 +137,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_Hyperlink(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> TableKeyDefinition2(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -166,7 +166,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_DrawingXfrm(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> OldValueKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -195,7 +195,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_ActiveXControl(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> TableRowKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -218,7 +218,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_ActiveXClsid(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> StyleFamilyKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -247,7 +247,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_ActiveXData(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> TableMasterPageKey(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -283,7 +283,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_Table(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ConfigItemKeyDefinition2(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -312,7 +312,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_TableColumn(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> StyleKeyDefinition1(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -341,7 +341,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_WordsBodyId(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> StyleKeyDefinition4(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -370,7 +370,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_WordsBookmark(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> NumtextStyleKeyDefinition1(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -399,7 +399,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_WordsBookmarkStart(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> NumtextStyleKeyDefinition2(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -428,7 +428,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_WordsBookmarkEnd(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> NumtextStyleKeyDefinition3(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -457,7 +457,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_WordsHyperlink(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> NumberKeyDefinition1(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -486,7 +486,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_WordsHlinkClick(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> NumberKeyDefinition2(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -515,7 +515,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_WordsHlinkHover(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> NumberKeyDefinition3(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -544,7 +544,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_WordsHlinkMouseOver(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> NumberKeyDefinition4(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -573,7 +573,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_WordsVmlShapeId(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> RowsKeyDefinition1(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -596,7 +596,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_StyleName(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> RowsKeyDefinition2(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -619,7 +619,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_WpsBodyPr(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> HeaderKeyDefinition1(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -642,7 +642,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_AlternateContent(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> HeaderKeyDefinition2(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);
@@ -665,7 +665,7 @@ public static partial class SpreadsheetConverter2Oox
         return ebNewIndex.Lookup(ebValue);
     }
     
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> ebKeyMatch_ThemeElements(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> SeriesKeyDefinition1(System.Xml.Xsl.Runtime.XmlQueryRuntime ebRuntime, System.Xml.XPath.XPathNavigator i, string ebValue)
     {
         System.Xml.Xsl.Runtime.XmlILIndex ebNewIndex;
         System.Xml.Xsl.Runtime.DescendantIterator ebIter0 = default(System.Xml.Xsl.Runtime.DescendantIterator);

@@ -278,7 +278,7 @@ public static partial class SpreadsheetConverter2Oox
 		System.Xml.XPath.XPathNavigator parentName = runtime.TextRtfConstruction(parentValue, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl");
 
 		XmlQueryNodeSequence parentStyles = XmlQueryNodeSequence.CreateOrReuse(null);
-		foreach (System.Xml.XPath.XPathNavigator style in ebKeyMatch_TableColumn(runtime, contextNode, parentValue))
+		foreach (System.Xml.XPath.XPathNavigator style in StyleKeyDefinition1(runtime, contextNode, parentValue))
 		{
 			parentStyles.AddClone(style);
 		}
@@ -290,7 +290,7 @@ public static partial class SpreadsheetConverter2Oox
 		{
 			parentStyles.AddClone(style);
 		}
-		foreach (System.Xml.XPath.XPathNavigator style in ebKeyMatch_WordsBodyId(runtime, contextNode, parentValue))
+		foreach (System.Xml.XPath.XPathNavigator style in StyleKeyDefinition4(runtime, contextNode, parentValue))
 		{
 			parentStyles.AddClone(style);
 		}
@@ -329,7 +329,7 @@ public static partial class SpreadsheetConverter2Oox
 		{
 			string parentNameValue = parentName.Value;
 			XmlQueryNodeSequence namedStyles = XmlQueryNodeSequence.CreateOrReuse(null);
-			foreach (System.Xml.XPath.XPathNavigator style in ebKeyMatch_TableColumn(runtime, contextNode, parentNameValue))
+			foreach (System.Xml.XPath.XPathNavigator style in StyleKeyDefinition1(runtime, contextNode, parentNameValue))
 			{
 				namedStyles.AddClone(style);
 			}
@@ -341,7 +341,7 @@ public static partial class SpreadsheetConverter2Oox
 			{
 				namedStyles.AddClone(style);
 			}
-			foreach (System.Xml.XPath.XPathNavigator style in ebKeyMatch_WordsBodyId(runtime, contextNode, parentNameValue))
+			foreach (System.Xml.XPath.XPathNavigator style in StyleKeyDefinition4(runtime, contextNode, parentNameValue))
 			{
 				namedStyles.AddClone(style);
 			}

@@ -129,7 +129,7 @@ public static partial class SpreadsheetConverter2Oox {
         iterator.Create(contextNode);
         while (iterator.MoveNext())
         {
-            tw(runtime, iterator.Current);
+            ApplyDateTimeFormatTemplates(runtime, iterator.Current);
         }
         output.WriteStringUnchecked(";@");
         output.WriteEndAttributeUnchecked();
@@ -170,7 +170,7 @@ public static partial class SpreadsheetConverter2Oox {
         iterator.Create(contextNode);
         while (iterator.MoveNext())
         {
-            tw(runtime, iterator.Current);
+            ApplyDateTimeFormatTemplates(runtime, iterator.Current);
         }
         output.WriteStringUnchecked(";@");
         output.WriteEndAttributeUnchecked();
