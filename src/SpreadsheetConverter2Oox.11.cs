@@ -4,7 +4,7 @@ using scg = global::System.Collections.Generic;
 
 public static partial class SpreadsheetConverter2Oox {
     
-    private static void WriteNumberFormat(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator context, scg::IList<global::System.Xml.XPath.XPathItem> numId, string format, scg::IList<global::System.Xml.XPath.XPathItem> styleName, scg::IList<global::System.Xml.XPath.XPathItem> flag) {
+    private static void WriteChartPercentageCurrencyStyleFormat(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator context, scg::IList<global::System.Xml.XPath.XPathItem> numId, string format, scg::IList<global::System.Xml.XPath.XPathItem> styleName, scg::IList<global::System.Xml.XPath.XPathItem> flag) {
         global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl", out output);
         global::System.Xml.Xsl.Runtime.ElementContentIterator valueIterator = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -32,7 +32,7 @@ public static partial class SpreadsheetConverter2Oox {
                 numCols.AddClone(columnNavigator);
             }
         }
-        iw(runtime, context, firstValue, numRows, numCols);
+        WriteCurrencyToken(runtime, context, firstValue, numRows, numCols);
         global::System.Xml.XPath.XPathNavigator resultTree = runtime.EndRtfConstruction(out output);
         global::System.Xml.Xsl.Runtime.XmlQueryItemSequence one = default(global::System.Xml.Xsl.Runtime.XmlQueryItemSequence);
         one = global::System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(one, global::System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(1, 2, runtime));
@@ -57,7 +57,7 @@ public static partial class SpreadsheetConverter2Oox {
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl", out output);
             global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence resultSequence = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             resultSequence = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(resultSequence, resultTree);
-            ik(runtime, context, resultSequence);
+            WriteDataStyleFormatCode(runtime, context, resultSequence);
             global::System.Xml.XPath.XPathNavigator formatText = runtime.EndRtfConstruction(out output);
             global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence styleAttribute = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             styleAttribute = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(styleAttribute);
@@ -94,7 +94,7 @@ public static partial class SpreadsheetConverter2Oox {
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl", out output);
             global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence resultSequence = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             resultSequence = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(resultSequence, resultTree);
-            ik(runtime, context, resultSequence);
+            WriteDataStyleFormatCode(runtime, context, resultSequence);
             global::System.Xml.XPath.XPathNavigator formatText = runtime.EndRtfConstruction(out output);
             global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence styleAttribute = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             styleAttribute = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(styleAttribute);
@@ -150,12 +150,12 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void RepeatDecimalReplacement(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator value, global::System.Xml.XPath.XPathNavigator num, global::System.Xml.XPath.XPathNavigator decimalReplacement) {
+    private static void AppendDecimalDigits(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator value, global::System.Xml.XPath.XPathNavigator num, global::System.Xml.XPath.XPathNavigator decimalReplacement) {
         global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if ((global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(num.Value) > 0)) {
             global::System.Xml.XPath.XPathNavigator extended = runtime.TextRtfConstruction((value.Value + decimalReplacement.Value), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl");
             global::System.Xml.XPath.XPathNavigator remaining = runtime.TextRtfConstruction(global::System.Xml.Xsl.Runtime.XsltConvert.ToString((global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(num.Value) - 1)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl");
-            RepeatDecimalReplacement(runtime, extended, remaining, decimalReplacement);
+            AppendDecimalDigits(runtime, extended, remaining, decimalReplacement);
         }
         else {
             output.WriteString(value.Value);

@@ -7,7 +7,7 @@ using System.CodeDom.Compiler;
 
 public static partial class SpreadsheetConverter2Oox
 {
-    private static void lb(XmlQueryRuntime runtime, XPathNavigator context)
+    private static void WriteParentStyleXfId(XmlQueryRuntime runtime, XPathNavigator context)
     {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator attributeNav = default;
@@ -79,7 +79,7 @@ public static partial class SpreadsheetConverter2Oox
 
                 IList<XPathNavigator> orderedParents = runtime.DocOrderDistinct(parents);
                 for (int i = 0; i < orderedParents.Count; i++)
-                    lb(runtime, orderedParents[i]);
+                    WriteParentStyleXfId(runtime, orderedParents[i]);
             }
             return;
         }
@@ -121,7 +121,7 @@ public static partial class SpreadsheetConverter2Oox
         }
     }
 
-    private static void ld(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathItem> parentCellStyleName, IList<XPathItem> defaultCellStyleName, IList<XPathItem> hyperlink)
+    private static void WriteRunFontProperties(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathItem> parentCellStyleName, IList<XPathItem> defaultCellStyleName, IList<XPathItem> hyperlink)
     {
         XPathNavigator textStyles = runtime.TextRtfConstruction("textstyles", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl");
         XmlQueryNodeSequence hyperlinkSequence = default;

@@ -15,31 +15,31 @@ public static partial class SpreadsheetConverter2Oox {
     private const string StylesXslUri = @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl";
     private const string MergeCellXslUri = @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/merge_cell.xsl";
 
-    static void mc(XmlQueryRuntime runtime, XPathNavigator parameter0) {
+    static void WriteCellHyperlinkFonts(XmlQueryRuntime runtime, XPathNavigator parameter0) {
         XmlQueryOutput output = runtime.Output;
         string styleName = runtime.TextRtfConstruction(GetAttributeValue(runtime, parameter0, 34, 10) ?? "", StylesXslUri).Value;
         DescendantIterator descendants = new DescendantIterator();
         descendants.Create(parameter0, runtime.GetNameFilter(26), false);
         while (descendants.MoveNext()) {
             if (AnyStyleHasTextProperties(runtime, @"content.xml", 47, 25, styleName)) {
-                ApplyStyleTextProperties(runtime, @"content.xml", 47, 25, styleName);
+                WriteStyleHyperlinkFonts(runtime, @"content.xml", 47, 25, styleName);
             }
             else if (AnyStyleHasTextProperties(runtime, @"styles.xml", 156, 158, styleName)) {
-                ApplyStyleTextProperties(runtime, @"styles.xml", 156, 158, styleName);
+                WriteStyleHyperlinkFonts(runtime, @"styles.xml", 156, 158, styleName);
             }
             else {
                 string parentStyleName = FindParentStyleName(runtime, styleName);
                 if (parentStyleName != null) {
-                    ApplyStyleTextProperties(runtime, @"styles.xml", 156, 158, parentStyleName);
+                    WriteStyleHyperlinkFonts(runtime, @"styles.xml", 156, 158, parentStyleName);
                 }
                 else {
-                    WriteDefaultFont(output);
+                    WriteDefaultHyperlinkFont(output);
                 }
             }
         }
     }
 
-    static void md(XmlQueryRuntime runtime, XPathNavigator parameter0) {
+    static void WriteTableMergeCellRows(XmlQueryRuntime runtime, XPathNavigator parameter0) {
         XmlQueryOutput output = runtime.Output;
         DescendantIterator descendants = new DescendantIterator();
         descendants.Create(parameter0, runtime.GetNameFilter(5), false);
@@ -103,7 +103,7 @@ public static partial class SpreadsheetConverter2Oox {
         return false;
     }
 
-    private static void ApplyStyleTextProperties(XmlQueryRuntime runtime, string document, int rootName, int containerName, string styleName) {
+    private static void WriteStyleHyperlinkFonts(XmlQueryRuntime runtime, string document, int rootName, int containerName, string styleName) {
         foreach (XPathNavigator style in SelectNamedStyles(runtime, document, rootName, containerName, styleName)) {
             ElementContentIterator properties = new ElementContentIterator();
             properties.Create(style, runtime.GetAtomizedName(130), runtime.GetAtomizedName(6));
@@ -123,7 +123,7 @@ public static partial class SpreadsheetConverter2Oox {
         return null;
     }
 
-    private static void WriteDefaultFont(XmlQueryOutput output) {
+    private static void WriteDefaultHyperlinkFont(XmlQueryOutput output) {
         output.WriteStartElement("", @"font", @"http://schemas.openxmlformats.org/spreadsheetml/2006/main");
         output.WriteNamespaceDeclarationUnchecked("xlink", "http://www.w3.org/1999/xlink");
         output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");

@@ -1,6 +1,6 @@
 public static partial class SpreadsheetConverter2Oox {
 
-    private static void tu(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode, double parameterValue) {
+    private static void ApplyChartNumberFormatTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode, double parameterValue) {
       System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
       System.Xml.Xsl.Runtime.XmlQueryItemSequence stringSeq0 = default(System.Xml.Xsl.Runtime.XmlQueryItemSequence);
       System.Xml.Xsl.Runtime.XmlQueryItemSequence doubleSeq0 = default(System.Xml.Xsl.Runtime.XmlQueryItemSequence);
@@ -74,7 +74,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq3b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq3b;
           doubleSeq3 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq3, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq3);
+          WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq3);
         }
         break;
         case 4:
@@ -87,7 +87,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq4b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq4b;
           doubleSeq4 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq4, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq4);
+          WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq4);
         }
         break;
         case 5:
@@ -95,7 +95,7 @@ public static partial class SpreadsheetConverter2Oox {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
           doubleSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq5, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          WriteChartNumberFormat(caseRuntime, caseNode, doubleSeq5);
+          WriteChartNumberStyleFormat(caseRuntime, caseNode, doubleSeq5);
         }
         break;
         case 6:
@@ -140,7 +140,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq9b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq9b;
           doubleSeq9 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq9, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq9);
+          WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq9);
         }
         break;
         case 10:
@@ -153,7 +153,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq10b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq10b;
           doubleSeq10 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq10, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq10);
+          WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq10);
         }
         break;
         case 11:
@@ -161,7 +161,7 @@ public static partial class SpreadsheetConverter2Oox {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
           doubleSeq11 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq11, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          WriteChartNumberFormat(caseRuntime, caseNode, doubleSeq11);
+          WriteChartNumberStyleFormat(caseRuntime, caseNode, doubleSeq11);
         }
         break;
         default:
@@ -169,7 +169,7 @@ public static partial class SpreadsheetConverter2Oox {
           if (((1 << (int) contextNode.NodeType) & 508) == 0) {
             childIterator.Create(contextNode);
             while (childIterator.MoveNext()) {
-              tv(runtime, childIterator.Current);
+              ApplyChartNumberFormatTemplatesWithoutParameters(runtime, childIterator.Current);
             }
           }
           else if (((1 << (int) contextNode.NodeType) & 395) == 0) {
@@ -180,7 +180,7 @@ public static partial class SpreadsheetConverter2Oox {
       }
     }
 
-    private static void tv(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode) {
+    private static void ApplyChartNumberFormatTemplatesWithoutParameters(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode) {
       System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
       System.Xml.Xsl.Runtime.XmlQueryItemSequence stringSeq0a = default(System.Xml.Xsl.Runtime.XmlQueryItemSequence);
       System.Xml.Xsl.Runtime.XmlQueryItemSequence stringSeq0b = default(System.Xml.Xsl.Runtime.XmlQueryItemSequence);
@@ -254,7 +254,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq3b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq3b;
           stringSeq3c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq3c);
+          WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq3c);
         }
         break;
         case 4:
@@ -267,7 +267,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq4b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq4b;
           stringSeq4c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq4c);
+          WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq4c);
         }
         break;
         case 5:
@@ -275,7 +275,7 @@ public static partial class SpreadsheetConverter2Oox {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
           stringSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq5, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          WriteChartNumberFormat(caseRuntime, caseNode, stringSeq5);
+          WriteChartNumberStyleFormat(caseRuntime, caseNode, stringSeq5);
         }
         break;
         case 6:
@@ -320,7 +320,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq9b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq9b;
           stringSeq9c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq9c);
+          WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq9c);
         }
         break;
         case 10:
@@ -333,7 +333,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq10b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq10b;
           stringSeq10c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          WriteNumberFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq10c);
+          WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq10c);
         }
         break;
         case 11:
@@ -341,7 +341,7 @@ public static partial class SpreadsheetConverter2Oox {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
           stringSeq11 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq11, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          WriteChartNumberFormat(caseRuntime, caseNode, stringSeq11);
+          WriteChartNumberStyleFormat(caseRuntime, caseNode, stringSeq11);
         }
         break;
         default:
@@ -349,7 +349,7 @@ public static partial class SpreadsheetConverter2Oox {
           if (((1 << (int) contextNode.NodeType) & 508) == 0) {
             childIterator.Create(contextNode);
             while (childIterator.MoveNext()) {
-              tv(runtime, childIterator.Current);
+              ApplyChartNumberFormatTemplatesWithoutParameters(runtime, childIterator.Current);
             }
           }
           else if (((1 << (int) contextNode.NodeType) & 395) == 0) {

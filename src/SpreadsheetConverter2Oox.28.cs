@@ -7,7 +7,7 @@ using System.Xml.Xsl.Runtime;
 
 public static partial class SpreadsheetConverter2Oox {
 
-    private static void tx(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode, System.Xml.XPath.XPathNavigator firstParam, System.Xml.XPath.XPathNavigator secondParam, double numberParam) {
+    private static void ApplyChartNumberFormatTemplatesWithStyleName(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode, System.Xml.XPath.XPathNavigator firstParam, System.Xml.XPath.XPathNavigator secondParam, double numberParam) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence firstNodes = null;
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence secondNodes = null;
@@ -36,23 +36,23 @@ public static partial class SpreadsheetConverter2Oox {
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 secondNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(secondNodes, secondParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                WriteNumberFormat(runtime, contextNode, firstNodes, "", secondNodes, numberItems);
+                WriteChartPercentageCurrencyStyleFormat(runtime, contextNode, firstNodes, "", secondNodes, numberItems);
                 return;
             case 10:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 secondNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(secondNodes, secondParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                WriteNumberFormat(runtime, contextNode, firstNodes, "", secondNodes, numberItems);
+                WriteChartPercentageCurrencyStyleFormat(runtime, contextNode, firstNodes, "", secondNodes, numberItems);
                 return;
             case 11:
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                WriteChartNumberFormat(runtime, contextNode, numberItems);
+                WriteChartNumberStyleFormat(runtime, contextNode, numberItems);
                 return;
             default:
                 if (contextNode.NodeType == System.Xml.XPath.XPathNodeType.Root || contextNode.NodeType == System.Xml.XPath.XPathNodeType.Element) {
                     children.Create(contextNode);
                     while (children.MoveNext()) {
-                        tv(runtime, children.Current);
+                        ApplyChartNumberFormatTemplatesWithoutParameters(runtime, children.Current);
                     }
                 }
                 else if (contextNode.NodeType == System.Xml.XPath.XPathNodeType.Attribute
@@ -65,7 +65,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void ty(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode, System.Xml.XPath.XPathNavigator firstParam, string textParam, double numberParam) {
+    private static void ApplyChartNumberFormatTemplatesWithStyleNameText(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode, System.Xml.XPath.XPathNavigator firstParam, string textParam, double numberParam) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence firstNodes = null;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence textItems = null;
@@ -94,23 +94,23 @@ public static partial class SpreadsheetConverter2Oox {
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 textItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(textItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(textParam, 1, runtime));
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                WriteNumberFormat(runtime, contextNode, firstNodes, "", textItems, numberItems);
+                WriteChartPercentageCurrencyStyleFormat(runtime, contextNode, firstNodes, "", textItems, numberItems);
                 return;
             case 10:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 textItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(textItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(textParam, 1, runtime));
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                WriteNumberFormat(runtime, contextNode, firstNodes, "", textItems, numberItems);
+                WriteChartPercentageCurrencyStyleFormat(runtime, contextNode, firstNodes, "", textItems, numberItems);
                 return;
             case 11:
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                WriteChartNumberFormat(runtime, contextNode, numberItems);
+                WriteChartNumberStyleFormat(runtime, contextNode, numberItems);
                 return;
             default:
                 if (contextNode.NodeType == System.Xml.XPath.XPathNodeType.Root || contextNode.NodeType == System.Xml.XPath.XPathNodeType.Element) {
                     children.Create(contextNode);
                     while (children.MoveNext()) {
-                        tv(runtime, children.Current);
+                        ApplyChartNumberFormatTemplatesWithoutParameters(runtime, children.Current);
                     }
                 }
                 else if (contextNode.NodeType == System.Xml.XPath.XPathNodeType.Attribute
@@ -123,7 +123,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void tz(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode, System.Xml.XPath.XPathNavigator firstParam) {
+    private static void ApplyNumFmtTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode, System.Xml.XPath.XPathNavigator firstParam) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence firstNodes = null;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence firstTextItems = null;
@@ -136,24 +136,24 @@ public static partial class SpreadsheetConverter2Oox {
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 firstTextItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(firstTextItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 secondTextItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(secondTextItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                jo(runtime, contextNode, firstNodes, firstTextItems, secondTextItems);
+                WriteNumberStyleNumFmt(runtime, contextNode, firstNodes, firstTextItems, secondTextItems);
                 return;
             case 1:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 firstTextItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(firstTextItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                jp(runtime, contextNode, firstNodes, firstTextItems);
+                WriteTextStyleNumFmt(runtime, contextNode, firstNodes, firstTextItems);
                 return;
             case 2:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 firstTextItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(firstTextItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 secondTextItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(secondTextItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                jq(runtime, contextNode, firstNodes, firstTextItems, secondTextItems);
+                WritePercentageStyleNumFmt(runtime, contextNode, firstNodes, firstTextItems, secondTextItems);
                 return;
             case 3:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 firstTextItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(firstTextItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 secondTextItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(secondTextItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                jr(runtime, contextNode, firstNodes, firstTextItems, secondTextItems);
+                WriteCurrencyStyleNumFmt(runtime, contextNode, firstNodes, firstTextItems, secondTextItems);
                 return;
             case 4:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
@@ -167,7 +167,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if (contextNode.NodeType == System.Xml.XPath.XPathNodeType.Root || contextNode.NodeType == System.Xml.XPath.XPathNodeType.Element) {
                     children.Create(contextNode);
                     while (children.MoveNext()) {
-                        ua(runtime, children.Current);
+                        ApplyNumFmtTemplatesWithoutParameters(runtime, children.Current);
                     }
                 }
                 else if (contextNode.NodeType == System.Xml.XPath.XPathNodeType.Attribute

@@ -15,7 +15,7 @@ public static partial class SpreadsheetConverter2Oox {
                 nodeset002 = XmlQueryNodeSequence.CreateOrReuse(nodeset002, navigator001);
                 strings002 = XmlQueryItemSequence.CreateOrReuse(strings002, XmlILStorageConverter.StringToAtomicValue(string.Empty, 1, runtime));
                 navsParent002 = XmlQueryNodeSequence.CreateOrReuse(navsParent002, navigator002);
-                jo(runtime, node, nodeset002, strings002, navsParent002);
+                WriteNumberStyleNumFmt(runtime, node, nodeset002, strings002, navsParent002);
                 return;
             }
             case 1: {
@@ -23,7 +23,7 @@ public static partial class SpreadsheetConverter2Oox {
                 XmlQueryNodeSequence navHooks = null;
                 navsParent003 = XmlQueryNodeSequence.CreateOrReuse(navsParent003, navigator001);
                 navHooks = XmlQueryNodeSequence.CreateOrReuse(navHooks, navigator002);
-                jp(runtime, node, navsParent003, navHooks);
+                WriteTextStyleNumFmt(runtime, node, navsParent003, navHooks);
                 return;
             }
             case 2: {
@@ -33,7 +33,7 @@ public static partial class SpreadsheetConverter2Oox {
                 nodeset003 = XmlQueryNodeSequence.CreateOrReuse(nodeset003, navigator001);
                 strings004 = XmlQueryItemSequence.CreateOrReuse(strings004, XmlILStorageConverter.StringToAtomicValue(string.Empty, 1, runtime));
                 navsRoot002 = XmlQueryNodeSequence.CreateOrReuse(navsRoot002, navigator002);
-                jq(runtime, node, nodeset003, strings004, navsRoot002);
+                WritePercentageStyleNumFmt(runtime, node, nodeset003, strings004, navsRoot002);
                 return;
             }
             case 3: {
@@ -43,7 +43,7 @@ public static partial class SpreadsheetConverter2Oox {
                 ancestors002 = XmlQueryNodeSequence.CreateOrReuse(ancestors002, navigator001);
                 replacement002 = XmlQueryItemSequence.CreateOrReuse(replacement002, XmlILStorageConverter.StringToAtomicValue(string.Empty, 1, runtime));
                 navsParent004 = XmlQueryNodeSequence.CreateOrReuse(navsParent004, navigator002);
-                jr(runtime, node, ancestors002, replacement002, navsParent004);
+                WriteCurrencyStyleNumFmt(runtime, node, ancestors002, replacement002, navsParent004);
                 return;
             }
             case 4: {
@@ -63,7 +63,7 @@ public static partial class SpreadsheetConverter2Oox {
                     ContentIterator iterator = default(ContentIterator);
                     iterator.Create(node);
                     while (iterator.MoveNext()) {
-                        ua(runtime, iterator.Current);
+                        ApplyNumFmtTemplatesWithoutParameters(runtime, iterator.Current);
                     }
                 } else {
                     if ((1 << (int) node.NodeType & 395) == 0) {
@@ -85,7 +85,7 @@ public static partial class SpreadsheetConverter2Oox {
                 nodeset005 = XmlQueryNodeSequence.CreateOrReuse(nodeset005, navigator001);
                 strings005 = XmlQueryItemSequence.CreateOrReuse(strings005, XmlILStorageConverter.StringToAtomicValue(string.Empty, 1, runtime));
                 replacement003 = XmlQueryItemSequence.CreateOrReuse(replacement003, XmlILStorageConverter.StringToAtomicValue(value, 1, runtime));
-                jo(runtime, node, nodeset005, strings005, replacement003);
+                WriteNumberStyleNumFmt(runtime, node, nodeset005, strings005, replacement003);
                 return;
             }
             case 1: {
@@ -93,7 +93,7 @@ public static partial class SpreadsheetConverter2Oox {
                 XmlQueryItemSequence replacement004 = null;
                 navsParent005 = XmlQueryNodeSequence.CreateOrReuse(navsParent005, navigator001);
                 replacement004 = XmlQueryItemSequence.CreateOrReuse(replacement004, XmlILStorageConverter.StringToAtomicValue(value, 1, runtime));
-                jp(runtime, node, navsParent005, replacement004);
+                WriteTextStyleNumFmt(runtime, node, navsParent005, replacement004);
                 return;
             }
             case 2: {
@@ -103,7 +103,7 @@ public static partial class SpreadsheetConverter2Oox {
                 nodeset006 = XmlQueryNodeSequence.CreateOrReuse(nodeset006, navigator001);
                 strings007 = XmlQueryItemSequence.CreateOrReuse(strings007, XmlILStorageConverter.StringToAtomicValue(string.Empty, 1, runtime));
                 replacement005 = XmlQueryItemSequence.CreateOrReuse(replacement005, XmlILStorageConverter.StringToAtomicValue(value, 1, runtime));
-                jq(runtime, node, nodeset006, strings007, replacement005);
+                WritePercentageStyleNumFmt(runtime, node, nodeset006, strings007, replacement005);
                 return;
             }
             case 3: {
@@ -113,7 +113,7 @@ public static partial class SpreadsheetConverter2Oox {
                 ancestors004 = XmlQueryNodeSequence.CreateOrReuse(ancestors004, navigator001);
                 string002 = XmlQueryItemSequence.CreateOrReuse(string002, XmlILStorageConverter.StringToAtomicValue(string.Empty, 1, runtime));
                 replacement006 = XmlQueryItemSequence.CreateOrReuse(replacement006, XmlILStorageConverter.StringToAtomicValue(value, 1, runtime));
-                jr(runtime, node, ancestors004, string002, replacement006);
+                WriteCurrencyStyleNumFmt(runtime, node, ancestors004, string002, replacement006);
                 return;
             }
             case 4: {
@@ -133,7 +133,7 @@ public static partial class SpreadsheetConverter2Oox {
                     ContentIterator iterator = default(ContentIterator);
                     iterator.Create(node);
                     while (iterator.MoveNext()) {
-                        ua(runtime, iterator.Current);
+                        ApplyNumFmtTemplatesWithoutParameters(runtime, iterator.Current);
                     }
                 } else {
                     if ((1 << (int) node.NodeType & 395) == 0) {
@@ -174,7 +174,7 @@ public static partial class SpreadsheetConverter2Oox {
             case 2: {
                 XmlQueryItemSequence prefixes002 = null;
                 prefixes002 = XmlQueryItemSequence.CreateOrReuse(prefixes002, XmlILStorageConverter.StringToAtomicValue(string.Empty, 1, runtime));
-                ku(runtime, node, prefixes002);
+                WriteTextPropertiesFont(runtime, node, prefixes002);
                 return;
             }
             default: {
@@ -211,7 +211,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
         if (fMatch003 == 0) {
-            kv(runtime, node, string.Empty);
+            WriteTextStyleFont(runtime, node, string.Empty);
             return;
         }
         if ((1 << (int) node.NodeType & 508) == 0) {
@@ -299,7 +299,7 @@ public static partial class SpreadsheetConverter2Oox {
                     navsCellValueForFix002.AddClone(iteratorCellValueForFix002.Current);
                 }
 
-                kx(runtime, node, value004, context002, navPreviousCell002, navUpVal002, navDownVal002, navLeftVal002, navRightVal002, postWebUpdate002, navUp002, navDown002, navLeft002, navRight002, navCaretLeft002, navCaretRight002, navCaretUp002, nodeset011, rowRest002, colRest002, navsCellValueForFix002);
+                WriteTableCellStyleXf(runtime, node, value004, context002, navPreviousCell002, navUpVal002, navDownVal002, navLeftVal002, navRightVal002, postWebUpdate002, navUp002, navDown002, navLeft002, navRight002, navCaretLeft002, navCaretRight002, navCaretUp002, nodeset011, rowRest002, colRest002, navsCellValueForFix002);
                 return;
             }
             default: {

@@ -104,7 +104,7 @@ public static partial class SpreadsheetConverter2Oox {
                     targetCopy.AddClone(cellIteratorCopy.Current);
                     targetCopy = cellNodesCopy;
                 }
-                kx(callRuntime, callNode, callPosition, arg1, arg2, arg3, arg4, arg5, arg6, arg7, arg8, arg9, arg10, arg11, arg12, arg13, arg14, argNodes, arg15, arg16, cellNodesCopy);
+                WriteTableCellStyleXf(callRuntime, callNode, callPosition, arg1, arg2, arg3, arg4, arg5, arg6, arg7, arg8, arg9, arg10, arg11, arg12, arg13, arg14, argNodes, arg15, arg16, cellNodesCopy);
                 break;
             }
             default: {
@@ -213,7 +213,7 @@ public static partial class SpreadsheetConverter2Oox {
                     target.AddClone(cellIterator.Current);
                     target = cellNodes;
                 }
-                kx(callRuntime, callNode, callPosition, arg1, arg2, arg3, arg4, arg5, arg6, arg7, arg8, arg9, arg10, arg11, arg12, arg13, arg14, arg15, arg16, arg17, cellNodes);
+                WriteTableCellStyleXf(callRuntime, callNode, callPosition, arg1, arg2, arg3, arg4, arg5, arg6, arg7, arg8, arg9, arg10, arg11, arg12, arg13, arg14, arg15, arg16, arg17, cellNodes);
                 break;
             }
             default: {
@@ -322,7 +322,7 @@ public static partial class SpreadsheetConverter2Oox {
                     target.AddClone(cellIterator.Current);
                     target = cellNodes;
                 }
-                kx(callRuntime, callNode, callPosition, arg1, arg2, arg3, arg4, arg5, arg6, arg7, arg8, arg9, arg10, arg11, arg12, arg13, arg14, arg15, arg16, arg17, cellNodes);
+                WriteTableCellStyleXf(callRuntime, callNode, callPosition, arg1, arg2, arg3, arg4, arg5, arg6, arg7, arg8, arg9, arg10, arg11, arg12, arg13, arg14, arg15, arg16, arg17, cellNodes);
                 break;
             }
             default: {
@@ -364,7 +364,7 @@ public static partial class SpreadsheetConverter2Oox {
             match = -1;
         }
         if (match == 0) {
-            ks(runtime, node, position);
+            WriteCellStyle(runtime, node, position);
         }
         else if ((1 << (int)node.NodeType & 508) == 0) {
             int childPosition = 0;
@@ -389,7 +389,7 @@ public static partial class SpreadsheetConverter2Oox {
                 break;
             }
             case 1: {
-                ld(runtime, node, first, second, third);
+                WriteRunFontProperties(runtime, node, first, second, third);
                 break;
             }
             default: {
@@ -427,7 +427,7 @@ public static partial class SpreadsheetConverter2Oox {
                 value3 = XmlQueryItemSequence.CreateOrReuse(value3, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 value4 = XmlQueryItemSequence.CreateOrReuse(value4, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 value5 = XmlQueryItemSequence.CreateOrReuse(value5, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                ld(runtime, node, value3, value4, value5);
+                WriteRunFontProperties(runtime, node, value3, value4, value5);
                 break;
             }
             default: {

@@ -1,7 +1,7 @@
 /*
  * Decides, for one source node at a time, whether a specific element name (or a `table-cell`
  * element) goes to a dedicated handler or gets the default treatment. Each routine checks the
- * current node. A match is handed to a handler (em, kx, ma, mc, ku or me), with each navigator
+ * current node. A match is handed to a handler (em, WriteTableCellStyleXf, WriteMultilineCellXf, WriteCellHyperlinkFonts, WriteTextPropertiesFont or me), with each navigator
  * argument wrapped as a one-node sequence. One element name is dropped entirely in us, ut and ux.
  * Everything else falls back to the same rule: root and element nodes have their children visited,
  * and attribute and text-like nodes have their string value written to runtime.Output, the writer
@@ -45,9 +45,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Hands an element of one name to kx only when its attribute holds exactly `table-cell`. An
+    /// Hands an element of one name to WriteTableCellStyleXf only when its attribute holds exactly `table-cell`. An
     /// element of a second name is dropped with its whole subtree. The sixteen navigators are
-    /// forwarded to kx only for the node this was called on; its children go to ul, which receives
+    /// forwarded to WriteTableCellStyleXf only for the node this was called on; its children go to ul, which receives
     /// none of them.
     /// </summary>
     private static void us(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator param1, XPathNavigator param2, XPathNavigator param3, XPathNavigator param4, XPathNavigator param5, XPathNavigator param6, XPathNavigator param7, XPathNavigator param8, XPathNavigator param9, XPathNavigator param10, XPathNavigator param11, XPathNavigator param12, XPathNavigator param13, XPathNavigator param14, XPathNavigator param15, XPathNavigator param16) {
@@ -77,8 +77,8 @@ public static partial class SpreadsheetConverter2Oox {
         }
         if (isCell) {
             // Argument order matters: the nine leading navigators, then two empty-string items,
-            // then param10 to param16 fill kx's parameters by position.
-            kx(runtime, current, position,
+            // then param10 to param16 fill WriteTableCellStyleXf's parameters by position.
+            WriteTableCellStyleXf(runtime, current, position,
                 XmlQueryNodeSequence.CreateOrReuse(null, param1),
                 XmlQueryNodeSequence.CreateOrReuse(null, param2),
                 XmlQueryNodeSequence.CreateOrReuse(null, param3),
@@ -116,7 +116,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// Same matching as us, with two differences. Two fewer navigators are received, and a cell
-    /// also passes kx its own child elements of one specific name.
+    /// also passes WriteTableCellStyleXf its own child elements of one specific name.
     /// </summary>
     private static void ut(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator param1, XPathNavigator param2, XPathNavigator param3, XPathNavigator param4, XPathNavigator param5, XPathNavigator param6, XPathNavigator param7, XPathNavigator param8, XPathNavigator param9, XPathNavigator param10, XPathNavigator param11, XPathNavigator param12, XPathNavigator param13, XPathNavigator param14) {
         XPathNavigator attribute = null;
@@ -148,7 +148,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
             // Compared with us, the second-to-last slot gets an empty-string item instead of a
             // navigator, and the last slot gets the collected children.
-            kx(runtime, current, position,
+            WriteTableCellStyleXf(runtime, current, position,
                 XmlQueryNodeSequence.CreateOrReuse(null, param1),
                 XmlQueryNodeSequence.CreateOrReuse(null, param2),
                 XmlQueryNodeSequence.CreateOrReuse(null, param3),
@@ -183,14 +183,14 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Matches one element name and calls ma with fourteen forwarded navigators plus two empty
-    /// strings. The navigators reach ma only for the node passed in directly; descendants are
+    /// Matches one element name and calls WriteMultilineCellXf with fourteen forwarded navigators plus two empty
+    /// strings. The navigators reach WriteMultilineCellXf only for the node passed in directly; descendants are
     /// handled by uv, which has no parameters.
     /// </summary>
     private static void uu(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator param1, XPathNavigator param2, XPathNavigator param3, XPathNavigator param4, XPathNavigator param5, XPathNavigator param6, XPathNavigator param7, XPathNavigator param8, XPathNavigator param9, XPathNavigator param10, XPathNavigator param11, XPathNavigator param12, XPathNavigator param13, XPathNavigator param14) {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 33, 10)) {
-            ma(runtime, current,
+            WriteMultilineCellXf(runtime, current,
                 XmlQueryNodeSequence.CreateOrReuse(null, param1),
                 XmlQueryNodeSequence.CreateOrReuse(null, param2),
                 XmlQueryNodeSequence.CreateOrReuse(null, param3),
@@ -221,7 +221,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Handles the same element name as uu without outside parameters. Every parameter of ma is an
+    /// Handles the same element name as uu without outside parameters. Every parameter of WriteMultilineCellXf is an
     /// empty-string item except the collected children.
     /// </summary>
     private static void uv(XmlQueryRuntime runtime, XPathNavigator current) {
@@ -244,19 +244,19 @@ public static partial class SpreadsheetConverter2Oox {
             XmlQueryNodeSequence childElements = XmlQueryNodeSequence.CreateOrReuse(null);
             ElementContentIterator elements = default(ElementContentIterator);
             // Collects the direct child elements of one specific name, as ut does, and passes them
-            // to ma in the second-to-last sequence slot.
+            // to WriteMultilineCellXf in the second-to-last sequence slot.
             for (elements.Create(current, runtime.GetAtomizedName(407), runtime.GetAtomizedName(172)); elements.MoveNext(); ) {
                 childElements.AddClone(elements.Current);
             }
             XmlQueryItemSequence empty13 = XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-            ma(runtime, current, empty1, empty2, empty3, empty4, empty5, empty6, empty7, empty8, empty9, "", "", empty10, empty11, empty12, childElements, empty13);
+            WriteMultilineCellXf(runtime, current, empty1, empty2, empty3, empty4, empty5, empty6, empty7, empty8, empty9, "", "", empty10, empty11, empty12, childElements, empty13);
             return;
         }
         if (((1 << (int)current.NodeType) & 508) == 0) {
             ContentIterator children = default(ContentIterator);
             for (children.Create(current); children.MoveNext(); ) {
                 // Recursion stays within uv, so a matching element nested anywhere under an
-                // unmatched one still reaches ma.
+                // unmatched one still reaches WriteMultilineCellXf.
                 uv(runtime, children.Current);
             }
         }
@@ -266,13 +266,13 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Sends every element of one name to mc with no arguments. Elsewhere it recurses through
+    /// Sends every element of one name to WriteCellHyperlinkFonts with no arguments. Elsewhere it recurses through
     /// itself, so nested matches under unmatched elements are still found.
     /// </summary>
     private static void uw(XmlQueryRuntime runtime, XPathNavigator current) {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 33, 10)) {
-            mc(runtime, current);
+            WriteCellHyperlinkFonts(runtime, current);
             return;
         }
         if (((1 << (int)current.NodeType) & 508) == 0) {
@@ -287,7 +287,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Passes an element of one name to ku only when its parent carries `table-cell`. Another
+    /// Passes an element of one name to WriteTextPropertiesFont only when its parent carries `table-cell`. Another
     /// element name is dropped. Text-like nodes are suppressed, and all other children are handed
     /// to ui.
     /// </summary>
@@ -305,7 +305,7 @@ public static partial class SpreadsheetConverter2Oox {
                     attribute = SyncToNavigator(attribute, parent);
                     if (attribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6))
                             && string.Equals(attribute.Value, "table-cell")) {
-                        ku(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, param1));
+                        WriteTextPropertiesFont(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, param1));
                         return;
                     }
                 }

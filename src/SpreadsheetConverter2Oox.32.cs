@@ -691,7 +691,7 @@ public static partial class SpreadsheetConverter2Oox {
             stor906 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(
                             stor906, 
                             ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
-            ld(runtime_s19, source_s19, arg_s20, arg_s21, stor906);
+            WriteRunFontProperties(runtime_s19, source_s19, arg_s20, arg_s21, stor906);
             return;
         }
         else {
@@ -760,7 +760,7 @@ public static partial class SpreadsheetConverter2Oox {
             stor916 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(
                             stor916, 
                             ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
-            ld(runtime_s19, source_s19, arg_s20, arg_s21, stor916);
+            WriteRunFontProperties(runtime_s19, source_s19, arg_s20, arg_s21, stor916);
             return;
         }
         else {

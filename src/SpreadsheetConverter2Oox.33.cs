@@ -28,7 +28,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq3 = XmlQueryItemSequence.CreateOrReuse(seq3, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq4 = XmlQueryNodeSequence.CreateOrReuse(seq4, variable2);
                 seq5 = XmlQueryItemSequence.CreateOrReuse(seq5, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                ld(runtime, variable1, seq3, seq4, seq5);
+                WriteRunFontProperties(runtime, variable1, seq3, seq4, seq5);
                 break;
             default:
                 if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Attribute) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.Text) | (1 << (int)XPathNodeType.SignificantWhitespace) | (1 << (int)XPathNodeType.Whitespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -67,7 +67,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq3 = XmlQueryItemSequence.CreateOrReuse(seq3, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq4 = XmlQueryNodeSequence.CreateOrReuse(seq4, variable2);
                 seq5 = XmlQueryItemSequence.CreateOrReuse(seq5, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                ld(runtime, variable1, seq3, seq4, seq5);
+                WriteRunFontProperties(runtime, variable1, seq3, seq4, seq5);
                 break;
             default:
                 if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Attribute) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.Text) | (1 << (int)XPathNodeType.SignificantWhitespace) | (1 << (int)XPathNodeType.Whitespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)

@@ -182,7 +182,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// One series: c:idx, c:order, c:tx (label cell and header of the local table), c:spPr, the data
+    /// One series: c:idx, c:order, c:ApplyChartNumberFormatTemplatesWithStyleName (label cell and header of the local table), c:spPr, the data
     /// points (hn), then c:cat/c:val (c:xVal/c:yVal for scatter) with their references and the cached
     /// points of the local table (hh).
     /// </summary>
@@ -321,7 +321,7 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteStartElement("c", "numCache", ChartNamespace);
             XPathNavigator dataStyle = ChartDataStyle(runtime, series);
             if (dataStyle != null) {
-                tu(runtime, dataStyle, 1d);
+                ApplyChartNumberFormatTemplates(runtime, dataStyle, 1d);
             }
             else {
                 output.WriteStartElement("c", "formatCode", ChartNamespace);
@@ -452,7 +452,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
             XPathNavigator dataStyle = ChartDataStyle(runtime, axis);
             if (dataStyle != null && string.Equals(axisElement, "valAx")) {
-                tu(runtime, dataStyle, 0d);
+                ApplyChartNumberFormatTemplates(runtime, dataStyle, 0d);
             }
         }
         WriteChartValue(output, "majorTickMark", "out");

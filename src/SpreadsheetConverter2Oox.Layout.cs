@@ -435,7 +435,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// mergeCells of a worksheet: the merge count of its rows (mn), and when there are merges the
-    /// mergeCell elements of the merge mode (md).
+    /// mergeCell elements of the merge mode (WriteTableMergeCellRows).
     /// </summary>
     private static void WriteMergeCells(XmlQueryRuntime runtime, XPathNavigator table) {
         const string baseUri = MergeCellXslUri;
@@ -453,7 +453,7 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteStartAttributeUnchecked("count");
             output.WriteStringUnchecked(count);
             output.WriteEndAttributeUnchecked();
-            md(runtime, table);
+            WriteTableMergeCellRows(runtime, table);
             output.WriteEndElement();
         }
     }
@@ -614,7 +614,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// table:table-row in the merge mode: a mergeCell for every cell of the row that spans more
     /// than one column or row, then the next row of the table (NextInTable) with rowNumber
     /// advanced by its repeat count.
-    /// rowNumber is the number of the row's last repetition (md starts with the first row's count).
+    /// rowNumber is the number of the row's last repetition (WriteTableMergeCellRows starts with the first row's count).
     /// </summary>
     private static void me(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber) {
         const string baseUri = MergeCellXslUri;

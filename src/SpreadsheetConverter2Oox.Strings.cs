@@ -251,7 +251,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
     }
 
-    // style:style in the run-property mode: <rPr> from its children (style:text-properties → ld → le).
+    // style:style in the run-property mode: <rPr> from its children (style:text-properties → WriteRunFontProperties → le).
     private static void lc(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> parentCellStyleName, IList<XPathItem> defaultCellStyleName, IList<XPathItem> hyperlink) {
         XmlQueryOutput output = runtime.Output;
         ContentIterator childIterator = default(ContentIterator);

@@ -10,11 +10,11 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// Body of xl/styles.xml: numFmts, fonts, fills, borders, cellStyleXfs, cellXfs, cellStyles in schema order.
-    /// cellStyleXfs: 0 = plain, then one per table-cell style of office:styles (the index lb computes), then lx's.
+    /// cellStyleXfs: 0 = plain, then one per table-cell style of office:styles (the index WriteParentStyleXfId computes), then WriteHyperlinkCellXf's.
     /// cellXfs: 0 = plain, then one per table-cell style of content.xml's automatic styles (a cell's s is that style's
-    /// 1-based position among them), then one per table-cell style of office:styles (xfId its own), then one per cell with more than one text:p (ma, from cellFormats on), then lx's.
+    /// 1-based position among them), then one per table-cell style of office:styles (xfId its own), then one per cell with more than one text:p (WriteMultilineCellXf, from cellFormats on), then WriteHyperlinkCellXf's.
     /// fonts: 0 = style:default-style's, then the table-cell styles' text properties (styles.xml, then content.xml), the
-    /// text-family styles' (idem), then the hyperlink fonts of mc, the first of which lx points at.
+    /// text-family styles' (idem), then the hyperlink fonts of WriteCellHyperlinkFonts, the first of which WriteHyperlinkCellXf points at.
     /// </summary>
     private static void WriteStyleSheet(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
@@ -42,7 +42,7 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteStartElement("", "numFmts", StyleSheetNs);
             for (int i = 0; i < 10; i++) {
                 foreach (XPathNavigator dataStyle in DataStyles(runtime, i % 2 == 0 ? "content.xml" : "styles.xml", typeNames[i / 2])) {
-                    tz(runtime, dataStyle, runtime.TextRtfConstruction(XsltConvert.ToString((double) (164 + offsets[i])), StylesXslUri));
+                    ApplyNumFmtTemplates(runtime, dataStyle, runtime.TextRtfConstruction(XsltConvert.ToString((double) (164 + offsets[i])), StylesXslUri));
                     break;
                 }
             }
@@ -52,7 +52,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStartElement("", "fonts", StyleSheetNs);
         XPathNavigator defaultProperties = DefaultTextProperties(runtime);
         if (defaultProperties != null) {
-            ku(runtime, defaultProperties, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+            WriteTextPropertiesFont(runtime, defaultProperties, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
         }
         else {
             output.WriteStartElement("", "font", StyleSheetNs);
@@ -106,7 +106,7 @@ public static partial class SpreadsheetConverter2Oox {
             position++;
             un(runtime, style, (double) position, counts[0], counts[1], counts[2], counts[3], counts[4], counts[5], counts[6], counts[7], counts[8], fromStyles, empty, empty, empty, empty);
         }
-        lx(runtime);
+        WriteHyperlinkCellXf(runtime);
         output.WriteEndElement();
 
         output.WriteStartElement("", "cellXfs", StyleSheetNs);
@@ -128,7 +128,7 @@ public static partial class SpreadsheetConverter2Oox {
         foreach (XPathNavigator cell in SpreadsheetCells(runtime)) {
             uu(runtime, cell, counts[0], counts[1], counts[2], counts[3], counts[4], counts[5], counts[6], counts[7], counts[8], empty, empty, empty, empty, empty);
         }
-        lx(runtime);
+        WriteHyperlinkCellXf(runtime);
         output.WriteEndElement();
 
         position = 0;
@@ -148,7 +148,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The s of a cell: its cellXfs entry in WriteStyleSheet's order. A cell of more than one text:p: cellFormats +
-    /// the number of such cells before it (ma's entries); a cell with a hyperlink: cellFormats + multilines (lx's);
+    /// the number of such cells before it (WriteMultilineCellXf's entries); a cell with a hyperlink: cellFormats + multilines (WriteHyperlinkCellXf's);
     /// else the place of its table:style-name (or its row's or column's table:default-cell-style-name) among content.xml's
     /// automatic table-cell styles, then styles.xml's table-cell styles; null for none.
     /// </summary>
@@ -444,10 +444,10 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// One xf of cellStyleXfs/cellXfs for a table-cell style: numFmtId through ly (p1…p9 are ly's nine data-style
-    /// counts, p10 its FileName), fontId/fillId/borderId of the style, xfId through lb, the apply flags and the alignment.
+    /// One xf of cellStyleXfs/cellXfs for a table-cell style: numFmtId through WriteCellStyleNumFmtId (p1…p9 are WriteCellStyleNumFmtId's nine data-style
+    /// counts, p10 its FileName), fontId/fillId/borderId of the style, xfId through WriteParentStyleXfId, the apply flags and the alignment.
     /// </summary>
-    private static void kx(XmlQueryRuntime runtime, XPathNavigator style, double position, IList<XPathItem> p1, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4, IList<XPathItem> p5, IList<XPathItem> p6, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, IList<XPathItem> p10, IList<XPathItem> p11, IList<XPathItem> p12, IList<XPathItem> p13, IList<XPathItem> p14, IList<XPathItem> p15, IList<XPathItem> p16, IList<XPathItem> p17, IList<XPathItem> p18) {
+    private static void WriteTableCellStyleXf(XmlQueryRuntime runtime, XPathNavigator style, double position, IList<XPathItem> p1, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4, IList<XPathItem> p5, IList<XPathItem> p6, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, IList<XPathItem> p10, IList<XPathItem> p11, IList<XPathItem> p12, IList<XPathItem> p13, IList<XPathItem> p14, IList<XPathItem> p15, IList<XPathItem> p16, IList<XPathItem> p17, IList<XPathItem> p18) {
         WriteStyleXf(runtime, style, p10, p1, p2, p3, p4, p5, p6, p7, p8, p9, false);
     }
 
@@ -457,10 +457,10 @@ public static partial class SpreadsheetConverter2Oox {
         string horizontal = null, vertical = null, wrap = wrapText ? "1" : null;
         if (style != null) {
             runtime.StartRtfConstruction(StylesXslUri, out output);
-            ly(runtime, style, fileName, p1, p2, p3, p4, p5, p6, p7, p8, p9);
+            WriteCellStyleNumFmtId(runtime, style, fileName, p1, p2, p3, p4, p5, p6, p7, p8, p9);
             numFmtId = StyleNumber(runtime.EndRtfConstruction(out output));
             runtime.StartRtfConstruction(StylesXslUri, out output);
-            lb(runtime, style);
+            WriteParentStyleXfId(runtime, style);
             xfId = StyleNumber(runtime.EndRtfConstruction(out output));
             xfId = ownXfId ?? xfId;
             fontId = StyleItemIndex(runtime, style, 0);
@@ -539,9 +539,9 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// table:table-cell in the uu/uv mode: a cell of more than one text:p gets its own cellXfs entry, its style's xf
-    /// with wrapped text (WriteWorksheets counts these cells as multilines). p1…p9: ly's nine data-style counts.
+    /// with wrapped text (WriteWorksheets counts these cells as multilines). p1…p9: WriteCellStyleNumFmtId's nine data-style counts.
     /// </summary>
-    private static void ma(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> p1, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4, IList<XPathItem> p5, IList<XPathItem> p6, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, string p10, string p11, IList<XPathItem> p12, IList<XPathItem> p13, IList<XPathItem> p14, IList<XPathItem> p15, IList<XPathItem> p16) {
+    private static void WriteMultilineCellXf(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> p1, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4, IList<XPathItem> p5, IList<XPathItem> p6, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, string p10, string p11, IList<XPathItem> p12, IList<XPathItem> p13, IList<XPathItem> p14, IList<XPathItem> p15, IList<XPathItem> p16) {
         if (ParagraphCount(runtime, current) < 2) {
             return;
         }
@@ -566,7 +566,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>A named table-cell style in the uo mode: its cellStyles entry; position is its cellStyleXfs index.</summary>
-    private static void ks(XmlQueryRuntime runtime, XPathNavigator style, double position) {
+    private static void WriteCellStyle(XmlQueryRuntime runtime, XPathNavigator style, double position) {
         XmlQueryOutput output = runtime.Output;
         string name = GetAttributeValue(runtime, style, 12, 6) ?? "";
         output.WriteStartElement("", "cellStyle", StyleSheetNs);
@@ -586,9 +586,9 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// &lt;font&gt; of one style:text-properties (fonts mode): bold, italic, strike, underline, size, colour, name. A
-    /// hyperlink font ($hyperlink = 'true', from mc) is underlined and takes the hyperlink theme colour unless it has one.
+    /// hyperlink font ($hyperlink = 'true', from WriteCellHyperlinkFonts) is underlined and takes the hyperlink theme colour unless it has one.
     /// </summary>
-    private static void ku(XmlQueryRuntime runtime, XPathNavigator textProperties, IList<XPathItem> hyperlink) {
+    private static void WriteTextPropertiesFont(XmlQueryRuntime runtime, XPathNavigator textProperties, IList<XPathItem> hyperlink) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator style = textProperties.Clone();
         style.MoveToParent();
@@ -698,9 +698,9 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
     }
 
-    /// <summary>&lt;font&gt; of a text-family style's text properties: the same as ku.</summary>
-    private static void kv(XmlQueryRuntime runtime, XPathNavigator textProperties, string hyperlink) {
-        ku(runtime, textProperties, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(hyperlink, 1, runtime)));
+    /// <summary>&lt;font&gt; of a text-family style's text properties: the same as WriteTextPropertiesFont.</summary>
+    private static void WriteTextStyleFont(XmlQueryRuntime runtime, XPathNavigator textProperties, string hyperlink) {
+        WriteTextPropertiesFont(runtime, textProperties, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(hyperlink, 1, runtime)));
     }
 
     // ---------------------------------------------------------------- conditional formats
@@ -891,7 +891,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// among its type's styles in its document. Codes that Excel has built in keep their ids; a text style is "@" (49);
     /// a name that names no data style gives General (0).
     /// </summary>
-    private static void iv(XmlQueryRuntime runtime, XPathNavigator style, XPathNavigator dataStyleName, IList<XPathItem> numStyleCount, IList<XPathItem> styleNumStyleCount, IList<XPathItem> percentStyleCount, IList<XPathItem> stylePercentStyleCount, IList<XPathItem> currencyStyleCount, IList<XPathItem> styleCurrencyStyleCount, IList<XPathItem> dateStyleCount, IList<XPathItem> styleDateStyleCount, IList<XPathItem> timeStyleCount) {
+    private static void WriteDataStyleNumFmtId(XmlQueryRuntime runtime, XPathNavigator style, XPathNavigator dataStyleName, IList<XPathItem> numStyleCount, IList<XPathItem> styleNumStyleCount, IList<XPathItem> percentStyleCount, IList<XPathItem> stylePercentStyleCount, IList<XPathItem> currencyStyleCount, IList<XPathItem> styleCurrencyStyleCount, IList<XPathItem> dateStyleCount, IList<XPathItem> styleDateStyleCount, IList<XPathItem> timeStyleCount) {
         XmlQueryOutput output = runtime.Output;
         string name = dataStyleName.Value;
         IList<XPathItem>[] counts = { numStyleCount, styleNumStyleCount, percentStyleCount, stylePercentStyleCount, currencyStyleCount, styleCurrencyStyleCount, dateStyleCount, styleDateStyleCount, timeStyleCount };
@@ -904,7 +904,7 @@ public static partial class SpreadsheetConverter2Oox {
                     string builtIn = null;
                     if (i < 6) {
                         runtime.StartRtfConstruction(NumFmtXslUri, out output);
-                        ik(runtime, dataStyle, XmlQueryNodeSequence.CreateOrReuse(null, CurrencyToken(runtime, dataStyle)));
+                        WriteDataStyleFormatCode(runtime, dataStyle, XmlQueryNodeSequence.CreateOrReuse(null, CurrencyToken(runtime, dataStyle)));
                         builtIn = BuiltInNumFmtId(runtime.EndRtfConstruction(out output).Value);
                     }
                     output.WriteString(builtIn ?? XsltConvert.ToString(164 + offset + index));
@@ -937,7 +937,7 @@ public static partial class SpreadsheetConverter2Oox {
         return null;
     }
 
-    /// <summary>The currency token of a data style (iw over its first number:currency-symbol), as WriteNumberFormat builds it.</summary>
+    /// <summary>The currency token of a data style (WriteCurrencyToken over its first number:currency-symbol), as WriteChartPercentageCurrencyStyleFormat builds it.</summary>
     private static XPathNavigator CurrencyToken(XmlQueryRuntime runtime, XPathNavigator style) {
         XmlQueryOutput output = runtime.Output;
         runtime.StartRtfConstruction(NumFmtXslUri, out output);
@@ -957,7 +957,7 @@ public static partial class SpreadsheetConverter2Oox {
                 language.AddClone(attribute);
             }
         }
-        iw(runtime, style, symbol, country, language);
+        WriteCurrencyToken(runtime, style, symbol, country, language);
         return runtime.EndRtfConstruction(out output);
     }
 
@@ -965,7 +965,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Currency token for a format code: [$symbol-LCID] with the locale id of the symbol's language and country,
     /// [$symbol] when the locale is not given or not known.
     /// </summary>
-    private static void iw(XmlQueryRuntime runtime, XPathNavigator style, XPathNavigator symbol, IList<XPathItem> country, IList<XPathItem> language) {
+    private static void WriteCurrencyToken(XmlQueryRuntime runtime, XPathNavigator style, XPathNavigator symbol, IList<XPathItem> country, IList<XPathItem> language) {
         XmlQueryOutput output = runtime.Output;
         if (string.Equals(symbol.Value, "")) {
             return;
@@ -992,7 +992,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// [colour], number (leading zeros, grouping, decimals, display factor), scientific, fraction, literal text.
     /// Date and time parts go to ApplyDateTimeFormatTemplates.
     /// </summary>
-    private static void ik(XmlQueryRuntime runtime, XPathNavigator style, IList<XPathItem> currencyToken) {
+    private static void WriteDataStyleFormatCode(XmlQueryRuntime runtime, XPathNavigator style, IList<XPathItem> currencyToken) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator maps = new ElementContentIterator();
         maps.Create(style, runtime.GetAtomizedName(46), runtime.GetAtomizedName(6));
@@ -1006,7 +1006,7 @@ public static partial class SpreadsheetConverter2Oox {
             if (!string.Equals(condition, ">=0") && !string.Equals(condition, "")) {
                 output.WriteString("[" + (XsltFunctions.StartsWith(condition, "!=") ? "<>" + XsltFunctions.SubstringAfter(condition, "!=") : condition) + "]");
             }
-            ik(runtime, mapped, XmlQueryNodeSequence.CreateOrReuse(null, CurrencyToken(runtime, mapped)));
+            WriteDataStyleFormatCode(runtime, mapped, XmlQueryNodeSequence.CreateOrReuse(null, CurrencyToken(runtime, mapped)));
             output.WriteString(";");
         }
         ElementContentIterator properties = new ElementContentIterator();
@@ -1102,7 +1102,7 @@ public static partial class SpreadsheetConverter2Oox {
             return;
         }
         string digit = string.Equals(GetAttributeValue(runtime, number, 314, 28), "") ? "#" : "0";
-        RepeatDecimalReplacement(runtime, runtime.TextRtfConstruction(".", NumFmtXslUri), runtime.TextRtfConstruction(places, NumFmtXslUri), runtime.TextRtfConstruction(digit, NumFmtXslUri));
+        AppendDecimalDigits(runtime, runtime.TextRtfConstruction(".", NumFmtXslUri), runtime.TextRtfConstruction(places, NumFmtXslUri), runtime.TextRtfConstruction(digit, NumFmtXslUri));
     }
 
     /// <summary>The data style named name in the document of context (keys number, text, percentage, currency, date, time).</summary>
@@ -1148,51 +1148,51 @@ public static partial class SpreadsheetConverter2Oox {
         if (runtime.XsltFunctions.EqualityOperator(0, styleAttribute, styleName)) {
             output.WriteStringUnchecked(XsltConvert.ToString(format));
         }
-        ik(runtime, contextNode, XmlQueryNodeSequence.CreateOrReuse(null, CurrencyToken(runtime, contextNode)));
+        WriteDataStyleFormatCode(runtime, contextNode, XmlQueryNodeSequence.CreateOrReuse(null, CurrencyToken(runtime, contextNode)));
         output.WriteEndAttributeUnchecked();
         output.WriteEndElement();
         FollowingSiblingIterator following = new FollowingSiblingIterator();
         following.Create(contextNode, runtime.GetNameFilter(filter));
         if (following.MoveNext()) {
-            tz(runtime, following.Current, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(numId) + 1.0), NumFmtXslUri));
+            ApplyNumFmtTemplates(runtime, following.Current, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(numId) + 1.0), NumFmtXslUri));
         }
     }
 
     /// <summary>numFmt mode, number:number-style.</summary>
-    private static void jo(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> numId, IList<XPathItem> format, IList<XPathItem> styleName) {
+    private static void WriteNumberStyleNumFmt(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> numId, IList<XPathItem> format, IList<XPathItem> styleName) {
         WriteDataStyleNumFmt(runtime, contextNode, numId, format, styleName, 14);
     }
 
     /// <summary>numFmt mode, number:text-style.</summary>
-    private static void jp(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> numId, IList<XPathItem> styleName) {
+    private static void WriteTextStyleNumFmt(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> numId, IList<XPathItem> styleName) {
         WriteDataStyleNumFmt(runtime, contextNode, numId, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), styleName, 20);
     }
 
     /// <summary>numFmt mode, number:percentage-style.</summary>
-    private static void jq(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> numId, IList<XPathItem> format, IList<XPathItem> styleName) {
+    private static void WritePercentageStyleNumFmt(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> numId, IList<XPathItem> format, IList<XPathItem> styleName) {
         WriteDataStyleNumFmt(runtime, contextNode, numId, format, styleName, 21);
     }
 
     /// <summary>numFmt mode, number:currency-style.</summary>
-    private static void jr(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> numId, IList<XPathItem> format, IList<XPathItem> styleName) {
+    private static void WriteCurrencyStyleNumFmt(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> numId, IList<XPathItem> format, IList<XPathItem> styleName) {
         WriteDataStyleNumFmt(runtime, contextNode, numId, format, styleName, 22);
     }
 
     /// <summary>No-parameter dispatcher of the numFmt mode.</summary>
-    private static void ua(XmlQueryRuntime runtime, XPathNavigator node) {
+    private static void ApplyNumFmtTemplatesWithoutParameters(XmlQueryRuntime runtime, XPathNavigator node) {
         XmlQueryOutput output = runtime.Output;
         switch (node.NodeType != XPathNodeType.Element ? -1 : !runtime.IsQNameEqual(node, 39, 28) ? !runtime.IsQNameEqual(node, 38, 28) ? !runtime.IsQNameEqual(node, 37, 28) ? !runtime.IsQNameEqual(node, 36, 28) ? !runtime.IsQNameEqual(node, 35, 28) ? !runtime.IsQNameEqual(node, 27, 28) ? -1 : 0 : 1 : 2 : 3 : 4 : 5) {
             case 0:
-                jo(runtime, node, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+                WriteNumberStyleNumFmt(runtime, node, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
                 return;
             case 1:
-                jp(runtime, node, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+                WriteTextStyleNumFmt(runtime, node, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
                 return;
             case 2:
-                jq(runtime, node, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+                WritePercentageStyleNumFmt(runtime, node, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
                 return;
             case 3:
-                jr(runtime, node, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+                WriteCurrencyStyleNumFmt(runtime, node, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
                 return;
             case 4:
                 WriteDateStyleNumFmt(runtime, node, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
@@ -1205,7 +1205,7 @@ public static partial class SpreadsheetConverter2Oox {
                     ContentIterator iterator = default(ContentIterator);
                     iterator.Create(node);
                     while (iterator.MoveNext()) {
-                        ua(runtime, iterator.Current);
+                        ApplyNumFmtTemplatesWithoutParameters(runtime, iterator.Current);
                     }
                 }
                 else if ((1 << (int) node.NodeType & 395) == 0) {

@@ -2,7 +2,7 @@ using System.Xml.Xsl.Runtime;
 
 public static partial class SpreadsheetConverter2Oox
 {
-	private static void lx(XmlQueryRuntime runtime)
+	private static void WriteHyperlinkCellXf(XmlQueryRuntime runtime)
 	{
 		XmlQueryOutput output = runtime.Output;
 		System.Xml.XPath.XPathNavigator parentNavigator = null;
@@ -253,7 +253,7 @@ public static partial class SpreadsheetConverter2Oox
 		output.WriteEndElement();
 	}
 
-	private static void ly(XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> FileName, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> numStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> styleNumStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> percentStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> stylePercentStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> currencyStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> styleCurrencyStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> dateStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> styleDateStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> timeStyleCount)
+	private static void WriteCellStyleNumFmtId(XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator contextNode, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> FileName, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> numStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> styleNumStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> percentStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> stylePercentStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> currencyStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> styleCurrencyStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> dateStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> styleDateStyleCount, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> timeStyleCount)
 	{
 		System.Xml.XPath.XPathNavigator formatNavigator = null;
 		System.Xml.XPath.XPathNavigator parentNavigator = null;
@@ -263,7 +263,7 @@ public static partial class SpreadsheetConverter2Oox
 		formatNavigator = SyncToNavigator(formatNavigator, contextNode);
 		if (formatNavigator.MoveToAttribute(runtime.GetAtomizedName(26), runtime.GetAtomizedName(6)) && !string.Equals(formatNavigator.Value, "N0"))
 		{
-			iv(runtime, contextNode, runtime.TextRtfConstruction(formatNavigator.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl"), numStyleCount, styleNumStyleCount, percentStyleCount, stylePercentStyleCount, currencyStyleCount, styleCurrencyStyleCount, dateStyleCount, styleDateStyleCount, timeStyleCount);
+			WriteDataStyleNumFmtId(runtime, contextNode, runtime.TextRtfConstruction(formatNavigator.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl"), numStyleCount, styleNumStyleCount, percentStyleCount, stylePercentStyleCount, currencyStyleCount, styleCurrencyStyleCount, dateStyleCount, styleDateStyleCount, timeStyleCount);
 			return;
 		}
 
@@ -318,7 +318,7 @@ public static partial class SpreadsheetConverter2Oox
 							{
 								System.Xml.XPath.XPathNavigator current = styleIterator.Current;
 								fileNameSequence = XmlQueryNodeSequence.CreateOrReuse(fileNameSequence, runtime.TextRtfConstruction("styles", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl"));
-								ly(runtime, current, fileNameSequence, numStyleCount, styleNumStyleCount, percentStyleCount, stylePercentStyleCount, currencyStyleCount, styleCurrencyStyleCount, dateStyleCount, styleDateStyleCount, timeStyleCount);
+								WriteCellStyleNumFmtId(runtime, current, fileNameSequence, numStyleCount, styleNumStyleCount, percentStyleCount, stylePercentStyleCount, currencyStyleCount, styleCurrencyStyleCount, dateStyleCount, styleDateStyleCount, timeStyleCount);
 							}
 						}
 					}
@@ -347,7 +347,7 @@ public static partial class SpreadsheetConverter2Oox
 			}
 			foreach (System.Xml.XPath.XPathNavigator item in runtime.DocOrderDistinct((System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator>)namedStyles))
 			{
-				ly(runtime, item, FileName, numStyleCount, styleNumStyleCount, percentStyleCount, stylePercentStyleCount, currencyStyleCount, styleCurrencyStyleCount, dateStyleCount, styleDateStyleCount, timeStyleCount);
+				WriteCellStyleNumFmtId(runtime, item, FileName, numStyleCount, styleNumStyleCount, percentStyleCount, stylePercentStyleCount, currencyStyleCount, styleCurrencyStyleCount, dateStyleCount, styleDateStyleCount, timeStyleCount);
 			}
 		}
 	}

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 
 public static partial class SpreadsheetConverter2Oox {
     // Methods
-    private static void WriteChartNumberFormat(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> flag)
+    private static void WriteChartNumberStyleFormat(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> flag)
     {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator iterator = new ElementContentIterator();
@@ -40,7 +40,7 @@ public static partial class SpreadsheetConverter2Oox {
                     output.WriteNamespaceDeclaration("v", "urn:schemas-microsoft-com:vml");
                     output.WriteNamespaceDeclaration("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
                     output.WriteNamespaceDeclaration("fo", "urn:oasis:names:tc:opendocument:xmlns:xsl-fo-compatible:1.0");
-                    ik(runtime, contextNode, list4 = XmlQueryItemSequence.CreateOrReuse(list4, (XPathItem) XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+                    WriteDataStyleFormatCode(runtime, contextNode, list4 = XmlQueryItemSequence.CreateOrReuse(list4, (XPathItem) XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
                     output.WriteEndElement();
                     return;
                 }
@@ -60,7 +60,7 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
                 output.WriteNamespaceDeclarationUnchecked("fo", "urn:oasis:names:tc:opendocument:xmlns:xsl-fo-compatible:1.0");
                 output.WriteStartAttributeUnchecked("formatCode");
-                ik(runtime, contextNode, list = XmlQueryItemSequence.CreateOrReuse(list, (XPathItem) XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+                WriteDataStyleFormatCode(runtime, contextNode, list = XmlQueryItemSequence.CreateOrReuse(list, (XPathItem) XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
                 output.WriteEndAttributeUnchecked();
                 output.WriteEndElement();
                 return;
@@ -148,7 +148,7 @@ public static partial class SpreadsheetConverter2Oox {
                 {
                     if (num == 1)
                     {
-                        tz(runtime, iterator3.Current, runtime.TextRtfConstruction(XsltConvert.ToString((double) (XsltConvert.ToDouble(numId) + 1.0)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
+                        ApplyNumFmtTemplates(runtime, iterator3.Current, runtime.TextRtfConstruction(XsltConvert.ToString((double) (XsltConvert.ToDouble(numId) + 1.0)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
                     }
                     continue;
                 }
@@ -189,7 +189,7 @@ public static partial class SpreadsheetConverter2Oox {
                 {
                     if (num == 1)
                     {
-                        tz(runtime, iterator3.Current, runtime.TextRtfConstruction(XsltConvert.ToString((double) (XsltConvert.ToDouble(numId) + 1.0)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
+                        ApplyNumFmtTemplates(runtime, iterator3.Current, runtime.TextRtfConstruction(XsltConvert.ToString((double) (XsltConvert.ToDouble(numId) + 1.0)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
                     }
                     continue;
                 }
@@ -401,7 +401,7 @@ public static partial class SpreadsheetConverter2Oox {
                 XPathNavigator navigator4 = null;
                 navigator4 = SyncToNavigator(navigator4, contextNode);
                 string digit = (navigator4.MoveToAttribute(runtime.GetAtomizedName(314), runtime.GetAtomizedName(28)) && string.Equals(navigator4.Value, "")) ? "#" : "0";
-                RepeatDecimalReplacement(runtime, separator, decimalPlaces, runtime.TextRtfConstruction(digit, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
+                AppendDecimalDigits(runtime, separator, decimalPlaces, runtime.TextRtfConstruction(digit, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/date.xsl"));
             }
         }
     }
