@@ -6,7 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 public static partial class SpreadsheetConverter2Oox {
-  private static void hq(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator chartDirectory, IList<XPathItem> numSeries, XPathNavigator numPoints, XPathNavigator primarySeries, XPathNavigator reverseCategories, XPathNavigator reverseSeries, XPathNavigator seriesFrom, XPathNavigator chartType, double count, string seriesFrmCache) {
+  private static void WriteChartSecondaryAxisSeries(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator chartDirectory, IList<XPathItem> numSeries, XPathNavigator numPoints, XPathNavigator primarySeries, XPathNavigator reverseCategories, XPathNavigator reverseSeries, XPathNavigator seriesFrom, XPathNavigator chartType, double count, string seriesFrmCache) {
     XsltLibrary fn = runtime.XsltFunctions;
     double lessThan = 2d;
     XmlQueryItemSequence countSequence = default(XmlQueryItemSequence);
@@ -60,7 +60,7 @@ public static partial class SpreadsheetConverter2Oox {
           if (XsltConvert.ToDouble(position.Value) == XsltConvert.ToDouble(stockIndex)) {
             stockAxisAttribute = SyncToNavigator(stockAxisAttribute, node);
             if (stockAxisAttribute.MoveToAttribute(runtime.GetAtomizedName(255), runtime.GetAtomizedName(8))) {
-              hf(runtime, current, numSeries, numPoints, count, reverseSeries, reverseCategories, chartDirectory, seriesFrom, 0d, chartType, seriesFrmCache);
+              WriteChartSeries(runtime, current, numSeries, numPoints, count, reverseSeries, reverseCategories, chartDirectory, seriesFrom, 0d, chartType, seriesFrmCache);
               return;
             }
           }
@@ -82,8 +82,8 @@ public static partial class SpreadsheetConverter2Oox {
       if (XsltConvert.ToDouble(position.Value) == XsltConvert.ToDouble(seriesIndex)) {
         axisAttribute = SyncToNavigator(axisAttribute, node);
         if (axisAttribute.MoveToAttribute(runtime.GetAtomizedName(255), runtime.GetAtomizedName(8)) && string.Equals(axisAttribute.Value, "secondary-y")) {
-          hf(runtime, current, numSeries, numPoints, count, reverseSeries, reverseCategories, chartDirectory, seriesFrom, 0d, chartType, seriesFrmCache);
-          hq(runtime, current, chartDirectory, numSeries, numPoints, primarySeries, reverseCategories, reverseSeries, seriesFrom, chartType, count + 1d, seriesFrmCache);
+          WriteChartSeries(runtime, current, numSeries, numPoints, count, reverseSeries, reverseCategories, chartDirectory, seriesFrom, 0d, chartType, seriesFrmCache);
+          WriteChartSecondaryAxisSeries(runtime, current, chartDirectory, numSeries, numPoints, primarySeries, reverseCategories, reverseSeries, seriesFrom, chartType, count + 1d, seriesFrmCache);
           return;
         }
       }
@@ -92,12 +92,12 @@ public static partial class SpreadsheetConverter2Oox {
     if (XsltConvert.ToDouble(primarySeries.Value) > (count + 1d)) {
       XmlQueryItemSequence nextSeries = default(XmlQueryItemSequence);
       nextSeries = XmlQueryItemSequence.CreateOrReuse(nextSeries, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(numSeries) + 1d, 2, runtime));
-      hq(runtime, current, chartDirectory, nextSeries, numPoints, primarySeries, reverseCategories, reverseSeries, seriesFrom, chartType, count + 1d, seriesFrmCache);
+      WriteChartSecondaryAxisSeries(runtime, current, chartDirectory, nextSeries, numPoints, primarySeries, reverseCategories, reverseSeries, seriesFrom, chartType, count + 1d, seriesFrmCache);
       return;
     }
-    hq(runtime, current, chartDirectory, numSeries, numPoints, primarySeries, reverseCategories, reverseSeries, seriesFrom, chartType, count + 1d, seriesFrmCache);
+    WriteChartSecondaryAxisSeries(runtime, current, chartDirectory, numSeries, numPoints, primarySeries, reverseCategories, reverseSeries, seriesFrom, chartType, count + 1d, seriesFrmCache);
   }
-  private static void hs(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator totalPoints, XPathNavigator series, double count, XPathNavigator ChartDirecotry, double pos) {
+  private static void WriteChartDataPointsByPosition(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator totalPoints, XPathNavigator series, double count, XPathNavigator ChartDirectory, double pos) {
     XPathNavigator repeatedAttribute = default(XPathNavigator), notRepeatedAttribute = default(XPathNavigator), pointStyleAttribute = default(XPathNavigator);
     XPathNavigator seriesStyleAttribute = default(XPathNavigator);
     XPathNavigator dataPointAttribute = default(XPathNavigator);
@@ -111,7 +111,7 @@ public static partial class SpreadsheetConverter2Oox {
       if (XsltConvert.ToDouble(childIndex) == pos) {
         repeatedAttribute = SyncToNavigator(repeatedAttribute, children.Current);
         if (repeatedAttribute.MoveToAttribute(runtime.GetAtomizedName(268), runtime.GetAtomizedName(8))) {
-          ht(runtime, children.Current, series, 0d);
+          ChartDataPointStyleName(runtime, children.Current, series, 0d);
         }
         notRepeatedAttribute = SyncToNavigator(notRepeatedAttribute, children.Current);
         if (!notRepeatedAttribute.MoveToAttribute(runtime.GetAtomizedName(268), runtime.GetAtomizedName(8))) {
@@ -153,7 +153,7 @@ public static partial class SpreadsheetConverter2Oox {
     XmlQueryNodeSequence styleSequence = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence), runtime.TextRtfConstruction(styleName, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"));
     XmlQueryItemSequence emptySequence = default(XmlQueryItemSequence);
     emptySequence = XmlQueryItemSequence.CreateOrReuse(emptySequence, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-    hm(runtime, current, styleSequence, emptySequence, runtime.TextRtfConstruction(ChartDirecotry.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"));
+    WriteChartShapeProperties(runtime, current, styleSequence, emptySequence, runtime.TextRtfConstruction(ChartDirectory.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"));
     output.WriteEndElement();
 
     bool nextIsDataPoint = false;
@@ -205,7 +205,7 @@ public static partial class SpreadsheetConverter2Oox {
               break;
             }
             if (seriesCount == 1) {
-              hs(runtime, siblings.Current, totalPoints, series, count + 1d, runtime.TextRtfConstruction(ChartDirecotry.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"), 1d);
+              WriteChartDataPointsByPosition(runtime, siblings.Current, totalPoints, series, count + 1d, runtime.TextRtfConstruction(ChartDirectory.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"), 1d);
             }
           }
         }
@@ -228,10 +228,10 @@ public static partial class SpreadsheetConverter2Oox {
       }
     }
     if (hasNextDataPoint) {
-      hs(runtime, current, totalPoints, series, count + 1d, runtime.TextRtfConstruction(ChartDirecotry.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"), pos + 1d);
+      WriteChartDataPointsByPosition(runtime, current, totalPoints, series, count + 1d, runtime.TextRtfConstruction(ChartDirectory.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"), pos + 1d);
     }
   }
-  private static void ht(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator point, double count) {
+  private static void ChartDataPointStyleName(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator point, double count) {
     XPathNavigator repeatedCheck = default(XPathNavigator), repeatedAttribute = default(XPathNavigator), styleAttribute = default(XPathNavigator);
     FollowingSiblingIterator nextPoints = default(FollowingSiblingIterator);
     FollowingSiblingIterator firstNextPoint = default(FollowingSiblingIterator);
@@ -256,12 +256,12 @@ public static partial class SpreadsheetConverter2Oox {
       if (nextPoints.MoveNext()) {
         firstNextPoint.Create(current, runtime.GetNameFilter(63));
         if (firstNextPoint.MoveNext()) {
-          ht(runtime, firstNextPoint.Current, point, count + XsltConvert.ToDouble(repeated.Value));
+          ChartDataPointStyleName(runtime, firstNextPoint.Current, point, count + XsltConvert.ToDouble(repeated.Value));
         }
       }
     }
   }
-  private static void hv(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> numId, IList<XPathItem> flag) {
+  private static void WriteChartDateTimeStyleFormat(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> numId, IList<XPathItem> flag) {
     XmlQueryOutput output = runtime.Output;
     XsltLibrary fn = runtime.XsltFunctions;
     double equalOperator = 0d;

@@ -503,7 +503,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Writes the relationships entry for drawing ndx. og receives both sheetNum and ndx to produce
+    /// Writes the relationships entry for drawing ndx. WriteDrawingRelationships receives both sheetNum and ndx to produce
     /// the body.
     /// </summary>
     private static void WriteDrawingRelationshipsEntry(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator sheetNum, double ndx) {
@@ -528,7 +528,7 @@ public static partial class SpreadsheetConverter2Oox {
         v.WriteStringUnchecked(("xl/drawings/_rels/drawing" + System.Xml.Xsl.Runtime.XsltConvert.ToString(ndx)));
         v.WriteStringUnchecked(".xml.rels");
         v.WriteEndAttributeUnchecked();
-        og(ctx, sheetNum, ndx);
+        WriteDrawingRelationships(ctx, sheetNum, ndx);
         v.WriteEndElement();
     }
     
@@ -562,7 +562,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Writes drawing part ndx, with its body coming from fs for sheetNum. ndx appears only in the
+    /// Writes drawing part ndx, with its body coming from WriteWorksheetDrawing for sheetNum. ndx appears only in the
     /// target path.
     /// </summary>
     private static void WriteWorksheetDrawingEntry(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator sheetNum, double ndx) {
@@ -588,7 +588,7 @@ public static partial class SpreadsheetConverter2Oox {
         v.WriteStringUnchecked(("xl/drawings/drawing" + System.Xml.Xsl.Runtime.XsltConvert.ToString(ndx)));
         v.WriteStringUnchecked(".xml");
         v.WriteEndAttributeUnchecked();
-        fs(ctx, sheetNum);
+        WriteWorksheetDrawing(ctx, sheetNum);
         v.WriteEndElement();
     }
     

@@ -6,7 +6,7 @@ public static partial class SpreadsheetConverter2Oox
       output = runtime.Output;
       if (parameter0.NodeType == System.Xml.XPath.XPathNodeType.Element && runtime.IsQNameEqual(parameter0, 58, 54))
       {
-        db(runtime, parameter0, parameter1, parameter2);
+        WriteDrawingAnchor(runtime, parameter0, parameter1, parameter2);
         return;
       }
       int position = 0;
@@ -19,7 +19,7 @@ public static partial class SpreadsheetConverter2Oox
         {
           position = position + 1;
           {
-            sf(runtime, contentIter.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
+            ApplyDrawingFrameTemplatesWithoutParameters(runtime, contentIter.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
           }
         }
       }

@@ -39,7 +39,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq0 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq0;
           doubleSeq0 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq0, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          hv(caseRuntime, caseNode, firstArg, doubleSeq0);
+          WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, doubleSeq0);
         }
         break;
         case 1:
@@ -49,7 +49,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq1 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq1;
           doubleSeq1 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq1, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          hv(caseRuntime, caseNode, firstArg, doubleSeq1);
+          WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, doubleSeq1);
         }
         break;
         case 2:
@@ -61,7 +61,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq2b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence secondArg = stringSeq2b;
           doubleSeq2 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq2, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          ih(caseRuntime, caseNode, firstArg, secondArg, doubleSeq2);
+          WriteChartTextStyleFormat(caseRuntime, caseNode, firstArg, secondArg, doubleSeq2);
         }
         break;
         case 3:
@@ -105,7 +105,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq6 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq6, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq6;
           doubleSeq6 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq6, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          hv(caseRuntime, caseNode, firstArg, doubleSeq6);
+          WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, doubleSeq6);
         }
         break;
         case 7:
@@ -115,7 +115,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq7 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq7;
           doubleSeq7 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq7, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          hv(caseRuntime, caseNode, firstArg, doubleSeq7);
+          WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, doubleSeq7);
         }
         break;
         case 8:
@@ -127,7 +127,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq8b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence secondArg = stringSeq8b;
           doubleSeq8 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq8, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
-          ih(caseRuntime, caseNode, firstArg, secondArg, doubleSeq8);
+          WriteChartTextStyleFormat(caseRuntime, caseNode, firstArg, secondArg, doubleSeq8);
         }
         break;
         case 9:
@@ -219,7 +219,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq0a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq0a;
           stringSeq0b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          hv(caseRuntime, caseNode, firstArg, stringSeq0b);
+          WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, stringSeq0b);
         }
         break;
         case 1:
@@ -229,7 +229,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq1a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq1a;
           stringSeq1b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          hv(caseRuntime, caseNode, firstArg, stringSeq1b);
+          WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, stringSeq1b);
         }
         break;
         case 2:
@@ -241,7 +241,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq2b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence secondArg = stringSeq2b;
           stringSeq2c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          ih(caseRuntime, caseNode, firstArg, secondArg, stringSeq2c);
+          WriteChartTextStyleFormat(caseRuntime, caseNode, firstArg, secondArg, stringSeq2c);
         }
         break;
         case 3:
@@ -285,7 +285,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq6a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq6a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq6a;
           stringSeq6b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq6b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          hv(caseRuntime, caseNode, firstArg, stringSeq6b);
+          WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, stringSeq6b);
         }
         break;
         case 7:
@@ -295,7 +295,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq7a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq7a;
           stringSeq7b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          hv(caseRuntime, caseNode, firstArg, stringSeq7b);
+          WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, stringSeq7b);
         }
         break;
         case 8:
@@ -307,7 +307,7 @@ public static partial class SpreadsheetConverter2Oox {
           stringSeq8b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence secondArg = stringSeq8b;
           stringSeq8c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
-          ih(caseRuntime, caseNode, firstArg, secondArg, stringSeq8c);
+          WriteChartTextStyleFormat(caseRuntime, caseNode, firstArg, secondArg, stringSeq8c);
         }
         break;
         case 9:

@@ -19,18 +19,18 @@ public static partial class SpreadsheetConverter2Oox {
             case 6:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                hv(runtime, contextNode, firstNodes, numberItems);
+                WriteChartDateTimeStyleFormat(runtime, contextNode, firstNodes, numberItems);
                 return;
             case 7:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                hv(runtime, contextNode, firstNodes, numberItems);
+                WriteChartDateTimeStyleFormat(runtime, contextNode, firstNodes, numberItems);
                 return;
             case 8:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 secondNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(secondNodes, secondParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                ih(runtime, contextNode, firstNodes, secondNodes, numberItems);
+                WriteChartTextStyleFormat(runtime, contextNode, firstNodes, secondNodes, numberItems);
                 return;
             case 9:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
@@ -77,18 +77,18 @@ public static partial class SpreadsheetConverter2Oox {
             case 6:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                hv(runtime, contextNode, firstNodes, numberItems);
+                WriteChartDateTimeStyleFormat(runtime, contextNode, firstNodes, numberItems);
                 return;
             case 7:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                hv(runtime, contextNode, firstNodes, numberItems);
+                WriteChartDateTimeStyleFormat(runtime, contextNode, firstNodes, numberItems);
                 return;
             case 8:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);
                 textItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(textItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(textParam, 1, runtime));
                 numberItems = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(numberItems, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(numberParam, 2, runtime));
-                ih(runtime, contextNode, firstNodes, textItems, numberItems);
+                WriteChartTextStyleFormat(runtime, contextNode, firstNodes, textItems, numberItems);
                 return;
             case 9:
                 firstNodes = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstNodes, firstParam);

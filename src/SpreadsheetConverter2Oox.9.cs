@@ -1,5 +1,5 @@
 public static partial class SpreadsheetConverter2Oox {
-  private static void gz(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
+  private static void WriteChartDisplayBlanksAs(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
     global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
     output.WriteStartElement("c", "dispBlanksAs", "http://schemas.openxmlformats.org/drawingml/2006/chart");
     output.WriteNamespaceDeclarationUnchecked("pzip", @"urn:lanlebex:xmlns:post-processings:zip");
@@ -21,7 +21,7 @@ public static partial class SpreadsheetConverter2Oox {
     output.WriteEndAttributeUnchecked();
     output.WriteEndElement();
   }
-  private static void he(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator context, global::System.Xml.XPath.XPathNavigator chartDirectory, global::System.Xml.XPath.XPathNavigator numSeries, global::System.Xml.XPath.XPathNavigator numPoints, double count, global::System.Xml.XPath.XPathNavigator reverseSeries, global::System.Xml.XPath.XPathNavigator reverseCategories, global::System.Xml.XPath.XPathNavigator seriesFrom, global::System.Xml.XPath.XPathNavigator chartType, string seriesFrmCache) {
+  private static void WriteChartPrimaryAxisSeries(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator context, global::System.Xml.XPath.XPathNavigator chartDirectory, global::System.Xml.XPath.XPathNavigator numSeries, global::System.Xml.XPath.XPathNavigator numPoints, double count, global::System.Xml.XPath.XPathNavigator reverseSeries, global::System.Xml.XPath.XPathNavigator reverseCategories, global::System.Xml.XPath.XPathNavigator seriesFrom, global::System.Xml.XPath.XPathNavigator chartType, string seriesFrmCache) {
     global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence axisNodes = null;
     global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> ends, stgs;
     global::System.Xml.XPath.XPathNavigator axisAttribute = null;
@@ -61,7 +61,7 @@ public static partial class SpreadsheetConverter2Oox {
 
       if (!hasAxis) {
         seriesSequence = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(seriesSequence, numSeries);
-        hf(runtime, context, seriesSequence, numPoints, count, reverseSeries, reverseCategories, chartDirectory, seriesFrom, 0d, chartType, seriesFrmCache);
+        WriteChartSeries(runtime, context, seriesSequence, numPoints, count, reverseSeries, reverseCategories, chartDirectory, seriesFrom, 0d, chartType, seriesFrmCache);
       }
       else {
         int primaryPosition = 0;
@@ -88,14 +88,14 @@ public static partial class SpreadsheetConverter2Oox {
         }
         if (isPrimary) {
           primarySeriesSequence = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(primarySeriesSequence, numSeries);
-          hf(runtime, context, primarySeriesSequence, numPoints, count, reverseSeries, reverseCategories, chartDirectory, seriesFrom, 0d, chartType, seriesFrmCache);
+          WriteChartSeries(runtime, context, primarySeriesSequence, numPoints, count, reverseSeries, reverseCategories, chartDirectory, seriesFrom, 0d, chartType, seriesFrmCache);
         }
       }
 
-      he(runtime, context, chartDirectory, numSeries, numPoints, count + 1d, reverseSeries, reverseCategories, seriesFrom, chartType, seriesFrmCache);
+      WriteChartPrimaryAxisSeries(runtime, context, chartDirectory, numSeries, numPoints, count + 1d, reverseSeries, reverseCategories, seriesFrom, chartType, seriesFrmCache);
     }
   }
-  private static void hh(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator context, double series, global::System.Xml.XPath.XPathNavigator numCategories, double count, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathItem> pointIndex) {
+  private static void WriteChartCachePoints(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator context, double series, global::System.Xml.XPath.XPathNavigator numCategories, double count, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathItem> pointIndex) {
     global::System.Xml.Xsl.Runtime.ElementContentIterator rows = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
     global::System.Xml.Xsl.Runtime.ElementContentIterator cells = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
     global::System.Xml.Xsl.Runtime.ElementContentIterator values = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -171,10 +171,10 @@ public static partial class SpreadsheetConverter2Oox {
         }
       }
       nextPointIndex = global::System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(nextPointIndex, global::System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(pointIndex) - 1d, 2, runtime));
-      hh(runtime, context, series, numCategories, count + 1d, nextPointIndex);
+      WriteChartCachePoints(runtime, context, series, numCategories, count + 1d, nextPointIndex);
     }
   }
-  private static void hj(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator context, global::System.Xml.XPath.XPathNavigator numCategories, double count) {
+  private static void WriteChartReversedCategoryPoints(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator context, global::System.Xml.XPath.XPathNavigator numCategories, double count) {
     global::System.Xml.Xsl.Runtime.ElementContentIterator rows = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
     global::System.Xml.Xsl.Runtime.ElementContentIterator cells = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
     global::System.Xml.Xsl.Runtime.ElementContentIterator cellValues = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -229,10 +229,10 @@ public static partial class SpreadsheetConverter2Oox {
           output.WriteEndElement();
         }
       }
-      hj(runtime, context, numCategories, count + 1d);
+      WriteChartReversedCategoryPoints(runtime, context, numCategories, count + 1d);
     }
   }
-  private static void hn(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator context, global::System.Xml.XPath.XPathNavigator parentStyleName, string reverse, double count, global::System.Xml.XPath.XPathNavigator ChartDirectory) {
+  private static void WriteChartDataPoints(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator context, global::System.Xml.XPath.XPathNavigator parentStyleName, string reverse, double count, global::System.Xml.XPath.XPathNavigator ChartDirectory) {
     global::System.Xml.XPath.XPathNavigator repeatedAttribute = null, repeatedValue = null;
     global::System.Xml.XPath.XPathNavigator repeatCount;
     global::System.Xml.XPath.XPathNavigator dataPointAttribute = null;
@@ -282,19 +282,19 @@ public static partial class SpreadsheetConverter2Oox {
         styleNodes.AddClone(styleAttribute);
       }
       parentStyles = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(parentStyles, parentStyleName);
-      hm(runtime, context, styleNodes, parentStyles, runtime.TextRtfConstruction(ChartDirectory.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"));
+      WriteChartShapeProperties(runtime, context, styleNodes, parentStyles, runtime.TextRtfConstruction(ChartDirectory.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"));
       output.WriteEndElement();
     }
     if (string.Equals(reverse, "true")) {
       precedingSiblings.Create(context, runtime.GetNameFilter(63));
       if (precedingSiblings.MoveNext()) {
-        hn(runtime, precedingSiblings.Current, parentStyleName, reverse, count + global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(repeatCount.Value), runtime.TextRtfConstruction(ChartDirectory.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"));
+        WriteChartDataPoints(runtime, precedingSiblings.Current, parentStyleName, reverse, count + global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(repeatCount.Value), runtime.TextRtfConstruction(ChartDirectory.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"));
       }
     }
     else {
       followingSiblings.Create(context, runtime.GetNameFilter(63));
       if (followingSiblings.MoveNext()) {
-        hn(runtime, followingSiblings.Current, parentStyleName, "", count + global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(repeatCount.Value), runtime.TextRtfConstruction(ChartDirectory.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"));
+        WriteChartDataPoints(runtime, followingSiblings.Current, parentStyleName, "", count + global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(repeatCount.Value), runtime.TextRtfConstruction(ChartDirectory.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"));
       }
     }
   }

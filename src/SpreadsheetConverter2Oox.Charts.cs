@@ -4,9 +4,9 @@ using System.Xml.Xsl.Runtime;
 
 /*
  * The chart part (xl/charts/chart{N}.xml) of an embedded chart object: c:chartSpace with the plot
- * area that chart:chart/@chart:class gives (bar, line, pie, area, scatter, stock), its series (he for
- * the primary axis, hq for the secondary one, hf per series), axes, legend and title, and the shape
- * properties of the chart styles (hm). The object is read through the resolver as
+ * area that chart:chart/@chart:class gives (bar, line, pie, area, scatter, stock), its series (WriteChartPrimaryAxisSeries for
+ * the primary axis, WriteChartSecondaryAxisSeries for the secondary one, WriteChartSeries per series), axes, legend and title, and the shape
+ * properties of the chart styles (WriteChartShapeProperties). The object is read through the resolver as
  * "<object folder>/content.xml" and "<object folder>/styles.xml"; the series caches come from the
  * chart's local table (keys 'series', 'rows' and 'header').
  */
@@ -115,11 +115,11 @@ public static partial class SpreadsheetConverter2Oox {
             XPathNavigator reverseSeries = runtime.TextRtfConstruction("false", ChartStylesheetUri);
             XPathNavigator seriesFrom = runtime.TextRtfConstruction("columns", ChartStylesheetUri);
             if (group == 0) {
-                he(runtime, chart, chartDirectory, runtime.TextRtfConstruction(XsltConvert.ToString(numSeries), ChartStylesheetUri), runtime.TextRtfConstruction(XsltConvert.ToString(numPoints), ChartStylesheetUri), 0d, reverseSeries, reverseCategories, seriesFrom, chartType, "");
+                WriteChartPrimaryAxisSeries(runtime, chart, chartDirectory, runtime.TextRtfConstruction(XsltConvert.ToString(numSeries), ChartStylesheetUri), runtime.TextRtfConstruction(XsltConvert.ToString(numPoints), ChartStylesheetUri), 0d, reverseSeries, reverseCategories, seriesFrom, chartType, "");
             }
             else {
                 XmlQueryItemSequence seriesCount = XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.DoubleToAtomicValue(numSeries, 2, runtime));
-                hq(runtime, chart, chartDirectory, seriesCount, runtime.TextRtfConstruction(XsltConvert.ToString(numPoints), ChartStylesheetUri), runtime.TextRtfConstruction("0", ChartStylesheetUri), reverseCategories, reverseSeries, seriesFrom, chartType, 0d, "");
+                WriteChartSecondaryAxisSeries(runtime, chart, chartDirectory, seriesCount, runtime.TextRtfConstruction(XsltConvert.ToString(numPoints), ChartStylesheetUri), runtime.TextRtfConstruction("0", ChartStylesheetUri), reverseCategories, reverseSeries, seriesFrom, chartType, 0d, "");
             }
             if (string.Equals(chartClass, "stock")) {
                 output.WriteStartElement("c", "hiLowLines", ChartNamespace);
@@ -156,7 +156,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
         XPathNavigator wall = plotArea != null ? ChartChild(runtime, plotArea, 257) : null;
         if (wall != null) {
-            hm(runtime, wall, ChartStyleName(runtime, wall), ChartStyleName(runtime, null), chartDirectory);
+            WriteChartShapeProperties(runtime, wall, ChartStyleName(runtime, wall), ChartStyleName(runtime, null), chartDirectory);
         }
         output.WriteEndElement();
         XPathNavigator legend = ChartChild(runtime, chart, 240);
@@ -175,18 +175,18 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteEndElement();
         }
         WriteChartValue(output, "plotVisOnly", "1");
-        gz(runtime);
+        WriteChartDisplayBlanksAs(runtime);
         output.WriteEndElement();
-        hm(runtime, chart, ChartStyleName(runtime, chart), ChartStyleName(runtime, null), chartDirectory);
+        WriteChartShapeProperties(runtime, chart, ChartStyleName(runtime, chart), ChartStyleName(runtime, null), chartDirectory);
         output.WriteEndElement();
     }
 
     /// <summary>
     /// One series: c:idx, c:order, c:ApplyChartNumberFormatTemplatesWithStyleName (label cell and header of the local table), c:spPr, the data
-    /// points (hn), then c:cat/c:val (c:xVal/c:yVal for scatter) with their references and the cached
-    /// points of the local table (hh).
+    /// points (WriteChartDataPoints), then c:cat/c:val (c:xVal/c:yVal for scatter) with their references and the cached
+    /// points of the local table (WriteChartCachePoints).
     /// </summary>
-    private static void hf(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathItem> numSeries, XPathNavigator numPoints, double count, XPathNavigator reverseSeries, XPathNavigator reverseCategories, XPathNavigator chartDirectory, XPathNavigator seriesFrom, double pointStart, XPathNavigator chartType, string seriesFrmCache) {
+    private static void WriteChartSeries(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathItem> numSeries, XPathNavigator numPoints, double count, XPathNavigator reverseSeries, XPathNavigator reverseCategories, XPathNavigator chartDirectory, XPathNavigator seriesFrom, double pointStart, XPathNavigator chartType, string seriesFrmCache) {
         XmlQueryOutput output = runtime.Output;
         double position = !string.Equals(reverseSeries.Value, "true") ? count + 1d : XsltConvert.ToDouble(numSeries) - count;
         XmlQueryNodeSequence seriesNodes = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence));
@@ -263,14 +263,14 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
 
         XmlQueryItemSequence parentStyle = XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-        hm(runtime, series, ChartStyleName(runtime, series), parentStyle, chartDirectory);
+        WriteChartShapeProperties(runtime, series, ChartStyleName(runtime, series), parentStyle, chartDirectory);
         if (string.Equals(type, "bar")) {
             WriteChartValue(output, "invertIfNegative", "0");
         }
         ElementContentIterator dataPoints = default(ElementContentIterator);
         dataPoints.Create(series, runtime.GetAtomizedName(267), runtime.GetAtomizedName(8));
         if (dataPoints.MoveNext()) {
-            hn(runtime, dataPoints.Current, runtime.TextRtfConstruction(ChartAttribute(runtime, series, 34, 8), ChartStylesheetUri), "", pointStart, runtime.TextRtfConstruction(chartDirectory.Value, ChartStylesheetUri));
+            WriteChartDataPoints(runtime, dataPoints.Current, runtime.TextRtfConstruction(ChartAttribute(runtime, series, 34, 8), ChartStylesheetUri), "", pointStart, runtime.TextRtfConstruction(chartDirectory.Value, ChartStylesheetUri));
         }
 
         string categoriesAddress = "";
@@ -307,7 +307,7 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteEndElement();
             }
             WriteChartValue(output, "ptCount", numPoints.Value);
-            hh(runtime, rows, -1d, numPoints, 0d, pointIndex);
+            WriteChartCachePoints(runtime, rows, -1d, numPoints, 0d, pointIndex);
             output.WriteEndElement();
             output.WriteEndElement();
             output.WriteEndElement();
@@ -329,7 +329,7 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteEndElement();
             }
             WriteChartValue(output, "ptCount", numPoints.Value);
-            hh(runtime, rows, position - 1d, numPoints, 0d, pointIndex);
+            WriteChartCachePoints(runtime, rows, position - 1d, numPoints, 0d, pointIndex);
             output.WriteEndElement();
             output.WriteEndElement();
             output.WriteEndElement();
@@ -344,7 +344,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// c:spPr from the style:graphic-properties of the chart style styleName (else parentStyleName):
     /// the fill (none, bitmap of the chart's styles.xml as of copies it, or draw:fill-color) and the line.
     /// </summary>
-    private static void hm(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathItem> styleName, IList<XPathItem> parentStyleName, XPathNavigator chartDirectory) {
+    private static void WriteChartShapeProperties(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathItem> styleName, IList<XPathItem> parentStyleName, XPathNavigator chartDirectory) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator properties = ChartGraphicProperties(runtime, context, XsltConvert.ToString(styleName));
         if (properties == null) {
@@ -382,7 +382,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if (width.MoveToAttribute(runtime.GetAtomizedName(238), runtime.GetAtomizedName(68)) && !string.Equals(stroke, "none")) {
                     XmlQueryNodeSequence widths = XmlQueryNodeSequence.CreateOrReuse(default(XmlQueryNodeSequence), width);
                     output.WriteStartAttributeUnchecked("w");
-                    fm(runtime, widths);
+                    LengthInEnglishMetricUnits(runtime, widths);
                     output.WriteEndAttributeUnchecked();
                 }
                 if (string.Equals(stroke, "none")) {
@@ -399,7 +399,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>number:text-style in the chart number-format mode: "@" for number:text-content, literals for number:text.</summary>
-    private static void ih(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> numId, IList<XPathItem> styleName, IList<XPathItem> flag) {
+    private static void WriteChartTextStyleFormat(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> numId, IList<XPathItem> styleName, IList<XPathItem> flag) {
         XmlQueryOutput output = runtime.Output;
         XmlQueryItemSequence oneSequence = XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.DoubleToAtomicValue(1d, 2, runtime));
         bool element = runtime.XsltFunctions.EqualityOperator(0d, flag, oneSequence);

@@ -5,8 +5,8 @@ using System.Xml.Xsl.Runtime;
 /*
  * The drawing part of a sheet (xl/drawings/drawing{sheetNum}.xml, written by WriteWorksheetDrawingEntry; WriteDrawingRelationshipsEntry writes its
  * relationships): one anchor per draw:frame of the sheet that holds an embedded chart object, a
- * draw:image (a picture) or a draw:text-box. The anchor offsets come from fy/fz (from: svg:x/svg:y)
- * and ga/gb (to: table:end-x/end-y), which convert lengths with fm. Chart frames are numbered in
+ * draw:image (a picture) or a draw:text-box. The anchor offsets come from AnchorFromColumnOffset/fz (from: svg:x/svg:y)
+ * and AnchorToColumnOffset/gb (to: table:end-x/end-y), which convert lengths with LengthInEnglishMetricUnits. Chart frames are numbered in
  * document order over the whole content.xml: frame N goes to xl/charts/chart{N}.xml, with the
  * relationship id rId{N} in its drawing part; a picture's relationship id is the generated id of
  * its draw:image, its copy xl/media/{id}{file name}.
@@ -19,7 +19,7 @@ public static partial class SpreadsheetConverter2Oox {
     const string OfficeRelationshipsNamespace = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
 
     /// <summary>Writes a length (svg:x, svg:y, table:end-x, table:end-y, svg:width …) in EMU: 914400 per inch.</summary>
-    private static void fm(XmlQueryRuntime runtime, IList<XPathNavigator> nodes) {
+    private static void LengthInEnglishMetricUnits(XmlQueryRuntime runtime, IList<XPathNavigator> nodes) {
         XmlQueryOutput output = runtime.Output;
         string value = FirstNodeValue(runtime, nodes);
         string result;
@@ -54,7 +54,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>Body of xl/drawings/drawing{n}.xml: the drawing frames of table sheetNum of content.xml, in the ApplyDrawingFrameTemplates mode.</summary>
-    private static void fs(XmlQueryRuntime runtime, XPathNavigator sheetNum) {
+    private static void WriteWorksheetDrawing(XmlQueryRuntime runtime, XPathNavigator sheetNum) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("xdr", "wsDr", SpreadsheetDrawingNamespace);
         output.WriteNamespaceDeclaration("a", DrawingMainNamespace);
@@ -72,11 +72,11 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
     }
 
-    /// <summary>No-parameter dispatcher of the ApplyDrawingFrameTemplates mode: draw:frame → db, otherwise the built-in rule.</summary>
-    private static void sf(XmlQueryRuntime runtime, XPathNavigator parameter0, double parameter1) {
+    /// <summary>No-parameter dispatcher of the ApplyDrawingFrameTemplates mode: draw:frame → WriteDrawingAnchor, otherwise the built-in rule.</summary>
+    private static void ApplyDrawingFrameTemplatesWithoutParameters(XmlQueryRuntime runtime, XPathNavigator parameter0, double parameter1) {
         XmlQueryOutput output = runtime.Output;
         if (parameter0.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(parameter0, 58, 54)) {
-            db(runtime, parameter0, parameter1, XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
+            WriteDrawingAnchor(runtime, parameter0, parameter1, XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
             return;
         }
         ContentIterator contentIter = default(ContentIterator);
@@ -85,7 +85,7 @@ public static partial class SpreadsheetConverter2Oox {
             contentIter.Create(parameter0);
             while (contentIter.MoveNext()) {
                 position = position + 1;
-                sf(runtime, contentIter.Current, XsltConvert.ToDouble(position));
+                ApplyDrawingFrameTemplatesWithoutParameters(runtime, contentIter.Current, XsltConvert.ToDouble(position));
             }
         }
         else if ((1 << (int)parameter0.NodeType & 395) == 0) {
@@ -98,7 +98,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// or a one-cell anchor with the frame's size, holding the frame's picture or text box, else the
     /// graphic frame of chart {chartCount + 1} (chartCount: the chart frames before it).
     /// </summary>
-    private static void db(XmlQueryRuntime runtime, XPathNavigator frame, double position, IList<XPathItem> chartCount) {
+    private static void WriteDrawingAnchor(XmlQueryRuntime runtime, XPathNavigator frame, double position, IList<XPathItem> chartCount) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator cell = frame.Clone();
         bool inCell = cell.MoveToParent() && (runtime.IsQNameEqual(cell, 33, 10) || runtime.IsQNameEqual(cell, 189, 10));
@@ -111,14 +111,14 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
         output.WriteStartElement("xdr", "colOff", SpreadsheetDrawingNamespace);
         output.StartElementContentUnchecked();
-        fy(runtime, frame);
+        AnchorFromColumnOffset(runtime, frame);
         output.WriteEndElement();
         output.WriteStartElement("xdr", "row", SpreadsheetDrawingNamespace);
         output.WriteString(XsltConvert.ToString(inCell ? CellRowIndex(runtime, cell) : 0d));
         output.WriteEndElement();
         output.WriteStartElement("xdr", "rowOff", SpreadsheetDrawingNamespace);
         output.StartElementContentUnchecked();
-        fz(runtime, frame);
+        AnchorFromRowOffset(runtime, frame);
         output.WriteEndElement();
         output.WriteEndElement();
         if (twoCell) {
@@ -139,24 +139,24 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteEndElement();
             output.WriteStartElement("xdr", "colOff", SpreadsheetDrawingNamespace);
             output.StartElementContentUnchecked();
-            ga(runtime, frame);
+            AnchorToColumnOffset(runtime, frame);
             output.WriteEndElement();
             output.WriteStartElement("xdr", "row", SpreadsheetDrawingNamespace);
             output.WriteString(XsltConvert.ToString(XsltConvert.ToDouble(endRow.Value) - 1d));
             output.WriteEndElement();
             output.WriteStartElement("xdr", "rowOff", SpreadsheetDrawingNamespace);
             output.StartElementContentUnchecked();
-            gb(runtime, frame);
+            AnchorToRowOffset(runtime, frame);
             output.WriteEndElement();
             output.WriteEndElement();
         }
         else {
             output.WriteStartElement("xdr", "ext", SpreadsheetDrawingNamespace);
             output.WriteStartAttributeUnchecked("cx");
-            fm(runtime, FrameAttribute(frame, runtime.GetAtomizedName(254), runtime.GetAtomizedName(68)));
+            LengthInEnglishMetricUnits(runtime, FrameAttribute(frame, runtime.GetAtomizedName(254), runtime.GetAtomizedName(68)));
             output.WriteEndAttributeUnchecked();
             output.WriteStartAttributeUnchecked("cy");
-            fm(runtime, FrameAttribute(frame, runtime.GetAtomizedName(71), runtime.GetAtomizedName(68)));
+            LengthInEnglishMetricUnits(runtime, FrameAttribute(frame, runtime.GetAtomizedName(71), runtime.GetAtomizedName(68)));
             output.WriteEndAttributeUnchecked();
             output.WriteEndElement();
         }
@@ -187,8 +187,8 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// A picture (xdr:pic, its blip the image relationship that og writes) or a text box (xdr:sp with
-    /// one a:p per text:p: the text through gg and gh, an empty paragraph through gi), as a rectangle.
+    /// A picture (xdr:pic, its blip the image relationship that WriteDrawingRelationships writes) or a text box (xdr:sp with
+    /// one a:p per text:p: the text through WriteDrawingTextValue and WriteDrawingTextSpaces, an empty paragraph through WriteDrawingEndParagraphRunProperties), as a rectangle.
     /// </summary>
     private static void WriteDrawingShape(XmlQueryRuntime runtime, XPathNavigator frame, XPathNavigator shape, double position) {
         XmlQueryOutput output = runtime.Output;
@@ -236,7 +236,7 @@ public static partial class SpreadsheetConverter2Oox {
                     output.WriteEndElement();
                 }
                 else {
-                    gi(runtime);
+                    WriteDrawingEndParagraphRunProperties(runtime);
                 }
                 output.WriteEndElement();
             }
@@ -245,14 +245,14 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndElement();
     }
 
-    /// <summary>The text of a text box's paragraph: a text node through gg, text:s through gh, other elements by their content.</summary>
+    /// <summary>The text of a text box's paragraph: a text node through WriteDrawingTextValue, text:s through WriteDrawingTextSpaces, other elements by their content.</summary>
     private static void WriteDrawingText(XmlQueryRuntime runtime, XPathNavigator node) {
         if (node.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(node, 20, 42)) {
-            gh(runtime, node);
+            WriteDrawingTextSpaces(runtime, node);
             return;
         }
         if ((1 << (int)node.NodeType & 112) != 0) {
-            gg(runtime, node);
+            WriteDrawingTextValue(runtime, node);
             return;
         }
         ContentIterator children = default(ContentIterator);
@@ -311,7 +311,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Body of xl/drawings/_rels/drawing{ndx}.xml.rels: rId{N} → ../charts/chart{N}.xml per chart frame of
     /// table sheetNum, then per picture its image relationship and the copy of the image into xl/media.
     /// </summary>
-    private static void og(XmlQueryRuntime runtime, XPathNavigator sheetNum, double ndx) {
+    private static void WriteDrawingRelationships(XmlQueryRuntime runtime, XPathNavigator sheetNum, double ndx) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("", "Relationships", "http://schemas.openxmlformats.org/package/2006/relationships");
         XPathNavigator table = SheetTable(runtime, XsltConvert.ToDouble(sheetNum.Value));
@@ -430,7 +430,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// [Content_Types].xml elements of the parts that WriteChartEntries writes: an Override per drawing
-    /// and chart part, a Default per file extension of the pictures that og and the bitmap fills that of
+    /// and chart part, a Default per file extension of the pictures that WriteDrawingRelationships and the bitmap fills that of
     /// copy into xl/media.
     /// </summary>
     private static void WriteChartContentTypes(XmlQueryRuntime runtime) {

@@ -281,7 +281,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// <summary>
     /// table:table-column in the sheet mode: when the column has a width or is hidden, one col for
     /// it and its repetitions (from colNumber, 1 for the first) with the width of the column style's
-    /// style:column-width (eighths of a point through fk, then widths of the 7-pixel digit at
+    /// style:column-width (eighths of a point through LengthInEighthPoints, then widths of the 7-pixel digit at
     /// 96 dpi, ECMA-376 18.3.1.13), customWidth, and hidden for table:visibility="collapse"; then
     /// the next column, from the column after the last one.
     /// </summary>
@@ -304,7 +304,7 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteEndAttributeUnchecked();
             if (width != null) {
                 runtime.StartRtfConstruction(baseUri, out output);
-                fk(runtime, XmlQueryNodeSequence.CreateOrReuse(null, width));
+                LengthInEighthPoints(runtime, XmlQueryNodeSequence.CreateOrReuse(null, width));
                 double eighths = XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value);
                 output.WriteStartAttributeUnchecked("width");
                 output.WriteStringUnchecked(XsltConvert.ToString(XsltFunctions.Round(eighths / 42d * 256d) / 256d));
@@ -382,7 +382,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The row attributes of a row's style and visibility: ht in points (style:row-height through
-    /// fk, in eighths of a point), customHeight unless the height is the optimal one, hidden for
+    /// LengthInEighthPoints, in eighths of a point), customHeight unless the height is the optimal one, hidden for
     /// table:visibility="collapse".
     /// </summary>
     private static void WriteRowLayout(XmlQueryRuntime runtime, XPathNavigator row) {
@@ -391,7 +391,7 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator height = LayoutStyleProperty(runtime, row, 152, 151);
         if (height != null) {
             runtime.StartRtfConstruction(baseUri, out output);
-            fk(runtime, XmlQueryNodeSequence.CreateOrReuse(null, height));
+            LengthInEighthPoints(runtime, XmlQueryNodeSequence.CreateOrReuse(null, height));
             double eighths = XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value);
             output.WriteStartAttributeUnchecked("ht");
             output.WriteStringUnchecked(XsltConvert.ToString(eighths / 8d));

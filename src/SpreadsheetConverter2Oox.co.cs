@@ -10,7 +10,7 @@ using System.Xml.XPath;
 public static partial class SpreadsheetConverter2Oox
 {
     
-    private static void fy(XmlQueryRuntime runtime, XPathNavigator context)
+    private static void AnchorFromColumnOffset(XmlQueryRuntime runtime, XPathNavigator context)
     {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator parent = default(XPathNavigator), grandParent = default(XPathNavigator), attribute = default(XPathNavigator);
@@ -51,11 +51,11 @@ public static partial class SpreadsheetConverter2Oox
         {
             attributes.AddClone(attribute);
         }
-        fm(runtime, attributes);
+        LengthInEnglishMetricUnits(runtime, attributes);
     }
     
     
-    private static void fz(XmlQueryRuntime runtime, XPathNavigator context)
+    private static void AnchorFromRowOffset(XmlQueryRuntime runtime, XPathNavigator context)
     {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator parent = default(XPathNavigator), grandParent = default(XPathNavigator), attribute = default(XPathNavigator);
@@ -96,11 +96,11 @@ public static partial class SpreadsheetConverter2Oox
         {
             attributes.AddClone(attribute);
         }
-        fm(runtime, attributes);
+        LengthInEnglishMetricUnits(runtime, attributes);
     }
     
     
-    private static void ga(XmlQueryRuntime runtime, XPathNavigator context)
+    private static void AnchorToColumnOffset(XmlQueryRuntime runtime, XPathNavigator context)
     {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator parent = default(XPathNavigator);
@@ -116,7 +116,7 @@ public static partial class SpreadsheetConverter2Oox
             {
                 attributes.AddClone(attribute);
             }
-            fm(runtime, attributes);
+            LengthInEnglishMetricUnits(runtime, attributes);
         }
         else
         {
@@ -129,7 +129,7 @@ public static partial class SpreadsheetConverter2Oox
     }
     
     
-    private static void gb(XmlQueryRuntime runtime, XPathNavigator context)
+    private static void AnchorToRowOffset(XmlQueryRuntime runtime, XPathNavigator context)
     {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator parent = default(XPathNavigator);
@@ -145,7 +145,7 @@ public static partial class SpreadsheetConverter2Oox
             {
                 attributes.AddClone(attribute);
             }
-            fm(runtime, attributes);
+            LengthInEnglishMetricUnits(runtime, attributes);
         }
         else
         {
@@ -158,14 +158,14 @@ public static partial class SpreadsheetConverter2Oox
     }
     
     
-    private static void gg(XmlQueryRuntime runtime, XPathNavigator context)
+    private static void WriteDrawingTextValue(XmlQueryRuntime runtime, XPathNavigator context)
     {
         XmlQueryOutput output = runtime.Output;
         output.WriteString(context.Value);
     }
     
     
-    private static void gh(XmlQueryRuntime runtime, XPathNavigator context)
+    private static void WriteDrawingTextSpaces(XmlQueryRuntime runtime, XPathNavigator context)
     {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator attribute = default(XPathNavigator);
@@ -173,7 +173,7 @@ public static partial class SpreadsheetConverter2Oox
     }
     
     
-    private static void gi(XmlQueryRuntime runtime)
+    private static void WriteDrawingEndParagraphRunProperties(XmlQueryRuntime runtime)
     {
     XmlQueryOutput output = runtime.Output;
     output.WriteStartElement("a", "endParaRPr", @"http://schemas.openxmlformats.org/drawingml/2006/main");

@@ -8,7 +8,7 @@ using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
 public static partial class SpreadsheetConverter2Oox {
-    private static void fk(XmlQueryRuntime runtime, IList<XPathNavigator> nodes) {
+    private static void LengthInEighthPoints(XmlQueryRuntime runtime, IList<XPathNavigator> nodes) {
         XmlQueryOutput output = runtime.Output;
         string result;
         if (XsltFunctions.Contains(FirstNodeValue(runtime, nodes), "cm")) {
