@@ -52,9 +52,9 @@ public static partial class SpreadsheetConverter2Oox
             string matchName = styleName.Value;
             foreach (XPathNavigator node in StyleKeyDefinition1(runtime, context, matchName))
                 matches.AddClone(node);
-            foreach (XPathNavigator node in o(runtime, context, matchName))
+            foreach (XPathNavigator node in StyleKeyDefinition2(runtime, context, matchName))
                 matches.AddClone(node);
-            foreach (XPathNavigator node in p(runtime, context, matchName))
+            foreach (XPathNavigator node in StyleKeyDefinition3(runtime, context, matchName))
                 matches.AddClone(node);
             foreach (XPathNavigator node in StyleKeyDefinition4(runtime, context, matchName))
                 matches.AddClone(node);
@@ -70,9 +70,9 @@ public static partial class SpreadsheetConverter2Oox
                 string parentName = styleName.Value;
                 foreach (XPathNavigator node in StyleKeyDefinition1(runtime, context, parentName))
                     parents.AddClone(node);
-                foreach (XPathNavigator node in o(runtime, context, parentName))
+                foreach (XPathNavigator node in StyleKeyDefinition2(runtime, context, parentName))
                     parents.AddClone(node);
-                foreach (XPathNavigator node in p(runtime, context, parentName))
+                foreach (XPathNavigator node in StyleKeyDefinition3(runtime, context, parentName))
                     parents.AddClone(node);
                 foreach (XPathNavigator node in StyleKeyDefinition4(runtime, context, parentName))
                     parents.AddClone(node);
@@ -126,6 +126,6 @@ public static partial class SpreadsheetConverter2Oox
         XPathNavigator textStyles = runtime.TextRtfConstruction("textstyles", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl");
         XmlQueryNodeSequence hyperlinkSequence = default;
         hyperlinkSequence = XmlQueryNodeSequence.CreateOrReuse(hyperlinkSequence, runtime.TextRtfConstruction(XsltConvert.ToString(hyperlink), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/styles.xsl"));
-        le(runtime, context, textStyles, parentCellStyleName, defaultCellStyleName, hyperlinkSequence);
+        WriteTextFontProperties(runtime, context, textStyles, parentCellStyleName, defaultCellStyleName, hyperlinkSequence);
     }
 }

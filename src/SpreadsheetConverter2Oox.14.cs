@@ -5,7 +5,7 @@ using System.Xml.Xsl.Runtime;
 using System.Collections.Generic;
 
 public static partial class SpreadsheetConverter2Oox {
-    private static void no(XmlQueryRuntime runtime, XPathNavigator navigator) {
+    private static void WritePivotCellList(XmlQueryRuntime runtime, XPathNavigator navigator) {
         XPathNavigator contextNode = null;
         PrecedingSiblingDocOrderIterator precedingSiblings = default(PrecedingSiblingDocOrderIterator);
         ElementContentIterator siblingRanges = default(ElementContentIterator);
@@ -94,9 +94,9 @@ public static partial class SpreadsheetConverter2Oox {
             {
                 runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl", out output);
                 columnNameArg = XmlQueryItemSequence.CreateOrReuse(columnNameArg, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(rangeAddress.Value, ":"), "."), 1, runtime));
-                mw(runtime, columnNameArg, "");
+                ColumnNumberFromReference(runtime, columnNameArg, "");
                 columnIndexArg = XmlQueryNodeSequence.CreateOrReuse(columnIndexArg, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) - 1d), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
-                mq(runtime, columnIndexArg);
+                ColumnLettersFromIndex(runtime, columnIndexArg);
             }
             XPathNavigator lastColumnLetter = runtime.EndRtfConstruction(out output);
 
@@ -119,7 +119,7 @@ public static partial class SpreadsheetConverter2Oox {
             if (!string.Equals(rangeAddress.Value, ""))
             {
                 lastCellArg = XmlQueryItemSequence.CreateOrReuse(lastCellArg, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(rangeAddress.Value, ":"), "."), 1, runtime));
-                mv(runtime, lastCellArg);
+                RowNumberFromReference(runtime, lastCellArg);
             }
             XPathNavigator lastRow = runtime.EndRtfConstruction(out output);
 
@@ -176,7 +176,7 @@ public static partial class SpreadsheetConverter2Oox {
             {
                 rowStartNode = SyncToNavigator(rowStartNode, rowStartIterator.Current);
                 rowStartArg = XmlQueryNodeSequence.CreateOrReuse(rowStartArg, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(XsltFunctions.SubstringBefore((!rowStartNode.MoveToAttribute(runtime.GetAtomizedName(63), runtime.GetAtomizedName(10)) ? "" : rowStartNode.Value), ":"), "."), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
-                mv(runtime, rowStartArg);
+                RowNumberFromReference(runtime, rowStartArg);
             }
             XPathNavigator rowStart = runtime.EndRtfConstruction(out output);
 
@@ -195,7 +195,7 @@ public static partial class SpreadsheetConverter2Oox {
                     rowEndText = XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter((!rowEndNode.MoveToAttribute(runtime.GetAtomizedName(63), runtime.GetAtomizedName(10)) ? "" : rowEndNode.Value), ":"), ".");
                 }
                 rowEndArg = XmlQueryNodeSequence.CreateOrReuse(rowEndArg, runtime.TextRtfConstruction(rowEndText, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
-                mv(runtime, rowEndArg);
+                RowNumberFromReference(runtime, rowEndArg);
             }
             XPathNavigator rowEnd = runtime.EndRtfConstruction(out output);
 
@@ -205,7 +205,7 @@ public static partial class SpreadsheetConverter2Oox {
             {
                 colStartNode = SyncToNavigator(colStartNode, colStartIterator.Current);
                 colStartArg = XmlQueryNodeSequence.CreateOrReuse(colStartArg, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(XsltFunctions.SubstringBefore((!colStartNode.MoveToAttribute(runtime.GetAtomizedName(63), runtime.GetAtomizedName(10)) ? "" : colStartNode.Value), ":"), "."), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
-                mw(runtime, colStartArg, "");
+                ColumnNumberFromReference(runtime, colStartArg, "");
             }
             XPathNavigator colStart = runtime.EndRtfConstruction(out output);
 
@@ -215,30 +215,30 @@ public static partial class SpreadsheetConverter2Oox {
             {
                 colEndNode = SyncToNavigator(colEndNode, colEndIterator.Current);
                 colEndArg = XmlQueryNodeSequence.CreateOrReuse(colEndArg, runtime.TextRtfConstruction(XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter((!colEndNode.MoveToAttribute(runtime.GetAtomizedName(63), runtime.GetAtomizedName(10)) ? "" : colEndNode.Value), ":"), "."), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
-                mw(runtime, colEndArg, "");
+                ColumnNumberFromReference(runtime, colEndArg, "");
             }
             XPathNavigator colEnd = runtime.EndRtfConstruction(out output);
 
             firstRow = XmlQueryNodeSequence.CreateOrReuse(firstRow, rowStart);
-            np(runtime, rowStart, rowEnd, colStart, colEnd, firstRow);
+            WritePivotCellListRows(runtime, rowStart, rowEnd, colStart, colEnd, firstRow);
         }
     }
 
-    private static void np(XmlQueryRuntime runtime, XPathNavigator rowStart, XPathNavigator rowEnd, XPathNavigator colStart, XPathNavigator colEnd, IList<XPathItem> row) {
+    private static void WritePivotCellListRows(XmlQueryRuntime runtime, XPathNavigator rowStart, XPathNavigator rowEnd, XPathNavigator colStart, XPathNavigator colEnd, IList<XPathItem> row) {
         XmlQueryNodeSequence firstColumn = null;
         firstColumn = XmlQueryNodeSequence.CreateOrReuse(firstColumn, colStart);
-        nq(runtime, row, colStart, colEnd, firstColumn);
+        WritePivotCellListColumns(runtime, row, colStart, colEnd, firstColumn);
         XmlQueryNodeSequence lastRow = null;
         lastRow = XmlQueryNodeSequence.CreateOrReuse(lastRow, rowEnd);
         XmlQueryItemSequence nextRow = null;
         if (runtime.XsltFunctions.EqualityOperator(1d, row, lastRow))
         {
             nextRow = XmlQueryItemSequence.CreateOrReuse(nextRow, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(row) + 1d, 2, runtime));
-            np(runtime, rowStart, rowEnd, colStart, colEnd, nextRow);
+            WritePivotCellListRows(runtime, rowStart, rowEnd, colStart, colEnd, nextRow);
         }
     }
 
-    private static void nq(XmlQueryRuntime runtime, IList<XPathItem> row, XPathNavigator colStart, XPathNavigator colEnd, IList<XPathItem> column) {
+    private static void WritePivotCellListColumns(XmlQueryRuntime runtime, IList<XPathItem> row, XPathNavigator colStart, XPathNavigator colEnd, IList<XPathItem> column) {
         XmlQueryOutput output = runtime.Output;
         output.WriteString(XsltConvert.ToString(column));
         output.WriteString(":");
@@ -250,11 +250,11 @@ public static partial class SpreadsheetConverter2Oox {
         if (runtime.XsltFunctions.EqualityOperator(1d, column, lastColumn))
         {
             nextColumn = XmlQueryItemSequence.CreateOrReuse(nextColumn, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(column) + 1d, 2, runtime));
-            nq(runtime, row, colStart, colEnd, nextColumn);
+            WritePivotCellListColumns(runtime, row, colStart, colEnd, nextColumn);
         }
     }
 
-    private static void ns(XmlQueryRuntime runtime, XPathNavigator navigator) {
+    private static void WritePivotCellTextParagraph(XmlQueryRuntime runtime, XPathNavigator navigator) {
         PrecedingSiblingIterator precedingSiblings = default(PrecedingSiblingIterator);
         ContentIterator children = default(ContentIterator);
         XmlQueryOutput output = runtime.Output;
@@ -270,7 +270,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void nt(XmlQueryRuntime runtime, XPathNavigator navigator) {
+    private static void WritePivotCellTextSpan(XmlQueryRuntime runtime, XPathNavigator navigator) {
         ContentIterator children = default(ContentIterator);
         children.Create(navigator);
         while (children.MoveNext())
@@ -279,7 +279,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void nu(XmlQueryRuntime runtime, XPathNavigator navigator) {
+    private static void WritePivotCellTextLink(XmlQueryRuntime runtime, XPathNavigator navigator) {
         ContentIterator children = default(ContentIterator);
         children.Create(navigator);
         while (children.MoveNext())
@@ -288,14 +288,14 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void nv(XmlQueryRuntime runtime, XPathNavigator navigator) {
+    private static void WritePivotCellTextSpaces(XmlQueryRuntime runtime, XPathNavigator navigator) {
         XPathNavigator one = runtime.TextRtfConstruction("1", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl");
         XPathNavigator current = null;
         current = SyncToNavigator(current, navigator);
-        qo(runtime, one, runtime.TextRtfConstruction((!current.MoveToAttribute(runtime.GetAtomizedName(217), runtime.GetAtomizedName(42)) ? "" : current.Value), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
+        WriteTextSpaces(runtime, one, runtime.TextRtfConstruction((!current.MoveToAttribute(runtime.GetAtomizedName(217), runtime.GetAtomizedName(42)) ? "" : current.Value), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
     }
 
-    private static void nw(XmlQueryRuntime runtime, XPathNavigator navigator) {
+    private static void WritePivotCellTextValue(XmlQueryRuntime runtime, XPathNavigator navigator) {
         XmlQueryOutput output = runtime.Output;
         output.WriteString(navigator.Value);
     }

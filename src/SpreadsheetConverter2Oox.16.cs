@@ -275,7 +275,7 @@ public static partial class SpreadsheetConverter2Oox
                                     if (!string.Equals(sourceRange.Value, ""))
                                     {
                                         endRowItems = XmlQueryItemSequence.CreateOrReuse(endRowItems, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(sourceRange.Value, ":"), "."), 1, runtime));
-                                        mv(runtime, endRowItems);
+                                        RowNumberFromReference(runtime, endRowItems);
                                     }
                                     string endCell;
                                     if (XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) > XsltConvert.ToDouble(lastRow.Value))
@@ -285,9 +285,9 @@ public static partial class SpreadsheetConverter2Oox
                                         {
                                             runtime.StartRtfConstruction(StylesheetUri, out output);
                                             endColumnItems = XmlQueryItemSequence.CreateOrReuse(endColumnItems, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(sourceRange.Value, ":"), "."), 1, runtime));
-                                            mw(runtime, endColumnItems, "");
+                                            ColumnNumberFromReference(runtime, endColumnItems, "");
                                             previousColumnNodes = XmlQueryNodeSequence.CreateOrReuse(previousColumnNodes, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) - 1d), StylesheetUri));
-                                            mq(runtime, previousColumnNodes);
+                                            ColumnLettersFromIndex(runtime, previousColumnNodes);
                                         }
                                         endCell = string.Concat(runtime.EndRtfConstruction(out output).Value, lastRow.Value);
                                     }

@@ -78,14 +78,14 @@ public static partial class SpreadsheetConverter2Oox {
                         if (!IsSharedStringCell(runtime, cells.Current)) {
                             continue;
                         }
-                        qg(runtime, cells.Current);
+                        WriteSharedStringItem(runtime, cells.Current);
                     }
                 }
             }
         }
     }
 
-    private static void qg(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteSharedStringItem(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.ElementContentIterator paragraphs = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         output.WriteStartElement("", "si", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");

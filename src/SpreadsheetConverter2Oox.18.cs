@@ -1,6 +1,6 @@
 public static partial class SpreadsheetConverter2Oox {
 
-	private static void qp(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
+	private static void WriteFollowingParagraphRuns(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
 		System.Xml.Xsl.Runtime.XmlQueryOutput outRTFCurrent = runtime.Output;
 
 		outRTFCurrent.WriteStartElement("", "r", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
@@ -33,10 +33,10 @@ public static partial class SpreadsheetConverter2Oox {
 					foreach (System.Xml.XPath.XPathNavigator found in StyleKeyDefinition1(runtime, first, attributeValue)) {
 						nodes.AddClone(found);
 					}
-					foreach (System.Xml.XPath.XPathNavigator found in o(runtime, first, attributeValue)) {
+					foreach (System.Xml.XPath.XPathNavigator found in StyleKeyDefinition2(runtime, first, attributeValue)) {
 						nodes.AddClone(found);
 					}
-					foreach (System.Xml.XPath.XPathNavigator found in p(runtime, first, attributeValue)) {
+					foreach (System.Xml.XPath.XPathNavigator found in StyleKeyDefinition3(runtime, first, attributeValue)) {
 						nodes.AddClone(found);
 					}
 					foreach (System.Xml.XPath.XPathNavigator found in StyleKeyDefinition4(runtime, first, attributeValue)) {
@@ -119,38 +119,38 @@ public static partial class SpreadsheetConverter2Oox {
 			System.Xml.Xsl.Runtime.ContentIterator contentIterator = default(System.Xml.Xsl.Runtime.ContentIterator);
 			contentIterator.Create(context);
 			while (contentIterator.MoveNext()) {
-				ud(runtime, contentIterator.Current);
+				ApplySharedStringRunTemplates(runtime, contentIterator.Current);
 			}
 		}
 	}
 	
-	private static void qq(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
+	private static void WriteFollowingParagraphText(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
 		System.Xml.Xsl.Runtime.XmlQueryOutput outRTFCurrent = runtime.Output;
 		outRTFCurrent.WriteString("\r");
 		System.Xml.Xsl.Runtime.ContentIterator contentIterator = default(System.Xml.Xsl.Runtime.ContentIterator);
 		contentIterator.Create(context);
 		while (contentIterator.MoveNext()) {
-			uc(runtime, contentIterator.Current);
+			ApplySharedStringTextTemplates(runtime, contentIterator.Current);
 		}
 		return;
 	}
 	
-	private static void qr(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator value, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> result) {
+	private static void WriteEscapedText(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator value, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> result) {
 		System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
 		if (string.Equals(System.Xml.Xsl.Runtime.XsltFunctions.Substring(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(value.Value, "_x"), 5d, 1d), "_")) {
 			runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl", out output);
 			System.Xml.XPath.XPathNavigator code = runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(value.Value, "_x"), "_"), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl");
 			System.Xml.Xsl.Runtime.XmlQueryItemSequence emptyParameter = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(null, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-			mu(runtime, code, emptyParameter);
+			IsHexadecimalCode(runtime, code, emptyParameter);
 			if (string.Equals(runtime.EndRtfConstruction(out output).Value, "true")) {
 				System.Xml.XPath.XPathNavigator rest = runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(value.Value, "_x"), "_"), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl");
 				System.Xml.Xsl.Runtime.XmlQueryNodeSequence escapedResult = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString(result) + System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(value.Value, "_x") + "_x005F_x" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(value.Value, "_x"), "_") + "_", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl"));
-				qr(runtime, rest, escapedResult);
+				WriteEscapedText(runtime, rest, escapedResult);
 			}
 			else {
 				System.Xml.XPath.XPathNavigator rest = runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(value.Value, "_x"), "_"), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl");
 				System.Xml.Xsl.Runtime.XmlQueryNodeSequence plainResult = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString(result) + System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(value.Value, "_x") + "_x" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(value.Value, "_x"), "_") + "_", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl"));
-				qr(runtime, rest, plainResult);
+				WriteEscapedText(runtime, rest, plainResult);
 			}
 		} else {
 			output.WriteString(System.Xml.Xsl.Runtime.XsltConvert.ToString(result) + value.Value);
@@ -158,7 +158,7 @@ public static partial class SpreadsheetConverter2Oox {
 		return;
 	}
 	
-	private static void qs(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
+	private static void WriteWorkbookPart(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
 		System.Xml.Xsl.Runtime.XmlQueryOutput outRTFCurrent = runtime.Output;
 		
 		int position = 0;
@@ -174,7 +174,7 @@ public static partial class SpreadsheetConverter2Oox {
 		return;
 	}
 	
-	private static void qt(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
+	private static void WriteWorkbook(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
 		System.Xml.Xsl.Runtime.XmlQueryOutput outRTFCurrent = runtime.Output;
 		
 		outRTFCurrent.WriteStartElement("", "workbook", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");

@@ -400,7 +400,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Writes the extended properties element. It declares the prefixes, calls po and then pn with
+    /// Writes the extended properties element. It declares the prefixes, calls WriteAppMetaProperties and then WriteApplication with
     /// the value of generator, and then numbers selected elements from meta.xml, passing each one
     /// with its position to rm.
     /// </summary>
@@ -431,12 +431,12 @@ public static partial class SpreadsheetConverter2Oox {
         v.WriteNamespaceDeclaration("pxsi", "urn:lanlebex:xmlns:post-processings:pivotTable");
         v.WriteNamespaceDeclaration("draw", "urn:oasis:names:tc:opendocument:xmlns:drawing:1.0");
         v.WriteNamespaceDeclaration("x", "urn:schemas-microsoft-com:office:excel");
-        // po runs before pn, and both run before the meta.xml loop, so whatever they write comes
+        // WriteAppMetaProperties runs before WriteApplication, and both run before the meta.xml loop, so whatever they write comes
         // first inside the element.
-        po(ctx);
-        pn(ctx, generator(ctx));
+        WriteAppMetaProperties(ctx);
+        WriteApplication(ctx, generator(ctx));
         // Loads meta.xml relative to a fixed base URI. A null result means no document was
-        // obtained, and the element then holds only what po and pn wrote.
+        // obtained, and the element then holds only what WriteAppMetaProperties and WriteApplication wrote.
         System.Xml.XPath.XPathNavigator iD = ctx.ExternalContext.GetDataSource("meta.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/odf2oox.xsl");
         if ((iD != null)) {
             // Walks three levels of child elements, each step matching one element name by
@@ -467,7 +467,7 @@ public static partial class SpreadsheetConverter2Oox {
     
     /// <summary>
     /// Writes one zip entry whose target is the comments part for sheetId. Its content is produced
-    /// by jk for the same sheetId.
+    /// by WriteSheetComments for the same sheetId.
     /// </summary>
     private static void WriteSheetCommentsEntry(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, double sheetId) {
         System.Xml.Xsl.Runtime.XmlQueryOutput v = ctx.Output;
@@ -496,9 +496,9 @@ public static partial class SpreadsheetConverter2Oox {
         // Both string writes append to the same attribute value before it is closed.
         v.WriteStringUnchecked(".xml");
         v.WriteEndAttributeUnchecked();
-        // jk writes the entry body only after the target attribute is closed, because attributes
+        // WriteSheetComments writes the entry body only after the target attribute is closed, because attributes
         // must come before content.
-        jk(ctx, sheetId);
+        WriteSheetComments(ctx, sheetId);
         v.WriteEndElement();
     }
     
@@ -534,7 +534,7 @@ public static partial class SpreadsheetConverter2Oox {
     
     /// <summary>
     /// Writes the relationships entry for VML drawing ndx. ndx only shapes the path; it is not
-    /// passed to oh, which works from picturePosition and sheetNum.
+    /// passed to WriteVmlDrawingRelationships, which works from picturePosition and sheetNum.
     /// </summary>
     private static void WriteVmlDrawingRelationshipsEntry(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx, System.Xml.XPath.XPathNavigator picturePosition, double ndx, System.Xml.XPath.XPathNavigator sheetNum) {
         System.Xml.Xsl.Runtime.XmlQueryOutput v = ctx.Output;
@@ -557,7 +557,7 @@ public static partial class SpreadsheetConverter2Oox {
         v.WriteStringUnchecked(("xl/drawings/_rels/vmlDrawing" + System.Xml.Xsl.Runtime.XsltConvert.ToString(ndx)));
         v.WriteStringUnchecked(".vml.rels");
         v.WriteEndAttributeUnchecked();
-        oh(ctx, picturePosition, sheetNum);
+        WriteVmlDrawingRelationships(ctx, picturePosition, sheetNum);
         v.WriteEndElement();
     }
     

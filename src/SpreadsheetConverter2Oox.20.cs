@@ -125,7 +125,7 @@ public static partial class SpreadsheetConverter2Oox {
             reference.Concat("!$");
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl", out output);
             startColumnSequence = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(startColumnSequence, runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString(colNumber), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl"));
-            mq(runtime, startColumnSequence);
+            ColumnLettersFromIndex(runtime, startColumnSequence);
             reference.Concat(runtime.EndRtfConstruction(out output).Value);
             reference.Concat("$");
             reference.Concat(System.Xml.Xsl.Runtime.XsltConvert.ToString(rowNumber));
@@ -134,7 +134,7 @@ public static partial class SpreadsheetConverter2Oox {
             double startColumn = System.Xml.Xsl.Runtime.XsltConvert.ToDouble(colNumber);
             columnSpanNavigator = SyncToNavigator(columnSpanNavigator, rangeIterator.Current);
             endColumnSequence = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(endColumnSequence, runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString((startColumn + System.Xml.Xsl.Runtime.XsltConvert.ToDouble((columnSpanNavigator.MoveToAttribute(runtime.GetAtomizedName(383), runtime.GetAtomizedName(10)) ? columnSpanNavigator.Value : "")) - 1)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl"));
-            mq(runtime, endColumnSequence);
+            ColumnLettersFromIndex(runtime, endColumnSequence);
             reference.Concat(runtime.EndRtfConstruction(out output).Value);
             reference.Concat("$");
             double startRow = System.Xml.Xsl.Runtime.XsltConvert.ToDouble(rowNumber);

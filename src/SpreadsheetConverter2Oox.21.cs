@@ -139,37 +139,37 @@ public static partial class SpreadsheetConverter2Oox {
         }
         switch (templateIndex) {
             case 0:
-                qt(runtime, current);
+                WriteWorkbook(runtime, current);
                 return;
             case 1:
                 WriteWorkbookSheets(runtime, current);
                 return;
             case 2:
-                qg(runtime, current);
+                WriteSharedStringItem(runtime, current);
                 return;
             case 3:
-                qf(runtime);
+                WriteSharedStringsRoot(runtime);
                 return;
             case 4:
-                pl(runtime, current);
+                WriteAppPages(runtime, current);
                 return;
             case 5:
-                pm(runtime, current);
+                WriteAppWords(runtime, current);
                 return;
             case 6:
-                pp(runtime, current);
+                WriteAppCharacters(runtime, current);
                 return;
             case 7:
-                pq(runtime, current);
+                WriteAppStatistics(runtime, current);
                 return;
             case 8:
-                pr(runtime, current);
+                WriteAppLines(runtime, current);
                 return;
             case 9:
-                ps(runtime, current);
+                WriteAppParagraphs(runtime, current);
                 return;
             case 10:
-                pk(runtime, current, position);
+                WriteCustomProperty(runtime, current, position);
                 return;
             case 11:
                 System.Xml.Xsl.Runtime.XmlQueryRuntime jlRuntime = runtime;

@@ -163,11 +163,11 @@ public static partial class SpreadsheetConverter2Oox {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
-                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(o(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
-                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(p(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition3(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
@@ -178,7 +178,7 @@ public static partial class SpreadsheetConverter2Oox {
                                                                         }
                                                                         else {
                                                                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("ConfigItem", "")) == true)) {
-                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(l(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ConfigItemKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                     _output.WriteItem(_item);
                                                                                 }

@@ -125,7 +125,7 @@ public static partial class SpreadsheetConverter2Oox
             XmlQueryOutput referenceOutput = output;
             runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl", out output);
             previousColumn = XmlQueryItemSequence.CreateOrReuse(previousColumn, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(colNumber) - 1, 2, runtime));
-            mq(runtime, previousColumn);
+            ColumnLettersFromIndex(runtime, previousColumn);
             referenceOutput.WriteStringUnchecked(String.Concat(runtime.EndRtfConstruction(out output).Value, XsltConvert.ToString(rowNumber)));
             output.WriteEndAttributeUnchecked();
 
@@ -238,7 +238,7 @@ public static partial class SpreadsheetConverter2Oox
             XmlQueryOutput referenceOutput = output;
             runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl", out output);
             previousColumn = XmlQueryItemSequence.CreateOrReuse(previousColumn, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(start.Value) - 1, 2, runtime));
-            mq(runtime, previousColumn);
+            ColumnLettersFromIndex(runtime, previousColumn);
             referenceOutput.WriteStringUnchecked(String.Concat(runtime.EndRtfConstruction(out output).Value, rowNumber.Value));
             output.WriteEndAttributeUnchecked();
 

@@ -385,7 +385,7 @@ public static partial class SpreadsheetConverter2Oox {
         switch (node.NodeType != XPathNodeType.Element ? -1 : runtime.IsQNameEqual(node, 130, 6) ? 1 : runtime.IsQNameEqual(node, 16, 6) ? 0 : -1) {
             case 0: {
                 flag = XmlQueryItemSequence.CreateOrReuse(flag, XmlILStorageConverter.StringToAtomicValue("false", 1, runtime));
-                lc(runtime, node, first, second, flag);
+                WriteStyleRunProperties(runtime, node, first, second, flag);
                 break;
             }
             case 1: {
@@ -420,7 +420,7 @@ public static partial class SpreadsheetConverter2Oox {
                 value1 = XmlQueryItemSequence.CreateOrReuse(value1, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 value2 = XmlQueryItemSequence.CreateOrReuse(value2, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 flag = XmlQueryItemSequence.CreateOrReuse(flag, XmlILStorageConverter.StringToAtomicValue("false", 1, runtime));
-                lc(runtime, node, value1, value2, flag);
+                WriteStyleRunProperties(runtime, node, value1, value2, flag);
                 break;
             }
             case 1: {

@@ -434,7 +434,7 @@ public static partial class SpreadsheetConverter2Oox {
                                 runtime.GetAtomizedName(12), 
                                 runtime.GetAtomizedName(4)) 
                             && string.Equals(vm_181_1.Value, "Content Status")) {
-                    ph(runtime, _arg0);
+                    WriteCoreContentStatus(runtime, _arg0);
                     return;
                 }
                 System.Xml.XPath.XPathNavigator vm_181_2_stor0 = default(System.Xml.XPath.XPathNavigator);
@@ -445,7 +445,7 @@ public static partial class SpreadsheetConverter2Oox {
                                 runtime.GetAtomizedName(12), 
                                 runtime.GetAtomizedName(4)) 
                             && string.Equals(vm_181_2.Value, "Category")) {
-                    pg(runtime, _arg0);
+                    WriteCoreCategory(runtime, _arg0);
                     return;
                 }
             }
@@ -461,7 +461,7 @@ public static partial class SpreadsheetConverter2Oox {
                                     vm_181_4_stor0, vm_181_3);
                     System.Xml.XPath.XPathNavigator vm_181_4 = vm_181_4_stor0;
                     if ((vm_181_4.MoveToParent() && (vm_181_4.NodeType == System.Xml.XPath.XPathNodeType.Root))) {
-                        os(runtime, _arg0);
+                        WriteCoreProperties(runtime, _arg0);
                         return;
                     }
                 }
@@ -469,7 +469,7 @@ public static partial class SpreadsheetConverter2Oox {
             else if (runtime.IsQNameEqual(_arg0, 367, 4)) {
                 System.Collections.Generic.IList<System.Xml.XPath.XPathItem> vm_198_0 = 
                     System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(
-                        pj(runtime));
+                        CoreGeneratorNodes(runtime));
                 for (int vm_198_1 = default(int), vm_198_2 = vm_198_1, vm_198_3 = vm_198_0.Count; vm_198_2 < vm_198_3; vm_198_2 = (vm_198_1 = (vm_198_2 + 1))) {
                     System.Xml.XPath.XPathItem vm_199_1 = vm_198_0[vm_198_1];
                     output.WriteItem(vm_199_1);
@@ -479,7 +479,7 @@ public static partial class SpreadsheetConverter2Oox {
             else if (runtime.IsQNameEqual(_arg0, 366, 4)) {
                 System.Collections.Generic.IList<System.Xml.XPath.XPathItem> vm_195_0 = 
                     System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(
-                        pi(runtime));
+                        CoreEditingDurationNodes(runtime));
                 for (int vm_195_1 = default(int), vm_195_2 = vm_195_1, vm_195_3 = vm_195_0.Count; vm_195_2 < vm_195_3; vm_195_2 = (vm_195_1 = (vm_195_2 + 1))) {
                     System.Xml.XPath.XPathItem vm_196_1 = vm_195_0[vm_195_1];
                     output.WriteItem(vm_196_1);
@@ -487,47 +487,47 @@ public static partial class SpreadsheetConverter2Oox {
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 94, 364)) {
-                pf(runtime, _arg0);
+                WriteCoreModified(runtime, _arg0);
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 374, 364)) {
-                pe(runtime, _arg0);
+                WriteCoreIdentifier(runtime, _arg0);
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 373, 4)) {
-                pd(runtime, _arg0);
+                WriteCoreRevision(runtime, _arg0);
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 365, 364)) {
-                pc(runtime, _arg0);
+                WriteCoreDescription(runtime, _arg0);
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 372, 4)) {
-                pb(runtime, _arg0);
+                WriteCoreCreated(runtime, _arg0);
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 363, 364)) {
-                pa(runtime, _arg0);
+                WriteCoreTitle(runtime, _arg0);
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 317, 364)) {
-                oz(runtime, _arg0);
+                WriteCoreLanguage(runtime, _arg0);
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 371, 364)) {
-                ox(runtime, _arg0);
+                WriteCoreLastModifiedBy(runtime, _arg0);
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 370, 364)) {
-                ow(runtime, _arg0);
+                WriteCoreSubject(runtime, _arg0);
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 369, 4)) {
-                ov(runtime, _arg0);
+                WriteCoreKeywords(runtime, _arg0);
                 return;
             }
             else if (runtime.IsQNameEqual(_arg0, 368, 4)) {
-                ou(runtime, _arg0);
+                WriteCoreCreator(runtime, _arg0);
                 return;
             }
         }
@@ -573,7 +573,7 @@ public static partial class SpreadsheetConverter2Oox {
                                 grandparent_stor0, parent);
                 System.Xml.XPath.XPathNavigator grandparent = grandparent_stor0;
                 if ((grandparent.MoveToParent() && (grandparent.NodeType == System.Xml.XPath.XPathNodeType.Root))) {
-                    ot(runtime, _arg0);
+                    WriteCustomProperties(runtime, _arg0);
                     return;
                 }
             }
@@ -672,7 +672,7 @@ public static partial class SpreadsheetConverter2Oox {
             stor883 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(
                             stor883, 
                             ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("false", 1, runtime))));
-            lc(runtime_s18, source_s18, arg_s17, arg_s18, stor883);
+            WriteStyleRunProperties(runtime_s18, source_s18, arg_s17, arg_s18, stor883);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
@@ -741,7 +741,7 @@ public static partial class SpreadsheetConverter2Oox {
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence stor887 = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             stor887 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(
                             stor887, _arg3);
-            lc(runtime_s18, source_s18, arg_s17, arg_s18, stor887);
+            WriteStyleRunProperties(runtime_s18, source_s18, arg_s17, arg_s18, stor887);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 

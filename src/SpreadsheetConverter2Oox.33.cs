@@ -22,7 +22,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq0 = XmlQueryItemSequence.CreateOrReuse(seq0, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq1 = XmlQueryNodeSequence.CreateOrReuse(seq1, variable2);
                 seq2 = XmlQueryItemSequence.CreateOrReuse(seq2, XmlILStorageConverter.StringToAtomicValue(@"false", 1, runtime));
-                lc(runtime, variable1, seq0, seq1, seq2);
+                WriteStyleRunProperties(runtime, variable1, seq0, seq1, seq2);
                 break;
             case 1:
                 seq3 = XmlQueryItemSequence.CreateOrReuse(seq3, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
@@ -61,7 +61,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq0 = XmlQueryItemSequence.CreateOrReuse(seq0, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq1 = XmlQueryNodeSequence.CreateOrReuse(seq1, variable2);
                 seq2 = XmlQueryNodeSequence.CreateOrReuse(seq2, variable3);
-                lc(runtime, variable1, seq0, seq1, seq2);
+                WriteStyleRunProperties(runtime, variable1, seq0, seq1, seq2);
                 break;
             case 1:
                 seq3 = XmlQueryItemSequence.CreateOrReuse(seq3, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));

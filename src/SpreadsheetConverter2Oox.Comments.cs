@@ -3,7 +3,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// The body of xl/comments{sheetNum}.xml: the authors of the sheet's notes, then one comment per
     /// office:annotation of the sheetNum-th table, each through the default mode (rm → WriteComment).
     /// </summary>
-    private static void jk(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, double sheetNum) {
+    private static void WriteSheetComments(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, double sheetNum) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.DescendantIterator annotations = default(System.Xml.Xsl.Runtime.DescendantIterator);
         output.WriteStartElement("", "comments", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
@@ -35,7 +35,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The text of a comment: the annotation's text:p paragraphs, as one plain t when they carry no
-    /// spans or links, else as runs, through the shared-string modes (uc, ud). qg writes a cell's
+    /// spans or links, else as runs, through the shared-string modes (ApplySharedStringTextTemplates, ApplySharedStringRunTemplates). WriteSharedStringItem writes a cell's
     /// shared-string item with it too.
     /// </summary>
     private static void WriteCommentText(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator annotation) {
@@ -48,12 +48,12 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteStringUnchecked("preserve");
             output.WriteEndAttributeUnchecked();
             while (paragraphs.MoveNext()) {
-                uc(runtime, paragraphs.Current);
+                ApplySharedStringTextTemplates(runtime, paragraphs.Current);
             }
             output.WriteEndElement();
         } else {
             while (paragraphs.MoveNext()) {
-                ud(runtime, paragraphs.Current);
+                ApplySharedStringRunTemplates(runtime, paragraphs.Current);
             }
         }
     }
@@ -140,7 +140,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// Writes the reference ("B3") of the cell that holds node (an annotation, a link): the column
-    /// letters through mq, then the row number.
+    /// letters through ColumnLettersFromIndex, then the row number.
     /// </summary>
     private static void WriteCellReference(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator node) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
@@ -152,7 +152,7 @@ public static partial class SpreadsheetConverter2Oox {
         System.Xml.Xsl.Runtime.XmlQueryOutput referenceOutput = output;
         runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/odf2oox.xsl", out output);
         previousColumn = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(previousColumn, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(CellColumnNumber(runtime, cell) - 1, 2, runtime));
-        mq(runtime, previousColumn);
+        ColumnLettersFromIndex(runtime, previousColumn);
         referenceOutput.WriteString(string.Concat(runtime.EndRtfConstruction(out output).Value, System.Xml.Xsl.Runtime.XsltConvert.ToString(CellRowNumber(runtime, cell))));
     }
 
@@ -413,7 +413,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// sheet's page layout (the style:background-image of its header and footer properties) is an image
     /// relationship, its file copied into xl/media. Ids are picturePosition followed by the picture's number.
     /// </summary>
-    private static void oh(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator picturePosition, System.Xml.XPath.XPathNavigator sheetNum) {
+    private static void WriteVmlDrawingRelationships(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator picturePosition, System.Xml.XPath.XPathNavigator sheetNum) {
         const string StylesheetUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/part_relationships.xsl";
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.XPath.XPathNavigator attribute = null;

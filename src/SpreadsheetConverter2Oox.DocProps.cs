@@ -27,7 +27,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// custom.xml) and the printing data, which core.xml has no ground for here, are passed over, so
     /// that the mode's built-in rule does not write their text.
     /// </summary>
-    private static void os(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreProperties(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.NodeKindContentIterator children = default(System.Xml.Xsl.Runtime.NodeKindContentIterator);
         System.Xml.XPath.XPathNavigator nameNav = null;
@@ -54,10 +54,10 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// /office:document-meta/office:meta in the custom mode (vi): the Properties element of
-    /// docProps/custom.xml, one property (rm template 10, pk) per user-defined field that the core
+    /// docProps/custom.xml, one property (rm template 10, WriteCustomProperty) per user-defined field that the core
     /// and app parts do not take, numbered among those fields.
     /// </summary>
-    private static void ot(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCustomProperties(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.ElementContentIterator fields = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         output.WriteStartElement(string.Empty, "Properties", "http://schemas.openxmlformats.org/officeDocument/2006/custom-properties");
@@ -120,7 +120,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>meta:initial-creator in the core mode: dc:creator.</summary>
-    private static void ou(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreCreator(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreProperty(runtime, "dc", "creator", "http://purl.org/dc/elements/1.1/", current.Value);
     }
 
@@ -128,7 +128,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// meta:keyword in the core mode: the first one writes cp:keywords with every keyword of
     /// office:meta, separated by ", " (ODF holds one keyword per element, core.xml one list).
     /// </summary>
-    private static void ov(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreKeywords(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         System.Xml.XPath.XPathNavigator sibling = null;
         sibling = SyncToNavigator(sibling, current);
         while (sibling.MoveToPrevious()) {
@@ -147,57 +147,57 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>dc:subject in the core mode.</summary>
-    private static void ow(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreSubject(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreProperty(runtime, "dc", "subject", "http://purl.org/dc/elements/1.1/", current.Value);
     }
 
     /// <summary>dc:creator (who saved the document last) in the core mode: cp:lastModifiedBy.</summary>
-    private static void ox(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreLastModifiedBy(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreProperty(runtime, "cp", "lastModifiedBy", "http://schemas.openxmlformats.org/package/2006/metadata/core-properties", current.Value);
     }
 
     /// <summary>dc:language in the core mode.</summary>
-    private static void oz(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreLanguage(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreProperty(runtime, "dc", "language", "http://purl.org/dc/elements/1.1/", current.Value);
     }
 
     /// <summary>dc:title in the core mode.</summary>
-    private static void pa(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreTitle(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreProperty(runtime, "dc", "title", "http://purl.org/dc/elements/1.1/", current.Value);
     }
 
     /// <summary>meta:creation-date in the core mode: dcterms:created.</summary>
-    private static void pb(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreCreated(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreDate(runtime, "created", current.Value);
     }
 
     /// <summary>dc:description in the core mode.</summary>
-    private static void pc(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreDescription(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreProperty(runtime, "dc", "description", "http://purl.org/dc/elements/1.1/", current.Value);
     }
 
     /// <summary>meta:editing-cycles in the core mode: cp:revision.</summary>
-    private static void pd(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreRevision(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreProperty(runtime, "cp", "revision", "http://schemas.openxmlformats.org/package/2006/metadata/core-properties", current.Value);
     }
 
     /// <summary>dc:identifier in the core mode.</summary>
-    private static void pe(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreIdentifier(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreProperty(runtime, "dc", "identifier", "http://purl.org/dc/elements/1.1/", current.Value);
     }
 
     /// <summary>dc:date (when the document was saved last) in the core mode: dcterms:modified.</summary>
-    private static void pf(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreModified(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreDate(runtime, "modified", current.Value);
     }
 
     /// <summary>The user-defined field Category in the core mode: cp:category.</summary>
-    private static void pg(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreCategory(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreProperty(runtime, "cp", "category", "http://schemas.openxmlformats.org/package/2006/metadata/core-properties", current.Value);
     }
 
     /// <summary>The user-defined field Content Status in the core mode: cp:contentStatus.</summary>
-    private static void ph(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteCoreContentStatus(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteCoreProperty(runtime, "cp", "contentStatus", "http://schemas.openxmlformats.org/package/2006/metadata/core-properties", current.Value);
     }
 
@@ -205,7 +205,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// meta:editing-duration in the core mode: nothing (core.xml has no counterpart; app.xml's
     /// TotalTime takes it), so that its text is not copied.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> pi(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> CoreEditingDurationNodes(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
         return System.Xml.Xsl.Runtime.XmlQueryNodeSequence.Empty;
     }
 
@@ -213,7 +213,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// meta:generator in the core mode: nothing (app.xml's Application comes from the generator
     /// parameter), so that its text is not copied.
     /// </summary>
-    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> pj(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
+    private static System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> CoreGeneratorNodes(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
         return System.Xml.Xsl.Runtime.XmlQueryNodeSequence.Empty;
     }
 
@@ -222,7 +222,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// name, and one vt: value chosen by meta:value-type: float → r8, date → filetime (W3CDTF),
     /// boolean → bool, anything else → lpwstr.
     /// </summary>
-    private static void pk(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, double position) {
+    private static void WriteCustomProperty(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, double position) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.XPath.XPathNavigator nameNav = null;
         System.Xml.XPath.XPathNavigator typeNav = null;
@@ -267,27 +267,27 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>@meta:page-count: Pages.</summary>
-    private static void pl(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteAppPages(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteStatistic(runtime, "Pages", current);
     }
 
     /// <summary>@meta:word-count: Words.</summary>
-    private static void pm(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteAppWords(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteStatistic(runtime, "Words", current);
     }
 
     /// <summary>@meta:character-count: Characters.</summary>
-    private static void pp(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteAppCharacters(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteStatistic(runtime, "Characters", current);
     }
 
     /// <summary>@meta:row-count: Lines.</summary>
-    private static void pr(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteAppLines(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteStatistic(runtime, "Lines", current);
     }
 
     /// <summary>@meta:paragraph-count: Paragraphs.</summary>
-    private static void ps(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteAppParagraphs(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         WriteStatistic(runtime, "Paragraphs", current);
     }
 
@@ -295,7 +295,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// meta:document-statistic: applies the templates to those of its attributes that app.xml has
     /// an element for (page, word, character, row and paragraph counts), numbered.
     /// </summary>
-    private static void pq(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void WriteAppStatistics(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         System.Xml.Xsl.Runtime.AttributeIterator attributes = default(System.Xml.Xsl.Runtime.AttributeIterator);
         int position = 0;
         attributes.Create(current);
@@ -310,7 +310,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>app.xml's Application: the value of the generator parameter.</summary>
-    private static void pn(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> generator) {
+    private static void WriteApplication(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> generator) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         output.WriteStartElement(string.Empty, "Application", "http://schemas.openxmlformats.org/officeDocument/2006/extended-properties");
         output.WriteString(System.Xml.Xsl.Runtime.XsltConvert.ToString(generator));
@@ -321,7 +321,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// app.xml from meta.xml's office:meta: TotalTime (whole minutes of meta:editing-duration), and
     /// Company, Manager and HyperlinkBase from the non-empty user-defined fields of those names.
     /// </summary>
-    private static void po(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
+    private static void WriteAppMetaProperties(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.ElementContentIterator documents = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator metas = default(System.Xml.Xsl.Runtime.ElementContentIterator);

@@ -128,10 +128,10 @@ public static partial class SpreadsheetConverter2Oox {
             }
             XmlQueryItemSequence endItems = XmlQueryItemSequence.CreateOrReuse(default(XmlQueryItemSequence), XmlILStorageConverter.StringToAtomicValue(endAddress, 1, runtime));
             runtime.StartRtfConstruction(DrawingStylesheetUri, out output);
-            mw(runtime, endItems, "");
+            ColumnNumberFromReference(runtime, endItems, "");
             XPathNavigator endColumn = runtime.EndRtfConstruction(out output);
             runtime.StartRtfConstruction(DrawingStylesheetUri, out output);
-            mv(runtime, endItems);
+            RowNumberFromReference(runtime, endItems);
             XPathNavigator endRow = runtime.EndRtfConstruction(out output);
             output.WriteStartElement("xdr", "to", SpreadsheetDrawingNamespace);
             output.WriteStartElement("xdr", "col", SpreadsheetDrawingNamespace);

@@ -639,10 +639,10 @@ public static partial class SpreadsheetConverter2Oox {
                     output.WriteStartAttributeUnchecked("ref");
                     XmlQueryOutput refOutput = output;
                     runtime.StartRtfConstruction(baseUri, out output);
-                    mq(runtime, XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber - 1d), baseUri)));
+                    ColumnLettersFromIndex(runtime, XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber - 1d), baseUri)));
                     string startColumn = runtime.EndRtfConstruction(out output).Value;
                     runtime.StartRtfConstruction(baseUri, out output);
-                    mq(runtime, XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber + columns - 2d), baseUri)));
+                    ColumnLettersFromIndex(runtime, XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber + columns - 2d), baseUri)));
                     string endColumn = runtime.EndRtfConstruction(out output).Value;
                     refOutput.WriteStringUnchecked(string.Concat(startColumn, XsltConvert.ToString(firstRow), ":", endColumn, XsltConvert.ToString(firstRow + rows - 1d)));
                     output.WriteEndAttributeUnchecked();

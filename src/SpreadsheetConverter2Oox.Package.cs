@@ -80,7 +80,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
 
         StartEntry(runtime, "xl/workbook.xml");
-        qs(runtime);
+        WriteWorkbookPart(runtime);
         output.WriteEndElement();
 
         StartEntry(runtime, "xl/_rels/workbook.xml.rels");

@@ -48,27 +48,27 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Dispatcher of the pivot cell-text mode (the text of a source cell: field names and shared items): text:p → ns,
-    /// text:span → nt, text:a → nu, text:s → nv, text → nw; other elements pass the mode to their children.
+    /// Dispatcher of the pivot cell-text mode (the text of a source cell: field names and shared items): text:p → WritePivotCellTextParagraph,
+    /// text:span → WritePivotCellTextSpan, text:a → WritePivotCellTextLink, text:s → WritePivotCellTextSpaces, text → WritePivotCellTextValue; other elements pass the mode to their children.
     /// </summary>
     private static void tr(XmlQueryRuntime runtime, XPathNavigator node) {
         XmlQueryOutput output = runtime.Output;
         ContentIterator children = default(ContentIterator);
         switch ((node.NodeType != XPathNodeType.Element) ? ((((1 << ((int)(node.NodeType))) & 112) == 0) ? -1 : 4) : (runtime.IsQNameEqual(node, 55, 42) ? 0 : (runtime.IsQNameEqual(node, 193, 42) ? 1 : (runtime.IsQNameEqual(node, 41, 42) ? 2 : (runtime.IsQNameEqual(node, 325, 42) ? 3 : -1))))) {
             case 0:
-                ns(runtime, node);
+                WritePivotCellTextParagraph(runtime, node);
                 break;
             case 1:
-                nt(runtime, node);
+                WritePivotCellTextSpan(runtime, node);
                 break;
             case 2:
-                nu(runtime, node);
+                WritePivotCellTextLink(runtime, node);
                 break;
             case 3:
-                nv(runtime, node);
+                WritePivotCellTextSpaces(runtime, node);
                 break;
             case 4:
-                nw(runtime, node);
+                WritePivotCellTextValue(runtime, node);
                 break;
             default:
                 if ((((1 << ((int)(node.NodeType))) & 508) == 0)) {
@@ -96,7 +96,7 @@ public static partial class SpreadsheetConverter2Oox {
         FollowingSiblingIterator nextRows = default(FollowingSiblingIterator);
         XPathNavigator repeatNavigator = null;
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
-        mv(runtime, startCell);
+        RowNumberFromReference(runtime, startCell);
         XPathNavigator headerRow = runtime.EndRtfConstruction(out output);
         repeatNavigator = SyncToNavigator(repeatNavigator, row);
         double repeat = repeatNavigator.MoveToAttribute(runtime.GetAtomizedName(77), runtime.GetAtomizedName(10)) ? XsltConvert.ToDouble(repeatNavigator.Value) : 1d;
@@ -127,10 +127,10 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator repeatNavigator = null;
         XPathNavigator valueTypeNavigator = null;
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
-        mw(runtime, startCell, "");
+        ColumnNumberFromReference(runtime, startCell, "");
         XPathNavigator firstColumn = runtime.EndRtfConstruction(out output);
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
-        mw(runtime, endCell, "");
+        ColumnNumberFromReference(runtime, endCell, "");
         XPathNavigator lastColumn = runtime.EndRtfConstruction(out output);
         double column = XsltConvert.ToDouble(colNumber);
         repeatNavigator = SyncToNavigator(repeatNavigator, cell);
@@ -209,14 +209,14 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator lastRow = runtime.EndRtfConstruction(out output);
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
         endCellItems = XmlQueryItemSequence.CreateOrReuse(endCellItems, XmlILStorageConverter.StringToAtomicValue(endCell, 1, runtime));
-        mv(runtime, endCellItems);
+        RowNumberFromReference(runtime, endCellItems);
         XPathNavigator endRow = runtime.EndRtfConstruction(out output);
         if (XsltConvert.ToDouble(endRow.Value) > XsltConvert.ToDouble(lastRow.Value)) {
             runtime.StartRtfConstruction(PivotTableXslUri, out output);
             runtime.StartRtfConstruction(PivotTableXslUri, out output);
-            mw(runtime, endCellItems, "");
+            ColumnNumberFromReference(runtime, endCellItems, "");
             previousColumnNodes = XmlQueryNodeSequence.CreateOrReuse(previousColumnNodes, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) - 1d), PivotTableXslUri));
-            mq(runtime, previousColumnNodes);
+            ColumnLettersFromIndex(runtime, previousColumnNodes);
             string columnLetters = runtime.EndRtfConstruction(out output).Value;
             output.WriteString(string.Concat(columnLetters, lastRow.Value));
         }
@@ -297,7 +297,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// The source cells of the data pilot table, the cells that np and nq list: one array per row of the source range
+    /// The source cells of the data pilot table, the cells that WritePivotCellListRows and WritePivotCellListColumns list: one array per row of the source range
     /// (the header row first), one cell per column of it (null where the row has no cell there). Covered cells count.
     /// </summary>
     private static List<XPathNavigator[]> PivotSourceCells(XmlQueryRuntime runtime, XPathNavigator pivotTable) {
@@ -319,17 +319,17 @@ public static partial class SpreadsheetConverter2Oox {
         string endCell = runtime.EndRtfConstruction(out output).Value;
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
         cellItems = XmlQueryItemSequence.CreateOrReuse(cellItems, XmlILStorageConverter.StringToAtomicValue(startCell, 1, runtime));
-        mv(runtime, cellItems);
+        RowNumberFromReference(runtime, cellItems);
         double startRow = XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value);
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
-        mw(runtime, cellItems, "");
+        ColumnNumberFromReference(runtime, cellItems, "");
         double startColumn = XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value);
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
         cellItems = XmlQueryItemSequence.CreateOrReuse(cellItems, XmlILStorageConverter.StringToAtomicValue(endCell, 1, runtime));
-        mv(runtime, cellItems);
+        RowNumberFromReference(runtime, cellItems);
         double endRow = XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value);
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
-        mw(runtime, cellItems, "");
+        ColumnNumberFromReference(runtime, cellItems, "");
         double endColumn = XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value);
         if (!(endColumn >= startColumn)) {
             return sourceCells;
@@ -609,7 +609,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (!(attributeNavigator.MoveToAttribute(runtime.GetAtomizedName(326), runtime.GetAtomizedName(10)) && string.Equals(attributeNavigator.Value, "false"))) {
             XmlQueryItemSequence firstCellItems = XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(firstCell, 1, runtime));
             runtime.StartRtfConstruction(PivotTableXslUri, out output);
-            mv(runtime, firstCellItems);
+            RowNumberFromReference(runtime, firstCellItems);
             string firstRow = runtime.EndRtfConstruction(out output).Value;
             firstCell = string.Concat(XsltFunctions.SubstringBefore(firstCell, firstRow), XsltConvert.ToString(XsltConvert.ToDouble(firstRow) + 2d));
         }

@@ -99,16 +99,16 @@ public static partial class SpreadsheetConverter2Oox {
         endCell = XsltFunctions.Contains(endCell, ".") ? XsltFunctions.SubstringAfter(endCell, ".") : endCell;
         XmlQueryOutput scenarioOutput = output;
         runtime.StartRtfConstruction(ScenarioStylesheetUri, out output);
-        mw(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(startCell, 1, runtime)), "");
+        ColumnNumberFromReference(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(startCell, 1, runtime)), "");
         XPathNavigator startCol = runtime.EndRtfConstruction(out output);
         runtime.StartRtfConstruction(ScenarioStylesheetUri, out output);
-        mw(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(endCell, 1, runtime)), "");
+        ColumnNumberFromReference(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(endCell, 1, runtime)), "");
         XPathNavigator endCol = runtime.EndRtfConstruction(out output);
         runtime.StartRtfConstruction(ScenarioStylesheetUri, out output);
-        mv(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(startCell, 1, runtime)));
+        RowNumberFromReference(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(startCell, 1, runtime)));
         XPathNavigator row1 = runtime.EndRtfConstruction(out output);
         runtime.StartRtfConstruction(ScenarioStylesheetUri, out output);
-        mv(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(endCell, 1, runtime)));
+        RowNumberFromReference(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(endCell, 1, runtime)));
         XPathNavigator row2 = runtime.EndRtfConstruction(out output);
         rows.Create(table, runtime.GetNameFilter(5), false);
         if (rows.MoveNext()) {
@@ -512,11 +512,11 @@ public static partial class SpreadsheetConverter2Oox {
         return attribute.MoveToAttribute(runtime.GetAtomizedName(name), runtime.GetAtomizedName(10)) ? XsltConvert.ToDouble(attribute.Value) : def;
     }
 
-    /// <summary>The column letters of a 0-based column number (mq).</summary>
+    /// <summary>The column letters of a 0-based column number (ColumnLettersFromIndex).</summary>
     private static string RevisionColumnLetters(XmlQueryRuntime runtime, double column) {
         XmlQueryOutput output = runtime.Output;
         runtime.StartRtfConstruction(RevisionsStylesheetUri, out output);
-        mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(column, 2, runtime)));
+        ColumnLettersFromIndex(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(column, 2, runtime)));
         return runtime.EndRtfConstruction(out output).Value;
     }
 

@@ -205,7 +205,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStartElement("", "c", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
         output.WriteStartAttributeUnchecked("r");
         runtime.StartRtfConstruction(WorksheetsStylesheetUri, out letterOutput);
-        mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(column - 1, 2, runtime)));
+        ColumnLettersFromIndex(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(column - 1, 2, runtime)));
         output.WriteStringUnchecked(string.Concat(runtime.EndRtfConstruction(out letterOutput).Value, XsltConvert.ToString(rowNumber)));
         output.WriteEndAttributeUnchecked();
     }

@@ -8,9 +8,9 @@ public static partial class SpreadsheetConverter2Oox {
     private const string SpreadsheetMainNs = @"http://schemas.openxmlformats.org/spreadsheetml/2006/main";
     private const string ColumnLetters = @"ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 
-    // Key 'ConfigItem', definition 1 (index id 10). Its own pattern is lost; it keys the config items by
-    // config:name as definition 2 (m) does.
-    private static IList<XPathNavigator> l(XmlQueryRuntime ebRuntime, XPathNavigator i, string ebValue) {
+    // Key 'ConfigItem', definition 1 (index id 10): the config items by config:name, as definition 2
+    // (ConfigItemKeyDefinition2) does.
+    private static IList<XPathNavigator> ConfigItemKeyDefinition1(XmlQueryRuntime ebRuntime, XPathNavigator i, string ebValue) {
         XmlILIndex ebNewIndex;
         DescendantIterator ebIter0 = default(DescendantIterator);
         XPathNavigator ebNav0 = null;
@@ -35,14 +35,14 @@ public static partial class SpreadsheetConverter2Oox {
         return ebNewIndex.Lookup(ebValue);
     }
 
-    // Key 'style', definition 2 (index id 13): style:style by style:name, as definition 1 (n). Every caller
-    // unions n, o, p and q and keeps each node once, so a style is still seen once.
-    private static IList<XPathNavigator> o(XmlQueryRuntime ebRuntime, XPathNavigator i, string ebValue) {
+    // Key 'style', definition 2 (index id 13): style:style by style:name, as definition 1 (StyleKeyDefinition1). Every
+    // caller unions definitions 1 to 4 and keeps each node once, so a style is still seen once.
+    private static IList<XPathNavigator> StyleKeyDefinition2(XmlQueryRuntime ebRuntime, XPathNavigator i, string ebValue) {
         return StyleByName(ebRuntime, i, ebValue, 13);
     }
 
-    // Key 'style', definition 3 (index id 14): as o.
-    private static IList<XPathNavigator> p(XmlQueryRuntime ebRuntime, XPathNavigator i, string ebValue) {
+    // Key 'style', definition 3 (index id 14): as StyleKeyDefinition2.
+    private static IList<XPathNavigator> StyleKeyDefinition3(XmlQueryRuntime ebRuntime, XPathNavigator i, string ebValue) {
         return StyleByName(ebRuntime, i, ebValue, 14);
     }
 
@@ -71,12 +71,12 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     // The shared-strings module's own root template; the main root template (WriteArchive) always wins.
-    private static void qf(XmlQueryRuntime runtime) {
+    private static void WriteSharedStringsRoot(XmlQueryRuntime runtime) {
         WriteSharedStringTable(runtime);
     }
 
     // Plain-text mode: the text of a cell's paragraphs inside one <t>.
-    private static void uc(XmlQueryRuntime runtime, XPathNavigator node) {
+    private static void ApplySharedStringTextTemplates(XmlQueryRuntime runtime, XPathNavigator node) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator attribute = null;
         XmlQueryItemSequence result = default;
@@ -95,21 +95,21 @@ public static partial class SpreadsheetConverter2Oox {
         }
         switch (match) {
             case 0:
-                qq(runtime, node);
+                WriteFollowingParagraphText(runtime, node);
                 break;
             case 1:
                 result = XmlQueryItemSequence.CreateOrReuse(result, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                qr(runtime, node, result);
+                WriteEscapedText(runtime, node, result);
                 break;
             case 2:
                 attribute = SyncToNavigator(attribute, node);
-                qo(runtime, runtime.TextRtfConstruction("1", SharedStringsXslUri), runtime.TextRtfConstruction(attribute.MoveToAttribute(runtime.GetAtomizedName(217), runtime.GetAtomizedName(42)) ? attribute.Value : "", SharedStringsXslUri));
+                WriteTextSpaces(runtime, runtime.TextRtfConstruction("1", SharedStringsXslUri), runtime.TextRtfConstruction(attribute.MoveToAttribute(runtime.GetAtomizedName(217), runtime.GetAtomizedName(42)) ? attribute.Value : "", SharedStringsXslUri));
                 break;
             default:
                 if (((1 << (int)node.NodeType) & 508) == 0) {
                     childIterator.Create(node);
                     while (childIterator.MoveNext()) {
-                        uc(runtime, childIterator.Current);
+                        ApplySharedStringTextTemplates(runtime, childIterator.Current);
                     }
                 }
                 else if (((1 << (int)node.NodeType) & 395) == 0) {
@@ -120,7 +120,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     // Rich-text mode: a cell with spans or links becomes runs, <r>[<rPr>]<t>…</t></r>.
-    private static void ud(XmlQueryRuntime runtime, XPathNavigator node) {
+    private static void ApplySharedStringRunTemplates(XmlQueryRuntime runtime, XPathNavigator node) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator attribute = null;
         XmlQueryItemSequence result = default;
@@ -142,19 +142,19 @@ public static partial class SpreadsheetConverter2Oox {
         }
         switch (match) {
             case 0:
-                qp(runtime, node);
+                WriteFollowingParagraphRuns(runtime, node);
                 break;
             case 1:
                 WriteRunStart(output);
                 result = XmlQueryItemSequence.CreateOrReuse(result, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                qr(runtime, node, result);
+                WriteEscapedText(runtime, node, result);
                 output.WriteEndElement();
                 output.WriteEndElement();
                 break;
             case 2:
                 WriteRunStart(output);
                 attribute = SyncToNavigator(attribute, node);
-                qo(runtime, runtime.TextRtfConstruction("1", SharedStringsXslUri), runtime.TextRtfConstruction(attribute.MoveToAttribute(runtime.GetAtomizedName(217), runtime.GetAtomizedName(42)) ? attribute.Value : "", SharedStringsXslUri));
+                WriteTextSpaces(runtime, runtime.TextRtfConstruction("1", SharedStringsXslUri), runtime.TextRtfConstruction(attribute.MoveToAttribute(runtime.GetAtomizedName(217), runtime.GetAtomizedName(42)) ? attribute.Value : "", SharedStringsXslUri));
                 output.WriteEndElement();
                 output.WriteEndElement();
                 break;
@@ -165,7 +165,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if (((1 << (int)node.NodeType) & 508) == 0) {
                     childIterator.Create(node);
                     while (childIterator.MoveNext()) {
-                        ud(runtime, childIterator.Current);
+                        ApplySharedStringRunTemplates(runtime, childIterator.Current);
                     }
                 }
                 else if (((1 << (int)node.NodeType) & 395) == 0) {
@@ -190,7 +190,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteEndAttributeUnchecked();
     }
 
-    // text:span: one run whose <rPr> comes from the span's text style, found and written as qp does for the
+    // text:span: one run whose <rPr> comes from the span's text style, found and written as WriteFollowingParagraphRuns does for the
     // first span of a paragraph; its text in the plain-text mode.
     private static void WriteSpanRun(XmlQueryRuntime runtime, XPathNavigator span) {
         XmlQueryOutput output = runtime.Output;
@@ -209,10 +209,10 @@ public static partial class SpreadsheetConverter2Oox {
             foreach (XPathNavigator found in StyleKeyDefinition1(runtime, span, styleName)) {
                 styles.AddClone(found);
             }
-            foreach (XPathNavigator found in o(runtime, span, styleName)) {
+            foreach (XPathNavigator found in StyleKeyDefinition2(runtime, span, styleName)) {
                 styles.AddClone(found);
             }
-            foreach (XPathNavigator found in p(runtime, span, styleName)) {
+            foreach (XPathNavigator found in StyleKeyDefinition3(runtime, span, styleName)) {
                 styles.AddClone(found);
             }
             foreach (XPathNavigator found in StyleKeyDefinition4(runtime, span, styleName)) {
@@ -229,7 +229,7 @@ public static partial class SpreadsheetConverter2Oox {
                 }
             }
             foreach (XPathNavigator style in runtime.DocOrderDistinct(styles)) {
-                // A span has no table-column ancestor, so the default cell style name is empty, as in qp.
+                // A span has no table-column ancestor, so the default cell style name is empty, as in WriteFollowingParagraphRuns.
                 if (hyperlink) {
                     vl(runtime, style, runtime.TextRtfConstruction(cellStyleName, SharedStringsXslUri), runtime.TextRtfConstruction("", SharedStringsXslUri), runtime.TextRtfConstruction("true", SharedStringsXslUri));
                 }
@@ -245,14 +245,14 @@ public static partial class SpreadsheetConverter2Oox {
         ContentIterator childIterator = default(ContentIterator);
         childIterator.Create(span);
         while (childIterator.MoveNext()) {
-            uc(runtime, childIterator.Current);
+            ApplySharedStringTextTemplates(runtime, childIterator.Current);
         }
         output.WriteEndElement();
         output.WriteEndElement();
     }
 
-    // style:style in the run-property mode: <rPr> from its children (style:text-properties → WriteRunFontProperties → le).
-    private static void lc(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> parentCellStyleName, IList<XPathItem> defaultCellStyleName, IList<XPathItem> hyperlink) {
+    // style:style in the run-property mode: <rPr> from its children (style:text-properties → WriteRunFontProperties → WriteTextFontProperties).
+    private static void WriteStyleRunProperties(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> parentCellStyleName, IList<XPathItem> defaultCellStyleName, IList<XPathItem> hyperlink) {
         XmlQueryOutput output = runtime.Output;
         ContentIterator childIterator = default(ContentIterator);
         output.WriteStartElement("", "rPr", SpreadsheetMainNs);
@@ -265,7 +265,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     // Font properties of one style:text-properties: the children of <rPr> (type "textstyles") or of <font>.
     // A property the text style lacks is taken from the cell's style, then the default cell style, then "Default".
-    private static void le(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator type, IList<XPathItem> parentCellStyleName, IList<XPathItem> defaultCellStyleName, IList<XPathItem> hyperlink) {
+    private static void WriteTextFontProperties(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator type, IList<XPathItem> parentCellStyleName, IList<XPathItem> defaultCellStyleName, IList<XPathItem> hyperlink) {
         XmlQueryOutput output = runtime.Output;
         string parentName = XsltConvert.ToString(parentCellStyleName);
         string defaultName = XsltConvert.ToString(defaultCellStyleName);
@@ -363,14 +363,14 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     // Writes "true" when code holds only hexadecimal digits (from the 1-based position p on), else "false".
-    private static void mu(XmlQueryRuntime runtime, XPathNavigator code, IList<XPathItem> p) {
+    private static void IsHexadecimalCode(XmlQueryRuntime runtime, XPathNavigator code, IList<XPathItem> p) {
         XmlQueryOutput output = runtime.Output;
         double position = string.Equals(XsltConvert.ToString(p), "") ? 1d : XsltConvert.ToDouble(p);
         if (position > code.Value.Length) {
             output.WriteString("true");
         }
         else if (XsltFunctions.Contains("0123456789ABCDEFabcdef", XsltFunctions.Substring(code.Value, position, 1d))) {
-            mu(runtime, code, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(position + 1d, 2, runtime)));
+            IsHexadecimalCode(runtime, code, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(position + 1d, 2, runtime)));
         }
         else {
             output.WriteString("false");
@@ -378,26 +378,26 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     // The spaces of a text:s: one, then one more while counter < count (text:c).
-    private static void qo(XmlQueryRuntime runtime, XPathNavigator counter, XPathNavigator count) {
+    private static void WriteTextSpaces(XmlQueryRuntime runtime, XPathNavigator counter, XPathNavigator count) {
         XmlQueryOutput output = runtime.Output;
         output.WriteString(" ");
         if (XsltConvert.ToDouble(counter.Value) < XsltConvert.ToDouble(count.Value)) {
-            qo(runtime, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(counter.Value) + 1d), SharedStringsXslUri), runtime.TextRtfConstruction(count.Value, SharedStringsXslUri));
+            WriteTextSpaces(runtime, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(counter.Value) + 1d), SharedStringsXslUri), runtime.TextRtfConstruction(count.Value, SharedStringsXslUri));
         }
     }
 
     // Column letters of a 0-based column index: 0 → A, 25 → Z, 26 → AA.
-    private static void mq(XmlQueryRuntime runtime, IList<XPathItem> num) {
+    private static void ColumnLettersFromIndex(XmlQueryRuntime runtime, IList<XPathItem> num) {
         XmlQueryOutput output = runtime.Output;
         double number = XsltConvert.ToDouble(num);
         if (number >= 26d) {
-            mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(Math.Floor(number / 26d) - 1d, 2, runtime)));
+            ColumnLettersFromIndex(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(Math.Floor(number / 26d) - 1d, 2, runtime)));
         }
         output.WriteString(XsltFunctions.Substring(ColumnLetters, number % 26d + 1d, 1d));
     }
 
     // 1-based column number of column letters (A → 1, AA → 27), from the last letter on: number + index × 26^power.
-    private static void mr(XmlQueryRuntime runtime, IList<XPathItem> letters, IList<XPathItem> number, double power) {
+    private static void ColumnNumberFromLetters(XmlQueryRuntime runtime, IList<XPathItem> letters, IList<XPathItem> number, double power) {
         XmlQueryOutput output = runtime.Output;
         string text = XsltConvert.ToString(letters);
         if (string.Equals(text, "")) {
@@ -406,31 +406,31 @@ public static partial class SpreadsheetConverter2Oox {
         }
         double length = text.Length;
         double index = XsltFunctions.SubstringBefore(ColumnLetters, XsltFunctions.Substring(text, length, 1d)).Length + 1;
-        mr(runtime,
+        ColumnNumberFromLetters(runtime,
             XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.Substring(text, 1d, length - 1d), 1, runtime)),
             XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(number) + index * Math.Pow(26d, power), 2, runtime)),
             power + 1d);
     }
 
     // Row part of a cell reference: AB12 → 12.
-    private static void mv(XmlQueryRuntime runtime, IList<XPathItem> cell) {
+    private static void RowNumberFromReference(XmlQueryRuntime runtime, IList<XPathItem> cell) {
         XmlQueryOutput output = runtime.Output;
         string text = XsltConvert.ToString(cell);
         if (!string.Equals(text, "") && double.IsNaN(XsltConvert.ToDouble(text))) {
-            mv(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.Substring(text, 2d), 1, runtime)));
+            RowNumberFromReference(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.Substring(text, 2d), 1, runtime)));
             return;
         }
         output.WriteString(text);
     }
 
     // 1-based column number of a cell reference: F20 → 6; letters collects the leading column letters.
-    private static void mw(XmlQueryRuntime runtime, IList<XPathItem> cell, string letters) {
+    private static void ColumnNumberFromReference(XmlQueryRuntime runtime, IList<XPathItem> cell, string letters) {
         string text = XsltConvert.ToString(cell);
         string first = XsltFunctions.Substring(text, 1d, 1d);
         if (!string.Equals(first, "") && XsltFunctions.Contains(ColumnLetters, first)) {
-            mw(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.Substring(text, 2d), 1, runtime)), letters + first);
+            ColumnNumberFromReference(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(XsltFunctions.Substring(text, 2d), 1, runtime)), letters + first);
             return;
         }
-        mr(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(letters, 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(0d, 2, runtime)), 0d);
+        ColumnNumberFromLetters(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(letters, 1, runtime)), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(0d, 2, runtime)), 0d);
     }
 }

@@ -822,11 +822,11 @@ public static partial class SpreadsheetConverter2Oox {
             runtime.StartRtfConstruction(WorksheetsStylesheetUri, out output);
             foreach (double[] range in ranges) {
                 output.WriteString(range == ranges[0] ? "" : " ");
-                mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(range[0] - 1, 2, runtime)));
+                ColumnLettersFromIndex(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(range[0] - 1, 2, runtime)));
                 output.WriteString(XsltConvert.ToString(range[2]));
                 if (range[1] != range[0] || range[3] != range[2]) {
                     output.WriteString(":");
-                    mq(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(range[1] - 1, 2, runtime)));
+                    ColumnLettersFromIndex(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(range[1] - 1, 2, runtime)));
                     output.WriteString(XsltConvert.ToString(range[3]));
                 }
             }

@@ -169,7 +169,7 @@ public static partial class SpreadsheetConverter2Oox
     {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator attribute = default(XPathNavigator);
-        attribute = SyncToNavigator(attribute, context);qo(runtime, runtime.TextRtfConstruction("1", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/drawing.xsl"), runtime.TextRtfConstruction(attribute.MoveToAttribute(runtime.GetAtomizedName(217), runtime.GetAtomizedName(42)) ? attribute.Value : "", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/drawing.xsl"));
+        attribute = SyncToNavigator(attribute, context);WriteTextSpaces(runtime, runtime.TextRtfConstruction("1", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/drawing.xsl"), runtime.TextRtfConstruction(attribute.MoveToAttribute(runtime.GetAtomizedName(217), runtime.GetAtomizedName(42)) ? attribute.Value : "", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/drawing.xsl"));
     }
     
     

@@ -282,11 +282,11 @@ public static partial class SpreadsheetConverter2Oox
 		{
 			parentStyles.AddClone(style);
 		}
-		foreach (System.Xml.XPath.XPathNavigator style in o(runtime, contextNode, parentValue))
+		foreach (System.Xml.XPath.XPathNavigator style in StyleKeyDefinition2(runtime, contextNode, parentValue))
 		{
 			parentStyles.AddClone(style);
 		}
-		foreach (System.Xml.XPath.XPathNavigator style in p(runtime, contextNode, parentValue))
+		foreach (System.Xml.XPath.XPathNavigator style in StyleKeyDefinition3(runtime, contextNode, parentValue))
 		{
 			parentStyles.AddClone(style);
 		}
@@ -333,11 +333,11 @@ public static partial class SpreadsheetConverter2Oox
 			{
 				namedStyles.AddClone(style);
 			}
-			foreach (System.Xml.XPath.XPathNavigator style in o(runtime, contextNode, parentNameValue))
+			foreach (System.Xml.XPath.XPathNavigator style in StyleKeyDefinition2(runtime, contextNode, parentNameValue))
 			{
 				namedStyles.AddClone(style);
 			}
-			foreach (System.Xml.XPath.XPathNavigator style in p(runtime, contextNode, parentNameValue))
+			foreach (System.Xml.XPath.XPathNavigator style in StyleKeyDefinition3(runtime, contextNode, parentNameValue))
 			{
 				namedStyles.AddClone(style);
 			}

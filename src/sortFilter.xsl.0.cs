@@ -96,7 +96,7 @@ public static partial class SpreadsheetConverter2Oox
             : XsltFunctions.SubstringAfter(rangeAddress, ".");
         startRowSequence = XmlQueryNodeSequence.CreateOrReuse(startRowSequence, runtime.TextRtfConstruction(startCell,
             "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sortFilter.xsl"));
-        mv(runtime, startRowSequence);
+        RowNumberFromReference(runtime, startRowSequence);
         XPathNavigator startRow = runtime.EndRtfConstruction(out output);
 
         string startColumnText = hasEndCell
@@ -110,7 +110,7 @@ public static partial class SpreadsheetConverter2Oox
         {
             endRowSequence = XmlQueryItemSequence.CreateOrReuse(endRowSequence, XmlILStorageConverter.StringToAtomicValue(
                 XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(rangeAddress, ":"), "."), 1, runtime));
-            mv(runtime, endRowSequence);
+            RowNumberFromReference(runtime, endRowSequence);
         }
         else
         {
@@ -199,12 +199,12 @@ public static partial class SpreadsheetConverter2Oox
                 runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sortFilter.xsl", out output);
                 columnSequence = XmlQueryNodeSequence.CreateOrReuse(columnSequence, startColumn);
                 zeroSequence = XmlQueryItemSequence.CreateOrReuse(zeroSequence, XmlILStorageConverter.DoubleToAtomicValue(0d, 2, runtime));
-                mr(runtime, columnSequence, zeroSequence, 0d);
+                ColumnNumberFromLetters(runtime, columnSequence, zeroSequence, 0d);
                 double columnIndex = XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) - 1d;
                 fieldNav = SyncToNavigator(fieldNav, fieldIterator.Current);
                 indexSequence = XmlQueryItemSequence.CreateOrReuse(indexSequence, XmlILStorageConverter.DoubleToAtomicValue(
                     columnIndex + XsltConvert.ToDouble(fieldNav.MoveToAttribute(runtime.GetAtomizedName(101), runtime.GetAtomizedName(10)) ? fieldNav.Value : ""), 2, runtime));
-                mq(runtime, indexSequence);
+                ColumnLettersFromIndex(runtime, indexSequence);
                 XPathNavigator conditionColumn = runtime.EndRtfConstruction(out output);
                 string conditionRef;
                 if (!string.Equals(endColumn.Value, "") && !string.Equals(endRow.Value, ""))
@@ -278,7 +278,7 @@ public static partial class SpreadsheetConverter2Oox
             : XsltFunctions.SubstringAfter(rangeAddress, ".");
         startRowSequence = XmlQueryNodeSequence.CreateOrReuse(startRowSequence, runtime.TextRtfConstruction(startCell,
             "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sortFilter.xsl"));
-        mv(runtime, startRowSequence);
+        RowNumberFromReference(runtime, startRowSequence);
         XPathNavigator startRow = runtime.EndRtfConstruction(out output);
 
         string startColumnText = hasEndCell
@@ -292,7 +292,7 @@ public static partial class SpreadsheetConverter2Oox
         {
             endRowSequence = XmlQueryItemSequence.CreateOrReuse(endRowSequence, XmlILStorageConverter.StringToAtomicValue(
                 XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(rangeAddress, ":"), "."), 1, runtime));
-            mv(runtime, endRowSequence);
+            RowNumberFromReference(runtime, endRowSequence);
         }
         else
         {
@@ -312,9 +312,9 @@ public static partial class SpreadsheetConverter2Oox
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sortFilter.xsl", out output);
             columnSequence = XmlQueryNodeSequence.CreateOrReuse(columnSequence, startColumn);
             zeroSequence = XmlQueryItemSequence.CreateOrReuse(zeroSequence, XmlILStorageConverter.DoubleToAtomicValue(0d, 2, runtime));
-            mr(runtime, columnSequence, zeroSequence, 0d);
+            ColumnNumberFromLetters(runtime, columnSequence, zeroSequence, 0d);
             headerSequence = XmlQueryNodeSequence.CreateOrReuse(headerSequence, runtime.EndRtfConstruction(out output));
-            mq(runtime, headerSequence);
+            ColumnLettersFromIndex(runtime, headerSequence);
         }
         else
         {
@@ -503,7 +503,7 @@ public static partial class SpreadsheetConverter2Oox
         for (int i = 0; i < cells.Length && !string.Equals(cells[i], ""); i++)
         {
             runtime.StartRtfConstruction(SortFilterXslUri, out output);
-            mv(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(cells[i], 1, runtime)));
+            RowNumberFromReference(runtime, XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue(cells[i], 1, runtime)));
             string row = runtime.EndRtfConstruction(out output).Value;
             result = string.Concat(result, i == 0 ? "" : ":", prefix, XsltFunctions.SubstringBefore(cells[i], row), prefix, row);
         }
