@@ -87,7 +87,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
             XPathNavigator rangeAddress = runtime.TextRtfConstruction(rangeAddressText, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl");
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl", out output);
-            nd(runtime, runtime.TextRtfConstruction(currentTableName.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"), runtime.TextRtfConstruction(rangeAddress.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
+            PivotSourceLastUsedRow(runtime, runtime.TextRtfConstruction(currentTableName.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"), runtime.TextRtfConstruction(rangeAddress.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
             XPathNavigator translatedEnd = runtime.EndRtfConstruction(out output);
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl", out output);
             if (!string.Equals(rangeAddress.Value, ""))
@@ -159,7 +159,7 @@ public static partial class SpreadsheetConverter2Oox {
                                     rowIterator.Create(tableIterator.Current, runtime.GetAtomizedName(15), runtime.GetAtomizedName(10));
                                     if (rowIterator.MoveNext())
                                     {
-                                        rk(runtime, rowIterator.Current, runtime.TextRtfConstruction("1", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"), runtime.TextRtfConstruction(XsltFunctions.SubstringBefore(XsltFunctions.SubstringAfter(rangeAddress.Value, "."), ":"), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"), runtime.TextRtfConstruction((!(XsltConvert.ToDouble(lastRow.Value) > XsltConvert.ToDouble(translatedEnd.Value)) ? XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(rangeAddress.Value, ":"), ".") : string.Concat(lastColumnLetter.Value, translatedEnd.Value)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
+                                        ApplyPivotSourceCheckTemplates(runtime, rowIterator.Current, runtime.TextRtfConstruction("1", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"), runtime.TextRtfConstruction(XsltFunctions.SubstringBefore(XsltFunctions.SubstringAfter(rangeAddress.Value, "."), ":"), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"), runtime.TextRtfConstruction((!(XsltConvert.ToDouble(lastRow.Value) > XsltConvert.ToDouble(translatedEnd.Value)) ? XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(rangeAddress.Value, ":"), ".") : string.Concat(lastColumnLetter.Value, translatedEnd.Value)), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/pivotTable.xsl"));
                                     }
                                 }
                             }
@@ -266,7 +266,7 @@ public static partial class SpreadsheetConverter2Oox {
         children.Create(navigator);
         while (children.MoveNext())
         {
-            tr(runtime, children.Current);
+            ApplyPivotCellTextTemplates(runtime, children.Current);
         }
     }
 
@@ -275,7 +275,7 @@ public static partial class SpreadsheetConverter2Oox {
         children.Create(navigator);
         while (children.MoveNext())
         {
-            tr(runtime, children.Current);
+            ApplyPivotCellTextTemplates(runtime, children.Current);
         }
     }
 
@@ -284,7 +284,7 @@ public static partial class SpreadsheetConverter2Oox {
         children.Create(navigator);
         while (children.MoveNext())
         {
-            tr(runtime, children.Current);
+            ApplyPivotCellTextTemplates(runtime, children.Current);
         }
     }
 

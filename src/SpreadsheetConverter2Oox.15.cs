@@ -1,8 +1,8 @@
 /*
  * Writes a package relationship that points at a revision-log part, then passes the first tracked
  * change after a revisions node to ve for further output. Separately, it rewrites text values
- * before writing them. oc writes one Relationship element whose Id and Target come from the same
- * generated node id, then checks only the immediate following sibling of the revisions node. od is
+ * before writing them. WriteRevisionLogRelationship writes one Relationship element whose Id and Target come from the same
+ * generated node id, then checks only the immediate following sibling of the revisions node. WriteEncodedHyperlinkTarget is
  * recursive: each call removes one space or encodes one angle bracket and calls itself again,
  * writing text only once none remain.
  */
@@ -22,7 +22,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// The relationship is written every time, even when nothing is passed on to ve afterwards;
     /// both iterators start at the node after navRevisions.
     /// </summary>
-    private static void oc(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator navRevisions) {
+    private static void WriteRevisionLogRelationship(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator navRevisions) {
         System.Xml.Xsl.Runtime.FollowingSiblingIterator fsi_8 = new System.Xml.Xsl.Runtime.FollowingSiblingIterator();
         System.Xml.Xsl.Runtime.FollowingSiblingIterator fsi_9 = new System.Xml.Xsl.Runtime.FollowingSiblingIterator();
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
@@ -110,7 +110,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Works on the string value of parameter_1. Each call handles the first occurrence of one
     /// character and recurses, so a value with k spaces and brackets takes k+1 calls.
     /// </summary>
-    private static void od(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter_1) {
+    private static void WriteEncodedHyperlinkTarget(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> parameter_1) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output_16 = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence query_79_0 = null;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence query_80_0 = null;
@@ -125,11 +125,11 @@ public static partial class SpreadsheetConverter2Oox {
             // A leading space has nothing before it, so only the text after it is kept. Between
             // this branch and the next, a value containing a space always recurses and returns.
             if (string.Equals(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @" "), @"")) {
-                od(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_79_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @" "), 1, runtime)));
+                WriteEncodedHyperlinkTarget(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_79_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @" "), 1, runtime)));
                 return;
             }
             if (!string.Equals(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @" "), @"")) {
-                od(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_80_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @" ") + System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @" "), 1, runtime)));
+                WriteEncodedHyperlinkTarget(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_80_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @" ") + System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @" "), 1, runtime)));
                 return;
             }
         }
@@ -137,11 +137,11 @@ public static partial class SpreadsheetConverter2Oox {
             // The replacement %3C contains no space or bracket, so each step lowers the count of
             // remaining special characters and the recursion always ends.
             if (string.Equals(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @"<"), @"")) {
-                od(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_81_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(@"%3C" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @"<"), 1, runtime)));
+                WriteEncodedHyperlinkTarget(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_81_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(@"%3C" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @"<"), 1, runtime)));
                 return;
             }
             if (!string.Equals(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @"<"), @"")) {
-                od(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_82_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @"<") + @"%3C" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @"<"), 1, runtime)));
+                WriteEncodedHyperlinkTarget(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_82_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @"<") + @"%3C" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @"<"), 1, runtime)));
                 return;
             }
         }
@@ -149,11 +149,11 @@ public static partial class SpreadsheetConverter2Oox {
             // Greater-than signs are encoded as %3E only once no space or less-than sign remains
             // in the value.
             if (string.Equals(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @">"), @"")) {
-                od(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_83_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(@"%3E" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @">"), 1, runtime)));
+                WriteEncodedHyperlinkTarget(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_83_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(@"%3E" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @">"), 1, runtime)));
                 return;
             }
             if (!string.Equals(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @">"), @"")) {
-                od(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_84_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @">") + @"%3E" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @">"), 1, runtime)));
+                WriteEncodedHyperlinkTarget(runtime, System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(query_84_0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @">") + @"%3E" + System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(System.Xml.Xsl.Runtime.XsltConvert.ToString(parameter_1), @">"), 1, runtime)));
                 return;
             }
         }

@@ -5,7 +5,7 @@ using System.Xml.Xsl.Runtime;
 
 public static partial class SpreadsheetConverter2Oox
 {
-    private static void oe(XmlQueryRuntime runtime, XPathNavigator context, double sheetNum, XPathNavigator comment, XPathNavigator picture, XPathNavigator hyperlink, XPathNavigator chart, XPathNavigator textBox, XPathNavigator OLEObject, XPathNavigator pivot)
+    private static void WriteSheetRelationships(XmlQueryRuntime runtime, XPathNavigator context, double sheetNum, XPathNavigator comment, XPathNavigator picture, XPathNavigator hyperlink, XPathNavigator chart, XPathNavigator textBox, XPathNavigator OLEObject, XPathNavigator pivot)
     {
         const string StylesheetUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/part_relationships.xsl";
         XmlQueryOutput output = runtime.Output;
@@ -68,7 +68,7 @@ public static partial class SpreadsheetConverter2Oox
                     {
                         externalLinks = XmlQueryNodeSequence.CreateOrReuse(externalLinks);
                         externalLinks.AddClone(href);
-                        od(runtime, externalLinks);
+                        WriteEncodedHyperlinkTarget(runtime, externalLinks);
                     }
                     else
                     {
@@ -234,7 +234,7 @@ public static partial class SpreadsheetConverter2Oox
                 XPathNavigator sourceRange = runtime.TextRtfConstruction(sourceRangeAddress, StylesheetUri);
 
                 runtime.StartRtfConstruction(StylesheetUri, out output);
-                nd(runtime, runtime.TextRtfConstruction(sourceSheet.Value, StylesheetUri), runtime.TextRtfConstruction(sourceRange.Value, StylesheetUri));
+                PivotSourceLastUsedRow(runtime, runtime.TextRtfConstruction(sourceSheet.Value, StylesheetUri), runtime.TextRtfConstruction(sourceRange.Value, StylesheetUri));
                 XPathNavigator lastRow = runtime.EndRtfConstruction(out output);
 
                 runtime.StartRtfConstruction(StylesheetUri, out output);
@@ -295,7 +295,7 @@ public static partial class SpreadsheetConverter2Oox
                                     {
                                         endCell = XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(sourceRange.Value, ":"), ".");
                                     }
-                                    rk(runtime, firstRow, rowNumber, startCell, runtime.TextRtfConstruction(endCell, StylesheetUri));
+                                    ApplyPivotSourceCheckTemplates(runtime, firstRow, rowNumber, startCell, runtime.TextRtfConstruction(endCell, StylesheetUri));
                                 }
                             }
                         }
@@ -327,7 +327,7 @@ public static partial class SpreadsheetConverter2Oox
         output.WriteEndElement();
     }
 
-    private static void of(XmlQueryRuntime runtime, XPathNavigator context, XPathNavigator chartDirectory)
+    private static void WriteChartRelationships(XmlQueryRuntime runtime, XPathNavigator context, XPathNavigator chartDirectory)
     {
         const string StylesheetUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/part_relationships.xsl";
         XPathNavigator typeNavigator = null;

@@ -168,7 +168,7 @@ public static partial class SpreadsheetConverter2Oox {
 			childIterator.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
 			while (childIterator.MoveNext()) {
 				position = unchecked(position + 1);
-				rm(runtime, childIterator.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
+				ApplyDefaultModeTemplates(runtime, childIterator.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
 			}
 		}
 		return;
@@ -188,7 +188,7 @@ public static partial class SpreadsheetConverter2Oox {
 		childIterator.Create(context, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
 		while (childIterator.MoveNext()) {
 			position = unchecked(position + 1);
-			rm(runtime, childIterator.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
+			ApplyDefaultModeTemplates(runtime, childIterator.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
 		}
 		
 		outRTFCurrent.WriteEndElement();

@@ -402,7 +402,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// <summary>
     /// Writes the extended properties element. It declares the prefixes, calls WriteAppMetaProperties and then WriteApplication with
     /// the value of generator, and then numbers selected elements from meta.xml, passing each one
-    /// with its position to rm.
+    /// with its position to ApplyDefaultModeTemplates.
     /// </summary>
     private static void WriteExtendedProperties(System.Xml.Xsl.Runtime.XmlQueryRuntime ctx) {
         System.Xml.Xsl.Runtime.ElementContentIterator iA = default(System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -453,9 +453,9 @@ public static partial class SpreadsheetConverter2Oox {
                     iC.Create(iB.Current, ctx.GetAtomizedName(65), ctx.GetAtomizedName(4));
                     for (; (iC.MoveNext() != false); ) {
                         j = (j + 1);
-                        // rm receives the position converted to a double, so position 1 arrives as
+                        // ApplyDefaultModeTemplates receives the position converted to a double, so position 1 arrives as
                         // 1.0.
-                        rm(ctx, iC.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(j));
+                        ApplyDefaultModeTemplates(ctx, iC.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(j));
                     }
                 }
             }
@@ -593,7 +593,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
     
     /// <summary>
-    /// Writes the one relationships entry for the revision headers part, with ob supplying the
+    /// Writes the one relationships entry for the revision headers part, with WriteRevisionLogRelationships supplying the
     /// body. The target is fixed, so calling this twice would produce two entries with the same
     /// path.
     /// </summary>
@@ -616,7 +616,7 @@ public static partial class SpreadsheetConverter2Oox {
         v.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
         v.WriteStringUnchecked("xl/revisions/_rels/revisionHeaders.xml.rels");
         v.WriteEndAttributeUnchecked();
-        ob(ctx);
+        WriteRevisionLogRelationships(ctx);
         v.WriteEndElement();
     }
 }

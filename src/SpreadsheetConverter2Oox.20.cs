@@ -1,6 +1,6 @@
 public static partial class SpreadsheetConverter2Oox {
     
-    private static void rh(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> colNumber, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> rowNumber, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> SheetId, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> tableName) {
+    private static void WriteCoveredCellQueryTableDefinedNames(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> colNumber, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> rowNumber, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> SheetId, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> tableName) {
         System.Xml.Xsl.Runtime.FollowingSiblingIterator siblingRows = default(System.Xml.Xsl.Runtime.FollowingSiblingIterator);
         System.Xml.Xsl.Runtime.FollowingSiblingIterator siblingNodes = default(System.Xml.Xsl.Runtime.FollowingSiblingIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator documentIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -89,7 +89,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void ri(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> colNumber, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> rowNumber, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> SheetId, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> tableName) {
+    private static void WriteCellQueryTableDefinedNames(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> colNumber, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> rowNumber, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> SheetId, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> tableName) {
         System.Xml.Xsl.Runtime.ElementContentIterator rangeIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.StringConcat reference = default(System.Xml.Xsl.Runtime.StringConcat);
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence startColumnSequence = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
@@ -224,20 +224,20 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void rj(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> url) {
+    private static void UrlLastSegment(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> url) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.XPath.XPathNavigator urlText = runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString(url), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl");
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence remainder = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
         if (!System.String.Equals(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(urlText.Value, "/"), "")) {
             remainder = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(remainder, runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltFunctions.SubstringAfter(urlText.Value, "/"), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl"));
-            rj(runtime, remainder);
+            UrlLastSegment(runtime, remainder);
         }
         else {
             output.WriteString(urlText.Value);
         }
     }
     
-    private static void rk(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator node, System.Xml.XPath.XPathNavigator firstArgument, System.Xml.XPath.XPathNavigator secondArgument, System.Xml.XPath.XPathNavigator thirdArgument) {
+    private static void ApplyPivotSourceCheckTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator node, System.Xml.XPath.XPathNavigator firstArgument, System.Xml.XPath.XPathNavigator secondArgument, System.Xml.XPath.XPathNavigator thirdArgument) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence firstSequence = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence secondSequence = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
@@ -255,7 +255,7 @@ public static partial class SpreadsheetConverter2Oox {
                 firstSequence = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(firstSequence, firstArgument);
                 secondSequence = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(secondSequence, secondArgument);
                 thirdSequence = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(thirdSequence, thirdArgument);
-                nx(runtime, node, firstSequence, secondSequence, thirdSequence);
+                PivotSourceRowCheck(runtime, node, firstSequence, secondSequence, thirdSequence);
                 break;
             case 2:
                 otherFirstSequence = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(otherFirstSequence, firstArgument);
@@ -263,13 +263,13 @@ public static partial class SpreadsheetConverter2Oox {
                 otherSecondSequence = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(otherSecondSequence, secondArgument);
                 otherThirdSequence = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(otherThirdSequence, thirdArgument);
                 secondEmptyValue = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(secondEmptyValue, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                ny(runtime, node, otherFirstSequence, firstEmptyValue, otherSecondSequence, otherThirdSequence, secondEmptyValue);
+                PivotSourceHeaderCellCheck(runtime, node, otherFirstSequence, firstEmptyValue, otherSecondSequence, otherThirdSequence, secondEmptyValue);
                 break;
             default:
                 if ((((1 << ((int)(node.NodeType))) & 508) == 0)) {
                     children.Create(node);
                     while (children.MoveNext()) {
-                        rl(runtime, children.Current);
+                        ApplyPivotSourceCheckTemplatesWithoutParameters(runtime, children.Current);
                     }
                 }
                 else {
@@ -281,7 +281,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void rl(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator node) {
+    private static void ApplyPivotSourceCheckTemplatesWithoutParameters(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator node) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence firstValue = default(System.Xml.Xsl.Runtime.XmlQueryItemSequence);
         System.Xml.Xsl.Runtime.XmlQueryItemSequence secondValue = default(System.Xml.Xsl.Runtime.XmlQueryItemSequence);
@@ -299,7 +299,7 @@ public static partial class SpreadsheetConverter2Oox {
                 firstValue = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(firstValue, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 secondValue = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(secondValue, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 thirdValue = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(thirdValue, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                nx(runtime, node, firstValue, secondValue, thirdValue);
+                PivotSourceRowCheck(runtime, node, firstValue, secondValue, thirdValue);
                 break;
             case 2:
                 otherFirstValue = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(otherFirstValue, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
@@ -307,13 +307,13 @@ public static partial class SpreadsheetConverter2Oox {
                 otherThirdValue = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(otherThirdValue, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 otherFourthValue = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(otherFourthValue, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 otherFifthValue = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(otherFifthValue, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                ny(runtime, node, otherFirstValue, otherSecondValue, otherThirdValue, otherFourthValue, otherFifthValue);
+                PivotSourceHeaderCellCheck(runtime, node, otherFirstValue, otherSecondValue, otherThirdValue, otherFourthValue, otherFifthValue);
                 break;
             default:
                 if ((((1 << ((int)(node.NodeType))) & 508) == 0)) {
                     children.Create(node);
                     while (children.MoveNext()) {
-                        rl(runtime, children.Current);
+                        ApplyPivotSourceCheckTemplatesWithoutParameters(runtime, children.Current);
                     }
                 }
                 else {

@@ -1,5 +1,5 @@
 public static partial class SpreadsheetConverter2Oox {
-    private static void rm(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, double position) {
+    private static void ApplyDefaultModeTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, double position) {
         System.Xml.XPath.XPathNavigator nameNav = null;
         System.Xml.XPath.XPathNavigator companyNav = null;
         System.Xml.XPath.XPathNavigator managerNav = null;
@@ -183,7 +183,7 @@ public static partial class SpreadsheetConverter2Oox {
                 System.Xml.Xsl.Runtime.XmlQueryRuntime bxRuntime = runtime;
                 System.Xml.XPath.XPathNavigator bxCurrent = current;
                 bxArgSeq = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bxArgSeq, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                bx(bxRuntime, bxCurrent, bxArgSeq);
+                WriteFilterColumn(bxRuntime, bxCurrent, bxArgSeq);
                 return;
             case 14:
                 WriteArchive(runtime, current);
@@ -194,7 +194,7 @@ public static partial class SpreadsheetConverter2Oox {
                     children.Create(current);
                     while (children.MoveNext()) {
                         childPosition = (childPosition + 1);
-                        rm(runtime, children.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(childPosition));
+                        ApplyDefaultModeTemplates(runtime, children.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(childPosition));
                     }
                 }
                 else {
@@ -206,7 +206,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void rn(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
+    private static void ApplyScenarioTemplatesWithoutParameters(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence bgSeq = null;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence bhSeq1 = null;
@@ -254,20 +254,20 @@ public static partial class SpreadsheetConverter2Oox {
                 System.Xml.Xsl.Runtime.XmlQueryItemSequence bhArg5 = bhSeq5;
                 bhSeq6 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bhSeq6, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 System.Xml.Xsl.Runtime.XmlQueryItemSequence bhArg6 = bhSeq6;
-                bh(bhRuntime, bhCurrent, bhArg1, bhArg2, bhArg3, bhArg4, bhArg5, bhArg6);
+                WriteScenarioRow(bhRuntime, bhCurrent, bhArg1, bhArg2, bhArg3, bhArg4, bhArg5, bhArg6);
             }
             else {
                 if ((current.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(current, 11, 10)) {
                     System.Xml.Xsl.Runtime.XmlQueryRuntime bgRuntime = runtime;
                     System.Xml.XPath.XPathNavigator bgCurrent = current;
                     bgSeq = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bgSeq, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(1, 2, runtime));
-                    bg(bgRuntime, bgCurrent, bgSeq);
+                    WriteScenario(bgRuntime, bgCurrent, bgSeq);
                 }
                 else {
                     if (((1 << ((int)(current.NodeType))) & 508) == 0) {
                         children.Create(current);
                         while (children.MoveNext()) {
-                            rn(runtime, children.Current);
+                            ApplyScenarioTemplatesWithoutParameters(runtime, children.Current);
                         }
                     }
                     else {
@@ -280,7 +280,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void ro(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, System.Xml.XPath.XPathNavigator firstNode, System.Xml.XPath.XPathNavigator secondNode, System.Xml.XPath.XPathNavigator thirdNode, System.Xml.XPath.XPathNavigator fourthNode, System.Xml.XPath.XPathNavigator fifthNode, System.Xml.XPath.XPathNavigator sixthNode) {
+    private static void ApplyScenarioTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, System.Xml.XPath.XPathNavigator firstNode, System.Xml.XPath.XPathNavigator secondNode, System.Xml.XPath.XPathNavigator thirdNode, System.Xml.XPath.XPathNavigator fourthNode, System.Xml.XPath.XPathNavigator fifthNode, System.Xml.XPath.XPathNavigator sixthNode) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence bgSeq = null;
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence bhSeq1 = null;
@@ -327,20 +327,20 @@ public static partial class SpreadsheetConverter2Oox {
                 bhSeq5 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(bhSeq5, fifthNode);
                 System.Xml.Xsl.Runtime.XmlQueryNodeSequence bhArg5 = bhSeq5;
                 bhSeq6 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(bhSeq6, sixthNode);
-                bh(bhRuntime, bhCurrent, bhArg1, bhArg2, bhArg3, bhArg4, bhArg5, bhSeq6);
+                WriteScenarioRow(bhRuntime, bhCurrent, bhArg1, bhArg2, bhArg3, bhArg4, bhArg5, bhSeq6);
             }
             else {
                 if ((current.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(current, 11, 10)) {
                     System.Xml.Xsl.Runtime.XmlQueryRuntime bgRuntime = runtime;
                     System.Xml.XPath.XPathNavigator bgCurrent = current;
                     bgSeq = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bgSeq, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(1, 2, runtime));
-                    bg(bgRuntime, bgCurrent, bgSeq);
+                    WriteScenario(bgRuntime, bgCurrent, bgSeq);
                 }
                 else {
                     if (((1 << ((int)(current.NodeType))) & 508) == 0) {
                         children.Create(current);
                         while (children.MoveNext()) {
-                            rn(runtime, children.Current);
+                            ApplyScenarioTemplatesWithoutParameters(runtime, children.Current);
                         }
                     }
                     else {
@@ -353,7 +353,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void rp(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, System.Xml.XPath.XPathNavigator contextNode) {
+    private static void ApplyScenarioNextTableTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, System.Xml.XPath.XPathNavigator contextNode) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence bgSeq = null;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence bhSeq1 = null;
@@ -400,20 +400,20 @@ public static partial class SpreadsheetConverter2Oox {
                 bhSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bhSeq5, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 System.Xml.Xsl.Runtime.XmlQueryItemSequence bhArg5 = bhSeq5;
                 bhSeq6 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bhSeq6, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                bh(bhRuntime, bhCurrent, bhArg1, bhArg2, bhArg3, bhArg4, bhArg5, bhSeq6);
+                WriteScenarioRow(bhRuntime, bhCurrent, bhArg1, bhArg2, bhArg3, bhArg4, bhArg5, bhSeq6);
             }
             else {
                 if ((current.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(current, 11, 10)) {
                     System.Xml.Xsl.Runtime.XmlQueryRuntime bgRuntime = runtime;
                     System.Xml.XPath.XPathNavigator bgCurrent = current;
                     bgSeq = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(bgSeq, contextNode);
-                    bg(bgRuntime, bgCurrent, bgSeq);
+                    WriteScenario(bgRuntime, bgCurrent, bgSeq);
                 }
                 else {
                     if (((1 << ((int)(current.NodeType))) & 508) == 0) {
                         children.Create(current);
                         while (children.MoveNext()) {
-                            rn(runtime, children.Current);
+                            ApplyScenarioTemplatesWithoutParameters(runtime, children.Current);
                         }
                     }
                     else {
@@ -426,7 +426,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void rq(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, System.Xml.XPath.XPathNavigator firstNode, System.Xml.XPath.XPathNavigator secondNode, System.Xml.XPath.XPathNavigator thirdNode, System.Xml.XPath.XPathNavigator fourthNode, System.Xml.XPath.XPathNavigator fifthNode, System.Xml.XPath.XPathNavigator sixthNode) {
+    private static void ApplyScenarioNextRowTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, System.Xml.XPath.XPathNavigator firstNode, System.Xml.XPath.XPathNavigator secondNode, System.Xml.XPath.XPathNavigator thirdNode, System.Xml.XPath.XPathNavigator fourthNode, System.Xml.XPath.XPathNavigator fifthNode, System.Xml.XPath.XPathNavigator sixthNode) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence bgSeq = null;
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence bhSeq1 = null;
@@ -473,20 +473,20 @@ public static partial class SpreadsheetConverter2Oox {
                 bhSeq5 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(bhSeq5, fifthNode);
                 System.Xml.Xsl.Runtime.XmlQueryNodeSequence bhArg5 = bhSeq5;
                 bhSeq6 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(bhSeq6, sixthNode);
-                bh(bhRuntime, bhCurrent, bhArg1, bhArg2, bhArg3, bhArg4, bhArg5, bhSeq6);
+                WriteScenarioRow(bhRuntime, bhCurrent, bhArg1, bhArg2, bhArg3, bhArg4, bhArg5, bhSeq6);
             }
             else {
                 if ((current.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(current, 11, 10)) {
                     System.Xml.Xsl.Runtime.XmlQueryRuntime bgRuntime = runtime;
                     System.Xml.XPath.XPathNavigator bgCurrent = current;
                     bgSeq = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bgSeq, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(1, 2, runtime));
-                    bg(bgRuntime, bgCurrent, bgSeq);
+                    WriteScenario(bgRuntime, bgCurrent, bgSeq);
                 }
                 else {
                     if (((1 << ((int)(current.NodeType))) & 508) == 0) {
                         children.Create(current);
                         while (children.MoveNext()) {
-                            rn(runtime, children.Current);
+                            ApplyScenarioTemplatesWithoutParameters(runtime, children.Current);
                         }
                     }
                     else {
@@ -499,7 +499,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void rr(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, System.Xml.XPath.XPathNavigator contextNode, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> firstValues, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> secondValues, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> thirdValues, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> fourthValues) {
+    private static void ApplyNewCellTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current, System.Xml.XPath.XPathNavigator contextNode, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> firstValues, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> secondValues, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> thirdValues, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> fourthValues) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.XmlQueryItemSequence bnSeq = null;
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence boSeq = null;
@@ -509,14 +509,14 @@ public static partial class SpreadsheetConverter2Oox {
             System.Xml.Xsl.Runtime.XmlQueryRuntime boOtherRuntime = runtime;
             System.Xml.XPath.XPathNavigator boOtherCurrent = current;
             boOtherSeq = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(boOtherSeq, contextNode);
-            bo(boOtherRuntime, boOtherCurrent, boOtherSeq, firstValues, secondValues, thirdValues, fourthValues);
+            WriteNewCellAtColumn(boOtherRuntime, boOtherCurrent, boOtherSeq, firstValues, secondValues, thirdValues, fourthValues);
         }
         else {
             if ((current.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(current, 189, 10)) {
                 System.Xml.Xsl.Runtime.XmlQueryRuntime boRuntime = runtime;
                 System.Xml.XPath.XPathNavigator boCurrent = current;
                 boSeq = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(boSeq, contextNode);
-                bo(boRuntime, boCurrent, boSeq, firstValues, secondValues, thirdValues, fourthValues);
+                WriteNewCellAtColumn(boRuntime, boCurrent, boSeq, firstValues, secondValues, thirdValues, fourthValues);
             }
             else {
                 if ((current.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(current, 15, 10)) {
@@ -524,13 +524,13 @@ public static partial class SpreadsheetConverter2Oox {
                     System.Xml.XPath.XPathNavigator bnCurrent = current;
                     System.Collections.Generic.IList<System.Xml.XPath.XPathItem> bnFirstValues = firstValues;
                     bnSeq = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(bnSeq, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                    bn(bnRuntime, bnCurrent, bnFirstValues, bnSeq, secondValues, thirdValues, fourthValues);
+                    WriteNewCellAtRow(bnRuntime, bnCurrent, bnFirstValues, bnSeq, secondValues, thirdValues, fourthValues);
                 }
                 else {
                     if (((1 << ((int)(current.NodeType))) & 508) == 0) {
                         children.Create(current);
                         while (children.MoveNext()) {
-                            rs(runtime, children.Current);
+                            ApplyNewCellTemplatesWithoutParameters(runtime, children.Current);
                         }
                     }
                     else {

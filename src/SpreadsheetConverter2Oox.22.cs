@@ -100,7 +100,7 @@ public static partial class SpreadsheetConverter2Oox
                 seqTmp0 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 seqTmp1 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp1, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 seqTmp2 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(seqTmp2, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                ei(runtime, parameter0, seqTmp, seqTmp0, seqTmp1, seqTmp2);
+                WriteColumn(runtime, parameter0, seqTmp, seqTmp0, seqTmp1, seqTmp2);
               }
             }
             else

@@ -53,7 +53,7 @@ public static partial class SpreadsheetConverter2Oox {
         // names are converted identically.
         switch (match) {
             case 0: {
-                ei(runtime, current,
+                WriteColumn(runtime, current,
                     CreateStringSequence(runtime, ""),
                     CreateStringSequence(runtime, ""),
                     CreateStringSequence(runtime, ""),
@@ -138,11 +138,11 @@ public static partial class SpreadsheetConverter2Oox {
 
     private static void ApplyColumnPositionTemplatesWithExtraNode(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator nodeParam, XPathNavigator extraNode) {
         XmlQueryOutput output = runtime.Output;
-        // The one named element goes to em with the caller's node wrapped as a one-item node
+        // The one named element goes to CoveringColumnPosition with the caller's node wrapped as a one-item node
         // sequence. Here ApplyColumnPositionTemplatesWithoutParameters passes an empty string instead.
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 159, 10)) {
             XmlQueryNodeSequence nodes = XmlQueryNodeSequence.CreateOrReuse(null, nodeParam);
-            em(runtime, current, position, nodes, CreateStringSequence(runtime, ""));
+            CoveringColumnPosition(runtime, current, position, nodes, CreateStringSequence(runtime, ""));
             return;
         }
         int childPosition;
@@ -166,10 +166,10 @@ public static partial class SpreadsheetConverter2Oox {
 
     private static void ApplyColumnPositionTemplatesWithoutParameters(XmlQueryRuntime runtime, XPathNavigator current, double position) {
         XmlQueryOutput output = runtime.Output;
-        // When this name matches, em takes over and the node's children are not walked here.
+        // When this name matches, CoveringColumnPosition takes over and the node's children are not walked here.
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 159, 10)) {
             XmlQueryItemSequence firstParam = CreateStringSequence(runtime, "");
-            em(runtime, current, position, firstParam, CreateStringSequence(runtime, ""));
+            CoveringColumnPosition(runtime, current, position, firstParam, CreateStringSequence(runtime, ""));
             return;
         }
         int childPosition;

@@ -12,7 +12,7 @@ public static partial class SpreadsheetConverter2Oox {
         switch (context.NodeType != System.Xml.XPath.XPathNodeType.Element ? -1 : !runtime.IsQNameEqual(context, 11, 10) ? !runtime.IsQNameEqual(context, 33, 10) ? !runtime.IsQNameEqual(context, 189, 10) ? !runtime.IsQNameEqual(context, 15, 10) ? !runtime.IsQNameEqual(context, 159, 10) ? -1 : 0 : 1 : 2 : 3 : 4) {
         case 0:
             // This is the only branch that forwards all four caller-supplied node sets unchanged.
-            ei(runtime, context,
+            WriteColumn(runtime, context,
                 System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, firstNodes),
                 System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, secondNodes),
                 System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(null, thirdNodes),

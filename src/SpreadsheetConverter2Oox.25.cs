@@ -93,9 +93,9 @@ public static partial class SpreadsheetConverter2Oox {
                     System.Xml.Xsl.Runtime.XmlQueryItemSequence i_arg4 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(i_items1, ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
                     System.Xml.Xsl.Runtime.XmlQueryItemSequence i_arg5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(i_items2, ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
                     // The sequences are passed by position, so their order must match the
-                    // parameter list of ei. They are local to this case and nothing here keeps
+                    // parameter list of WriteColumn. They are local to this case and nothing here keeps
                     // them after the call.
-                    SpreadsheetConverter2Oox.ei(i_arg, i_arg1, i_arg2, i_arg3, i_arg4, i_arg5);
+                    SpreadsheetConverter2Oox.WriteColumn(i_arg, i_arg1, i_arg2, i_arg3, i_arg4, i_arg5);
                     break;
                 }
             // Case 1 is the only case that forwards os without context. It is also the only one

@@ -1,7 +1,7 @@
 /*
  * Decides, for one source node at a time, whether a specific element name (or a `table-cell`
  * element) goes to a dedicated handler or gets the default treatment. Each routine checks the
- * current node. A match is handed to a handler (em, WriteTableCellStyleXf, WriteMultilineCellXf, WriteCellHyperlinkFonts, WriteTextPropertiesFont or me), with each navigator
+ * current node. A match is handed to a handler (CoveringColumnPosition, WriteTableCellStyleXf, WriteMultilineCellXf, WriteCellHyperlinkFonts, WriteTextPropertiesFont or WriteRowMergeCells), with each navigator
  * argument wrapped as a one-node sequence. One element name is dropped entirely in us, ut and ux.
  * Everything else falls back to the same rule: root and element nodes have their children visited,
  * and attribute and text-like nodes have their string value written to runtime.Output, the writer
@@ -13,13 +13,13 @@ using System.Xml.Xsl.Runtime;
 public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
-    /// Sends the one element it recognises to em, passing param1 and an empty-string item. Any
+    /// Sends the one element it recognises to CoveringColumnPosition, passing param1 and an empty-string item. Any
     /// other node takes the default path, and its children go to ApplyColumnPositionTemplatesWithoutParameters with their 1-based position.
     /// </summary>
     private static void ur(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator param1) {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 159, 10)) {
-            em(runtime, current, position,
+            CoveringColumnPosition(runtime, current, position,
                 XmlQueryNodeSequence.CreateOrReuse(null, param1),
                 XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime)));
             return;
@@ -334,13 +334,13 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Hands an element of one name to me with param1 as a one-node sequence. Other nodes' children
+    /// Hands an element of one name to WriteRowMergeCells with param1 as a one-node sequence. Other nodes' children
     /// go to uz, which is not given param1.
     /// </summary>
     private static void uy(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator param1) {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 15, 10)) {
-            me(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, param1));
+            WriteRowMergeCells(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, param1));
             return;
         }
         if (((1 << (int)current.NodeType) & 508) == 0) {

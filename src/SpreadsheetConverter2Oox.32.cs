@@ -9,7 +9,7 @@ public static partial class SpreadsheetConverter2Oox {
             stor218 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(
                             stor218, 
                             ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
-            me(runtime_s1, source_s1, stor218);
+            WriteRowMergeCells(runtime_s1, source_s1, stor218);
             return;
         }
         else {
@@ -44,7 +44,7 @@ public static partial class SpreadsheetConverter2Oox {
             System.Xml.XPath.XPathNavigator source_s2 = _arg0;
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence stor220 = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             stor220 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(stor220, _arg1);
-            mn(runtime_s2, source_s2, stor220);
+            MergeCellCount(runtime_s2, source_s2, stor220);
             return;
         }
         else {
@@ -81,7 +81,7 @@ public static partial class SpreadsheetConverter2Oox {
             stor845 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(
                             stor845, 
                             ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
-            mn(runtime_s3, source_s3, stor845);
+            MergeCellCount(runtime_s3, source_s3, stor845);
             return;
         }
         else {
@@ -131,12 +131,12 @@ public static partial class SpreadsheetConverter2Oox {
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence stor706 = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             stor706 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(
                             stor706, _arg2);
-            ny(runtime_s4, source_s4, param_s3, arg_s2, param_s4, param_s5, 
+            PivotSourceHeaderCellCheck(runtime_s4, source_s4, param_s3, arg_s2, param_s4, param_s5, 
                 stor706);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(_arg0, 15, 10)) {
-            nx(runtime, _arg0, param0, param1, param2);
+            PivotSourceRowCheck(runtime, _arg0, param0, param1, param2);
             return;
         }
         else if ((_arg0.NodeType != System.Xml.XPath.XPathNodeType.Element) 
@@ -156,7 +156,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s4.Create(_arg0);
                 for (; it_s4.MoveNext(); ) {
-                    rl(runtime, it_s4.Current);
+                    ApplyPivotSourceCheckTemplatesWithoutParameters(runtime, it_s4.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -183,7 +183,7 @@ public static partial class SpreadsheetConverter2Oox {
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence stor608 = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             stor608 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(
                             stor608, _arg1);
-            nx(runtime_s5, source_s5, stor608, param0, param1);
+            PivotSourceRowCheck(runtime_s5, source_s5, stor608, param0, param1);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(_arg0, 33, 10)) {
@@ -204,7 +204,7 @@ public static partial class SpreadsheetConverter2Oox {
             stor693 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(
                             stor693, 
                             ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
-            ny(runtime_s6, source_s6, arg_s5, arg_s6, param_s6, param_s7, 
+            PivotSourceHeaderCellCheck(runtime_s6, source_s6, arg_s5, arg_s6, param_s6, param_s7, 
                 stor693);
             return;
         }
@@ -225,7 +225,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s5.Create(_arg0);
                 for (; it_s5.MoveNext(); ) {
-                    rl(runtime, it_s5.Current);
+                    ApplyPivotSourceCheckTemplatesWithoutParameters(runtime, it_s5.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -243,17 +243,17 @@ public static partial class SpreadsheetConverter2Oox {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && runtime.IsQNameEqual(_arg0, 13, 10)) {
-            oc(runtime, _arg0);
+            WriteRevisionLogRelationship(runtime, _arg0);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && (runtime.IsQNameEqual(_arg0, 397, 10) || runtime.IsQNameEqual(_arg0, 398, 10))) {
-            oc(runtime, _arg0);
+            WriteRevisionLogRelationship(runtime, _arg0);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && runtime.IsQNameEqual(_arg0, 396, 10)) {
-            oc(runtime, _arg0);
+            WriteRevisionLogRelationship(runtime, _arg0);
             return;
         }
         else {
@@ -293,7 +293,7 @@ public static partial class SpreadsheetConverter2Oox {
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence stor771 = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             stor771 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(
                             stor771, _arg1);
-            ol(runtime_s7, source_s7, stor771);
+            WriteRevisionHeader(runtime_s7, source_s7, stor771);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
@@ -303,7 +303,7 @@ public static partial class SpreadsheetConverter2Oox {
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence stor784 = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             stor784 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(
                             stor784, _arg1);
-            ol(runtime_s8, source_s8, stor784);
+            WriteRevisionHeader(runtime_s8, source_s8, stor784);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
@@ -313,7 +313,7 @@ public static partial class SpreadsheetConverter2Oox {
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence stor797 = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             stor797 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(
                             stor797, _arg1);
-            ol(runtime_s9, source_s9, stor797);
+            WriteRevisionHeader(runtime_s9, source_s9, stor797);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
@@ -323,7 +323,7 @@ public static partial class SpreadsheetConverter2Oox {
             System.Xml.Xsl.Runtime.XmlQueryNodeSequence stor810 = default(System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
             stor810 = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(
                             stor810, _arg1);
-            ol(runtime_s10, source_s10, stor810);
+            WriteRevisionHeader(runtime_s10, source_s10, stor810);
             return;
         }
         else {
@@ -361,7 +361,7 @@ public static partial class SpreadsheetConverter2Oox {
             stor698 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(
                             stor698, 
                             ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
-            ol(runtime_s11, source_s11, stor698);
+            WriteRevisionHeader(runtime_s11, source_s11, stor698);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
@@ -372,7 +372,7 @@ public static partial class SpreadsheetConverter2Oox {
             stor699 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(
                             stor699, 
                             ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
-            ol(runtime_s12, source_s12, stor699);
+            WriteRevisionHeader(runtime_s12, source_s12, stor699);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
@@ -383,7 +383,7 @@ public static partial class SpreadsheetConverter2Oox {
             stor700 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(
                             stor700, 
                             ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
-            ol(runtime_s13, source_s13, stor700);
+            WriteRevisionHeader(runtime_s13, source_s13, stor700);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
@@ -394,7 +394,7 @@ public static partial class SpreadsheetConverter2Oox {
             stor701 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(
                             stor701, 
                             ((System.Xml.XPath.XPathItem)(System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime))));
-            ol(runtime_s14, source_s14, stor701);
+            WriteRevisionHeader(runtime_s14, source_s14, stor701);
             return;
         }
         else {
@@ -607,22 +607,22 @@ public static partial class SpreadsheetConverter2Oox {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && runtime.IsQNameEqual(_arg0, 396, 10)) {
-            qd(runtime, _arg0);
+            WriteRevisionLog(runtime, _arg0);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && runtime.IsQNameEqual(_arg0, 13, 10)) {
-            qd(runtime, _arg0);
+            WriteRevisionLog(runtime, _arg0);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && runtime.IsQNameEqual(_arg0, 398, 10)) {
-            qd(runtime, _arg0);
+            WriteRevisionLog(runtime, _arg0);
             return;
         }
         else if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && runtime.IsQNameEqual(_arg0, 397, 10)) {
-            qd(runtime, _arg0);
+            WriteRevisionLog(runtime, _arg0);
             return;
         }
         else {

@@ -104,7 +104,7 @@ public static partial class SpreadsheetConverter2Oox
                 seq1 = XmlQueryItemSequence.CreateOrReuse(seq1, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq2 = XmlQueryItemSequence.CreateOrReuse(seq2, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq3 = XmlQueryItemSequence.CreateOrReuse(seq3, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
-                ei(runtime, variable1, seq0, seq1, seq2, seq3);
+                WriteColumn(runtime, variable1, seq0, seq1, seq2, seq3);
                 break;
             case 1:
                 seq4 = XmlQueryItemSequence.CreateOrReuse(seq4, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
@@ -205,19 +205,19 @@ public static partial class SpreadsheetConverter2Oox
                 seq0 = XmlQueryNodeSequence.CreateOrReuse(seq0, variable2);
                 seq1 = XmlQueryNodeSequence.CreateOrReuse(seq1, variable3);
                 seq2 = XmlQueryNodeSequence.CreateOrReuse(seq2, variable4);
-                rg(runtime, variable1, seq0, seq1, seq2, XmlILStorageConverter.NavigatorsToItems(variable5));
+                WriteRowQueryTableDefinedNames(runtime, variable1, seq0, seq1, seq2, XmlILStorageConverter.NavigatorsToItems(variable5));
                 break;
             case 1:
                 seq3 = XmlQueryItemSequence.CreateOrReuse(seq3, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq4 = XmlQueryNodeSequence.CreateOrReuse(seq4, variable2);
                 seq5 = XmlQueryNodeSequence.CreateOrReuse(seq5, variable4);
-                rh(runtime, variable1, seq3, seq4, seq5, XmlILStorageConverter.NavigatorsToItems(variable5));
+                WriteCoveredCellQueryTableDefinedNames(runtime, variable1, seq3, seq4, seq5, XmlILStorageConverter.NavigatorsToItems(variable5));
                 break;
             case 2:
                 seq6 = XmlQueryItemSequence.CreateOrReuse(seq6, XmlILStorageConverter.StringToAtomicValue(@"", 1, runtime));
                 seq7 = XmlQueryNodeSequence.CreateOrReuse(seq7, variable2);
                 seq8 = XmlQueryNodeSequence.CreateOrReuse(seq8, variable4);
-                ri(runtime, variable1, seq6, seq7, seq8, XmlILStorageConverter.NavigatorsToItems(variable5));
+                WriteCellQueryTableDefinedNames(runtime, variable1, seq6, seq7, seq8, XmlILStorageConverter.NavigatorsToItems(variable5));
                 break;
             default:
                 if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Attribute) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.Text) | (1 << (int)XPathNodeType.SignificantWhitespace) | (1 << (int)XPathNodeType.Whitespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)

@@ -32,7 +32,7 @@ public static partial class SpreadsheetConverter2Oox {
                 case0Second = XmlQueryItemSequence.CreateOrReuse(case0Second, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 case0Third = XmlQueryItemSequence.CreateOrReuse(case0Third, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 case0Fourth = XmlQueryItemSequence.CreateOrReuse(case0Fourth, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                SpreadsheetConverter2Oox.rg(runtime, node, case0First, case0Second, case0Third, case0Fourth);
+                SpreadsheetConverter2Oox.WriteRowQueryTableDefinedNames(runtime, node, case0First, case0Second, case0Third, case0Fourth);
                 return;
             }
             case 1: {
@@ -40,7 +40,7 @@ public static partial class SpreadsheetConverter2Oox {
                 case1Second = XmlQueryItemSequence.CreateOrReuse(case1Second, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 case1Third = XmlQueryItemSequence.CreateOrReuse(case1Third, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 case1Fourth = XmlQueryItemSequence.CreateOrReuse(case1Fourth, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                SpreadsheetConverter2Oox.rh(runtime, node, case1First, case1Second, case1Third, case1Fourth);
+                SpreadsheetConverter2Oox.WriteCoveredCellQueryTableDefinedNames(runtime, node, case1First, case1Second, case1Third, case1Fourth);
                 return;
             }
             case 2: {
@@ -48,7 +48,7 @@ public static partial class SpreadsheetConverter2Oox {
                 case2Second = XmlQueryItemSequence.CreateOrReuse(case2Second, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 case2Third = XmlQueryItemSequence.CreateOrReuse(case2Third, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 case2Fourth = XmlQueryItemSequence.CreateOrReuse(case2Fourth, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
-                SpreadsheetConverter2Oox.ri(runtime, node, case2First, case2Second, case2Third, case2Fourth);
+                SpreadsheetConverter2Oox.WriteCellQueryTableDefinedNames(runtime, node, case2First, case2Second, case2Third, case2Fourth);
                 return;
             }
         }
@@ -80,21 +80,21 @@ public static partial class SpreadsheetConverter2Oox {
                 case0Items = XmlQueryItemSequence.CreateOrReuse(case0Items, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 case0Third = XmlQueryNodeSequence.CreateOrReuse(case0Third, thirdParam);
                 case0Fourth = XmlQueryNodeSequence.CreateOrReuse(case0Fourth, fourthParam);
-                SpreadsheetConverter2Oox.rg(runtime, node, itemsParam, case0Items, case0Third, case0Fourth);
+                SpreadsheetConverter2Oox.WriteRowQueryTableDefinedNames(runtime, node, itemsParam, case0Items, case0Third, case0Fourth);
                 return;
             }
             case 1: {
                 case1First = XmlQueryNodeSequence.CreateOrReuse(case1First, firstParam);
                 case1Third = XmlQueryNodeSequence.CreateOrReuse(case1Third, thirdParam);
                 case1Fourth = XmlQueryNodeSequence.CreateOrReuse(case1Fourth, fourthParam);
-                SpreadsheetConverter2Oox.rh(runtime, node, case1First, itemsParam, case1Third, case1Fourth);
+                SpreadsheetConverter2Oox.WriteCoveredCellQueryTableDefinedNames(runtime, node, case1First, itemsParam, case1Third, case1Fourth);
                 return;
             }
             case 2: {
                 case2First = XmlQueryNodeSequence.CreateOrReuse(case2First, firstParam);
                 case2Third = XmlQueryNodeSequence.CreateOrReuse(case2Third, thirdParam);
                 case2Fourth = XmlQueryNodeSequence.CreateOrReuse(case2Fourth, fourthParam);
-                SpreadsheetConverter2Oox.ri(runtime, node, case2First, itemsParam, case2Third, case2Fourth);
+                SpreadsheetConverter2Oox.WriteCellQueryTableDefinedNames(runtime, node, case2First, itemsParam, case2Third, case2Fourth);
                 return;
             }
         }
@@ -130,7 +130,7 @@ public static partial class SpreadsheetConverter2Oox {
                 case0Second = XmlQueryNodeSequence.CreateOrReuse(case0Second, secondParam);
                 case0Third = XmlQueryNodeSequence.CreateOrReuse(case0Third, thirdParam);
                 case0Fourth = XmlQueryNodeSequence.CreateOrReuse(case0Fourth, fourthParam);
-                SpreadsheetConverter2Oox.rg(runtime, node, case0First, case0Second, case0Third, case0Fourth);
+                SpreadsheetConverter2Oox.WriteRowQueryTableDefinedNames(runtime, node, case0First, case0Second, case0Third, case0Fourth);
                 return;
             }
             case 1: {
@@ -138,7 +138,7 @@ public static partial class SpreadsheetConverter2Oox {
                 case1First = XmlQueryNodeSequence.CreateOrReuse(case1First, firstParam);
                 case1Third = XmlQueryNodeSequence.CreateOrReuse(case1Third, thirdParam);
                 case1Fourth = XmlQueryNodeSequence.CreateOrReuse(case1Fourth, fourthParam);
-                SpreadsheetConverter2Oox.rh(runtime, node, case1Items, case1First, case1Third, case1Fourth);
+                SpreadsheetConverter2Oox.WriteCoveredCellQueryTableDefinedNames(runtime, node, case1Items, case1First, case1Third, case1Fourth);
                 return;
             }
             case 2: {
@@ -146,7 +146,7 @@ public static partial class SpreadsheetConverter2Oox {
                 case2First = XmlQueryNodeSequence.CreateOrReuse(case2First, firstParam);
                 case2Third = XmlQueryNodeSequence.CreateOrReuse(case2Third, thirdParam);
                 case2Fourth = XmlQueryNodeSequence.CreateOrReuse(case2Fourth, fourthParam);
-                SpreadsheetConverter2Oox.ri(runtime, node, case2Items, case2First, case2Third, case2Fourth);
+                SpreadsheetConverter2Oox.WriteCellQueryTableDefinedNames(runtime, node, case2Items, case2First, case2Third, case2Fourth);
                 return;
             }
         }
@@ -182,7 +182,7 @@ public static partial class SpreadsheetConverter2Oox {
                 case0Items = XmlQueryItemSequence.CreateOrReuse(case0Items, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
                 case0Third = XmlQueryNodeSequence.CreateOrReuse(case0Third, thirdParam);
                 case0Fourth = XmlQueryNodeSequence.CreateOrReuse(case0Fourth, fourthParam);
-                SpreadsheetConverter2Oox.rg(runtime, node, case0Second, case0Items, case0Third, case0Fourth);
+                SpreadsheetConverter2Oox.WriteRowQueryTableDefinedNames(runtime, node, case0Second, case0Items, case0Third, case0Fourth);
                 return;
             }
             case 1: {
@@ -190,7 +190,7 @@ public static partial class SpreadsheetConverter2Oox {
                 case1Second = XmlQueryNodeSequence.CreateOrReuse(case1Second, secondParam);
                 case1Third = XmlQueryNodeSequence.CreateOrReuse(case1Third, thirdParam);
                 case1Fourth = XmlQueryNodeSequence.CreateOrReuse(case1Fourth, fourthParam);
-                SpreadsheetConverter2Oox.rh(runtime, node, case1First, case1Second, case1Third, case1Fourth);
+                SpreadsheetConverter2Oox.WriteCoveredCellQueryTableDefinedNames(runtime, node, case1First, case1Second, case1Third, case1Fourth);
                 return;
             }
             case 2: {
@@ -198,7 +198,7 @@ public static partial class SpreadsheetConverter2Oox {
                 case2Second = XmlQueryNodeSequence.CreateOrReuse(case2Second, secondParam);
                 case2Third = XmlQueryNodeSequence.CreateOrReuse(case2Third, thirdParam);
                 case2Fourth = XmlQueryNodeSequence.CreateOrReuse(case2Fourth, fourthParam);
-                SpreadsheetConverter2Oox.ri(runtime, node, case2First, case2Second, case2Third, case2Fourth);
+                SpreadsheetConverter2Oox.WriteCellQueryTableDefinedNames(runtime, node, case2First, case2Second, case2Third, case2Fourth);
                 return;
             }
         }

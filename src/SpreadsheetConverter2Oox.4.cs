@@ -128,7 +128,7 @@ public static partial class SpreadsheetConverter2Oox {
         output__.WriteEndElement();
     }
 
-    private static void WriteHeaderFooter(
+    private static void WriteOddHeaderFooter(
                 System.Xml.Xsl.Runtime.XmlQueryRuntime runtime__,    System.Xml.XPath.XPathNavigator it__,    System.Xml.XPath.XPathNavigator masterPage) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output__ = runtime__.Output;
         System.Xml.Xsl.Runtime.ElementContentIterator masterStyles = new System.Xml.Xsl.Runtime.ElementContentIterator();
@@ -156,7 +156,7 @@ public static partial class SpreadsheetConverter2Oox {
                         output__.WriteStartAttributeUnchecked("xml", "space", "http://www.w3.org/XML/1998/namespace");
                         output__.WriteStringUnchecked("preserve");
                         output__.WriteEndAttributeUnchecked();
-                        ch(runtime__, sections.Current);
+                        WriteHeaderFooterSection(runtime__, sections.Current);
                         output__.WriteEndElement();
                     }
                 }
@@ -181,7 +181,7 @@ public static partial class SpreadsheetConverter2Oox {
                         output__.WriteStartAttributeUnchecked("xml", "space", "http://www.w3.org/XML/1998/namespace");
                         output__.WriteStringUnchecked("preserve");
                         output__.WriteEndAttributeUnchecked();
-                        ch(runtime__, sections.Current);
+                        WriteHeaderFooterSection(runtime__, sections.Current);
                         output__.WriteEndElement();
                     }
                 }

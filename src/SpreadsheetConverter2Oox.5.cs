@@ -1,6 +1,6 @@
 public static partial class SpreadsheetConverter2Oox {
     
-    private static void dj(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator masterPage) {
+    private static void WriteHeaderFooter(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator masterPage) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.Xsl.Runtime.ElementContentIterator roots = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator masterStyles = default(System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -137,8 +137,8 @@ public static partial class SpreadsheetConverter2Oox {
         if (documentStyles != null) {
             roots.Create(documentStyles, runtime.GetAtomizedName(156), runtime.GetAtomizedName(1));
             while (roots.MoveNext()) {
-                WriteHeaderFooter(runtime, roots.Current, masterPage);
-                cg(runtime, roots.Current, masterPage);
+                WriteOddHeaderFooter(runtime, roots.Current, masterPage);
+                WriteEvenHeaderFooter(runtime, roots.Current, masterPage);
             }
         }
         output.WriteEndElement();

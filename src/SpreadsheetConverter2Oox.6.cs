@@ -3,7 +3,7 @@ using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
 public static partial class SpreadsheetConverter2Oox {
-    private static void dl(XmlQueryRuntime runtime, XPathNavigator context, XPathNavigator pageStyle) {
+    private static void WritePageMargins(XmlQueryRuntime runtime, XPathNavigator context, XPathNavigator pageStyle) {
         const string baseUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/worksheets.xsl";
         XmlQueryOutput output = runtime.Output;
         XPathNavigator marginTop = null;
@@ -55,7 +55,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if ((leftValue = SyncToNavigator(leftValue, context)).MoveToAttribute(runtime.GetAtomizedName(184), runtime.GetAtomizedName(116))) {
                     leftValues.AddClone(leftValue);
                 }
-                fh(runtime, leftValues, runtime.TextRtfConstruction("twips", baseUri));
+                LengthInUnit(runtime, leftValues, runtime.TextRtfConstruction("twips", baseUri));
                 XPathNavigator left = runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) / 1440d), baseUri);
                 if (!string.Equals(left.Value, "NaN")) {
                     output.WriteStartAttributeUnchecked("left");
@@ -72,7 +72,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if ((rightValue = SyncToNavigator(rightValue, context)).MoveToAttribute(runtime.GetAtomizedName(183), runtime.GetAtomizedName(116))) {
                     rightValues.AddClone(rightValue);
                 }
-                fh(runtime, rightValues, runtime.TextRtfConstruction("twips", baseUri));
+                LengthInUnit(runtime, rightValues, runtime.TextRtfConstruction("twips", baseUri));
                 XPathNavigator right = runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) / 1440d), baseUri);
                 if (!string.Equals(right.Value, "NaN")) {
                     output.WriteStartAttributeUnchecked("right");
@@ -91,7 +91,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if ((topValue = SyncToNavigator(topValue, context)).MoveToAttribute(runtime.GetAtomizedName(181), runtime.GetAtomizedName(116))) {
                     topValues.AddClone(topValue);
                 }
-                fh(runtime, topValues, runtime.TextRtfConstruction("twips", baseUri));
+                LengthInUnit(runtime, topValues, runtime.TextRtfConstruction("twips", baseUri));
                 topOutput.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) / 1440d));
                 output.WriteEndAttributeUnchecked();
             }
@@ -137,7 +137,7 @@ public static partial class SpreadsheetConverter2Oox {
                                         if ((heightCopy = SyncToNavigator(heightCopy, heightProperties.Current)).MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(68))) {
                                             heights.AddClone(heightCopy);
                                         }
-                                        fh(runtime, heights, runtime.TextRtfConstruction("twips", baseUri));
+                                        LengthInUnit(runtime, heights, runtime.TextRtfConstruction("twips", baseUri));
                                         heightOutput.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) / 1440d));
                                     }
                                 }
@@ -150,7 +150,7 @@ public static partial class SpreadsheetConverter2Oox {
                         if ((topMarginValue = SyncToNavigator(topMarginValue, context)).MoveToAttribute(runtime.GetAtomizedName(181), runtime.GetAtomizedName(116))) {
                             topMargins.AddClone(topMarginValue);
                         }
-                        fh(runtime, topMargins, runtime.TextRtfConstruction("twips", baseUri));
+                        LengthInUnit(runtime, topMargins, runtime.TextRtfConstruction("twips", baseUri));
                         topOutput.WriteStringUnchecked(XsltConvert.ToString(headerHeight + XsltConvert.ToDouble(runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) / 1440d), baseUri).Value)));
                         output.WriteEndAttributeUnchecked();
                     }
@@ -176,7 +176,7 @@ public static partial class SpreadsheetConverter2Oox {
                             if ((headerCopy = SyncToNavigator(headerCopy, headerProperties.Current)).MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(68))) {
                                 headerValues.AddClone(headerCopy);
                             }
-                            fh(runtime, headerValues, runtime.TextRtfConstruction("twips", baseUri));
+                            LengthInUnit(runtime, headerValues, runtime.TextRtfConstruction("twips", baseUri));
                             headerOutput.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) / 1440d));
                             output.WriteEndAttributeUnchecked();
                         }
@@ -194,7 +194,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if ((bottomValue = SyncToNavigator(bottomValue, context)).MoveToAttribute(runtime.GetAtomizedName(182), runtime.GetAtomizedName(116))) {
                     bottomValues.AddClone(bottomValue);
                 }
-                fh(runtime, bottomValues, runtime.TextRtfConstruction("twips", baseUri));
+                LengthInUnit(runtime, bottomValues, runtime.TextRtfConstruction("twips", baseUri));
                 bottomOutput.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) / 1440d));
                 output.WriteEndAttributeUnchecked();
             }
@@ -229,7 +229,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void dm(XmlQueryRuntime runtime, XPathNavigator height, XPathNavigator width, XPathNavigator unit) {
+    private static void PaperSizeCode(XmlQueryRuntime runtime, XPathNavigator height, XPathNavigator width, XPathNavigator unit) {
         XmlQueryOutput output = runtime.Output;
         string unitValue = unit.Value;
         double widthValue = XsltConvert.ToDouble(width.Value);

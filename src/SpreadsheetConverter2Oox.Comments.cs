@@ -1,7 +1,7 @@
 public static partial class SpreadsheetConverter2Oox {
     /// <summary>
     /// The body of xl/comments{sheetNum}.xml: the authors of the sheet's notes, then one comment per
-    /// office:annotation of the sheetNum-th table, each through the default mode (rm → WriteComment).
+    /// office:annotation of the sheetNum-th table, each through the default mode (ApplyDefaultModeTemplates → WriteComment).
     /// </summary>
     private static void WriteSheetComments(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, double sheetNum) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
@@ -26,7 +26,7 @@ public static partial class SpreadsheetConverter2Oox {
             annotations.Create(table, runtime.GetNameFilter(29), false);
             while (annotations.MoveNext()) {
                 position = (position + 1);
-                rm(runtime, annotations.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
+                ApplyDefaultModeTemplates(runtime, annotations.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
             }
         }
         output.WriteEndElement();
@@ -216,7 +216,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// Writes the zip entry xl/drawings/vmlDrawing{sheetNum}.vml, the VML drawing that shows the
-    /// notes of xl/comments{sheetNum}.xml (oe relates it to the sheet as v_rId1).
+    /// notes of xl/comments{sheetNum}.xml (WriteSheetRelationships relates it to the sheet as v_rId1).
     /// </summary>
     private static void WriteVmlDrawingEntry(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, double sheetNum) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
@@ -336,7 +336,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The worksheet's hyperlinks: one hyperlink per cell of the table that holds a text:a (not in a
-    /// draw:frame or a note, as oe), with r:id = the relationship oe writes for it, or, for a link
+    /// draw:frame or a note, as WriteSheetRelationships), with r:id = the relationship WriteSheetRelationships writes for it, or, for a link
     /// into the document (#Sheet2.A1), location = Sheet2!A1. Nothing when the table has no link.
     /// </summary>
     private static void WriteHyperlinks(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator table) {
@@ -390,7 +390,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// The worksheet's legacyDrawing, pointing at the VML drawing of its notes (v_rId1, as oe writes
+    /// The worksheet's legacyDrawing, pointing at the VML drawing of its notes (v_rId1, as WriteSheetRelationships writes
     /// it), when the table has an office:annotation.
     /// </summary>
     private static void WriteLegacyDrawing(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator table) {

@@ -54,7 +54,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// /office:document-meta/office:meta in the custom mode (vi): the Properties element of
-    /// docProps/custom.xml, one property (rm template 10, WriteCustomProperty) per user-defined field that the core
+    /// docProps/custom.xml, one property (ApplyDefaultModeTemplates template 10, WriteCustomProperty) per user-defined field that the core
     /// and app parts do not take, numbered among those fields.
     /// </summary>
     private static void WriteCustomProperties(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator current) {
@@ -67,14 +67,14 @@ public static partial class SpreadsheetConverter2Oox {
         while (fields.MoveNext()) {
             if (IsCustomField(runtime, fields.Current)) {
                 position = (position + 1);
-                rm(runtime, fields.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
+                ApplyDefaultModeTemplates(runtime, fields.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
             }
         }
         output.WriteEndElement();
     }
 
     /// <summary>
-    /// The predicate of rm's template 10: a meta:user-defined field with a name that is none of
+    /// The predicate of ApplyDefaultModeTemplates's template 10: a meta:user-defined field with a name that is none of
     /// those that app.xml (Company, Manager, HyperlinkBase) and core.xml (Category, Content Status)
     /// take.
     /// </summary>
@@ -304,7 +304,7 @@ public static partial class SpreadsheetConverter2Oox {
             if (runtime.IsQNameEqual(attribute, 391, 4) || runtime.IsQNameEqual(attribute, 390, 4) || runtime.IsQNameEqual(attribute, 389, 4)
                         || runtime.IsQNameEqual(attribute, 388, 4) || runtime.IsQNameEqual(attribute, 387, 4)) {
                 position = (position + 1);
-                rm(runtime, attribute, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
+                ApplyDefaultModeTemplates(runtime, attribute, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
             }
         }
     }

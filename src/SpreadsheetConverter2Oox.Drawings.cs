@@ -422,7 +422,7 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
                 output.WriteStringUnchecked(string.Concat("xl/charts/_rels/chart", XsltConvert.ToString(XsltConvert.ToDouble(chartNumber)), ".xml.rels"));
                 output.WriteEndAttributeUnchecked();
-                of(runtime, runtime.ExternalContext.GetDataSource(string.Concat(folder, "/content.xml"), DrawingStylesheetUri), chartDirectory);
+                WriteChartRelationships(runtime, runtime.ExternalContext.GetDataSource(string.Concat(folder, "/content.xml"), DrawingStylesheetUri), chartDirectory);
                 output.WriteEndElement();
             }
         }

@@ -1,8 +1,8 @@
 /*
- * Sheet layout: the header/footer text (cg, ch and its section templates ci…ck), the length
- * conversion used by pageMargins (fh), the merge_cell.xsl row templates (me writes the mergeCell
- * elements, mn counts them), the column template of the position-aware mode (em) and the
- * filter-condition template of the default mode (bx).
+ * Sheet layout: the header/footer text (WriteEvenHeaderFooter, WriteHeaderFooterSection and its section templates WriteHeaderFooterRegion…WriteHeaderFooterFontCodes), the length
+ * conversion used by pageMargins (LengthInUnit), the merge_cell.xsl row templates (WriteRowMergeCells writes the mergeCell
+ * elements, MergeCellCount counts them), the column template of the position-aware mode (CoveringColumnPosition) and the
+ * filter-condition template of the default mode (WriteFilterColumn).
  */
 using System.Collections.Generic;
 using System.Xml.XPath;
@@ -16,7 +16,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// (differentOddEven), a left one that is absent or style:display="false" shares the content
     /// of the right pages, so style:header or style:footer is written in its place.
     /// </summary>
-    private static void cg(XmlQueryRuntime runtime, XPathNavigator it, XPathNavigator masterPage) {
+    private static void WriteEvenHeaderFooter(XmlQueryRuntime runtime, XPathNavigator it, XPathNavigator masterPage) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator masterStyles = new ElementContentIterator();
         ElementContentIterator masterPages = new ElementContentIterator();
@@ -46,7 +46,7 @@ public static partial class SpreadsheetConverter2Oox {
                         output.WriteStartAttributeUnchecked("xml", "space", "http://www.w3.org/XML/1998/namespace");
                         output.WriteStringUnchecked("preserve");
                         output.WriteEndAttributeUnchecked();
-                        ch(runtime, sections.Current);
+                        WriteHeaderFooterSection(runtime, sections.Current);
                         output.WriteEndElement();
                     }
                 }
@@ -66,7 +66,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// style:region-left, -center and -right becomes &amp;L, &amp;C or &amp;R followed by its
     /// paragraphs; a section without regions is one centred section.
     /// </summary>
-    private static void ch(XmlQueryRuntime runtime, XPathNavigator section) {
+    private static void WriteHeaderFooterSection(XmlQueryRuntime runtime, XPathNavigator section) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator regions = new ElementContentIterator();
         int[] regionNames = { 127, 128, 129 };
@@ -77,17 +77,17 @@ public static partial class SpreadsheetConverter2Oox {
             while (regions.MoveNext()) {
                 hasRegions = true;
                 output.WriteString(regionCodes[i]);
-                ci(runtime, regions.Current);
+                WriteHeaderFooterRegion(runtime, regions.Current);
             }
         }
         if (!hasRegions) {
             output.WriteString("&C");
-            ci(runtime, section);
+            WriteHeaderFooterRegion(runtime, section);
         }
     }
 
     /// <summary>The text:p children of a header/footer region, one line each.</summary>
-    private static void ci(XmlQueryRuntime runtime, XPathNavigator region) {
+    private static void WriteHeaderFooterRegion(XmlQueryRuntime runtime, XPathNavigator region) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator paragraphs = new ElementContentIterator();
         int position = 0;
@@ -97,7 +97,7 @@ public static partial class SpreadsheetConverter2Oox {
             if (position > 1) {
                 output.WriteString("\n");
             }
-            cj(runtime, paragraphs.Current);
+            WriteHeaderFooterParagraphContent(runtime, paragraphs.Current);
         }
     }
 
@@ -107,7 +107,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// &amp;N, date &amp;D, time &amp;T, file &amp;Z/&amp;F; a title as its text) and text:span
     /// with the font codes of its style.
     /// </summary>
-    private static void cj(XmlQueryRuntime runtime, XPathNavigator parent) {
+    private static void WriteHeaderFooterParagraphContent(XmlQueryRuntime runtime, XPathNavigator parent) {
         XmlQueryOutput output = runtime.Output;
         ContentIterator children = new ContentIterator();
         children.Create(parent);
@@ -159,8 +159,8 @@ public static partial class SpreadsheetConverter2Oox {
                 }
             }
             else if (runtime.IsQNameEqual(node, 193, 42)) {
-                int reset = ck(runtime, node);
-                cj(runtime, node);
+                int reset = WriteHeaderFooterFontCodes(runtime, node);
+                WriteHeaderFooterParagraphContent(runtime, node);
                 if ((reset & 1) != 0) {
                     output.WriteString("&\"-,Regular\"");
                 }
@@ -170,7 +170,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
             else {
                 // text:title and any other element (text:a, …): its text.
-                cj(runtime, node);
+                WriteHeaderFooterParagraphContent(runtime, node);
             }
         }
     }
@@ -181,7 +181,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// &amp;size, &amp;U. Returns 1 when a font style was set and 2 when underlining was switched
     /// on, so that the caller can switch them off after the span.
     /// </summary>
-    private static int ck(XmlQueryRuntime runtime, XPathNavigator span) {
+    private static int WriteHeaderFooterFontCodes(XmlQueryRuntime runtime, XPathNavigator span) {
         XmlQueryOutput output = runtime.Output;
         string styleName = GetAttributeValue(runtime, span, 34, 42);
         if (styleName == null) {
@@ -243,7 +243,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// asked for), rounded to a whole number; a length without a known unit is written unchanged
     /// and an empty one as "0".
     /// </summary>
-    private static void fh(XmlQueryRuntime runtime, IList<XPathNavigator> length, XPathNavigator unit) {
+    private static void LengthInUnit(XmlQueryRuntime runtime, IList<XPathNavigator> length, XPathNavigator unit) {
         XmlQueryOutput output = runtime.Output;
         string value = FirstNodeValue(runtime, length);
         double perInch = string.Equals(unit.Value, "twips") ? 1440d : double.NaN;
@@ -285,7 +285,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// 96 dpi, ECMA-376 18.3.1.13), customWidth, and hidden for table:visibility="collapse"; then
     /// the next column, from the column after the last one.
     /// </summary>
-    private static void ei(XmlQueryRuntime runtime, XPathNavigator column, IList<XPathItem> colNumber, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4) {
+    private static void WriteColumn(XmlQueryRuntime runtime, XPathNavigator column, IList<XPathItem> colNumber, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4) {
         const string baseUri = WorksheetsStylesheetUri;
         XmlQueryOutput output = runtime.Output;
         string startText = XsltConvert.ToString(colNumber);
@@ -331,7 +331,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// colNumber (its first column is one after the repetitions of the columns before it), so that
     /// the mode applied to a table's columns gives the TableColumnTagNum of a cell.
     /// </summary>
-    private static void em(XmlQueryRuntime runtime, XPathNavigator column, double position, IList<XPathItem> colNumber, IList<XPathItem> p2) {
+    private static void CoveringColumnPosition(XmlQueryRuntime runtime, XPathNavigator column, double position, IList<XPathItem> colNumber, IList<XPathItem> p2) {
         XmlQueryOutput output = runtime.Output;
         double wanted = XsltConvert.ToDouble(colNumber);
         double first = 1d;
@@ -434,7 +434,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// mergeCells of a worksheet: the merge count of its rows (mn), and when there are merges the
+    /// mergeCells of a worksheet: the merge count of its rows (MergeCellCount), and when there are merges the
     /// mergeCell elements of the merge mode (WriteTableMergeCellRows).
     /// </summary>
     private static void WriteMergeCells(XmlQueryRuntime runtime, XPathNavigator table) {
@@ -459,8 +459,8 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// pageMargins (dl), pageSetup (paperSize through dm from the page size, orientation) and
-    /// headerFooter (dj) of the master page of the table's style (key tableMasterPage) and its
+    /// pageMargins (WritePageMargins), pageSetup (paperSize through PaperSizeCode from the page size, orientation) and
+    /// headerFooter (WriteHeaderFooter) of the master page of the table's style (key tableMasterPage) and its
     /// page layout (key pageStyle in styles.xml).
     /// </summary>
     private static void WritePageSetup(XmlQueryRuntime runtime, XPathNavigator table) {
@@ -500,7 +500,7 @@ public static partial class SpreadsheetConverter2Oox {
                 ElementContentIterator properties = new ElementContentIterator();
                 properties.Create(layout, runtime.GetAtomizedName(162), runtime.GetAtomizedName(6));
                 while (properties.MoveNext()) {
-                    dl(runtime, properties.Current, runtime.TextRtfConstruction(pageLayout, baseUri));
+                    WritePageMargins(runtime, properties.Current, runtime.TextRtfConstruction(pageLayout, baseUri));
                     string width = GetAttributeValue(runtime, properties.Current, 163, 116);
                     string height = GetAttributeValue(runtime, properties.Current, 164, 116);
                     string orientation = GetAttributeValue(runtime, properties.Current, 165, 6);
@@ -513,7 +513,7 @@ public static partial class SpreadsheetConverter2Oox {
                         output.WriteStartAttributeUnchecked("paperSize");
                         XmlQueryOutput paperOutput = output;
                         runtime.StartRtfConstruction(baseUri, out output);
-                        dm(runtime, runtime.TextRtfConstruction(PageLength(height, unit), baseUri), runtime.TextRtfConstruction(PageLength(width, unit), baseUri), runtime.TextRtfConstruction(unit, baseUri));
+                        PaperSizeCode(runtime, runtime.TextRtfConstruction(PageLength(height, unit), baseUri), runtime.TextRtfConstruction(PageLength(width, unit), baseUri), runtime.TextRtfConstruction(unit, baseUri));
                         paperOutput.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
                         output.WriteEndAttributeUnchecked();
                     }
@@ -527,10 +527,10 @@ public static partial class SpreadsheetConverter2Oox {
                 break;
             }
         }
-        dj(runtime, runtime.TextRtfConstruction(masterPage, baseUri));
+        WriteHeaderFooter(runtime, runtime.TextRtfConstruction(masterPage, baseUri));
     }
 
-    /// <summary>A page length in cm or in as the number dm compares: without its unit, to two decimals.</summary>
+    /// <summary>A page length in cm or in as the number PaperSizeCode compares: without its unit, to two decimals.</summary>
     private static string PageLength(string length, string unit) {
         double value = XsltConvert.ToDouble(XsltFunctions.SubstringBefore(length, unit));
         if (string.Equals(unit, "cm") && XsltFunctions.Contains(length, "mm")) {
@@ -541,10 +541,10 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// table:table-row in the query-table mode (workbook.xsl): the mode goes on with the row's first
-    /// cell from column 0 (ri writes the definedName of each table:cell-range-source, rh and ri walk
+    /// cell from column 0 (WriteCellQueryTableDefinedNames writes the definedName of each table:cell-range-source, WriteCoveredCellQueryTableDefinedNames and WriteCellQueryTableDefinedNames walk
     /// the cells) and with the next row, numbered on by this row's repeat count.
     /// </summary>
-    private static void rg(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> p2, IList<XPathItem> SheetId, IList<XPathItem> tableName) {
+    private static void WriteRowQueryTableDefinedNames(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> p2, IList<XPathItem> SheetId, IList<XPathItem> tableName) {
         const string baseUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl";
         ContentIterator cells = new ContentIterator();
         cells.Create(row);
@@ -616,7 +616,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// advanced by its repeat count.
     /// rowNumber is the number of the row's last repetition (WriteTableMergeCellRows starts with the first row's count).
     /// </summary>
-    private static void me(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber) {
+    private static void WriteRowMergeCells(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber) {
         const string baseUri = MergeCellXslUri;
         XmlQueryOutput output = runtime.Output;
         double lastRow = XsltConvert.ToDouble(rowNumber);
@@ -663,7 +663,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// column or row to count (the mergeCells count so far, '' for none) and passes the sum to the
     /// next row; the last row writes the total.
     /// </summary>
-    private static void mn(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> count) {
+    private static void MergeCellCount(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> count) {
         const string baseUri = MergeCellXslUri;
         XmlQueryOutput output = runtime.Output;
         string countText = XsltConvert.ToString(count);
@@ -706,7 +706,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// "=" as a filters list, the top/bottom operators as top10, "empty" as a blank filter, and
     /// every other operator as a customFilter (contains/begins/ends as wildcard patterns).
     /// </summary>
-    private static void bx(XmlQueryRuntime runtime, XPathNavigator condition, IList<XPathItem> p) {
+    private static void WriteFilterColumn(XmlQueryRuntime runtime, XPathNavigator condition, IList<XPathItem> p) {
         XmlQueryOutput output = runtime.Output;
         const string main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
         string field = GetAttributeValue(runtime, condition, 101, 10) ?? "";

@@ -13,10 +13,10 @@ public static partial class SpreadsheetConverter2Oox {
     private const int PivotEntriesForm = 0, PivotCacheForm = 1, PivotWorkbookRelationshipForm = 2, PivotContentTypeForm = 3;
 
     /// <summary>
-    /// The last row (1-based) of the table named tableName that holds a cell with text or a value. no and oe cut a source
+    /// The last row (1-based) of the table named tableName that holds a cell with text or a value. WritePivotCellList and WriteSheetRelationships cut a source
     /// range that runs past it (a whole column such as A1:F65536) down to it. range is passed by both callers but not read.
     /// </summary>
-    private static void nd(XmlQueryRuntime runtime, XPathNavigator tableName, XPathNavigator range) {
+    private static void PivotSourceLastUsedRow(XmlQueryRuntime runtime, XPathNavigator tableName, XPathNavigator range) {
         XmlQueryOutput output = runtime.Output;
         DescendantIterator rows = default(DescendantIterator);
         DescendantIterator paragraphs = default(DescendantIterator);
@@ -51,7 +51,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Dispatcher of the pivot cell-text mode (the text of a source cell: field names and shared items): text:p → WritePivotCellTextParagraph,
     /// text:span → WritePivotCellTextSpan, text:a → WritePivotCellTextLink, text:s → WritePivotCellTextSpaces, text → WritePivotCellTextValue; other elements pass the mode to their children.
     /// </summary>
-    private static void tr(XmlQueryRuntime runtime, XPathNavigator node) {
+    private static void ApplyPivotCellTextTemplates(XmlQueryRuntime runtime, XPathNavigator node) {
         XmlQueryOutput output = runtime.Output;
         ContentIterator children = default(ContentIterator);
         switch ((node.NodeType != XPathNodeType.Element) ? ((((1 << ((int)(node.NodeType))) & 112) == 0) ? -1 : 4) : (runtime.IsQNameEqual(node, 55, 42) ? 0 : (runtime.IsQNameEqual(node, 193, 42) ? 1 : (runtime.IsQNameEqual(node, 41, 42) ? 2 : (runtime.IsQNameEqual(node, 325, 42) ? 3 : -1))))) {
@@ -74,7 +74,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if ((((1 << ((int)(node.NodeType))) & 508) == 0)) {
                     children.Create(node);
                     while (children.MoveNext()) {
-                        tr(runtime, children.Current);
+                        ApplyPivotCellTextTemplates(runtime, children.Current);
                     }
                 }
                 else {
@@ -87,10 +87,10 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// table:table-row in the pivot-source check mode (rk, rl, vc, vd): goes down the source table to the row of startCell
-    /// (the header row of the range), whose cells ny checks from the first one (column 1).
+    /// table:table-row in the pivot-source check mode (ApplyPivotSourceCheckTemplates, ApplyPivotSourceCheckTemplatesWithoutParameters, vc, vd): goes down the source table to the row of startCell
+    /// (the header row of the range), whose cells PivotSourceHeaderCellCheck checks from the first one (column 1).
     /// </summary>
-    private static void nx(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> startCell, IList<XPathItem> endCell) {
+    private static void PivotSourceRowCheck(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> startCell, IList<XPathItem> endCell) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator cells = default(ElementContentIterator);
         FollowingSiblingIterator nextRows = default(FollowingSiblingIterator);
@@ -117,10 +117,10 @@ public static partial class SpreadsheetConverter2Oox {
     /// <summary>
     /// table:table-cell of the header row in the pivot-source check mode: a cell within the columns of startCell…endCell
     /// that has neither text nor a value would give its pivot field no name, so it writes "false" (once: the walk stops
-    /// there) and no and oe leave the data pilot table out; otherwise the next cell follows at colNumber + its repeat.
+    /// there) and WritePivotCellList and WriteSheetRelationships leave the data pilot table out; otherwise the next cell follows at colNumber + its repeat.
     /// p5 is passed on unchanged.
     /// </summary>
-    private static void ny(XmlQueryRuntime runtime, XPathNavigator cell, IList<XPathItem> rowNumber, IList<XPathItem> colNumber, IList<XPathItem> startCell, IList<XPathItem> endCell, IList<XPathItem> p5) {
+    private static void PivotSourceHeaderCellCheck(XmlQueryRuntime runtime, XPathNavigator cell, IList<XPathItem> rowNumber, IList<XPathItem> colNumber, IList<XPathItem> startCell, IList<XPathItem> endCell, IList<XPathItem> p5) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator paragraphs = default(ElementContentIterator);
         FollowingSiblingIterator nextCells = default(FollowingSiblingIterator);
@@ -194,8 +194,8 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// The end cell of the data pilot table's source range as no and oe take it: the range's end cut to the last used row
-    /// of the source table (nd) when it runs past it.
+    /// The end cell of the data pilot table's source range as WritePivotCellList and WriteSheetRelationships take it: the range's end cut to the last used row
+    /// of the source table (PivotSourceLastUsedRow) when it runs past it.
     /// </summary>
     private static void PivotSourceEndCell(XmlQueryRuntime runtime, XPathNavigator pivotTable) {
         XmlQueryOutput output = runtime.Output;
@@ -205,7 +205,7 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator sourceRange = runtime.TextRtfConstruction(PivotSourceRangeAddress(runtime, pivotTable), PivotTableXslUri);
         string endCell = XsltFunctions.SubstringAfter(XsltFunctions.SubstringAfter(sourceRange.Value, ":"), ".");
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
-        nd(runtime, runtime.TextRtfConstruction(XsltFunctions.Translate(XsltFunctions.SubstringBefore(sourceRange.Value, "."), apostrophe.Value, ""), PivotTableXslUri), runtime.TextRtfConstruction(sourceRange.Value, PivotTableXslUri));
+        PivotSourceLastUsedRow(runtime, runtime.TextRtfConstruction(XsltFunctions.Translate(XsltFunctions.SubstringBefore(sourceRange.Value, "."), apostrophe.Value, ""), PivotTableXslUri), runtime.TextRtfConstruction(sourceRange.Value, PivotTableXslUri));
         XPathNavigator lastRow = runtime.EndRtfConstruction(out output);
         runtime.StartRtfConstruction(PivotTableXslUri, out output);
         endCellItems = XmlQueryItemSequence.CreateOrReuse(endCellItems, XmlILStorageConverter.StringToAtomicValue(endCell, 1, runtime));
@@ -226,8 +226,8 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Writes what the pivot-source check mode (rk) writes for the data pilot table's source, run from the first row of
-    /// the source table as oe runs it: "false" when the pivot table is left out.
+    /// Writes what the pivot-source check mode (ApplyPivotSourceCheckTemplates) writes for the data pilot table's source, run from the first row of
+    /// the source table as WriteSheetRelationships runs it: "false" when the pivot table is left out.
     /// </summary>
     private static void PivotSourceCheck(XmlQueryRuntime runtime, XPathNavigator pivotTable) {
         XmlQueryOutput output = runtime.Output;
@@ -243,14 +243,14 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator endCell = runtime.EndRtfConstruction(out output);
         rows.Create(sourceTable, runtime.GetAtomizedName(15), runtime.GetAtomizedName(10));
         if (rows.MoveNext()) {
-            rk(runtime, rows.Current, runtime.TextRtfConstruction("1", PivotTableXslUri), runtime.TextRtfConstruction(XsltFunctions.SubstringBefore(XsltFunctions.SubstringAfter(sourceRange, "."), ":"), PivotTableXslUri), endCell);
+            ApplyPivotSourceCheckTemplates(runtime, rows.Current, runtime.TextRtfConstruction("1", PivotTableXslUri), runtime.TextRtfConstruction(XsltFunctions.SubstringBefore(XsltFunctions.SubstringAfter(sourceRange, "."), ":"), PivotTableXslUri), endCell);
         }
     }
 
     /// <summary>
-    /// Writes "{sheetNum}_{k}" of the part xl/pivotTables/pivotTable{sheetNum}_{k}.xml that oe names for the data pilot
+    /// Writes "{sheetNum}_{k}" of the part xl/pivotTables/pivotTable{sheetNum}_{k}.xml that WriteSheetRelationships names for the data pilot
     /// table (sheetNum: position of the table of its target range; k: its place among the data pilot tables that target that
-    /// table), or nothing when oe writes no relationship for it (no such table, or the source check says "false").
+    /// table), or nothing when WriteSheetRelationships writes no relationship for it (no such table, or the source check says "false").
     /// </summary>
     private static void PivotTablePartNumber(XmlQueryRuntime runtime, XPathNavigator pivotTable) {
         XmlQueryOutput output = runtime.Output;
@@ -369,7 +369,7 @@ public static partial class SpreadsheetConverter2Oox {
         return sourceCells;
     }
 
-    /// <summary>The text of a source cell: its text:p in the pivot cell-text mode (tr).</summary>
+    /// <summary>The text of a source cell: its text:p in the pivot cell-text mode (ApplyPivotCellTextTemplates).</summary>
     private static string PivotCellText(XmlQueryRuntime runtime, XPathNavigator cell) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator paragraphs = default(ElementContentIterator);
@@ -377,7 +377,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (cell != null) {
             paragraphs.Create(cell, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
             while (paragraphs.MoveNext()) {
-                tr(runtime, paragraphs.Current);
+                ApplyPivotCellTextTemplates(runtime, paragraphs.Current);
             }
         }
         return runtime.EndRtfConstruction(out output).Value;
@@ -686,7 +686,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The pivot parts of the data pilot tables of content.xml, in one of four forms: PivotEntriesForm (WriteArchive):
-    /// the pzip:entry of each pivot table part (the ones oe relates the sheets to) and of its relationships to its cache,
+    /// the pzip:entry of each pivot table part (the ones WriteSheetRelationships relates the sheets to) and of its relationships to its cache,
     /// and, once per cache, the entries of the cache definition, its relationships and its records; PivotCacheForm (the
     /// workbook): a pivotCache element per cache; PivotWorkbookRelationshipForm (xl/_rels/workbook.xml.rels): a
     /// relationship per cache definition (Id pc_rId{n}); PivotContentTypeForm ([Content_Types].xml): an Override per part.
@@ -778,9 +778,9 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// The query table parts of the table:cell-range-source elements, numbered k as oe numbers them (document order
+    /// The query table parts of the table:cell-range-source elements, numbered k as WriteSheetRelationships numbers them (document order
     /// over the rows and cells of every table): PivotEntriesForm gives the pzip:entry of xl/queryTables/queryTable{k}.xml,
-    /// whose queryTable carries the name of the definedName that ri writes for the source (its generate-id) and the
+    /// whose queryTable carries the name of the definedName that WriteCellQueryTableDefinedNames writes for the source (its generate-id) and the
     /// connection number k, then the entry of xl/connections.xml with connection k of each (named like its query table,
     /// a web query of the link's href, a relative one without its first ../ as ImageLink gives it);
     /// PivotWorkbookRelationshipForm gives the relationship to xl/connections.xml and PivotContentTypeForm the Overrides.

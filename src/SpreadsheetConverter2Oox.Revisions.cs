@@ -11,7 +11,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The scenarios of a sheet (called by WriteWorksheetEntries after sheetData): the scenario tables that follow a
-    /// table which is not one itself go through the scenario mode, whose first table (bg with 1)
+    /// table which is not one itself go through the scenario mode, whose first table (WriteScenario with 1)
     /// writes the scenarios element around all of them.
     /// </summary>
     private static void WriteScenarios(XmlQueryRuntime runtime, XPathNavigator table) {
@@ -25,19 +25,19 @@ public static partial class SpreadsheetConverter2Oox {
         if (nextTables.MoveNext()) {
             scenarios.Create(nextTables.Current, runtime.GetAtomizedName(349), runtime.GetAtomizedName(10));
             if (scenarios.MoveNext()) {
-                rn(runtime, nextTables.Current);
+                ApplyScenarioTemplatesWithoutParameters(runtime, nextTables.Current);
             }
         }
     }
 
     /// <summary>
     /// table:table in the scenario mode: one scenario with its name, comment and the inputCells of
-    /// the first range of table:scenario-ranges (rows through ro to bh, cells to WriteScenarioInputCells/bk), then the
-    /// next scenario table through rp with the number carried on. The first one (number 1) opens
+    /// the first range of table:scenario-ranges (rows through ApplyScenarioTemplates to WriteScenarioRow, cells to WriteScenarioInputCells/bk), then the
+    /// next scenario table through ApplyScenarioNextTableTemplates with the number carried on. The first one (number 1) opens
     /// the scenarios element, naming the active scenario as the current and shown one, and closes
     /// it after the others.
     /// </summary>
-    private static void bg(XmlQueryRuntime runtime, XPathNavigator table, IList<XPathItem> scenarioNumber) {
+    private static void WriteScenario(XmlQueryRuntime runtime, XPathNavigator table, IList<XPathItem> scenarioNumber) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator scenarios = default(ElementContentIterator);
         FollowingSiblingIterator nextTables = default(FollowingSiblingIterator);
@@ -112,14 +112,14 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator row2 = runtime.EndRtfConstruction(out output);
         rows.Create(table, runtime.GetNameFilter(5), false);
         if (rows.MoveNext()) {
-            ro(runtime, rows.Current, runtime.TextRtfConstruction("1", ScenarioStylesheetUri), runtime.TextRtfConstruction("1", ScenarioStylesheetUri), row1, row2, startCol, endCol);
+            ApplyScenarioTemplates(runtime, rows.Current, runtime.TextRtfConstruction("1", ScenarioStylesheetUri), runtime.TextRtfConstruction("1", ScenarioStylesheetUri), row1, row2, startCol, endCol);
         }
         output.WriteEndElement();
         nextTables.Create(table, runtime.GetNameFilter(3));
         if (nextTables.MoveNext()) {
             scenarios.Create(nextTables.Current, runtime.GetAtomizedName(349), runtime.GetAtomizedName(10));
             if (scenarios.MoveNext()) {
-                rp(runtime, nextTables.Current, runtime.TextRtfConstruction(XsltConvert.ToString(number + 1), ScenarioStylesheetUri));
+                ApplyScenarioNextTableTemplates(runtime, nextTables.Current, runtime.TextRtfConstruction(XsltConvert.ToString(number + 1), ScenarioStylesheetUri));
             }
         }
         if (number == 1) {
@@ -129,9 +129,9 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// table:table-row in the scenario mode: for each row it stands for inside row1…row2 the cells
-    /// from the first one on (ro, WriteScenarioInputCells), then the next row through rq while row2 is not passed.
+    /// from the first one on (ApplyScenarioTemplates, WriteScenarioInputCells), then the next row through ApplyScenarioNextRowTemplates while row2 is not passed.
     /// </summary>
-    private static void bh(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> colNumber, IList<XPathItem> row1, IList<XPathItem> row2, IList<XPathItem> startCol, IList<XPathItem> endCol) {
+    private static void WriteScenarioRow(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> colNumber, IList<XPathItem> row1, IList<XPathItem> row2, IList<XPathItem> startCol, IList<XPathItem> endCol) {
         ContentIterator cells = default(ContentIterator);
         FollowingSiblingIterator nextRows = default(FollowingSiblingIterator);
         XPathNavigator repeat = null;
@@ -144,7 +144,7 @@ public static partial class SpreadsheetConverter2Oox {
         while (cells.MoveNext()) {
             if (cells.Current.NodeType == XPathNodeType.Element && (runtime.IsQNameEqual(cells.Current, 33, 10) || runtime.IsQNameEqual(cells.Current, 189, 10))) {
                 for (double number = Math.Max(first, top); number <= Math.Min(first + rowsRepeated - 1, bottom); number++) {
-                    ro(runtime, cells.Current, runtime.TextRtfConstruction(XsltConvert.ToString(number), ScenarioStylesheetUri), runtime.TextRtfConstruction("1", ScenarioStylesheetUri),
+                    ApplyScenarioTemplates(runtime, cells.Current, runtime.TextRtfConstruction(XsltConvert.ToString(number), ScenarioStylesheetUri), runtime.TextRtfConstruction("1", ScenarioStylesheetUri),
                         runtime.TextRtfConstruction(XsltConvert.ToString(row1), ScenarioStylesheetUri), runtime.TextRtfConstruction(XsltConvert.ToString(row2), ScenarioStylesheetUri),
                         runtime.TextRtfConstruction(XsltConvert.ToString(startCol), ScenarioStylesheetUri), runtime.TextRtfConstruction(XsltConvert.ToString(endCol), ScenarioStylesheetUri));
                 }
@@ -154,7 +154,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (first + rowsRepeated <= bottom) {
             nextRows.Create(row, runtime.GetNameFilter(5));
             if (nextRows.MoveNext()) {
-                rq(runtime, nextRows.Current, runtime.TextRtfConstruction(XsltConvert.ToString(first + rowsRepeated), ScenarioStylesheetUri), runtime.TextRtfConstruction("", ScenarioStylesheetUri),
+                ApplyScenarioNextRowTemplates(runtime, nextRows.Current, runtime.TextRtfConstruction(XsltConvert.ToString(first + rowsRepeated), ScenarioStylesheetUri), runtime.TextRtfConstruction("", ScenarioStylesheetUri),
                     runtime.TextRtfConstruction(XsltConvert.ToString(row1), ScenarioStylesheetUri), runtime.TextRtfConstruction(XsltConvert.ToString(row2), ScenarioStylesheetUri),
                     runtime.TextRtfConstruction(XsltConvert.ToString(startCol), ScenarioStylesheetUri), runtime.TextRtfConstruction(XsltConvert.ToString(endCol), ScenarioStylesheetUri));
             }
@@ -162,11 +162,11 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// table:table-row in the rr mode, the walk to one cell of a table (qd's new value of a changed
+    /// table:table-row in the ApplyNewCellTemplates mode, the walk to one cell of a table (WriteRevisionLog's new value of a changed
     /// cell): the row that holds targetRow goes on to its first cell with colNumber 1, an earlier
-    /// row to the next row. Rows get no column from rr; the walk starts every row at column 1.
+    /// row to the next row. Rows get no column from ApplyNewCellTemplates; the walk starts every row at column 1.
     /// </summary>
-    private static void bn(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> colNumber, IList<XPathItem> targetColumn, IList<XPathItem> targetRow, IList<XPathItem> reference) {
+    private static void WriteNewCellAtRow(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> colNumber, IList<XPathItem> targetColumn, IList<XPathItem> targetRow, IList<XPathItem> reference) {
         ContentIterator cells = default(ContentIterator);
         FollowingSiblingIterator nextRows = default(FollowingSiblingIterator);
         XPathNavigator repeat = null;
@@ -178,7 +178,7 @@ public static partial class SpreadsheetConverter2Oox {
             cells.Create(row);
             while (cells.MoveNext()) {
                 if (cells.Current.NodeType == XPathNodeType.Element && (runtime.IsQNameEqual(cells.Current, 33, 10) || runtime.IsQNameEqual(cells.Current, 189, 10))) {
-                    rr(runtime, cells.Current, runtime.TextRtfConstruction("1", RevisionsStylesheetUri), rowNumber, targetColumn, targetRow, reference);
+                    ApplyNewCellTemplates(runtime, cells.Current, runtime.TextRtfConstruction("1", RevisionsStylesheetUri), rowNumber, targetColumn, targetRow, reference);
                     break;
                 }
             }
@@ -186,7 +186,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
         nextRows.Create(row, runtime.GetNameFilter(5));
         if (nextRows.MoveNext()) {
-            rr(runtime, nextRows.Current, runtime.TextRtfConstruction("", RevisionsStylesheetUri), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(first + rowsRepeated, 2, runtime)), targetColumn, targetRow, reference);
+            ApplyNewCellTemplates(runtime, nextRows.Current, runtime.TextRtfConstruction("", RevisionsStylesheetUri), XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.DoubleToAtomicValue(first + rowsRepeated, 2, runtime)), targetColumn, targetRow, reference);
         }
         else {
             WriteEmptyNewCell(runtime, reference);
@@ -194,11 +194,11 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// table-cell or covered-table-cell in the rr mode: the cell that covers targetColumn writes the
+    /// table-cell or covered-table-cell in the ApplyNewCellTemplates mode: the cell that covers targetColumn writes the
     /// nc element of the reference with its value; an earlier one hands the walk to the next cell
     /// with colNumber moved on by its number-columns-repeated.
     /// </summary>
-    private static void bo(XmlQueryRuntime runtime, XPathNavigator cell, IList<XPathItem> colNumber, IList<XPathItem> rowNumber, IList<XPathItem> targetColumn, IList<XPathItem> targetRow, IList<XPathItem> reference) {
+    private static void WriteNewCellAtColumn(XmlQueryRuntime runtime, XPathNavigator cell, IList<XPathItem> colNumber, IList<XPathItem> rowNumber, IList<XPathItem> targetColumn, IList<XPathItem> targetRow, IList<XPathItem> reference) {
         XmlQueryOutput output = runtime.Output;
         ContentIterator nextCells = default(ContentIterator);
         XPathNavigator repeat = null;
@@ -219,7 +219,7 @@ public static partial class SpreadsheetConverter2Oox {
         siblings.Create(cell, runtime.GetTypeFilter(XPathNodeType.Element));
         while (siblings.MoveNext()) {
             if (runtime.IsQNameEqual(siblings.Current, 33, 10) || runtime.IsQNameEqual(siblings.Current, 189, 10)) {
-                rr(runtime, siblings.Current, runtime.TextRtfConstruction(XsltConvert.ToString(first + columnsRepeated), RevisionsStylesheetUri), rowNumber, targetColumn, targetRow, reference);
+                ApplyNewCellTemplates(runtime, siblings.Current, runtime.TextRtfConstruction(XsltConvert.ToString(first + columnsRepeated), RevisionsStylesheetUri), rowNumber, targetColumn, targetRow, reference);
                 return;
             }
         }
@@ -237,22 +237,22 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// The no-parameter dispatcher of the rr mode (its built-in rule): cells and covered cells to bo,
-    /// rows to bn, each parameter its default ""; other nodes walk their children, text is copied.
+    /// The no-parameter dispatcher of the ApplyNewCellTemplates mode (its built-in rule): cells and covered cells to WriteNewCellAtColumn,
+    /// rows to WriteNewCellAtRow, each parameter its default ""; other nodes walk their children, text is copied.
     /// </summary>
-    private static void rs(XmlQueryRuntime runtime, XPathNavigator current) {
+    private static void ApplyNewCellTemplatesWithoutParameters(XmlQueryRuntime runtime, XPathNavigator current) {
         XmlQueryOutput output = runtime.Output;
         ContentIterator children = default(ContentIterator);
         if ((current.NodeType == XPathNodeType.Element) && (runtime.IsQNameEqual(current, 33, 10) || runtime.IsQNameEqual(current, 189, 10))) {
-            bo(runtime, current, ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""));
+            WriteNewCellAtColumn(runtime, current, ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""));
         }
         else if ((current.NodeType == XPathNodeType.Element) && runtime.IsQNameEqual(current, 15, 10)) {
-            bn(runtime, current, ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""));
+            WriteNewCellAtRow(runtime, current, ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""));
         }
         else if (((1 << ((int)(current.NodeType))) & 508) == 0) {
             children.Create(current);
             while (children.MoveNext()) {
-                rs(runtime, children.Current);
+                ApplyNewCellTemplatesWithoutParameters(runtime, children.Current);
             }
         }
         else if (((1 << ((int)(current.NodeType))) & 395) == 0) {
@@ -368,8 +368,8 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The parts of the recorded changes (called by WriteArchive inside the archive when content.xml has
-    /// table:tracked-changes): xl/revisions/revisionHeaders.xml with a header per change (vf, ol),
-    /// its relationships (WriteRevisionHeadersRelationshipsEntry), and a revisionLog part per change (vj, qd).
+    /// table:tracked-changes): xl/revisions/revisionHeaders.xml with a header per change (vf, WriteRevisionHeader),
+    /// its relationships (WriteRevisionHeadersRelationshipsEntry), and a revisionLog part per change (vj, WriteRevisionLog).
     /// </summary>
     private static void WriteRevisionParts(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
@@ -438,9 +438,9 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// Body of xl/revisions/_rels/revisionHeaders.xml.rels: the ve mode on the first node of
-    /// table:tracked-changes; oc writes its revisionLog relationship and goes on to the next change.
+    /// table:tracked-changes; WriteRevisionLogRelationship writes its revisionLog relationship and goes on to the next change.
     /// </summary>
-    private static void ob(XmlQueryRuntime runtime) {
+    private static void WriteRevisionLogRelationships(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
         ContentIterator changes = default(ContentIterator);
         output.WriteStartElement("", "Relationships", "http://schemas.openxmlformats.org/package/2006/relationships");
@@ -458,10 +458,10 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// A tracked change in the vf/vg mode: its header in revisionHeaders.xml — GUID by its revision
-    /// number, date and author from office:change-info, r:id = generate-id() as oc gives its
+    /// number, date and author from office:change-info, r:id = generate-id() as WriteRevisionLogRelationship gives its
     /// relationship — with the sheet-id map of the sheets (one per table; sheets is their count).
     /// </summary>
-    private static void ol(XmlQueryRuntime runtime, XPathNavigator change, IList<XPathItem> sheets) {
+    private static void WriteRevisionHeader(XmlQueryRuntime runtime, XPathNavigator change, IList<XPathItem> sheets) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator changeInfo = default(ElementContentIterator);
         ElementContentIterator items = default(ElementContentIterator);
@@ -530,11 +530,11 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// A tracked change in the vj mode: its part xl/revisions/revisionLog{generate-id()}.xml (the
-    /// Target of oc) with its revision: a cell-content-change as rcc with the old value (oc, from
-    /// table:previous) and the new one (nc, from the cell of the table through rr); a row or column
+    /// Target of WriteRevisionLogRelationship) with its revision: a cell-content-change as rcc with the old value (oc, from
+    /// table:previous) and the new one (nc, from the cell of the table through ApplyNewCellTemplates); a row or column
     /// insertion or deletion as rrc; a movement as rm.
     /// </summary>
-    private static void qd(XmlQueryRuntime runtime, XPathNavigator change) {
+    private static void WriteRevisionLog(XmlQueryRuntime runtime, XPathNavigator change) {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator children = default(ElementContentIterator);
         ElementContentIterator cells = default(ElementContentIterator);
@@ -583,7 +583,7 @@ public static partial class SpreadsheetConverter2Oox {
                         DescendantIterator rows = default(DescendantIterator);
                         rows.Create(tables.Current, runtime.GetNameFilter(5), false);
                         if (rows.MoveNext()) {
-                            rr(runtime, rows.Current, runtime.TextRtfConstruction("", RevisionsStylesheetUri), ToItemSequence(runtime, "1"), ToItemSequence(runtime, XsltConvert.ToString(column + 1)),
+                            ApplyNewCellTemplates(runtime, rows.Current, runtime.TextRtfConstruction("", RevisionsStylesheetUri), ToItemSequence(runtime, "1"), ToItemSequence(runtime, XsltConvert.ToString(column + 1)),
                                 ToItemSequence(runtime, XsltConvert.ToString(row + 1)), ToItemSequence(runtime, reference));
                         }
                         break;

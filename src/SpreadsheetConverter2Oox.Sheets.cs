@@ -7,7 +7,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The sheet-mode dispatcher for the fourteen parameters that WriteNextCell hands on: a table goes to WriteWorksheetEntries, a
-    /// cell or covered cell to WriteWorksheetCell, a row to WriteWorksheetRow and a table column to ei, like ApplySheetCoveredCellTemplates without its fourth
+    /// cell or covered cell to WriteWorksheetCell, a row to WriteWorksheetRow and a table column to WriteColumn, like ApplySheetCoveredCellTemplates without its fourth
     /// parameter.
     /// </summary>
     private static void ApplySheetCellTemplates(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator colNumber, XPathNavigator rowNumber, XPathNavigator cellNumber, XPathNavigator TableColumnTagNum, XPathNavigator MergeCell, XPathNavigator MergeCellStyle, XPathNavigator multilines, XPathNavigator hyperlinkStyle, XPathNavigator contentFontsCount, XPathNavigator styleFontsCount, XPathNavigator cellFormats, XPathNavigator cellStyles, XPathNavigator CheckIfConditional, XPathNavigator pivotCells) {
@@ -15,7 +15,7 @@ public static partial class SpreadsheetConverter2Oox {
         ContentIterator children = default(ContentIterator);
         switch (current.NodeType != XPathNodeType.Element ? -1 : runtime.IsQNameEqual(current, 11, 10) ? 4 : runtime.IsQNameEqual(current, 33, 10) ? 3 : runtime.IsQNameEqual(current, 189, 10) ? 2 : runtime.IsQNameEqual(current, 15, 10) ? 1 : runtime.IsQNameEqual(current, 159, 10) ? 0 : -1) {
         case 0:
-            ei(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, colNumber), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""));
+            WriteColumn(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, colNumber), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""), ToItemSequence(runtime, ""));
             return;
         case 1:
             WriteWorksheetRow(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, rowNumber), XmlQueryNodeSequence.CreateOrReuse(null, cellNumber), ToItemSequence(runtime, ""),
@@ -94,7 +94,7 @@ public static partial class SpreadsheetConverter2Oox {
         WriteScenarios(runtime, table);
         WriteAutoFilter(runtime, table);
         repeat = SyncToNavigator(repeat, table);
-        Ref_ConditionsSort1(runtime, table, runtime.TextRtfConstruction(repeat.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? repeat.Value : "", WorksheetsStylesheetUri));
+        WriteDatabaseRangeSortStates(runtime, table, runtime.TextRtfConstruction(repeat.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? repeat.Value : "", WorksheetsStylesheetUri));
         WriteMergeCells(runtime, table);
         WriteConditionalFormatting(runtime, table, CheckIfConditional);
         WriteHyperlinks(runtime, table);
@@ -117,7 +117,7 @@ public static partial class SpreadsheetConverter2Oox {
         WriteLegacyDrawing(runtime, table);
         output.WriteEndElement();
         output.WriteEndElement();
-        // The sheet's relationships: oe is told which kinds of parts the table has.
+        // The sheet's relationships: WriteSheetRelationships is told which kinds of parts the table has.
         string comment = "";
         descendants.Create(table, runtime.GetNameFilter(29), false);
         if (descendants.MoveNext()) {
@@ -132,7 +132,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStartAttributeUnchecked("pzip", "target", "urn:lanlebex:xmlns:post-processings:zip");
         output.WriteStringUnchecked(string.Concat("xl/worksheets/_rels/sheet", XsltConvert.ToString(sheet), ".xml.rels"));
         output.WriteEndAttributeUnchecked();
-        oe(runtime, table, sheet, runtime.TextRtfConstruction(comment, WorksheetsStylesheetUri), runtime.TextRtfConstruction(picture, WorksheetsStylesheetUri), runtime.TextRtfConstruction(hyperlink, WorksheetsStylesheetUri),
+        WriteSheetRelationships(runtime, table, sheet, runtime.TextRtfConstruction(comment, WorksheetsStylesheetUri), runtime.TextRtfConstruction(picture, WorksheetsStylesheetUri), runtime.TextRtfConstruction(hyperlink, WorksheetsStylesheetUri),
             runtime.TextRtfConstruction(chart, WorksheetsStylesheetUri), runtime.TextRtfConstruction(textBox, WorksheetsStylesheetUri), runtime.TextRtfConstruction("", WorksheetsStylesheetUri), runtime.TextRtfConstruction("true", WorksheetsStylesheetUri));
         output.WriteEndElement();
         nextTables.Create(table, runtime.GetNameFilter(3));

@@ -19,7 +19,7 @@ public static partial class SpreadsheetConverter2Oox
     {
         System.Xml.Xsl.Runtime.XmlQueryOutput ebOutput = ebRuntime.Output;
         ebOutput.WriteStartRoot();
-        rm(ebRuntime, ebRuntime.ExternalContext.DefaultDataSource, 1d);
+        ApplyDefaultModeTemplates(ebRuntime, ebRuntime.ExternalContext.DefaultDataSource, 1d);
         ebOutput.WriteEndRoot();
     }
     

@@ -4,7 +4,7 @@ using System.Xml.Xsl.Runtime;
 
 public static partial class SpreadsheetConverter2Oox
 {
-    private static void Ref_ConditionsSort1(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator tableName)
+    private static void WriteDatabaseRangeSortStates(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator tableName)
     {
         XPathNavigator parent = null;
         XPathNavigator sortNav = null;
@@ -39,11 +39,11 @@ public static partial class SpreadsheetConverter2Oox
                         sortNav = SyncToNavigator(sortNav, sortIterator.Current);
                         if (sortNav.MoveToAttribute(runtime.GetAtomizedName(106), runtime.GetAtomizedName(10)) && string.Equals(sortNav.Value, "column"))
                         {
-                            ref_Sort(runtime, sortIterator.Current);
+                            WriteColumnSortState(runtime, sortIterator.Current);
                         }
                         else
                         {
-                            se_Sort(runtime, sortIterator.Current);
+                            WriteRowSortState(runtime, sortIterator.Current);
                         }
                     }
                 }
@@ -51,7 +51,7 @@ public static partial class SpreadsheetConverter2Oox
         }
     }
 
-    private static void se_Sort(XmlQueryRuntime runtime, XPathNavigator node)
+    private static void WriteRowSortState(XmlQueryRuntime runtime, XPathNavigator node)
     {
         ElementContentIterator sortByIterator = new ElementContentIterator();
         ElementContentIterator fieldIterator = new ElementContentIterator();
@@ -230,7 +230,7 @@ public static partial class SpreadsheetConverter2Oox
         output.WriteEndElement();
     }
 
-    private static void ref_Sort(XmlQueryRuntime runtime, XPathNavigator node)
+    private static void WriteColumnSortState(XmlQueryRuntime runtime, XPathNavigator node)
     {
         ElementContentIterator sortByIterator = new ElementContentIterator();
         ElementContentIterator fieldIterator = new ElementContentIterator();
@@ -418,7 +418,7 @@ public static partial class SpreadsheetConverter2Oox
     /// <summary>
     /// The filter half of the module, beside Ref_ConditionsSort1: an autoFilter over the cells of the first database range
     /// of the table that shows filter buttons (a worksheet holds one autoFilter; the others are left out), holding the
-    /// default mode's output for each of its filter conditions (bx) and, when the range is sorted, its sortState.
+    /// default mode's output for each of its filter conditions (WriteFilterColumn) and, when the range is sorted, its sortState.
     /// </summary>
     private static void WriteAutoFilter(XmlQueryRuntime runtime, XPathNavigator table)
     {
@@ -439,18 +439,18 @@ public static partial class SpreadsheetConverter2Oox
             while (conditionIterator.MoveNext())
             {
                 position++;
-                rm(runtime, conditionIterator.Current, XsltConvert.ToDouble(position));
+                ApplyDefaultModeTemplates(runtime, conditionIterator.Current, XsltConvert.ToDouble(position));
             }
             sortIterator.Create(range, runtime.GetAtomizedName(105), runtime.GetAtomizedName(10));
             if (sortIterator.MoveNext())
             {
                 if (string.Equals(GetAttributeValue(runtime, range, 106, 10), "column"))
                 {
-                    ref_Sort(runtime, range);
+                    WriteColumnSortState(runtime, range);
                 }
                 else
                 {
-                    se_Sort(runtime, range);
+                    WriteRowSortState(runtime, range);
                 }
             }
             output.WriteEndElement();
@@ -459,7 +459,7 @@ public static partial class SpreadsheetConverter2Oox
 
     /// <summary>
     /// The database ranges of the spreadsheet with table:display-filter-buttons="true": the first, in the order of
-    /// table:database-ranges, whose target-range-address lies in the table named tableName (Ref_ConditionsSort1's test),
+    /// table:database-ranges, whose target-range-address lies in the table named tableName (WriteDatabaseRangeSortStates's test),
     /// or all of them when tableName is null.
     /// </summary>
     private static List<XPathNavigator> FilterRanges(XmlQueryRuntime runtime, XPathNavigator spreadsheet, string tableName)
@@ -489,7 +489,7 @@ public static partial class SpreadsheetConverter2Oox
     }
 
     /// <summary>
-    /// The cells of a database range's target-range-address without the sheet names, read as se_Sort reads them
+    /// The cells of a database range's target-range-address without the sheet names, read as WriteRowSortState reads them
     /// ("Orders.A1:Orders.B4" gives A1:B4); prefix goes before each column and row ("$" gives $A$1:$B$4).
     /// </summary>
     private static string RangeCells(XmlQueryRuntime runtime, XPathNavigator range, string prefix)
