@@ -61,7 +61,7 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteStringUnchecked(value);
             }
         }
-        uy(runtime, first, runtime.TextRtfConstruction(runtime.EndRtfConstruction(out output).Value, MergeCellXslUri));
+        ApplyMergeCellTemplates(runtime, first, runtime.TextRtfConstruction(runtime.EndRtfConstruction(out output).Value, MergeCellXslUri));
     }
 
     private static string GetAttributeValue(XmlQueryRuntime runtime, XPathNavigator element, int localName, int namespaceName) {
@@ -108,7 +108,7 @@ public static partial class SpreadsheetConverter2Oox {
             ElementContentIterator properties = new ElementContentIterator();
             properties.Create(style, runtime.GetAtomizedName(130), runtime.GetAtomizedName(6));
             while (properties.MoveNext()) {
-                ux(runtime, properties.Current, runtime.TextRtfConstruction("true", StylesXslUri));
+                ApplyTableCellStyleFontTemplatesWithHyperlink(runtime, properties.Current, runtime.TextRtfConstruction("true", StylesXslUri));
             }
         }
     }

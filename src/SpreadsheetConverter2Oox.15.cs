@@ -1,6 +1,6 @@
 /*
  * Writes a package relationship that points at a revision-log part, then passes the first tracked
- * change after a revisions node to ve for further output. Separately, it rewrites text values
+ * change after a revisions node to ApplyRevisionLogRelationshipTemplates for further output. Separately, it rewrites text values
  * before writing them. WriteRevisionLogRelationship writes one Relationship element whose Id and Target come from the same
  * generated node id, then checks only the immediate following sibling of the revisions node. WriteEncodedHyperlinkTarget is
  * recursive: each call removes one space or encodes one angle bracket and calls itself again,
@@ -19,7 +19,7 @@ using System.Xml.Xsl.Runtime;
 
 public static partial class SpreadsheetConverter2Oox {
     /// <summary>
-    /// The relationship is written every time, even when nothing is passed on to ve afterwards;
+    /// The relationship is written every time, even when nothing is passed on to ApplyRevisionLogRelationshipTemplates afterwards;
     /// both iterators start at the node after navRevisions.
     /// </summary>
     private static void WriteRevisionLogRelationship(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator navRevisions) {
@@ -45,7 +45,7 @@ public static partial class SpreadsheetConverter2Oox {
         bool firstIsChange = false;
         // The filter accepts every node type. A whitespace text node or comment directly after the
         // revisions element therefore counts as the first sibling, and because its name does not
-        // match, the method returns without calling ve.
+        // match, the method returns without calling ApplyRevisionLogRelationshipTemplates.
         fsi_8.Create(navRevisions, runtime.GetTypeFilter(System.Xml.XPath.XPathNodeType.All));
         while (fsi_8.MoveNext()) {
             positionCheck_1++;
@@ -102,7 +102,7 @@ public static partial class SpreadsheetConverter2Oox {
                 // Reached only when the first sibling is named as a cell content change, deletion,
                 // movement or insertion; any other name continues, and the loop then ends at the
                 // next sibling.
-                ve(runtime, fsi_9.Current);
+                ApplyRevisionLogRelationshipTemplates(runtime, fsi_9.Current);
             }
         }
     }

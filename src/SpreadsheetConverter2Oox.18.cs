@@ -75,10 +75,10 @@ public static partial class SpreadsheetConverter2Oox {
 					System.Xml.XPath.XPathNavigator secondParameter = runtime.TextRtfConstruction(secondAncestorValue, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl");
 
 					if (hasMatch) {
-						vl(runtime, node, firstParameter, secondParameter, runtime.TextRtfConstruction("true", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl"));
+						ApplyRunPropertyTemplatesWithCellStylesAndHyperlink(runtime, node, firstParameter, secondParameter, runtime.TextRtfConstruction("true", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sharedStrings.xsl"));
 					}
 					else {
-						vk(runtime, node, firstParameter, secondParameter);
+						ApplyRunPropertyTemplatesWithCellStyles(runtime, node, firstParameter, secondParameter);
 					}
 				}
 			}

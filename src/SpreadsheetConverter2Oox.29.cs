@@ -5,7 +5,7 @@ using System.Xml.Xsl;
 using System.Xml.Xsl.Runtime;
 
 public static partial class SpreadsheetConverter2Oox {
-    private static void ug(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator navigator001, XPathNavigator navigator002){
+    private static void ApplyNumFmtTemplatesWithStyleName(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator navigator001, XPathNavigator navigator002){
         XmlQueryOutput output = runtime.Output;
         switch (node.NodeType != XPathNodeType.Element ? -1 : !runtime.IsQNameEqual(node, 39, 28) ? !runtime.IsQNameEqual(node, 38, 28) ? !runtime.IsQNameEqual(node, 37, 28) ? !runtime.IsQNameEqual(node, 36, 28) ? !runtime.IsQNameEqual(node, 35, 28) ? !runtime.IsQNameEqual(node, 27, 28) ? -1 : 0 : 1 : 2 : 3 : 4 : 5) {
             case 0: {
@@ -75,7 +75,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void uh(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator navigator001, string value){
+    private static void ApplyNumFmtTemplatesWithStyleNameText(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator navigator001, string value){
         XmlQueryOutput output = runtime.Output;
         switch (node.NodeType != XPathNodeType.Element ? -1 : !runtime.IsQNameEqual(node, 39, 28) ? !runtime.IsQNameEqual(node, 38, 28) ? !runtime.IsQNameEqual(node, 37, 28) ? !runtime.IsQNameEqual(node, 36, 28) ? !runtime.IsQNameEqual(node, 35, 28) ? !runtime.IsQNameEqual(node, 27, 28) ? -1 : 0 : 1 : 2 : 3 : 4 : 5) {
             case 0: {
@@ -145,7 +145,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void ui(XmlQueryRuntime runtime, XPathNavigator node){
+    private static void ApplyTableCellStyleFontTemplates(XmlQueryRuntime runtime, XPathNavigator node){
         XPathNavigator parent002 = null;
         XPathNavigator parentStyle002 = null;
         XmlQueryOutput output = runtime.Output;
@@ -182,7 +182,7 @@ public static partial class SpreadsheetConverter2Oox {
                     ContentIterator iterator003 = default(ContentIterator);
                     iterator003.Create(node);
                     while (iterator003.MoveNext()) {
-                        ui(runtime, iterator003.Current);
+                        ApplyTableCellStyleFontTemplates(runtime, iterator003.Current);
                     }
                 } else {
                     if ((1 << (int) node.NodeType & 395) == 0) {
@@ -194,7 +194,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void uj(XmlQueryRuntime runtime, XPathNavigator node){
+    private static void ApplyTextStyleFontTemplates(XmlQueryRuntime runtime, XPathNavigator node){
         XPathNavigator parent003 = null;
         XPathNavigator parentStyle003 = null;
         XmlQueryOutput output = runtime.Output;
@@ -218,7 +218,7 @@ public static partial class SpreadsheetConverter2Oox {
             ContentIterator iterator004 = default(ContentIterator);
             iterator004.Create(node);
             while (iterator004.MoveNext()) {
-                uj(runtime, iterator004.Current);
+                ApplyTextStyleFontTemplates(runtime, iterator004.Current);
             }
         } else {
             if ((1 << (int) node.NodeType & 395) == 0) {
@@ -227,7 +227,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
 
-    private static void uk(XmlQueryRuntime runtime, XPathNavigator node, double value004, XPathNavigator navigator002, XPathNavigator webUpdate, XPathNavigator currentResult, XPathNavigator fromRef, XPathNavigator toRef, XPathNavigator columnMerge, XPathNavigator columnMergeWidth002, XPathNavigator lineMerge, XPathNavigator lineMergeWidth002, XPathNavigator tableWidth, XPathNavigator rowLimit, XPathNavigator colLimit, XPathNavigator initContent, XPathNavigator lastContent){
+    private static void ApplyTableCellStyleXfTemplatesWithParameters1To14(XmlQueryRuntime runtime, XPathNavigator node, double value004, XPathNavigator navigator002, XPathNavigator webUpdate, XPathNavigator currentResult, XPathNavigator fromRef, XPathNavigator toRef, XPathNavigator columnMerge, XPathNavigator columnMergeWidth002, XPathNavigator lineMerge, XPathNavigator lineMergeWidth002, XPathNavigator tableWidth, XPathNavigator rowLimit, XPathNavigator colLimit, XPathNavigator initContent, XPathNavigator lastContent){
         XPathNavigator value005 = null;
         XmlQueryOutput output = runtime.Output;
         int fMatch004;
@@ -309,7 +309,7 @@ public static partial class SpreadsheetConverter2Oox {
                     iterator005.Create(node);
                     while (iterator005.MoveNext()) {
                         num003++;
-                        ul(runtime, iterator005.Current, XsltConvert.ToDouble(num003));
+                        ApplyTableCellStyleXfTemplatesWithoutParameters(runtime, iterator005.Current, XsltConvert.ToDouble(num003));
                     }
                 } else {
                     if ((1 << (int) node.NodeType & 395) == 0) {

@@ -7,7 +7,7 @@ using System.Xml.Xsl.Runtime;
 using System.Xml.XPath;
 
 public static partial class SpreadsheetConverter2Oox {
-    private static void ul(XmlQueryRuntime runtime, XPathNavigator node, double position) {
+    private static void ApplyTableCellStyleXfTemplatesWithoutParameters(XmlQueryRuntime runtime, XPathNavigator node, double position) {
         XPathNavigator attribute = default;
         XmlQueryItemSequence value1 = default;
         XmlQueryItemSequence value2 = default;
@@ -113,7 +113,7 @@ public static partial class SpreadsheetConverter2Oox {
                     childIterator.Create(node);
                     while (childIterator.MoveNext()) {
                         childPosition++;
-                        ul(runtime, childIterator.Current, XsltConvert.ToDouble(childPosition));
+                        ApplyTableCellStyleXfTemplatesWithoutParameters(runtime, childIterator.Current, XsltConvert.ToDouble(childPosition));
                     }
                 }
                 else if ((1 << (int)node.NodeType & 395) == 0) {
@@ -123,7 +123,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
     }
-    private static void um(XmlQueryRuntime runtime, XPathNavigator node, double position, XPathNavigator nav1, XPathNavigator nav2, XPathNavigator nav3, XPathNavigator nav4, XPathNavigator nav5, XPathNavigator nav6, XPathNavigator nav7, XPathNavigator nav8, XPathNavigator nav9, XPathNavigator nav10, XPathNavigator nav11, XPathNavigator nav12, XPathNavigator nav13) {
+    private static void ApplyTableCellStyleXfTemplatesWithParameters1To9And12To15(XmlQueryRuntime runtime, XPathNavigator node, double position, XPathNavigator nav1, XPathNavigator nav2, XPathNavigator nav3, XPathNavigator nav4, XPathNavigator nav5, XPathNavigator nav6, XPathNavigator nav7, XPathNavigator nav8, XPathNavigator nav9, XPathNavigator nav10, XPathNavigator nav11, XPathNavigator nav12, XPathNavigator nav13) {
         XPathNavigator attribute = default;
         XmlQueryNodeSequence nodes1 = default;
         XmlQueryNodeSequence nodes2 = default;
@@ -222,7 +222,7 @@ public static partial class SpreadsheetConverter2Oox {
                     childIterator.Create(node);
                     while (childIterator.MoveNext()) {
                         childPosition++;
-                        ul(runtime, childIterator.Current, XsltConvert.ToDouble(childPosition));
+                        ApplyTableCellStyleXfTemplatesWithoutParameters(runtime, childIterator.Current, XsltConvert.ToDouble(childPosition));
                     }
                 }
                 else if ((1 << (int)node.NodeType & 395) == 0) {
@@ -232,7 +232,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
     }
-    private static void un(XmlQueryRuntime runtime, XPathNavigator node, double position, XPathNavigator nav1, XPathNavigator nav2, XPathNavigator nav3, XPathNavigator nav4, XPathNavigator nav5, XPathNavigator nav6, XPathNavigator nav7, XPathNavigator nav8, XPathNavigator nav9, XPathNavigator nav10, XPathNavigator nav11, XPathNavigator nav12, XPathNavigator nav13, XPathNavigator nav14) {
+    private static void ApplyTableCellStyleXfTemplates(XmlQueryRuntime runtime, XPathNavigator node, double position, XPathNavigator nav1, XPathNavigator nav2, XPathNavigator nav3, XPathNavigator nav4, XPathNavigator nav5, XPathNavigator nav6, XPathNavigator nav7, XPathNavigator nav8, XPathNavigator nav9, XPathNavigator nav10, XPathNavigator nav11, XPathNavigator nav12, XPathNavigator nav13, XPathNavigator nav14) {
         XPathNavigator attribute = default;
         XmlQueryNodeSequence nodes1 = default;
         XmlQueryNodeSequence nodes2 = default;
@@ -331,7 +331,7 @@ public static partial class SpreadsheetConverter2Oox {
                     childIterator.Create(node);
                     while (childIterator.MoveNext()) {
                         childPosition++;
-                        ul(runtime, childIterator.Current, XsltConvert.ToDouble(childPosition));
+                        ApplyTableCellStyleXfTemplatesWithoutParameters(runtime, childIterator.Current, XsltConvert.ToDouble(childPosition));
                     }
                 }
                 else if ((1 << (int)node.NodeType & 395) == 0) {
@@ -341,7 +341,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
     }
-    private static void uo(XmlQueryRuntime runtime, XPathNavigator node, double position) {
+    private static void ApplyCellStylesEntryTemplates(XmlQueryRuntime runtime, XPathNavigator node, double position) {
         XPathNavigator attribute = default;
         ContentIterator childIterator = default;
         XmlQueryOutput output = runtime.Output;
@@ -371,14 +371,14 @@ public static partial class SpreadsheetConverter2Oox {
             childIterator.Create(node);
             while (childIterator.MoveNext()) {
                 childPosition++;
-                uo(runtime, childIterator.Current, XsltConvert.ToDouble(childPosition));
+                ApplyCellStylesEntryTemplates(runtime, childIterator.Current, XsltConvert.ToDouble(childPosition));
             }
         }
         else if ((1 << (int)node.NodeType & 395) == 0) {
             output.WriteString(node.Value);
         }
     }
-    private static void up(XmlQueryRuntime runtime, XPathNavigator node, IList<XPathItem> first, IList<XPathItem> second, IList<XPathItem> third) {
+    private static void ApplyRunPropertyTemplates(XmlQueryRuntime runtime, XPathNavigator node, IList<XPathItem> first, IList<XPathItem> second, IList<XPathItem> third) {
         XmlQueryOutput output = runtime.Output;
         XmlQueryItemSequence flag = default;
         ContentIterator childIterator = default;
@@ -396,7 +396,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if ((1 << (int)node.NodeType & 508) == 0) {
                     childIterator.Create(node);
                     while (childIterator.MoveNext()) {
-                        uq(runtime, childIterator.Current);
+                        ApplyRunPropertyTemplatesWithoutParameters(runtime, childIterator.Current);
                     }
                 }
                 else if ((1 << (int)node.NodeType & 395) == 0) {
@@ -406,7 +406,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
         }
     }
-    private static void uq(XmlQueryRuntime runtime, XPathNavigator node) {
+    private static void ApplyRunPropertyTemplatesWithoutParameters(XmlQueryRuntime runtime, XPathNavigator node) {
         XmlQueryOutput output = runtime.Output;
         XmlQueryItemSequence value1 = default;
         XmlQueryItemSequence value2 = default;
@@ -434,7 +434,7 @@ public static partial class SpreadsheetConverter2Oox {
                 if ((1 << (int)node.NodeType & 508) == 0) {
                     childIterator.Create(node);
                     while (childIterator.MoveNext()) {
-                        uq(runtime, childIterator.Current);
+                        ApplyRunPropertyTemplatesWithoutParameters(runtime, childIterator.Current);
                     }
                 }
                 else if ((1 << (int)node.NodeType & 395) == 0) {

@@ -2,7 +2,7 @@
  * Decides, for one source node at a time, whether a specific element name (or a `table-cell`
  * element) goes to a dedicated handler or gets the default treatment. Each routine checks the
  * current node. A match is handed to a handler (CoveringColumnPosition, WriteTableCellStyleXf, WriteMultilineCellXf, WriteCellHyperlinkFonts, WriteTextPropertiesFont or WriteRowMergeCells), with each navigator
- * argument wrapped as a one-node sequence. One element name is dropped entirely in us, ut and ux.
+ * argument wrapped as a one-node sequence. One element name is dropped entirely in ApplyTableCellStyleXfTemplatesWithParameters1To9And12To18, ApplyTableCellStyleXfTemplatesWithParameters1To9And12To16 and ApplyTableCellStyleFontTemplatesWithHyperlink.
  * Everything else falls back to the same rule: root and element nodes have their children visited,
  * and attribute and text-like nodes have their string value written to runtime.Output, the writer
  * shared by every routine.
@@ -16,7 +16,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Sends the one element it recognises to CoveringColumnPosition, passing param1 and an empty-string item. Any
     /// other node takes the default path, and its children go to ApplyColumnPositionTemplatesWithoutParameters with their 1-based position.
     /// </summary>
-    private static void ur(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator param1) {
+    private static void ApplyColumnPositionTemplates(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator param1) {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 159, 10)) {
             CoveringColumnPosition(runtime, current, position,
@@ -47,10 +47,10 @@ public static partial class SpreadsheetConverter2Oox {
     /// <summary>
     /// Hands an element of one name to WriteTableCellStyleXf only when its attribute holds exactly `table-cell`. An
     /// element of a second name is dropped with its whole subtree. The sixteen navigators are
-    /// forwarded to WriteTableCellStyleXf only for the node this was called on; its children go to ul, which receives
+    /// forwarded to WriteTableCellStyleXf only for the node this was called on; its children go to ApplyTableCellStyleXfTemplatesWithoutParameters, which receives
     /// none of them.
     /// </summary>
-    private static void us(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator param1, XPathNavigator param2, XPathNavigator param3, XPathNavigator param4, XPathNavigator param5, XPathNavigator param6, XPathNavigator param7, XPathNavigator param8, XPathNavigator param9, XPathNavigator param10, XPathNavigator param11, XPathNavigator param12, XPathNavigator param13, XPathNavigator param14, XPathNavigator param15, XPathNavigator param16) {
+    private static void ApplyTableCellStyleXfTemplatesWithParameters1To9And12To18(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator param1, XPathNavigator param2, XPathNavigator param3, XPathNavigator param4, XPathNavigator param5, XPathNavigator param6, XPathNavigator param7, XPathNavigator param8, XPathNavigator param9, XPathNavigator param10, XPathNavigator param11, XPathNavigator param12, XPathNavigator param13, XPathNavigator param14, XPathNavigator param15, XPathNavigator param16) {
         XPathNavigator attribute = null;
         XmlQueryOutput output = runtime.Output;
         bool isCell = false;
@@ -104,9 +104,9 @@ public static partial class SpreadsheetConverter2Oox {
             ContentIterator children = default(ContentIterator);
             for (children.Create(current); children.MoveNext(); ) {
                 index++;
-                // Children go to ul, not back into us, so descendants of an unmatched node are
-                // matched by ul's rules.
-                ul(runtime, children.Current, XsltConvert.ToDouble(index));
+                // Children go to ApplyTableCellStyleXfTemplatesWithoutParameters, not back into us, so descendants of an unmatched node are
+                // matched by ApplyTableCellStyleXfTemplatesWithoutParameters's rules.
+                ApplyTableCellStyleXfTemplatesWithoutParameters(runtime, children.Current, XsltConvert.ToDouble(index));
             }
         }
         else if (((1 << (int)current.NodeType) & 395) == 0) {
@@ -115,10 +115,10 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Same matching as us, with two differences. Two fewer navigators are received, and a cell
+    /// Same matching as ApplyTableCellStyleXfTemplatesWithParameters1To9And12To18, with two differences. Two fewer navigators are received, and a cell
     /// also passes WriteTableCellStyleXf its own child elements of one specific name.
     /// </summary>
-    private static void ut(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator param1, XPathNavigator param2, XPathNavigator param3, XPathNavigator param4, XPathNavigator param5, XPathNavigator param6, XPathNavigator param7, XPathNavigator param8, XPathNavigator param9, XPathNavigator param10, XPathNavigator param11, XPathNavigator param12, XPathNavigator param13, XPathNavigator param14) {
+    private static void ApplyTableCellStyleXfTemplatesWithParameters1To9And12To16(XmlQueryRuntime runtime, XPathNavigator current, double position, XPathNavigator param1, XPathNavigator param2, XPathNavigator param3, XPathNavigator param4, XPathNavigator param5, XPathNavigator param6, XPathNavigator param7, XPathNavigator param8, XPathNavigator param9, XPathNavigator param10, XPathNavigator param11, XPathNavigator param12, XPathNavigator param13, XPathNavigator param14) {
         XPathNavigator attribute = null;
         XmlQueryOutput output = runtime.Output;
         bool isCell = false;
@@ -174,7 +174,7 @@ public static partial class SpreadsheetConverter2Oox {
             ContentIterator children = default(ContentIterator);
             for (children.Create(current); children.MoveNext(); ) {
                 index++;
-                ul(runtime, children.Current, XsltConvert.ToDouble(index));
+                ApplyTableCellStyleXfTemplatesWithoutParameters(runtime, children.Current, XsltConvert.ToDouble(index));
             }
         }
         else if (((1 << (int)current.NodeType) & 395) == 0) {
@@ -185,9 +185,9 @@ public static partial class SpreadsheetConverter2Oox {
     /// <summary>
     /// Matches one element name and calls WriteMultilineCellXf with fourteen forwarded navigators plus two empty
     /// strings. The navigators reach WriteMultilineCellXf only for the node passed in directly; descendants are
-    /// handled by uv, which has no parameters.
+    /// handled by ApplyMultilineCellXfTemplatesWithoutParameters, which has no parameters.
     /// </summary>
-    private static void uu(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator param1, XPathNavigator param2, XPathNavigator param3, XPathNavigator param4, XPathNavigator param5, XPathNavigator param6, XPathNavigator param7, XPathNavigator param8, XPathNavigator param9, XPathNavigator param10, XPathNavigator param11, XPathNavigator param12, XPathNavigator param13, XPathNavigator param14) {
+    private static void ApplyMultilineCellXfTemplates(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator param1, XPathNavigator param2, XPathNavigator param3, XPathNavigator param4, XPathNavigator param5, XPathNavigator param6, XPathNavigator param7, XPathNavigator param8, XPathNavigator param9, XPathNavigator param10, XPathNavigator param11, XPathNavigator param12, XPathNavigator param13, XPathNavigator param14) {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 33, 10)) {
             WriteMultilineCellXf(runtime, current,
@@ -212,7 +212,7 @@ public static partial class SpreadsheetConverter2Oox {
             ContentIterator children = default(ContentIterator);
             for (children.Create(current); children.MoveNext(); ) {
                 // Unlike the routines above, no position is counted or passed down.
-                uv(runtime, children.Current);
+                ApplyMultilineCellXfTemplatesWithoutParameters(runtime, children.Current);
             }
         }
         else if (((1 << (int)current.NodeType) & 395) == 0) {
@@ -221,10 +221,10 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Handles the same element name as uu without outside parameters. Every parameter of WriteMultilineCellXf is an
+    /// Handles the same element name as ApplyMultilineCellXfTemplates without outside parameters. Every parameter of WriteMultilineCellXf is an
     /// empty-string item except the collected children.
     /// </summary>
-    private static void uv(XmlQueryRuntime runtime, XPathNavigator current) {
+    private static void ApplyMultilineCellXfTemplatesWithoutParameters(XmlQueryRuntime runtime, XPathNavigator current) {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 33, 10)) {
             // Each slot gets its own sequence rather than one shared instance, so no sequence
@@ -243,7 +243,7 @@ public static partial class SpreadsheetConverter2Oox {
             XmlQueryItemSequence empty12 = XmlQueryItemSequence.CreateOrReuse(null, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
             XmlQueryNodeSequence childElements = XmlQueryNodeSequence.CreateOrReuse(null);
             ElementContentIterator elements = default(ElementContentIterator);
-            // Collects the direct child elements of one specific name, as ut does, and passes them
+            // Collects the direct child elements of one specific name, as ApplyTableCellStyleXfTemplatesWithParameters1To9And12To16 does, and passes them
             // to WriteMultilineCellXf in the second-to-last sequence slot.
             for (elements.Create(current, runtime.GetAtomizedName(407), runtime.GetAtomizedName(172)); elements.MoveNext(); ) {
                 childElements.AddClone(elements.Current);
@@ -255,9 +255,9 @@ public static partial class SpreadsheetConverter2Oox {
         if (((1 << (int)current.NodeType) & 508) == 0) {
             ContentIterator children = default(ContentIterator);
             for (children.Create(current); children.MoveNext(); ) {
-                // Recursion stays within uv, so a matching element nested anywhere under an
+                // Recursion stays within ApplyMultilineCellXfTemplatesWithoutParameters, so a matching element nested anywhere under an
                 // unmatched one still reaches WriteMultilineCellXf.
-                uv(runtime, children.Current);
+                ApplyMultilineCellXfTemplatesWithoutParameters(runtime, children.Current);
             }
         }
         else if (((1 << (int)current.NodeType) & 395) == 0) {
@@ -269,7 +269,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Sends every element of one name to WriteCellHyperlinkFonts with no arguments. Elsewhere it recurses through
     /// itself, so nested matches under unmatched elements are still found.
     /// </summary>
-    private static void uw(XmlQueryRuntime runtime, XPathNavigator current) {
+    private static void ApplyCellHyperlinkFontTemplates(XmlQueryRuntime runtime, XPathNavigator current) {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 33, 10)) {
             WriteCellHyperlinkFonts(runtime, current);
@@ -278,7 +278,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (((1 << (int)current.NodeType) & 508) == 0) {
             ContentIterator children = default(ContentIterator);
             for (children.Create(current); children.MoveNext(); ) {
-                uw(runtime, children.Current);
+                ApplyCellHyperlinkFontTemplates(runtime, children.Current);
             }
         }
         else if (((1 << (int)current.NodeType) & 395) == 0) {
@@ -289,9 +289,9 @@ public static partial class SpreadsheetConverter2Oox {
     /// <summary>
     /// Passes an element of one name to WriteTextPropertiesFont only when its parent carries `table-cell`. Another
     /// element name is dropped. Text-like nodes are suppressed, and all other children are handed
-    /// to ui.
+    /// to ApplyTableCellStyleFontTemplates.
     /// </summary>
-    private static void ux(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator param1) {
+    private static void ApplyTableCellStyleFontTemplatesWithHyperlink(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator param1) {
         XPathNavigator parent = null;
         XPathNavigator attribute = null;
         XmlQueryOutput output = runtime.Output;
@@ -300,7 +300,7 @@ public static partial class SpreadsheetConverter2Oox {
                 parent = SyncToNavigator(parent, current);
                 // The parent is reached on its own navigator. If there is no parent, or the parent
                 // is not a cell, the element falls through to the default path and its children go
-                // to ui.
+                // to ApplyTableCellStyleFontTemplates.
                 if (parent.MoveToParent()) {
                     attribute = SyncToNavigator(attribute, parent);
                     if (attribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(6))
@@ -323,7 +323,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (((1 << (int)current.NodeType) & 508) == 0) {
             ContentIterator children = default(ContentIterator);
             for (children.Create(current); children.MoveNext(); ) {
-                ui(runtime, children.Current);
+                ApplyTableCellStyleFontTemplates(runtime, children.Current);
             }
         }
         else if (((1 << (int)current.NodeType) & 395) == 0) {
@@ -335,9 +335,9 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// Hands an element of one name to WriteRowMergeCells with param1 as a one-node sequence. Other nodes' children
-    /// go to uz, which is not given param1.
+    /// go to ApplyMergeCellTemplatesWithoutParameters, which is not given param1.
     /// </summary>
-    private static void uy(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator param1) {
+    private static void ApplyMergeCellTemplates(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator param1) {
         XmlQueryOutput output = runtime.Output;
         if (current.NodeType == XPathNodeType.Element && runtime.IsQNameEqual(current, 15, 10)) {
             WriteRowMergeCells(runtime, current, XmlQueryNodeSequence.CreateOrReuse(null, param1));
@@ -346,7 +346,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (((1 << (int)current.NodeType) & 508) == 0) {
             ContentIterator children = default(ContentIterator);
             for (children.Create(current); children.MoveNext(); ) {
-                uz(runtime, children.Current);
+                ApplyMergeCellTemplatesWithoutParameters(runtime, children.Current);
             }
         }
         else if (((1 << (int)current.NodeType) & 395) == 0) {

@@ -1,6 +1,6 @@
 public static partial class SpreadsheetConverter2Oox {
     
-    private static void uz(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
+    private static void ApplyMergeCellTemplatesWithoutParameters(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(_arg0, 15, 10)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime runtime_s1 = runtime;
@@ -23,7 +23,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s1.Create(_arg0);
                 for (; it_s1.MoveNext(); ) {
-                    uz(runtime, it_s1.Current);
+                    ApplyMergeCellTemplatesWithoutParameters(runtime, it_s1.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -37,7 +37,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void va(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0, System.Xml.XPath.XPathNavigator _arg1) {
+    private static void ApplyMergeCellCountTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0, System.Xml.XPath.XPathNavigator _arg1) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(_arg0, 15, 10)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime runtime_s2 = runtime;
@@ -58,7 +58,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s2.Create(_arg0);
                 for (; it_s2.MoveNext(); ) {
-                    vb(runtime, it_s2.Current);
+                    ApplyMergeCellCountTemplatesWithoutParameters(runtime, it_s2.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -72,7 +72,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void vb(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
+    private static void ApplyMergeCellCountTemplatesWithoutParameters(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) && runtime.IsQNameEqual(_arg0, 15, 10)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime runtime_s3 = runtime;
@@ -95,7 +95,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s3.Create(_arg0);
                 for (; it_s3.MoveNext(); ) {
-                    vb(runtime, it_s3.Current);
+                    ApplyMergeCellCountTemplatesWithoutParameters(runtime, it_s3.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -109,7 +109,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void vc(
+    private static void ApplyPivotSourceCheckCellTemplates(
             System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, 
             System.Xml.XPath.XPathNavigator _arg0, 
             System.Collections.Generic.IList<System.Xml.XPath.XPathItem> param0, 
@@ -170,7 +170,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void vd(
+    private static void ApplyPivotSourceCheckNextRowTemplates(
             System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, 
             System.Xml.XPath.XPathNavigator _arg0, 
             System.Xml.XPath.XPathNavigator _arg1, 
@@ -239,7 +239,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void ve(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
+    private static void ApplyRevisionLogRelationshipTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && runtime.IsQNameEqual(_arg0, 13, 10)) {
@@ -267,7 +267,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s6.Create(_arg0);
                 for (; it_s6.MoveNext(); ) {
-                    ve(runtime, it_s6.Current);
+                    ApplyRevisionLogRelationshipTemplates(runtime, it_s6.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -281,7 +281,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void vf(
+    private static void ApplyRevisionHeaderTemplates(
             System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, 
             System.Xml.XPath.XPathNavigator _arg0, 
             System.Xml.XPath.XPathNavigator _arg1) {
@@ -337,7 +337,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s7.Create(_arg0);
                 for (; it_s7.MoveNext(); ) {
-                    vg(runtime, it_s7.Current);
+                    ApplyRevisionHeaderTemplatesWithoutParameters(runtime, it_s7.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -351,7 +351,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void vg(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
+    private static void ApplyRevisionHeaderTemplatesWithoutParameters(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && runtime.IsQNameEqual(_arg0, 396, 10)) {
@@ -408,7 +408,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s8.Create(_arg0);
                 for (; it_s8.MoveNext(); ) {
-                    vg(runtime, it_s8.Current);
+                    ApplyRevisionHeaderTemplatesWithoutParameters(runtime, it_s8.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -422,7 +422,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void vh(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
+    private static void ApplyCorePropertyTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if (_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) {
             if (runtime.IsQNameEqual(_arg0, 3, 4)) {
@@ -544,7 +544,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s13.Create(_arg0);
                 for (; it_s13.MoveNext(); ) {
-                    vh(runtime, it_s13.Current);
+                    ApplyCorePropertyTemplates(runtime, it_s13.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -558,7 +558,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void vi(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
+    private static void ApplyCustomPropertyTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && runtime.IsQNameEqual(_arg0, 2, 1)) {
@@ -589,7 +589,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s14.Create(_arg0);
                 for (; it_s14.MoveNext(); ) {
-                    vi(runtime, it_s14.Current);
+                    ApplyCustomPropertyTemplates(runtime, it_s14.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -603,7 +603,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void vj(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
+    private static void ApplyRevisionLogTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator _arg0) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         if ((_arg0.NodeType == System.Xml.XPath.XPathNodeType.Element) 
                     && runtime.IsQNameEqual(_arg0, 396, 10)) {
@@ -636,7 +636,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s15.Create(_arg0);
                 for (; it_s15.MoveNext(); ) {
-                    vj(runtime, it_s15.Current);
+                    ApplyRevisionLogTemplates(runtime, it_s15.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -650,7 +650,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void vk(
+    private static void ApplyRunPropertyTemplatesWithCellStyles(
             System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, 
             System.Xml.XPath.XPathNavigator _arg0, 
             System.Xml.XPath.XPathNavigator _arg1, 
@@ -705,7 +705,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s17.Create(_arg0);
                 for (; it_s17.MoveNext(); ) {
-                    uq(runtime, it_s17.Current);
+                    ApplyRunPropertyTemplatesWithoutParameters(runtime, it_s17.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 
@@ -719,7 +719,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
     }
     
-    private static void vl(
+    private static void ApplyRunPropertyTemplatesWithCellStylesAndHyperlink(
             System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, 
             System.Xml.XPath.XPathNavigator _arg0, 
             System.Xml.XPath.XPathNavigator _arg1, 
@@ -774,7 +774,7 @@ public static partial class SpreadsheetConverter2Oox {
                         | (1 << ((int)(System.Xml.XPath.XPathNodeType.Comment))))) == 0) {
                 it_s18.Create(_arg0);
                 for (; it_s18.MoveNext(); ) {
-                    uq(runtime, it_s18.Current);
+                    ApplyRunPropertyTemplatesWithoutParameters(runtime, it_s18.Current);
                 }
             }
             else if (((1 << ((int)(_arg0.NodeType))) & ((1 << ((int)(System.Xml.XPath.XPathNodeType.Root))) 

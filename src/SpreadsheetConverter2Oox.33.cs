@@ -37,7 +37,7 @@ public static partial class SpreadsheetConverter2Oox
                     iterChild.Create(variable1);
                     while (iterChild.MoveNext())
                     {
-                        uq(runtime, iterChild.Current);
+                        ApplyRunPropertyTemplatesWithoutParameters(runtime, iterChild.Current);
                     }
                 }
                 else if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Root) | (1 << (int)XPathNodeType.Element) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -76,7 +76,7 @@ public static partial class SpreadsheetConverter2Oox
                     iterChild.Create(variable1);
                     while (iterChild.MoveNext())
                     {
-                        uq(runtime, iterChild.Current);
+                        ApplyRunPropertyTemplatesWithoutParameters(runtime, iterChild.Current);
                     }
                 }
                 else if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Root) | (1 << (int)XPathNodeType.Element) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)
@@ -226,7 +226,7 @@ public static partial class SpreadsheetConverter2Oox
                     iterChild.Create(variable1);
                     while (iterChild.MoveNext())
                     {
-                        vq(runtime, iterChild.Current);
+                        ApplyQueryTableTemplatesWithoutParameters(runtime, iterChild.Current);
                     }
                 }
                 else if (((1 << (int)variable1.NodeType) & ((1 << (int)XPathNodeType.Root) | (1 << (int)XPathNodeType.Element) | (1 << (int)XPathNodeType.Namespace) | (1 << (int)XPathNodeType.ProcessingInstruction) | (1 << (int)XPathNodeType.Comment))) == 0)

@@ -10,7 +10,7 @@ using System.CodeDom.Compiler;
 
 public static partial class SpreadsheetConverter2Oox {
     
-    private static void vq(XmlQueryRuntime runtime, XPathNavigator node) {
+    private static void ApplyQueryTableTemplatesWithoutParameters(XmlQueryRuntime runtime, XPathNavigator node) {
         XmlQueryOutput output = runtime.Output;
         XmlQueryItemSequence case0First = null;
         XmlQueryItemSequence case0Second = null;
@@ -55,14 +55,14 @@ public static partial class SpreadsheetConverter2Oox {
         if (((1 << ((int) node.NodeType)) & 508) == 0) {
             children.Create(node);
             while (children.MoveNext()) {
-                SpreadsheetConverter2Oox.vq(runtime, children.Current);
+                SpreadsheetConverter2Oox.ApplyQueryTableTemplatesWithoutParameters(runtime, children.Current);
             }
         }
         else if (((1 << ((int) node.NodeType)) & 395) == 0) {
             output.WriteString(node.Value);
         }
     }
-    private static void vr(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator firstParam, IList<XPathItem> itemsParam, XPathNavigator thirdParam, XPathNavigator fourthParam) {
+    private static void ApplyQueryTableFirstCellTemplates(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator firstParam, IList<XPathItem> itemsParam, XPathNavigator thirdParam, XPathNavigator fourthParam) {
         XmlQueryOutput output = runtime.Output;
         XmlQueryItemSequence case0Items = null;
         XmlQueryNodeSequence case0Third = null;
@@ -101,14 +101,14 @@ public static partial class SpreadsheetConverter2Oox {
         if (((1 << ((int) node.NodeType)) & 508) == 0) {
             children.Create(node);
             while (children.MoveNext()) {
-                SpreadsheetConverter2Oox.vq(runtime, children.Current);
+                SpreadsheetConverter2Oox.ApplyQueryTableTemplatesWithoutParameters(runtime, children.Current);
             }
         }
         else if (((1 << ((int) node.NodeType)) & 395) == 0) {
             output.WriteString(node.Value);
         }
     }
-    private static void vs(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator firstParam, XPathNavigator secondParam, XPathNavigator thirdParam, XPathNavigator fourthParam) {
+    private static void ApplyQueryTableTemplates(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator firstParam, XPathNavigator secondParam, XPathNavigator thirdParam, XPathNavigator fourthParam) {
         XmlQueryOutput output = runtime.Output;
         XmlQueryNodeSequence case0First = null;
         XmlQueryNodeSequence case0Second = null;
@@ -153,14 +153,14 @@ public static partial class SpreadsheetConverter2Oox {
         if (((1 << ((int) node.NodeType)) & 508) == 0) {
             children.Create(node);
             while (children.MoveNext()) {
-                SpreadsheetConverter2Oox.vq(runtime, children.Current);
+                SpreadsheetConverter2Oox.ApplyQueryTableTemplatesWithoutParameters(runtime, children.Current);
             }
         }
         else if (((1 << ((int) node.NodeType)) & 395) == 0) {
             output.WriteString(node.Value);
         }
     }
-    private static void vt(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator firstParam, XPathNavigator secondParam, XPathNavigator thirdParam, XPathNavigator fourthParam) {
+    private static void ApplyQueryTableNextCellTemplates(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator firstParam, XPathNavigator secondParam, XPathNavigator thirdParam, XPathNavigator fourthParam) {
         XmlQueryOutput output = runtime.Output;
         XmlQueryNodeSequence case0Second = null;
         XmlQueryItemSequence case0Items = null;
@@ -205,20 +205,20 @@ public static partial class SpreadsheetConverter2Oox {
         if (((1 << ((int) node.NodeType)) & 508) == 0) {
             children.Create(node);
             while (children.MoveNext()) {
-                SpreadsheetConverter2Oox.vq(runtime, children.Current);
+                SpreadsheetConverter2Oox.ApplyQueryTableTemplatesWithoutParameters(runtime, children.Current);
             }
         }
         else if (((1 << ((int) node.NodeType)) & 395) == 0) {
             output.WriteString(node.Value);
         }
     }
-    private static XPathNavigator vu(XmlQueryRuntime runtime) {
+    private static XPathNavigator StylesheetVersion(XmlQueryRuntime runtime) {
         if (!runtime.IsGlobalComputed(2)) {
             runtime.SetGlobalValue(2, runtime.TextRtfConstruction("1.00", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/odf2oox.xsl"));
         }
         return ((XPathNavigator) (runtime.GetGlobalValue(2)));
     }
-    private static XPathNavigator vv(XmlQueryRuntime runtime) {
+    private static XPathNavigator HasCustomProperties(XmlQueryRuntime runtime) {
         if (!runtime.IsGlobalComputed(3)) {
             ElementContentIterator topElements = default(ElementContentIterator);
             ElementContentIterator childElements = default(ElementContentIterator);
@@ -348,49 +348,49 @@ public static partial class SpreadsheetConverter2Oox {
         return ((XPathNavigator) (runtime.GetGlobalValue(17)));
     }
     
-    private static double wf(XmlQueryRuntime runtime) {
+    private static double DecimalFormatterTwoPlaces1(XmlQueryRuntime runtime) {
         if (!runtime.IsGlobalComputed(18)) {
             runtime.SetGlobalValue(18, runtime.XsltFunctions.RegisterDecimalFormatter("#.##", "Infinity", "NaN", ".,%‰0#;-"));
         }
         return ((double) (runtime.GetGlobalValue(18)));
     }
     
-    private static double wg(XmlQueryRuntime runtime) {
+    private static double DecimalFormatterTwoPlaces2(XmlQueryRuntime runtime) {
         if (!runtime.IsGlobalComputed(19)) {
             runtime.SetGlobalValue(19, runtime.XsltFunctions.RegisterDecimalFormatter("#.##", "Infinity", "NaN", ".,%‰0#;-"));
         }
         return ((double) (runtime.GetGlobalValue(19)));
     }
     
-    private static double wh(XmlQueryRuntime runtime) {
+    private static double DecimalFormatterTwoPlaces3(XmlQueryRuntime runtime) {
         if (!runtime.IsGlobalComputed(20)) {
             runtime.SetGlobalValue(20, runtime.XsltFunctions.RegisterDecimalFormatter("#.##", "Infinity", "NaN", ".,%‰0#;-"));
         }
         return ((double) (runtime.GetGlobalValue(20)));
     }
     
-    private static double wi(XmlQueryRuntime runtime) {
+    private static double DecimalFormatterTwoPlaces4(XmlQueryRuntime runtime) {
         if (!runtime.IsGlobalComputed(21)) {
             runtime.SetGlobalValue(21, runtime.XsltFunctions.RegisterDecimalFormatter("#.##", "Infinity", "NaN", ".,%‰0#;-"));
         }
         return ((double) (runtime.GetGlobalValue(21)));
     }
     
-    private static double wj(XmlQueryRuntime runtime) {
+    private static double DecimalFormatterWhole1(XmlQueryRuntime runtime) {
         if (!runtime.IsGlobalComputed(22)) {
             runtime.SetGlobalValue(22, runtime.XsltFunctions.RegisterDecimalFormatter("#", "Infinity", "NaN", ".,%‰0#;-"));
         }
         return ((double) (runtime.GetGlobalValue(22)));
     }
     
-    private static double wk(XmlQueryRuntime runtime) {
+    private static double DecimalFormatterWhole2(XmlQueryRuntime runtime) {
         if (!runtime.IsGlobalComputed(23)) {
             runtime.SetGlobalValue(23, runtime.XsltFunctions.RegisterDecimalFormatter("#", "Infinity", "NaN", ".,%‰0#;-"));
         }
         return ((double) (runtime.GetGlobalValue(23)));
     }
     
-    private static double wl(XmlQueryRuntime runtime) {
+    private static double DecimalFormatterTwoPlaces5(XmlQueryRuntime runtime) {
         if (!runtime.IsGlobalComputed(24)) {
             runtime.SetGlobalValue(24, runtime.XsltFunctions.RegisterDecimalFormatter("#.##", "Infinity", "NaN", ".,%‰0#;-"));
         }

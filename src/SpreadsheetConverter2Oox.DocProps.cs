@@ -1,6 +1,6 @@
 public static partial class SpreadsheetConverter2Oox {
     /// <summary>
-    /// Applies the core mode (vh), or the custom mode (vi) when custom is set, to
+    /// Applies the core mode (ApplyCorePropertyTemplates), or the custom mode (ApplyCustomPropertyTemplates) when custom is set, to
     /// office:document-meta/office:meta of meta.xml: the body of docProps/core.xml or custom.xml.
     /// </summary>
     private static void DocumentMeta(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator meta, bool custom) {
@@ -11,17 +11,17 @@ public static partial class SpreadsheetConverter2Oox {
             metas.Create(documents.Current, runtime.GetAtomizedName(2), runtime.GetAtomizedName(1));
             while (metas.MoveNext()) {
                 if (custom) {
-                    vi(runtime, metas.Current);
+                    ApplyCustomPropertyTemplates(runtime, metas.Current);
                 }
                 else {
-                    vh(runtime, metas.Current);
+                    ApplyCorePropertyTemplates(runtime, metas.Current);
                 }
             }
         }
     }
 
     /// <summary>
-    /// /office:document-meta/office:meta in the core mode (vh): the cp:coreProperties element of
+    /// /office:document-meta/office:meta in the core mode (ApplyCorePropertyTemplates): the cp:coreProperties element of
     /// docProps/core.xml, holding what the core templates make of office:meta's child elements.
     /// The user-defined fields other than Category and Content Status (they go to app.xml and
     /// custom.xml) and the printing data, which core.xml has no ground for here, are passed over, so
@@ -47,13 +47,13 @@ public static partial class SpreadsheetConverter2Oox {
             else if (runtime.IsQNameEqual(children.Current, 375, 4) || runtime.IsQNameEqual(children.Current, 376, 4)) {
                 continue;
             }
-            vh(runtime, children.Current);
+            ApplyCorePropertyTemplates(runtime, children.Current);
         }
         output.WriteEndElement();
     }
 
     /// <summary>
-    /// /office:document-meta/office:meta in the custom mode (vi): the Properties element of
+    /// /office:document-meta/office:meta in the custom mode (ApplyCustomPropertyTemplates): the Properties element of
     /// docProps/custom.xml, one property (ApplyDefaultModeTemplates template 10, WriteCustomProperty) per user-defined field that the core
     /// and app parts do not take, numbered among those fields.
     /// </summary>

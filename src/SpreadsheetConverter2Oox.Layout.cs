@@ -446,7 +446,7 @@ public static partial class SpreadsheetConverter2Oox {
             return;
         }
         runtime.StartRtfConstruction(baseUri, out output);
-        vb(runtime, rows.Current);
+        ApplyMergeCellCountTemplatesWithoutParameters(runtime, rows.Current);
         string count = runtime.EndRtfConstruction(out output).Value;
         if (XsltConvert.ToDouble(count) > 0d) {
             output.WriteStartElement("", "mergeCells", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
@@ -550,13 +550,13 @@ public static partial class SpreadsheetConverter2Oox {
         cells.Create(row);
         while (cells.MoveNext()) {
             if (cells.Current.NodeType == XPathNodeType.Element && (runtime.IsQNameEqual(cells.Current, 33, 10) || runtime.IsQNameEqual(cells.Current, 189, 10))) {
-                vr(runtime, cells.Current, runtime.TextRtfConstruction("0", baseUri), rowNumber, runtime.TextRtfConstruction(XsltConvert.ToString(SheetId), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(tableName), baseUri));
+                ApplyQueryTableFirstCellTemplates(runtime, cells.Current, runtime.TextRtfConstruction("0", baseUri), rowNumber, runtime.TextRtfConstruction(XsltConvert.ToString(SheetId), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(tableName), baseUri));
                 break;
             }
         }
         XPathNavigator nextRow = NextInTable(runtime, row, 5);
         if (nextRow != null) {
-            vs(runtime, nextRow, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(rowNumber) + RowRepeatCount(runtime, row)), baseUri),
+            ApplyQueryTableTemplates(runtime, nextRow, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(rowNumber) + RowRepeatCount(runtime, row)), baseUri),
                 runtime.TextRtfConstruction(XsltConvert.ToString(p2), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(SheetId), baseUri), runtime.TextRtfConstruction(XsltConvert.ToString(tableName), baseUri));
         }
     }
@@ -588,7 +588,7 @@ public static partial class SpreadsheetConverter2Oox {
             string sheetName = runtime.EndRtfConstruction(out output).Value;
             rows.Create(tables.Current, runtime.GetNameFilter(5), false);
             if (rows.MoveNext()) {
-                vs(runtime, rows.Current, runtime.TextRtfConstruction("1", baseUri), runtime.TextRtfConstruction("", baseUri),
+                ApplyQueryTableTemplates(runtime, rows.Current, runtime.TextRtfConstruction("1", baseUri), runtime.TextRtfConstruction("", baseUri),
                     runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(position - 1)), baseUri), runtime.TextRtfConstruction(string.Concat("'", sheetName, "'"), baseUri));
             }
             foreach (XPathNavigator range in FilterRanges(runtime, spreadsheet, name)) {
@@ -654,7 +654,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
         XPathNavigator nextRow = NextInTable(runtime, row, 5);
         if (nextRow != null) {
-            uy(runtime, nextRow, runtime.TextRtfConstruction(XsltConvert.ToString(lastRow + RowRepeatCount(runtime, nextRow)), baseUri));
+            ApplyMergeCellTemplates(runtime, nextRow, runtime.TextRtfConstruction(XsltConvert.ToString(lastRow + RowRepeatCount(runtime, nextRow)), baseUri));
         }
     }
 
@@ -679,7 +679,7 @@ public static partial class SpreadsheetConverter2Oox {
         }
         XPathNavigator nextRow = NextInTable(runtime, row, 5);
         if (nextRow != null) {
-            va(runtime, nextRow, runtime.TextRtfConstruction(XsltConvert.ToString(total), baseUri));
+            ApplyMergeCellCountTemplates(runtime, nextRow, runtime.TextRtfConstruction(XsltConvert.ToString(total), baseUri));
             return;
         }
         output.WriteStringUnchecked(XsltConvert.ToString(total));

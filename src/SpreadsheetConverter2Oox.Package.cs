@@ -16,7 +16,7 @@ public static partial class SpreadsheetConverter2Oox {
         XmlQueryOutput output = runtime.Output;
         double sheets = TableCount(runtime);
         XPathNavigator meta = runtime.ExternalContext.GetDataSource("meta.xml", PackageStylesheetUri);
-        bool custom = string.Equals(vv(runtime).Value, "1");
+        bool custom = string.Equals(HasCustomProperties(runtime).Value, "1");
         output.WriteStartElement("pzip", "archive", ZipNamespace);
         output.WriteStartAttributeUnchecked("pzip", "target", ZipNamespace);
         output.WriteStringUnchecked(XsltConvert.ToString(outputFile(runtime)));

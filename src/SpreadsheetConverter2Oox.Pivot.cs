@@ -87,7 +87,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// table:table-row in the pivot-source check mode (ApplyPivotSourceCheckTemplates, ApplyPivotSourceCheckTemplatesWithoutParameters, vc, vd): goes down the source table to the row of startCell
+    /// table:table-row in the pivot-source check mode (ApplyPivotSourceCheckTemplates, ApplyPivotSourceCheckTemplatesWithoutParameters, ApplyPivotSourceCheckCellTemplates, ApplyPivotSourceCheckNextRowTemplates): goes down the source table to the row of startCell
     /// (the header row of the range), whose cells PivotSourceHeaderCellCheck checks from the first one (column 1).
     /// </summary>
     private static void PivotSourceRowCheck(XmlQueryRuntime runtime, XPathNavigator row, IList<XPathItem> rowNumber, IList<XPathItem> startCell, IList<XPathItem> endCell) {
@@ -103,13 +103,13 @@ public static partial class SpreadsheetConverter2Oox {
         if (XsltConvert.ToDouble(headerRow.Value) < XsltConvert.ToDouble(rowNumber) + repeat) {
             cells.Create(row, runtime.GetAtomizedName(33), runtime.GetAtomizedName(10));
             if (cells.MoveNext()) {
-                vc(runtime, cells.Current, rowNumber, runtime.TextRtfConstruction("1", PivotTableXslUri), startCell, endCell, runtime.TextRtfConstruction("", PivotTableXslUri));
+                ApplyPivotSourceCheckCellTemplates(runtime, cells.Current, rowNumber, runtime.TextRtfConstruction("1", PivotTableXslUri), startCell, endCell, runtime.TextRtfConstruction("", PivotTableXslUri));
             }
         }
         else {
             nextRows.Create(row, runtime.GetNameFilter(5));
             if (nextRows.MoveNext()) {
-                vd(runtime, nextRows.Current, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(rowNumber) + repeat), PivotTableXslUri), startCell, endCell);
+                ApplyPivotSourceCheckNextRowTemplates(runtime, nextRows.Current, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(rowNumber) + repeat), PivotTableXslUri), startCell, endCell);
             }
         }
     }
@@ -146,7 +146,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (column + repeat <= XsltConvert.ToDouble(lastColumn.Value)) {
             nextCells.Create(cell, runtime.GetNameFilter(19));
             if (nextCells.MoveNext()) {
-                vc(runtime, nextCells.Current, rowNumber, runtime.TextRtfConstruction(XsltConvert.ToString(column + repeat), PivotTableXslUri), startCell, endCell, runtime.TextRtfConstruction(XsltConvert.ToString(p5), PivotTableXslUri));
+                ApplyPivotSourceCheckCellTemplates(runtime, nextCells.Current, rowNumber, runtime.TextRtfConstruction(XsltConvert.ToString(column + repeat), PivotTableXslUri), startCell, endCell, runtime.TextRtfConstruction(XsltConvert.ToString(p5), PivotTableXslUri));
             }
         }
     }

@@ -368,8 +368,8 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// The parts of the recorded changes (called by WriteArchive inside the archive when content.xml has
-    /// table:tracked-changes): xl/revisions/revisionHeaders.xml with a header per change (vf, WriteRevisionHeader),
-    /// its relationships (WriteRevisionHeadersRelationshipsEntry), and a revisionLog part per change (vj, WriteRevisionLog).
+    /// table:tracked-changes): xl/revisions/revisionHeaders.xml with a header per change (ApplyRevisionHeaderTemplates, WriteRevisionHeader),
+    /// its relationships (WriteRevisionHeadersRelationshipsEntry), and a revisionLog part per change (ApplyRevisionLogTemplates, WriteRevisionLog).
     /// </summary>
     private static void WriteRevisionParts(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
@@ -403,12 +403,12 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator sheets = runtime.TextRtfConstruction(XsltConvert.ToString(TableCount(runtime)), RevisionsStylesheetUri);
         changes.Create(trackedChanges);
         while (changes.MoveNext()) {
-            vf(runtime, changes.Current, sheets);
+            ApplyRevisionHeaderTemplates(runtime, changes.Current, sheets);
         }
         output.WriteEndElement();
         output.WriteEndElement();
         WriteRevisionHeadersRelationshipsEntry(runtime);
-        vj(runtime, trackedChanges);
+        ApplyRevisionLogTemplates(runtime, trackedChanges);
     }
 
     /// <summary>
@@ -437,7 +437,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// Body of xl/revisions/_rels/revisionHeaders.xml.rels: the ve mode on the first node of
+    /// Body of xl/revisions/_rels/revisionHeaders.xml.rels: the ApplyRevisionLogRelationshipTemplates mode on the first node of
     /// table:tracked-changes; WriteRevisionLogRelationship writes its revisionLog relationship and goes on to the next change.
     /// </summary>
     private static void WriteRevisionLogRelationships(XmlQueryRuntime runtime) {
@@ -450,14 +450,14 @@ public static partial class SpreadsheetConverter2Oox {
         if (trackedChanges != null) {
             changes.Create(trackedChanges);
             if (changes.MoveNext()) {
-                ve(runtime, changes.Current);
+                ApplyRevisionLogRelationshipTemplates(runtime, changes.Current);
             }
         }
         output.WriteEndElement();
     }
 
     /// <summary>
-    /// A tracked change in the vf/vg mode: its header in revisionHeaders.xml — GUID by its revision
+    /// A tracked change in the ApplyRevisionHeaderTemplates/vg mode: its header in revisionHeaders.xml — GUID by its revision
     /// number, date and author from office:change-info, r:id = generate-id() as WriteRevisionLogRelationship gives its
     /// relationship — with the sheet-id map of the sheets (one per table; sheets is their count).
     /// </summary>
@@ -529,7 +529,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// A tracked change in the vj mode: its part xl/revisions/revisionLog{generate-id()}.xml (the
+    /// A tracked change in the ApplyRevisionLogTemplates mode: its part xl/revisions/revisionLog{generate-id()}.xml (the
     /// Target of WriteRevisionLogRelationship) with its revision: a cell-content-change as rcc with the old value (oc, from
     /// table:previous) and the new one (nc, from the cell of the table through ApplyNewCellTemplates); a row or column
     /// insertion or deletion as rrc; a movement as rm.

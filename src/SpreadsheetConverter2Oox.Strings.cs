@@ -231,10 +231,10 @@ public static partial class SpreadsheetConverter2Oox {
             foreach (XPathNavigator style in runtime.DocOrderDistinct(styles)) {
                 // A span has no table-column ancestor, so the default cell style name is empty, as in WriteFollowingParagraphRuns.
                 if (hyperlink) {
-                    vl(runtime, style, runtime.TextRtfConstruction(cellStyleName, SharedStringsXslUri), runtime.TextRtfConstruction("", SharedStringsXslUri), runtime.TextRtfConstruction("true", SharedStringsXslUri));
+                    ApplyRunPropertyTemplatesWithCellStylesAndHyperlink(runtime, style, runtime.TextRtfConstruction(cellStyleName, SharedStringsXslUri), runtime.TextRtfConstruction("", SharedStringsXslUri), runtime.TextRtfConstruction("true", SharedStringsXslUri));
                 }
                 else {
-                    vk(runtime, style, runtime.TextRtfConstruction(cellStyleName, SharedStringsXslUri), runtime.TextRtfConstruction("", SharedStringsXslUri));
+                    ApplyRunPropertyTemplatesWithCellStyles(runtime, style, runtime.TextRtfConstruction(cellStyleName, SharedStringsXslUri), runtime.TextRtfConstruction("", SharedStringsXslUri));
                 }
             }
         }
@@ -258,7 +258,7 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStartElement("", "rPr", SpreadsheetMainNs);
         childIterator.Create(current);
         while (childIterator.MoveNext()) {
-            up(runtime, childIterator.Current, parentCellStyleName, defaultCellStyleName, hyperlink);
+            ApplyRunPropertyTemplates(runtime, childIterator.Current, parentCellStyleName, defaultCellStyleName, hyperlink);
         }
         output.WriteEndElement();
     }

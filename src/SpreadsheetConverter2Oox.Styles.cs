@@ -59,13 +59,13 @@ public static partial class SpreadsheetConverter2Oox {
             output.WriteEndElement();
         }
         foreach (XPathNavigator style in FamilyStyles(runtime, "table-cell")) {
-            ui(runtime, style);
+            ApplyTableCellStyleFontTemplates(runtime, style);
         }
         foreach (XPathNavigator style in FamilyStyles(runtime, "text")) {
-            uj(runtime, style);
+            ApplyTextStyleFontTemplates(runtime, style);
         }
         foreach (XPathNavigator cell in SpreadsheetCells(runtime)) {
-            uw(runtime, cell);
+            ApplyCellHyperlinkFontTemplates(runtime, cell);
         }
         output.WriteEndElement();
 
@@ -104,7 +104,7 @@ public static partial class SpreadsheetConverter2Oox {
         int position = 0;
         foreach (XPathNavigator style in SelectFamilyStyles(runtime, "styles.xml", 156, 158, "table-cell")) {
             position++;
-            un(runtime, style, (double) position, counts[0], counts[1], counts[2], counts[3], counts[4], counts[5], counts[6], counts[7], counts[8], fromStyles, empty, empty, empty, empty);
+            ApplyTableCellStyleXfTemplates(runtime, style, (double) position, counts[0], counts[1], counts[2], counts[3], counts[4], counts[5], counts[6], counts[7], counts[8], fromStyles, empty, empty, empty, empty);
         }
         WriteHyperlinkCellXf(runtime);
         output.WriteEndElement();
@@ -114,7 +114,7 @@ public static partial class SpreadsheetConverter2Oox {
         position = 0;
         foreach (XPathNavigator style in SelectFamilyStyles(runtime, "content.xml", 47, 25, "table-cell")) {
             position++;
-            un(runtime, style, (double) position, counts[0], counts[1], counts[2], counts[3], counts[4], counts[5], counts[6], counts[7], counts[8], fromContent, empty, empty, empty, empty);
+            ApplyTableCellStyleXfTemplates(runtime, style, (double) position, counts[0], counts[1], counts[2], counts[3], counts[4], counts[5], counts[6], counts[7], counts[8], fromContent, empty, empty, empty, empty);
         }
         position = 0;
         IList<XPathItem>[] named = new IList<XPathItem>[10];
@@ -126,7 +126,7 @@ public static partial class SpreadsheetConverter2Oox {
             WriteStyleXf(runtime, style, named[9], named[0], named[1], named[2], named[3], named[4], named[5], named[6], named[7], named[8], false, XsltConvert.ToString((double) position));
         }
         foreach (XPathNavigator cell in SpreadsheetCells(runtime)) {
-            uu(runtime, cell, counts[0], counts[1], counts[2], counts[3], counts[4], counts[5], counts[6], counts[7], counts[8], empty, empty, empty, empty, empty);
+            ApplyMultilineCellXfTemplates(runtime, cell, counts[0], counts[1], counts[2], counts[3], counts[4], counts[5], counts[6], counts[7], counts[8], empty, empty, empty, empty, empty);
         }
         WriteHyperlinkCellXf(runtime);
         output.WriteEndElement();
@@ -137,7 +137,7 @@ public static partial class SpreadsheetConverter2Oox {
                 output.WriteStartElement("", "cellStyles", StyleSheetNs);
             }
             position++;
-            uo(runtime, style, (double) position);
+            ApplyCellStylesEntryTemplates(runtime, style, (double) position);
         }
         if (position > 0) {
             output.WriteEndElement();
@@ -538,7 +538,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// table:table-cell in the uu/uv mode: a cell of more than one text:p gets its own cellXfs entry, its style's xf
+    /// table:table-cell in the ApplyMultilineCellXfTemplates/uv mode: a cell of more than one text:p gets its own cellXfs entry, its style's xf
     /// with wrapped text (WriteWorksheets counts these cells as multilines). p1…p9: WriteCellStyleNumFmtId's nine data-style counts.
     /// </summary>
     private static void WriteMultilineCellXf(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> p1, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4, IList<XPathItem> p5, IList<XPathItem> p6, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, string p10, string p11, IList<XPathItem> p12, IList<XPathItem> p13, IList<XPathItem> p14, IList<XPathItem> p15, IList<XPathItem> p16) {
@@ -565,7 +565,7 @@ public static partial class SpreadsheetConverter2Oox {
         WriteStyleXf(runtime, cellStyle, fileName, p1, p2, p3, p4, p5, p6, p7, p8, p9, true);
     }
 
-    /// <summary>A named table-cell style in the uo mode: its cellStyles entry; position is its cellStyleXfs index.</summary>
+    /// <summary>A named table-cell style in the ApplyCellStylesEntryTemplates mode: its cellStyles entry; position is its cellStyleXfs index.</summary>
     private static void WriteCellStyle(XmlQueryRuntime runtime, XPathNavigator style, double position) {
         XmlQueryOutput output = runtime.Output;
         string name = GetAttributeValue(runtime, style, 12, 6) ?? "";
