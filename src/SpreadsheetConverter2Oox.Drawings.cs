@@ -5,8 +5,8 @@ using System.Xml.Xsl.Runtime;
 /*
  * The drawing part of a sheet (xl/drawings/drawing{sheetNum}.xml, written by WriteWorksheetDrawingEntry; WriteDrawingRelationshipsEntry writes its
  * relationships): one anchor per draw:frame of the sheet that holds an embedded chart object, a
- * draw:image (a picture) or a draw:text-box. The anchor offsets come from AnchorFromColumnOffset/fz (from: svg:x/svg:y)
- * and AnchorToColumnOffset/gb (to: table:end-x/end-y), which convert lengths with LengthInEnglishMetricUnits. Chart frames are numbered in
+ * draw:image (a picture) or a draw:text-box. The anchor offsets come from AnchorFromColumnOffset/AnchorFromRowOffset (from: svg:x/svg:y)
+ * and AnchorToColumnOffset/AnchorToRowOffset (to: table:end-x/end-y), which convert lengths with LengthInEnglishMetricUnits. Chart frames are numbered in
  * document order over the whole content.xml: frame N goes to xl/charts/chart{N}.xml, with the
  * relationship id rId{N} in its drawing part; a picture's relationship id is the generated id of
  * its draw:image, its copy xl/media/{id}{file name}.
@@ -393,7 +393,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
     /// <summary>
     /// The package entries of the drawings: per table with drawing frames its drawing part (WriteWorksheetDrawingEntry) and the
-    /// drawing's relationships (WriteDrawingRelationshipsEntry), then per chart frame xl/charts/chart{N}.xml and its relationships (of).
+    /// drawing's relationships (WriteDrawingRelationshipsEntry), then per chart frame xl/charts/chart{N}.xml and its relationships (WriteChartRelationships).
     /// </summary>
     private static void WriteChartEntries(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;

@@ -11,7 +11,7 @@ using System.Xml.Xsl.Runtime;
 public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
-    /// The even-page twin of WriteHeaderFooter: style:header-left and style:footer-left of the
+    /// The even-page twin of WriteOddHeaderFooter: style:header-left and style:footer-left of the
     /// master page named masterPage become evenHeader and evenFooter. When the other one is shown
     /// (differentOddEven), a left one that is absent or style:display="false" shares the content
     /// of the right pages, so style:header or style:footer is written in its place.

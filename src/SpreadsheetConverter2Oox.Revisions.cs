@@ -32,7 +32,7 @@ public static partial class SpreadsheetConverter2Oox {
 
     /// <summary>
     /// table:table in the scenario mode: one scenario with its name, comment and the inputCells of
-    /// the first range of table:scenario-ranges (rows through ApplyScenarioTemplates to WriteScenarioRow, cells to WriteScenarioInputCells/bk), then the
+    /// the first range of table:scenario-ranges (rows through ApplyScenarioTemplates to WriteScenarioRow, cells to WriteScenarioInputCells/WriteScenarioInputCellRange), then the
     /// next scenario table through ApplyScenarioNextTableTemplates with the number carried on. The first one (number 1) opens
     /// the scenarios element, naming the active scenario as the current and shown one, and closes
     /// it after the others.
@@ -457,7 +457,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// A tracked change in the ApplyRevisionHeaderTemplates/vg mode: its header in revisionHeaders.xml — GUID by its revision
+    /// A tracked change in the ApplyRevisionHeaderTemplates/ApplyRevisionHeaderTemplatesWithoutParameters mode: its header in revisionHeaders.xml — GUID by its revision
     /// number, date and author from office:change-info, r:id = generate-id() as WriteRevisionLogRelationship gives its
     /// relationship — with the sheet-id map of the sheets (one per table; sheets is their count).
     /// </summary>

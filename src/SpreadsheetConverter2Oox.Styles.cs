@@ -538,7 +538,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     /// <summary>
-    /// table:table-cell in the ApplyMultilineCellXfTemplates/uv mode: a cell of more than one text:p gets its own cellXfs entry, its style's xf
+    /// table:table-cell in the ApplyMultilineCellXfTemplates/ApplyMultilineCellXfTemplatesWithoutParameters mode: a cell of more than one text:p gets its own cellXfs entry, its style's xf
     /// with wrapped text (WriteWorksheets counts these cells as multilines). p1…p9: WriteCellStyleNumFmtId's nine data-style counts.
     /// </summary>
     private static void WriteMultilineCellXf(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathItem> p1, IList<XPathItem> p2, IList<XPathItem> p3, IList<XPathItem> p4, IList<XPathItem> p5, IList<XPathItem> p6, IList<XPathItem> p7, IList<XPathItem> p8, IList<XPathItem> p9, string p10, string p11, IList<XPathItem> p12, IList<XPathItem> p13, IList<XPathItem> p14, IList<XPathItem> p15, IList<XPathItem> p16) {

@@ -416,7 +416,7 @@ public static partial class SpreadsheetConverter2Oox
     private const string SortFilterXslUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/sortFilter.xsl";
 
     /// <summary>
-    /// The filter half of the module, beside Ref_ConditionsSort1: an autoFilter over the cells of the first database range
+    /// The filter half of the module, beside WriteDatabaseRangeSortStates: an autoFilter over the cells of the first database range
     /// of the table that shows filter buttons (a worksheet holds one autoFilter; the others are left out), holding the
     /// default mode's output for each of its filter conditions (WriteFilterColumn) and, when the range is sorted, its sortState.
     /// </summary>
