@@ -1,5 +1,5 @@
 /*
- * Each unit test and each conversion reads the same first value from FirstNodeValue, and the
+ * The test for each unit and its conversion read the same first value from FirstNodeValue, and the
  * chosen branch builds one string that is written to the runtime output at the end. Every scale
  * factor turns the unit into eighths of a point, with 576 eighths per inch (72 points times 8).
  */
