@@ -36,9 +36,9 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq0 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq0 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq0;
-          doubleSeq0 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq0, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq0 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq0, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, doubleSeq0);
         }
         break;
@@ -46,9 +46,9 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq1 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq1 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq1;
-          doubleSeq1 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq1, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq1 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq1, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, doubleSeq1);
         }
         break;
@@ -56,11 +56,11 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq2a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq2a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq2a;
-          stringSeq2b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq2b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence secondArg = stringSeq2b;
-          doubleSeq2 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq2, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq2 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq2, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartTextStyleFormat(caseRuntime, caseNode, firstArg, secondArg, doubleSeq2);
         }
         break;
@@ -68,12 +68,12 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq3a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq3a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq3a;
           string emptyText = "";
-          stringSeq3b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq3b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq3b;
-          doubleSeq3 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq3, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq3 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq3, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq3);
         }
         break;
@@ -81,12 +81,12 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq4a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq4a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq4a;
           string emptyText = "";
-          stringSeq4b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq4b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq4b;
-          doubleSeq4 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq4, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq4 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq4, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq4);
         }
         break;
@@ -94,7 +94,7 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          doubleSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq5, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq5, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartNumberStyleFormat(caseRuntime, caseNode, doubleSeq5);
         }
         break;
@@ -102,9 +102,9 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq6 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq6, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq6 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq6, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq6;
-          doubleSeq6 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq6, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq6 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq6, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, doubleSeq6);
         }
         break;
@@ -112,9 +112,9 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq7 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq7 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq7;
-          doubleSeq7 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq7, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq7 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq7, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, doubleSeq7);
         }
         break;
@@ -122,11 +122,11 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq8a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq8a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq8a;
-          stringSeq8b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq8b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence secondArg = stringSeq8b;
-          doubleSeq8 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq8, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq8 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq8, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartTextStyleFormat(caseRuntime, caseNode, firstArg, secondArg, doubleSeq8);
         }
         break;
@@ -134,12 +134,12 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq9a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq9a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq9a;
           string emptyText = "";
-          stringSeq9b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq9b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq9b;
-          doubleSeq9 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq9, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq9 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq9, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq9);
         }
         break;
@@ -147,12 +147,12 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq10a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq10a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq10a;
           string emptyText = "";
-          stringSeq10b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq10b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq10b;
-          doubleSeq10 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq10, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq10 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq10, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, doubleSeq10);
         }
         break;
@@ -160,7 +160,7 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          doubleSeq11 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq11, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
+          doubleSeq11 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(doubleSeq11, System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(parameterValue, 2, runtime));
           WriteChartNumberStyleFormat(caseRuntime, caseNode, doubleSeq11);
         }
         break;
@@ -216,9 +216,9 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq0a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq0a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq0a;
-          stringSeq0b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq0b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq0b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, stringSeq0b);
         }
         break;
@@ -226,9 +226,9 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq1a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq1a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq1a;
-          stringSeq1b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq1b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq1b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, stringSeq1b);
         }
         break;
@@ -236,11 +236,11 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq2a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq2a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq2a;
-          stringSeq2b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq2b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence secondArg = stringSeq2b;
-          stringSeq2c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq2c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq2c, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartTextStyleFormat(caseRuntime, caseNode, firstArg, secondArg, stringSeq2c);
         }
         break;
@@ -248,12 +248,12 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq3a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq3a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq3a;
           string emptyText = "";
-          stringSeq3b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq3b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq3b;
-          stringSeq3c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq3c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq3c, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq3c);
         }
         break;
@@ -261,12 +261,12 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq4a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq4a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq4a;
           string emptyText = "";
-          stringSeq4b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq4b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq4b;
-          stringSeq4c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq4c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq4c, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq4c);
         }
         break;
@@ -274,7 +274,7 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq5, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq5 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq5, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartNumberStyleFormat(caseRuntime, caseNode, stringSeq5);
         }
         break;
@@ -282,9 +282,9 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq6a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq6a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq6a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq6a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq6a;
-          stringSeq6b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq6b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq6b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq6b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, stringSeq6b);
         }
         break;
@@ -292,9 +292,9 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq7a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq7a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq7a;
-          stringSeq7b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq7b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq7b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartDateTimeStyleFormat(caseRuntime, caseNode, firstArg, stringSeq7b);
         }
         break;
@@ -302,11 +302,11 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq8a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq8a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq8a;
-          stringSeq8b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq8b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence secondArg = stringSeq8b;
-          stringSeq8c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq8c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq8c, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartTextStyleFormat(caseRuntime, caseNode, firstArg, secondArg, stringSeq8c);
         }
         break;
@@ -314,12 +314,12 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq9a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq9a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq9a;
           string emptyText = "";
-          stringSeq9b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq9b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq9b;
-          stringSeq9c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq9c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq9c, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq9c);
         }
         break;
@@ -327,12 +327,12 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq10a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10a, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq10a = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10a, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence firstArg = stringSeq10a;
           string emptyText = "";
-          stringSeq10b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10b, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq10b = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10b, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           System.Xml.Xsl.Runtime.XmlQueryItemSequence thirdArg = stringSeq10b;
-          stringSeq10c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10c, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq10c = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq10c, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartPercentageCurrencyStyleFormat(caseRuntime, caseNode, firstArg, emptyText, thirdArg, stringSeq10c);
         }
         break;
@@ -340,7 +340,7 @@ public static partial class SpreadsheetConverter2Oox {
         {
           System.Xml.Xsl.Runtime.XmlQueryRuntime caseRuntime = runtime;
           System.Xml.XPath.XPathNavigator caseNode = contextNode;
-          stringSeq11 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq11, (System.Xml.XPath.XPathItem) System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue((string) "", 1, runtime));
+          stringSeq11 = System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(stringSeq11, System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
           WriteChartNumberStyleFormat(caseRuntime, caseNode, stringSeq11);
         }
         break;

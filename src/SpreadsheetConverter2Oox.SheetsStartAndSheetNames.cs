@@ -38,7 +38,7 @@ public static partial class SpreadsheetConverter2Oox {
                                             }
                                         }
                                     }
-                                    hyperlinkOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(precedingCellStyles) + (double)1));
+                                    hyperlinkOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(precedingCellStyles) + 1d));
                                 }
                             }
                         }
@@ -141,7 +141,7 @@ public static partial class SpreadsheetConverter2Oox {
                                 foreach (System.Xml.XPath.XPathNavigator namedStyle in SelectFamilyStyles(runtime, "styles.xml", 156, 158, "table-cell")) {
                                     contentCellStyles++;
                                 }
-                                System.Xml.XPath.XPathNavigator nextCellStyle = runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(contentCellStyles) + (double)1), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl");
+                                System.Xml.XPath.XPathNavigator nextCellStyle = runtime.TextRtfConstruction(System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(contentCellStyles) + 1d), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl");
                                 int officeCellStyles = 0;
                                 System.Xml.Xsl.Runtime.ElementContentIterator officeRoots = default(System.Xml.Xsl.Runtime.ElementContentIterator);
                                 officeRoots.Create(stylesDocument ?? content, runtime.GetAtomizedName(156), runtime.GetAtomizedName(1));
@@ -247,7 +247,7 @@ public static partial class SpreadsheetConverter2Oox {
                         while (tables.MoveNext()) {
                             string sheetName = name.Value;
                             tableNavigator = SyncToNavigator(tableNavigator, tables.Current);
-                            if (string.Equals(sheetName, System.Xml.Xsl.Runtime.XsltFunctions.Substring(System.Xml.Xsl.Runtime.XsltFunctions.Translate(!tableNavigator.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? "" : tableNavigator.Value, "*\\/[]:'?", ""), (double)1, (double)31))) {
+                            if (string.Equals(sheetName, System.Xml.Xsl.Runtime.XsltFunctions.Substring(System.Xml.Xsl.Runtime.XsltFunctions.Translate(!tableNavigator.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? "" : tableNavigator.Value, "*\\/[]:'?", ""), 1d, 31d))) {
                                 ++matches;
                                 if (matches == 2) {
                                     duplicate = true;
@@ -301,7 +301,7 @@ public static partial class SpreadsheetConverter2Oox {
                                                         ++otherPosition;
                                                         string otherName = name.Value;
                                                         otherTableNavigator = SyncToNavigator(otherTableNavigator, countTables.Current);
-                                                        if (string.Equals(otherName, System.Xml.Xsl.Runtime.XsltFunctions.Substring(System.Xml.Xsl.Runtime.XsltFunctions.Translate(!otherTableNavigator.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? "" : otherTableNavigator.Value, "*\\/[]:'?", ""), (double)1, (double)31))) {
+                                                        if (string.Equals(otherName, System.Xml.Xsl.Runtime.XsltFunctions.Substring(System.Xml.Xsl.Runtime.XsltFunctions.Translate(!otherTableNavigator.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? "" : otherTableNavigator.Value, "*\\/[]:'?", ""), 1d, 31d))) {
                                                             if (System.Xml.Xsl.Runtime.XsltConvert.ToDouble(sheetNumber.Value) > System.Xml.Xsl.Runtime.XsltConvert.ToDouble(otherPosition)) {
                                                                 ++earlierMatches;
                                                             }
@@ -320,7 +320,7 @@ public static partial class SpreadsheetConverter2Oox {
             }
             System.Xml.XPath.XPathNavigator duplicateCount = runtime.EndRtfConstruction(out output);
             sheetNavigator = SyncToNavigator(sheetNavigator, table);
-            result = string.Concat(System.Xml.Xsl.Runtime.XsltFunctions.Substring(System.Xml.Xsl.Runtime.XsltFunctions.Translate(!sheetNavigator.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? "" : sheetNavigator.Value, "*\\/[]:'?", ""), (double)1, (double)29 - System.Xml.Xsl.Runtime.XsltConvert.ToDouble(System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(duplicateCount.Value) + (double)1).Length)), "_", System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(duplicateCount.Value) + (double)1));
+            result = string.Concat(System.Xml.Xsl.Runtime.XsltFunctions.Substring(System.Xml.Xsl.Runtime.XsltFunctions.Translate(!sheetNavigator.MoveToAttribute(runtime.GetAtomizedName(12), runtime.GetAtomizedName(10)) ? "" : sheetNavigator.Value, "*\\/[]:'?", ""), 1d, 29d - System.Xml.Xsl.Runtime.XsltConvert.ToDouble(System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(duplicateCount.Value) + 1d).Length)), "_", System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(duplicateCount.Value) + 1d));
         }
         resultOutput.WriteString(result);
     }
