@@ -97,7 +97,7 @@ public static partial class SpreadsheetConverter2Oox {
     }
     WriteChartSecondaryAxisSeries(runtime, current, chartDirectory, numSeries, numPoints, primarySeries, reverseCategories, reverseSeries, seriesFrom, chartType, count + 1d, seriesFrmCache);
   }
-  private static void WriteChartDataPointsByPosition(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator totalPoints, XPathNavigator series, double count, XPathNavigator ChartDirectory, double pos) {
+  private static void WriteChartDataPointsByPosition(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator totalPoints, XPathNavigator pointNumber, double count, XPathNavigator ChartDirectory, double pos) {
     XPathNavigator repeatedAttribute = default(XPathNavigator), notRepeatedAttribute = default(XPathNavigator), pointStyleAttribute = default(XPathNavigator);
     XPathNavigator seriesStyleAttribute = default(XPathNavigator);
     XPathNavigator dataPointAttribute = default(XPathNavigator);
@@ -111,7 +111,7 @@ public static partial class SpreadsheetConverter2Oox {
       if (XsltConvert.ToDouble(childIndex) == pos) {
         repeatedAttribute = SyncToNavigator(repeatedAttribute, children.Current);
         if (repeatedAttribute.MoveToAttribute(runtime.GetAtomizedName(268), runtime.GetAtomizedName(8))) {
-          ChartDataPointStyleName(runtime, children.Current, series, 0d);
+          ChartDataPointStyleName(runtime, children.Current, pointNumber, 0d);
         }
         notRepeatedAttribute = SyncToNavigator(notRepeatedAttribute, children.Current);
         if (!notRepeatedAttribute.MoveToAttribute(runtime.GetAtomizedName(268), runtime.GetAtomizedName(8))) {
@@ -205,7 +205,7 @@ public static partial class SpreadsheetConverter2Oox {
               break;
             }
             if (seriesCount == 1) {
-              WriteChartDataPointsByPosition(runtime, siblings.Current, totalPoints, series, count + 1d, runtime.TextRtfConstruction(ChartDirectory.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"), 1d);
+              WriteChartDataPointsByPosition(runtime, siblings.Current, totalPoints, pointNumber, count + 1d, runtime.TextRtfConstruction(ChartDirectory.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"), 1d);
             }
           }
         }
@@ -228,7 +228,7 @@ public static partial class SpreadsheetConverter2Oox {
       }
     }
     if (hasNextDataPoint) {
-      WriteChartDataPointsByPosition(runtime, current, totalPoints, series, count + 1d, runtime.TextRtfConstruction(ChartDirectory.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"), pos + 1d);
+      WriteChartDataPointsByPosition(runtime, current, totalPoints, pointNumber, count + 1d, runtime.TextRtfConstruction(ChartDirectory.Value, "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl"), pos + 1d);
     }
   }
   private static void ChartDataPointStyleName(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator point, double count) {

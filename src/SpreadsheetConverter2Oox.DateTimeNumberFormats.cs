@@ -8,7 +8,6 @@ using System.Xml.Xsl.Runtime;
 using System.Collections.Generic;
 
 public static partial class SpreadsheetConverter2Oox {
-    // Methods
     private static void WriteChartNumberStyleFormat(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathItem> flag)
     {
         XmlQueryOutput output = runtime.Output;

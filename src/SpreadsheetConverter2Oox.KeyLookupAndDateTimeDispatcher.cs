@@ -5,245 +5,245 @@
 ///</summary>
 public static partial class SpreadsheetConverter2Oox {
     
-    private static void key(global::System.Xml.Xsl.Runtime.XmlQueryRuntime _rt, string _arg, global::System.Xml.XmlQualifiedName _name, string _node, global::System.Xml.XPath.XPathNavigator _root) {
+    private static void key(global::System.Xml.Xsl.Runtime.XmlQueryRuntime _rt, string _arg, global::System.Xml.XmlQualifiedName _name, string _value, global::System.Xml.XPath.XPathNavigator _context) {
         global::System.Xml.Xsl.Runtime.XmlQueryOutput _output = _rt.Output;
         global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathItem> _items;
         int _iterCurr;
         
         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("styleMap", "")) == true)) {
-            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleMapKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleMapKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                 _output.WriteItem(_item);
             }
         }
         else {
             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("pageStyle", "")) == true)) {
-                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(PageStyleKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(PageStyleKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                     _output.WriteItem(_item);
                 }
             }
             else {
                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("hyperlink", "")) == true)) {
-                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(HyperlinkKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(HyperlinkKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                         _output.WriteItem(_item);
                     }
                 }
                 else {
                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("font", "")) == true)) {
-                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(FontKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(FontKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                             _output.WriteItem(_item);
                         }
                     }
                     else {
                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("time", "")) == true)) {
-                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TimeKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TimeKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                 _output.WriteItem(_item);
                             }
                         }
                         else {
                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("date", "")) == true)) {
-                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(DateKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(DateKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                     _output.WriteItem(_item);
                                 }
                             }
                             else {
                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("currency", "")) == true)) {
-                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(CurrencyKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(CurrencyKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                         _output.WriteItem(_item);
                                     }
                                 }
                                 else {
                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("percentage", "")) == true)) {
-                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(PercentageKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(PercentageKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                             _output.WriteItem(_item);
                                         }
                                     }
                                     else {
                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("text", "")) == true)) {
-                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TextKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TextKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                 _output.WriteItem(_item);
                                             }
                                         }
                                         else {
                                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("table-cell", "")) == true)) {
-                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableCellKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableCellKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                     _output.WriteItem(_item);
                                                 }
                                             }
                                             else {
                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("SP2axis", "")) == true)) {
-                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(Sp2AxisKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(Sp2AxisKeyDefinition1(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                         _output.WriteItem(_item);
                                                     }
-                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(Sp2AxisKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(Sp2AxisKeyDefinition2(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                         _output.WriteItem(_item);
                                                     }
                                                 }
                                                 else {
                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("series", "")) == true)) {
-                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(SeriesKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(SeriesKeyDefinition1(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                             _output.WriteItem(_item);
                                                         }
-                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(SeriesKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(SeriesKeyDefinition2(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                             _output.WriteItem(_item);
                                                         }
                                                     }
                                                     else {
                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("header", "")) == true)) {
-                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(HeaderKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(HeaderKeyDefinition1(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                 _output.WriteItem(_item);
                                                             }
-                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(HeaderKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(HeaderKeyDefinition2(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                 _output.WriteItem(_item);
                                                             }
                                                         }
                                                         else {
                                                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("rows", "")) == true)) {
-                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(RowsKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(RowsKeyDefinition1(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                     _output.WriteItem(_item);
                                                                 }
-                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(RowsKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(RowsKeyDefinition2(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                     _output.WriteItem(_item);
                                                                 }
                                                             }
                                                             else {
                                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("number", "")) == true)) {
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition1(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition2(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition3(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition3(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
-                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition4(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumberKeyDefinition4(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                         _output.WriteItem(_item);
                                                                     }
                                                                 }
                                                                 else {
                                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("numtextStyle", "")) == true)) {
-                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumtextStyleKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumtextStyleKeyDefinition1(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                             _output.WriteItem(_item);
                                                                         }
-                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumtextStyleKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumtextStyleKeyDefinition2(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                             _output.WriteItem(_item);
                                                                         }
-                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumtextStyleKeyDefinition3(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(NumtextStyleKeyDefinition3(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                             _output.WriteItem(_item);
                                                                         }
                                                                     }
                                                                     else {
                                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("style", "")) == true)) {
-                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition1(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
-                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition2(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
-                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition3(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition3(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
-                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition4(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleKeyDefinition4(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                 _output.WriteItem(_item);
                                                                             }
                                                                         }
                                                                         else {
                                                                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("ConfigItem", "")) == true)) {
-                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ConfigItemKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ConfigItemKeyDefinition1(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                     _output.WriteItem(_item);
                                                                                 }
-                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ConfigItemKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ConfigItemKeyDefinition2(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                     _output.WriteItem(_item);
                                                                                 }
                                                                             }
                                                                             else {
                                                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("tableMasterPage", "")) == true)) {
-                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableMasterPageKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableMasterPageKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                         _output.WriteItem(_item);
                                                                                     }
                                                                                 }
                                                                                 else {
                                                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("StyleFamily", "")) == true)) {
-                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleFamilyKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(StyleFamilyKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                             _output.WriteItem(_item);
                                                                                         }
                                                                                     }
                                                                                     else {
                                                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("table-row", "")) == true)) {
-                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableRowKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableRowKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                 _output.WriteItem(_item);
                                                                                             }
                                                                                         }
                                                                                         else {
                                                                                             if ((_name.Equals(new global::System.Xml.XmlQualifiedName("OldValue", "")) == true)) {
-                                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(OldValueKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(OldValueKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                     global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                     _output.WriteItem(_item);
                                                                                                 }
                                                                                             }
                                                                                             else {
                                                                                                 if ((_name.Equals(new global::System.Xml.XmlQualifiedName("table", "")) == true)) {
-                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableKeyDefinition1(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                         _output.WriteItem(_item);
                                                                                                     }
-                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                    for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(TableKeyDefinition2(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                         global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                         _output.WriteItem(_item);
                                                                                                     }
                                                                                                 }
                                                                                                 else {
                                                                                                     if ((_name.Equals(new global::System.Xml.XmlQualifiedName("pivot", "")) == true)) {
-                                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(PivotKey(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                        for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(PivotKey(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                             global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                             _output.WriteItem(_item);
                                                                                                         }
                                                                                                     }
                                                                                                     else {
                                                                                                         if ((_name.Equals(new global::System.Xml.XmlQualifiedName("chart", "")) == true)) {
-                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ChartKeyDefinition1(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ChartKeyDefinition1(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                                 _output.WriteItem(_item);
                                                                                                             }
-                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ChartKeyDefinition2(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ChartKeyDefinition2(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                                 _output.WriteItem(_item);
                                                                                                             }
-                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ChartKeyDefinition3(_rt, _root, _node)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
+                                                                                                            for (_items = global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(ChartKeyDefinition3(_rt, _context, _value)), _iterCurr = 0; (_iterCurr < _items.Count); _iterCurr++) {
                                                                                                                 global::System.Xml.XPath.XPathItem _item = _items[_iterCurr];
                                                                                                                 _output.WriteItem(_item);
                                                                                                             }

@@ -9,12 +9,12 @@ public static partial class SpreadsheetConverter2Oox {
         XPathNavigator marginTop = null;
         marginTop = SyncToNavigator(marginTop, context);
         XPathNavigator marginBottom = null;
-        XPathNavigator marginLeft = null;
         XPathNavigator marginRight = null;
+        XPathNavigator marginLeft = null;
         if (marginTop.MoveToAttribute(runtime.GetAtomizedName(181), runtime.GetAtomizedName(116))
             || (marginBottom = SyncToNavigator(marginBottom, context)).MoveToAttribute(runtime.GetAtomizedName(182), runtime.GetAtomizedName(116))
-            || (marginLeft = SyncToNavigator(marginLeft, context)).MoveToAttribute(runtime.GetAtomizedName(183), runtime.GetAtomizedName(116))
-            || (marginRight = SyncToNavigator(marginRight, context)).MoveToAttribute(runtime.GetAtomizedName(184), runtime.GetAtomizedName(116))) {
+            || (marginRight = SyncToNavigator(marginRight, context)).MoveToAttribute(runtime.GetAtomizedName(183), runtime.GetAtomizedName(116))
+            || (marginLeft = SyncToNavigator(marginLeft, context)).MoveToAttribute(runtime.GetAtomizedName(184), runtime.GetAtomizedName(116))) {
             output.WriteStartElement("", "pageMargins", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
             output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
             output.WriteNamespaceDeclarationUnchecked("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");

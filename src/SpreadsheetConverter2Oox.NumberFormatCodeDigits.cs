@@ -9,30 +9,30 @@ public static partial class SpreadsheetConverter2Oox {
         runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl", out output);
         global::System.Xml.Xsl.Runtime.ElementContentIterator valueIterator = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
         valueIterator.Create(context, runtime.GetAtomizedName(315), runtime.GetAtomizedName(28));
-        global::System.Xml.XPath.XPathNavigator firstValue = runtime.TextRtfConstruction((valueIterator.MoveNext() ? valueIterator.Current.Value : ""), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl");
-        global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence numRows = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
-        numRows = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(numRows);
-        global::System.Xml.Xsl.Runtime.ElementContentIterator rowIterator = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
-        rowIterator.Create(context, runtime.GetAtomizedName(315), runtime.GetAtomizedName(28));
-        global::System.Xml.XPath.XPathNavigator rowNavigator = null;
-        while (rowIterator.MoveNext()) {
-            rowNavigator = SyncToNavigator(rowNavigator, rowIterator.Current);
-            if (rowNavigator.MoveToAttribute(runtime.GetAtomizedName(316), runtime.GetAtomizedName(28))) {
-                numRows.AddClone(rowNavigator);
+        global::System.Xml.XPath.XPathNavigator currencySymbol = runtime.TextRtfConstruction((valueIterator.MoveNext() ? valueIterator.Current.Value : ""), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/chart.xsl");
+        global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence countries = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
+        countries = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(countries);
+        global::System.Xml.Xsl.Runtime.ElementContentIterator countryIterator = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
+        countryIterator.Create(context, runtime.GetAtomizedName(315), runtime.GetAtomizedName(28));
+        global::System.Xml.XPath.XPathNavigator countryNavigator = null;
+        while (countryIterator.MoveNext()) {
+            countryNavigator = SyncToNavigator(countryNavigator, countryIterator.Current);
+            if (countryNavigator.MoveToAttribute(runtime.GetAtomizedName(316), runtime.GetAtomizedName(28))) {
+                countries.AddClone(countryNavigator);
             }
         }
-        global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence numCols = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
-        numCols = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(numCols);
-        global::System.Xml.Xsl.Runtime.ElementContentIterator columnIterator = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
-        columnIterator.Create(context, runtime.GetAtomizedName(315), runtime.GetAtomizedName(28));
-        global::System.Xml.XPath.XPathNavigator columnNavigator = null;
-        while (columnIterator.MoveNext()) {
-            columnNavigator = SyncToNavigator(columnNavigator, columnIterator.Current);
-            if (columnNavigator.MoveToAttribute(runtime.GetAtomizedName(317), runtime.GetAtomizedName(28))) {
-                numCols.AddClone(columnNavigator);
+        global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence languages = default(global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence);
+        languages = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(languages);
+        global::System.Xml.Xsl.Runtime.ElementContentIterator languageIterator = default(global::System.Xml.Xsl.Runtime.ElementContentIterator);
+        languageIterator.Create(context, runtime.GetAtomizedName(315), runtime.GetAtomizedName(28));
+        global::System.Xml.XPath.XPathNavigator languageNavigator = null;
+        while (languageIterator.MoveNext()) {
+            languageNavigator = SyncToNavigator(languageNavigator, languageIterator.Current);
+            if (languageNavigator.MoveToAttribute(runtime.GetAtomizedName(317), runtime.GetAtomizedName(28))) {
+                languages.AddClone(languageNavigator);
             }
         }
-        WriteCurrencyToken(runtime, context, firstValue, numRows, numCols);
+        WriteCurrencyToken(runtime, context, currencySymbol, countries, languages);
         global::System.Xml.XPath.XPathNavigator resultTree = runtime.EndRtfConstruction(out output);
         global::System.Xml.Xsl.Runtime.XmlQueryItemSequence one = default(global::System.Xml.Xsl.Runtime.XmlQueryItemSequence);
         one = global::System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(one, global::System.Xml.Xsl.Runtime.XmlILStorageConverter.DoubleToAtomicValue(1, 2, runtime));

@@ -1,8 +1,8 @@
 /*
- * Writes a package relationship that points at a revision-log part, then passes the first tracked
- * change after a revisions node to ApplyRevisionLogRelationshipTemplates for further output. Separately, it rewrites text values
- * before writing them. WriteRevisionLogRelationship writes one Relationship element whose Id and Target come from the same
- * generated node id, then checks only the immediate following sibling of the revisions node. WriteEncodedHyperlinkTarget is
+ * Writes a package relationship that points at a tracked change's revision-log part, then passes the
+ * next tracked change to ApplyRevisionLogRelationshipTemplates for further output. Separately, it encodes hyperlink
+ * targets. WriteRevisionLogRelationship writes one Relationship element whose Id and Target come from the same
+ * generated node id, then checks only the immediate following sibling of the change. WriteEncodedHyperlinkTarget is
  * recursive: each call removes one space or encodes one angle bracket and calls itself again,
  * writing text only once none remain.
  */
@@ -20,9 +20,9 @@ using System.Xml.Xsl.Runtime;
 public static partial class SpreadsheetConverter2Oox {
     /// <summary>
     /// The relationship is written every time, even when nothing is passed on to ApplyRevisionLogRelationshipTemplates afterwards;
-    /// both iterators start at the node after navRevisions.
+    /// both iterators start at the node after the change.
     /// </summary>
-    private static void WriteRevisionLogRelationship(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator navRevisions) {
+    private static void WriteRevisionLogRelationship(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator change) {
         System.Xml.Xsl.Runtime.FollowingSiblingIterator fsi_8 = new System.Xml.Xsl.Runtime.FollowingSiblingIterator();
         System.Xml.Xsl.Runtime.FollowingSiblingIterator fsi_9 = new System.Xml.Xsl.Runtime.FollowingSiblingIterator();
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
@@ -32,13 +32,13 @@ public static partial class SpreadsheetConverter2Oox {
         output.WriteStartAttributeUnchecked("Id");
         // GenerateId gives the same value for the same node within one run, so Id and Target stay
         // paired; for a generated id such as N1 the Target becomes revisionLogN1.xml.
-        output.WriteStringUnchecked(runtime.GenerateId(navRevisions));
+        output.WriteStringUnchecked(runtime.GenerateId(change));
         output.WriteEndAttributeUnchecked();
         output.WriteStartAttributeUnchecked("Type");
         output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/revisionLog");
         output.WriteEndAttributeUnchecked();
         output.WriteStartAttributeUnchecked("Target");
-        output.WriteStringUnchecked((@"revisionLog" + runtime.GenerateId(navRevisions)) + @".xml");
+        output.WriteStringUnchecked((@"revisionLog" + runtime.GenerateId(change)) + @".xml");
         output.WriteEndAttributeUnchecked();
         output.WriteEndElement();
         int positionCheck_1 = 0;
@@ -46,7 +46,7 @@ public static partial class SpreadsheetConverter2Oox {
         // The filter accepts every node type. A whitespace text node or comment directly after the
         // revisions element therefore counts as the first sibling, and because its name does not
         // match, the method returns without calling ApplyRevisionLogRelationshipTemplates.
-        fsi_8.Create(navRevisions, runtime.GetTypeFilter(System.Xml.XPath.XPathNodeType.All));
+        fsi_8.Create(change, runtime.GetTypeFilter(System.Xml.XPath.XPathNodeType.All));
         while (fsi_8.MoveNext()) {
             positionCheck_1++;
             // Only position one is ever examined; the loop exits on reaching the second sibling,
@@ -79,7 +79,7 @@ public static partial class SpreadsheetConverter2Oox {
         int positionCheck_2 = 0;
         // A new iterator walks the siblings again from the start, because fsi_8 has already been
         // advanced past the first one.
-        fsi_9.Create(navRevisions, runtime.GetTypeFilter(System.Xml.XPath.XPathNodeType.All));
+        fsi_9.Create(change, runtime.GetTypeFilter(System.Xml.XPath.XPathNodeType.All));
         while (fsi_9.MoveNext()) {
             positionCheck_2++;
             if (positionCheck_2 > 1) {

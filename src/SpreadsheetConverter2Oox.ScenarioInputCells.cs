@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 public static partial class SpreadsheetConverter2Oox
 {
-    private static void WriteScenarioInputCells(XmlQueryRuntime runtime, XPathNavigator root, IList<XPathItem> colNumber, IList<XPathItem> rowNumber, IList<XPathItem> row1, IList<XPathItem> row2, IList<XPathItem> startCol, IList<XPathItem> endCol)
+    private static void WriteScenarioInputCells(XmlQueryRuntime runtime, XPathNavigator cell, IList<XPathItem> colNumber, IList<XPathItem> rowNumber, IList<XPathItem> row1, IList<XPathItem> row2, IList<XPathItem> startCol, IList<XPathItem> endCol)
     {
         XmlQueryOutput output = runtime.Output;
         ElementContentIterator documentMetaIterator = default(ElementContentIterator);
@@ -58,7 +58,7 @@ public static partial class SpreadsheetConverter2Oox
 
         if (XsltFunctions.StartsWith(kind.Value, "OpenOffice.org"))
         {
-            find_1 = SyncToNavigator(find_1, root);
+            find_1 = SyncToNavigator(find_1, cell);
             if (find_1.MoveToAttribute(runtime.GetAtomizedName(79), runtime.GetAtomizedName(10)))
             {
                 tempVarCmp = find_1.Value;
@@ -70,15 +70,15 @@ public static partial class SpreadsheetConverter2Oox
         }
         else if (XsltFunctions.StartsWith(kind.Value, "MicrosoftOffice"))
         {
-            find_2 = SyncToNavigator(find_2, root);
+            find_2 = SyncToNavigator(find_2, cell);
             if (find_2.MoveToAttribute(runtime.GetAtomizedName(79), runtime.GetAtomizedName(10)) && XsltConvert.ToDouble(find_2.Value) > 256.0)
             {
-                find_4 = SyncToNavigator(find_4, root);
+                find_4 = SyncToNavigator(find_4, cell);
                 tempVarCmp = XsltConvert.ToString(256.0 - (16384.0 - XsltConvert.ToDouble(find_4.MoveToAttribute(runtime.GetAtomizedName(79), runtime.GetAtomizedName(10)) ? find_4.Value : String.Empty)));
             }
             else
             {
-                find_3 = SyncToNavigator(find_3, root);
+                find_3 = SyncToNavigator(find_3, cell);
                 if (find_3.MoveToAttribute(runtime.GetAtomizedName(79), runtime.GetAtomizedName(10)))
                 {
                     tempVarCmp = find_3.Value;
@@ -91,7 +91,7 @@ public static partial class SpreadsheetConverter2Oox
         }
         else
         {
-            find_5 = SyncToNavigator(find_5, root);
+            find_5 = SyncToNavigator(find_5, cell);
             if (find_5.MoveToAttribute(runtime.GetAtomizedName(79), runtime.GetAtomizedName(10)))
             {
                 tempVarCmp = find_5.Value;
@@ -103,7 +103,7 @@ public static partial class SpreadsheetConverter2Oox
         }
         XPathNavigator repeatedColumns = runtime.TextRtfConstruction(tempVarCmp, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl");
 
-        valueIterator.Create(root, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
+        valueIterator.Create(cell, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
         if (valueIterator.MoveNext())
         {
             output.WriteStartElement("", "inputCells", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
@@ -131,7 +131,7 @@ public static partial class SpreadsheetConverter2Oox
 
             output.WriteStartAttributeUnchecked("val");
             XmlQueryOutput valueOutput = output;
-            valueTextIterator.Create(root, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
+            valueTextIterator.Create(cell, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
             valueOutput.WriteStringUnchecked(valueTextIterator.MoveNext() ? valueTextIterator.Current.Value : String.Empty);
             output.WriteEndAttributeUnchecked();
             output.WriteEndElement();
@@ -145,7 +145,7 @@ public static partial class SpreadsheetConverter2Oox
                 getValue = XmlQueryItemSequence.CreateOrReuse(getValue, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value), 2, runtime));
                 if (runtime.XsltFunctions.RelationalOperator(4d /* > */, getValue, endCol))
                 {
-                    WriteScenarioInputCellRange(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(startCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(endCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
+                    WriteScenarioInputCellRange(runtime, cell, runtime.TextRtfConstruction(XsltConvert.ToString(startCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(endCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
                     cellsWritten = true;
                 }
             }
@@ -158,7 +158,7 @@ public static partial class SpreadsheetConverter2Oox
                     getValue_2 = XmlQueryItemSequence.CreateOrReuse(getValue_2, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value), 2, runtime));
                     if (runtime.XsltFunctions.RelationalOperator(2d /* < */, getValue_2, endCol))
                     {
-                        WriteScenarioInputCellRange(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(startCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value) - 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
+                        WriteScenarioInputCellRange(runtime, cell, runtime.TextRtfConstruction(XsltConvert.ToString(startCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value) - 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
                         cellsWritten = true;
                     }
                 }
@@ -169,7 +169,7 @@ public static partial class SpreadsheetConverter2Oox
                 getValue_3 = XmlQueryItemSequence.CreateOrReuse(getValue_3, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value), 2, runtime));
                 if (runtime.XsltFunctions.RelationalOperator(4d /* > */, getValue_3, endCol))
                 {
-                    WriteScenarioInputCellRange(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(endCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
+                    WriteScenarioInputCellRange(runtime, cell, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(endCol), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
                     cellsWritten = true;
                 }
             }
@@ -179,16 +179,16 @@ public static partial class SpreadsheetConverter2Oox
                 getValue_4 = XmlQueryItemSequence.CreateOrReuse(getValue_4, XmlILStorageConverter.DoubleToAtomicValue(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value), 2, runtime));
                 if (runtime.XsltFunctions.RelationalOperator(3d /* <= */, getValue_4, endCol))
                 {
-                    WriteScenarioInputCellRange(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value) - 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
+                    WriteScenarioInputCellRange(runtime, cell, runtime.TextRtfConstruction(XsltConvert.ToString(colNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(colNumber) + XsltConvert.ToDouble(repeatedColumns.Value) - 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(XsltConvert.ToString(rowNumber), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
                 }
             }
         }
 
-        descendant.Create(root, runtime.GetNameFilter(19));
+        descendant.Create(cell, runtime.GetNameFilter(19));
         if (descendant.MoveNext())
         {
             Int32 count = 0;
-            descendant_1.Create(root, runtime.GetTypeFilter(XPathNodeType.All));
+            descendant_1.Create(cell, runtime.GetTypeFilter(XPathNodeType.All));
             while (descendant_1.MoveNext())
             {
                 string nodeType2 = descendant_1.Current.Prefix;
@@ -212,7 +212,7 @@ public static partial class SpreadsheetConverter2Oox
         }
     }
 
-    private static void WriteScenarioInputCellRange(XmlQueryRuntime runtime, XPathNavigator root, XPathNavigator start, XPathNavigator end, XPathNavigator rowNumber)
+    private static void WriteScenarioInputCellRange(XmlQueryRuntime runtime, XPathNavigator cell, XPathNavigator start, XPathNavigator end, XPathNavigator rowNumber)
     {
         XmlQueryOutput output = runtime.Output;
         XmlQueryItemSequence previousColumn = null;
@@ -244,12 +244,12 @@ public static partial class SpreadsheetConverter2Oox
 
             output.WriteStartAttributeUnchecked("val");
             XmlQueryOutput valueOutput = output;
-            valueIterator.Create(root, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
+            valueIterator.Create(cell, runtime.GetAtomizedName(55), runtime.GetAtomizedName(42));
             valueOutput.WriteStringUnchecked(valueIterator.MoveNext() ? valueIterator.Current.Value : String.Empty);
             output.WriteEndAttributeUnchecked();
             output.WriteEndElement();
 
-            WriteScenarioInputCellRange(runtime, root, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(start.Value) + 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(end.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(rowNumber.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
+            WriteScenarioInputCellRange(runtime, cell, runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(start.Value) + 1), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(end.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"), runtime.TextRtfConstruction(rowNumber.Value, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/scenario.xsl"));
         }
     }
 }

@@ -38,20 +38,20 @@ public static partial class SpreadsheetConverter2Oox {
     }
 
     private static System.Collections.Generic.IEnumerable<System.Xml.XPath.XPathNavigator> CellContainers(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator content) {
+        System.Xml.Xsl.Runtime.ElementContentIterator documents = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator bodies = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator spreadsheets = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator tables = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-        System.Xml.Xsl.Runtime.ElementContentIterator sections = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.DescendantIterator descendants = default(System.Xml.Xsl.Runtime.DescendantIterator);
-        bodies.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
-        while (bodies.MoveNext()) {
-            spreadsheets.Create(bodies.Current, runtime.GetAtomizedName(48), runtime.GetAtomizedName(1));
-            while (spreadsheets.MoveNext()) {
-                tables.Create(spreadsheets.Current, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
-                while (tables.MoveNext()) {
-                    sections.Create(tables.Current, runtime.GetAtomizedName(11), runtime.GetAtomizedName(10));
-                    while (sections.MoveNext()) {
-                        descendants.Create(sections.Current, runtime.GetNameFilter(5), false);
+        documents.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
+        while (documents.MoveNext()) {
+            bodies.Create(documents.Current, runtime.GetAtomizedName(48), runtime.GetAtomizedName(1));
+            while (bodies.MoveNext()) {
+                spreadsheets.Create(bodies.Current, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
+                while (spreadsheets.MoveNext()) {
+                    tables.Create(spreadsheets.Current, runtime.GetAtomizedName(11), runtime.GetAtomizedName(10));
+                    while (tables.MoveNext()) {
+                        descendants.Create(tables.Current, runtime.GetNameFilter(5), false);
                         while (descendants.MoveNext()) {
                             yield return descendants.Current;
                         }
@@ -63,17 +63,17 @@ public static partial class SpreadsheetConverter2Oox {
 
     private static void WriteSharedStringItems(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator content) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        System.Xml.Xsl.Runtime.ElementContentIterator documents = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator bodies = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator spreadsheets = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-        System.Xml.Xsl.Runtime.ElementContentIterator tables = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.DescendantIterator cells = default(System.Xml.Xsl.Runtime.DescendantIterator);
-        bodies.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
-        while (bodies.MoveNext()) {
-            spreadsheets.Create(bodies.Current, runtime.GetAtomizedName(48), runtime.GetAtomizedName(1));
-            while (spreadsheets.MoveNext()) {
-                tables.Create(spreadsheets.Current, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
-                while (tables.MoveNext()) {
-                    cells.Create(tables.Current, runtime.GetNameFilter(19), false);
+        documents.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
+        while (documents.MoveNext()) {
+            bodies.Create(documents.Current, runtime.GetAtomizedName(48), runtime.GetAtomizedName(1));
+            while (bodies.MoveNext()) {
+                spreadsheets.Create(bodies.Current, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
+                while (spreadsheets.MoveNext()) {
+                    cells.Create(spreadsheets.Current, runtime.GetNameFilter(19), false);
                     while (cells.MoveNext()) {
                         if (!IsSharedStringCell(runtime, cells.Current)) {
                             continue;

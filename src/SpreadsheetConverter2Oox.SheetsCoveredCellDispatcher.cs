@@ -1,5 +1,4 @@
 public static partial class SpreadsheetConverter2Oox {
-    // Methods
     private static void ApplySheetCoveredCellTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator node, System.Xml.XPath.XPathNavigator context, System.Xml.XPath.XPathNavigator os, System.Xml.XPath.XPathNavigator nullReq, System.Xml.XPath.XPathNavigator int32Req, System.Xml.XPath.XPathNavigator starReq, System.Xml.XPath.XPathNavigator decimalReq, System.Xml.XPath.XPathNavigator stringOrBoolReq, System.Xml.XPath.XPathNavigator resultCell, System.Xml.XPath.XPathNavigator result, System.Xml.XPath.XPathNavigator resultRange, System.Xml.XPath.XPathNavigator resultLine, System.Xml.XPath.XPathNavigator resultWorkbook, System.Xml.XPath.XPathNavigator resultSheet, System.Xml.XPath.XPathNavigator resultDoc, System.Xml.XPath.XPathNavigator navigator)
     {
         // The output writer is read once from the runtime. Only the text branch of the default

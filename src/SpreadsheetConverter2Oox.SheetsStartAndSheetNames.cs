@@ -6,7 +6,7 @@ public static partial class SpreadsheetConverter2Oox {
         System.Xml.XPath.XPathNavigator officeStyleNavigator = null;
         System.Xml.XPath.XPathNavigator propertiesNavigator = null;
         System.Xml.XPath.XPathNavigator tableNavigator = null;
-        System.Xml.Xsl.Runtime.XmlQueryNodeSequence rowSequence = null;
+        System.Xml.Xsl.Runtime.XmlQueryNodeSequence secondParagraphs = null;
         System.Xml.Xsl.Runtime.XmlQueryNodeSequence tableNames = null;
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         System.Xml.XPath.XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl");
@@ -68,19 +68,19 @@ public static partial class SpreadsheetConverter2Oox {
                                 double initialOffset = 0;
                                 double initialIndex = 1;
                                 runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl", out output);
-                                System.Xml.Xsl.Runtime.ElementContentIterator rowBodies = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-                                rowBodies.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
-                                while (rowBodies.MoveNext()) {
-                                    System.Xml.Xsl.Runtime.ElementContentIterator rowSpreadsheets = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-                                    rowSpreadsheets.Create(rowBodies.Current, runtime.GetAtomizedName(48), runtime.GetAtomizedName(1));
-                                    while (rowSpreadsheets.MoveNext()) {
-                                        System.Xml.Xsl.Runtime.ElementContentIterator rowContainers = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-                                        rowContainers.Create(rowSpreadsheets.Current, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
-                                        while (rowContainers.MoveNext()) {
-                                            System.Xml.Xsl.Runtime.XmlQueryOutput rowOutput = output;
-                                            rowSequence = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(rowSequence);
+                                System.Xml.Xsl.Runtime.ElementContentIterator multilineDocuments = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+                                multilineDocuments.Create(content, runtime.GetAtomizedName(47), runtime.GetAtomizedName(1));
+                                while (multilineDocuments.MoveNext()) {
+                                    System.Xml.Xsl.Runtime.ElementContentIterator multilineBodies = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+                                    multilineBodies.Create(multilineDocuments.Current, runtime.GetAtomizedName(48), runtime.GetAtomizedName(1));
+                                    while (multilineBodies.MoveNext()) {
+                                        System.Xml.Xsl.Runtime.ElementContentIterator multilineSpreadsheets = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+                                        multilineSpreadsheets.Create(multilineBodies.Current, runtime.GetAtomizedName(49), runtime.GetAtomizedName(1));
+                                        while (multilineSpreadsheets.MoveNext()) {
+                                            System.Xml.Xsl.Runtime.XmlQueryOutput multilineOutput = output;
+                                            secondParagraphs = System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(secondParagraphs);
                                             System.Xml.Xsl.Runtime.DescendantIterator descendants = default(System.Xml.Xsl.Runtime.DescendantIterator);
-                                            descendants.Create(rowContainers.Current, runtime.GetNameFilter(19), false);
+                                            descendants.Create(multilineSpreadsheets.Current, runtime.GetNameFilter(19), false);
                                             while (descendants.MoveNext()) {
                                                 int childPosition = 0;
                                                 System.Xml.Xsl.Runtime.ElementContentIterator children = default(System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -91,15 +91,15 @@ public static partial class SpreadsheetConverter2Oox {
                                                         break;
                                                     }
                                                     if (childPosition == 2) {
-                                                        rowSequence.AddClone(children.Current);
+                                                        secondParagraphs.AddClone(children.Current);
                                                     }
                                                 }
                                             }
-                                            rowOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(runtime.DocOrderDistinct(rowSequence).Count)));
+                                            multilineOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(System.Xml.Xsl.Runtime.XsltConvert.ToDouble(runtime.DocOrderDistinct(secondParagraphs).Count)));
                                         }
                                     }
                                 }
-                                System.Xml.XPath.XPathNavigator rowCount = runtime.EndRtfConstruction(out output);
+                                System.Xml.XPath.XPathNavigator multilineCellCount = runtime.EndRtfConstruction(out output);
                                 int styleCount = 0;
                                 System.Xml.XPath.XPathNavigator stylesDocument = runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl");
                                 if (stylesDocument != null) {
@@ -215,7 +215,7 @@ public static partial class SpreadsheetConverter2Oox {
                                         }
                                     }
                                 }
-                                ApplySheetFirstTableTemplates(runtime, firstTable, initialOffset, initialIndex, rowCount, hyperlinkStyle, hyperlinkStyle, styleCountValue, nextCellStyle, officeCellStyleCount, foundValue, tableNames);
+                                ApplySheetFirstTableTemplates(runtime, firstTable, initialOffset, initialIndex, multilineCellCount, hyperlinkStyle, hyperlinkStyle, styleCountValue, nextCellStyle, officeCellStyleCount, foundValue, tableNames);
                             }
                         }
                     }

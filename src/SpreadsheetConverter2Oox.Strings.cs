@@ -18,7 +18,7 @@ public static partial class SpreadsheetConverter2Oox {
         if (!ebRuntime.FindIndex(i, 10, out ebNewIndex)) {
             XmlQueryRuntime ebThisRuntime = ebRuntime;
             XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 10;
+            int indexId = 10;
             XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -30,7 +30,7 @@ public static partial class SpreadsheetConverter2Oox {
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }

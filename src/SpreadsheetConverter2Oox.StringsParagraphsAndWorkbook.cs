@@ -1,11 +1,11 @@
 public static partial class SpreadsheetConverter2Oox {
 
 	private static void WriteFollowingParagraphRuns(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
-		System.Xml.Xsl.Runtime.XmlQueryOutput outRTFCurrent = runtime.Output;
+		System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
 
-		outRTFCurrent.WriteStartElement("", "r", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
-		outRTFCurrent.WriteNamespaceDeclaration("pzip", "urn:lanlebex:xmlns:post-processings:zip");
-		outRTFCurrent.WriteNamespaceDeclaration("office","urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+		output.WriteStartElement("", "r", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+		output.WriteNamespaceDeclaration("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+		output.WriteNamespaceDeclaration("office","urn:oasis:names:tc:opendocument:xmlns:office:1.0");
 		int position = 0;
 		System.Xml.Xsl.Runtime.ElementContentIterator childIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		childIterator.Create(context, runtime.GetAtomizedName(193), runtime.GetAtomizedName(42));
@@ -84,15 +84,15 @@ public static partial class SpreadsheetConverter2Oox {
 			}
 		}
 
-		outRTFCurrent.WriteStartElement("", "t", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
-		outRTFCurrent.WriteStartAttributeUnchecked("xml", "space", "http://www.w3.org/XML/1998/namespace");
-		outRTFCurrent.WriteStringUnchecked("preserve");
-		outRTFCurrent.WriteEndAttributeUnchecked();
-		outRTFCurrent.StartElementContentUnchecked();
-		outRTFCurrent.WriteStringUnchecked("\r");
-		outRTFCurrent.WriteEndElement();
+		output.WriteStartElement("", "t", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+		output.WriteStartAttributeUnchecked("xml", "space", "http://www.w3.org/XML/1998/namespace");
+		output.WriteStringUnchecked("preserve");
+		output.WriteEndAttributeUnchecked();
+		output.StartElementContentUnchecked();
+		output.WriteStringUnchecked("\r");
+		output.WriteEndElement();
 		
-		outRTFCurrent.WriteEndElement();
+		output.WriteEndElement();
 
 		System.Xml.Xsl.Runtime.NodeKindContentIterator textIterator = default(System.Xml.Xsl.Runtime.NodeKindContentIterator);
 		textIterator.Create(context, System.Xml.XPath.XPathNodeType.Text);
@@ -125,8 +125,8 @@ public static partial class SpreadsheetConverter2Oox {
 	}
 	
 	private static void WriteFollowingParagraphText(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
-		System.Xml.Xsl.Runtime.XmlQueryOutput outRTFCurrent = runtime.Output;
-		outRTFCurrent.WriteString("\r");
+		System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+		output.WriteString("\r");
 		System.Xml.Xsl.Runtime.ContentIterator contentIterator = default(System.Xml.Xsl.Runtime.ContentIterator);
 		contentIterator.Create(context);
 		while (contentIterator.MoveNext()) {
@@ -159,7 +159,7 @@ public static partial class SpreadsheetConverter2Oox {
 	}
 	
 	private static void WriteWorkbookPart(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime) {
-		System.Xml.Xsl.Runtime.XmlQueryOutput outRTFCurrent = runtime.Output;
+		System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
 		
 		int position = 0;
 		System.Xml.XPath.XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Spreadsheet/Converter/resources/odf2oox/workbook.xsl");
@@ -175,12 +175,12 @@ public static partial class SpreadsheetConverter2Oox {
 	}
 	
 	private static void WriteWorkbook(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
-		System.Xml.Xsl.Runtime.XmlQueryOutput outRTFCurrent = runtime.Output;
+		System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
 		
-		outRTFCurrent.WriteStartElement("", "workbook", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
-		outRTFCurrent.WriteNamespaceDeclaration("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
-		outRTFCurrent.WriteNamespaceDeclaration("draw", "urn:oasis:names:tc:opendocument:xmlns:drawing:1.0");
-		outRTFCurrent.WriteNamespaceDeclaration("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+		output.WriteStartElement("", "workbook", "http://schemas.openxmlformats.org/spreadsheetml/2006/main");
+		output.WriteNamespaceDeclaration("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
+		output.WriteNamespaceDeclaration("draw", "urn:oasis:names:tc:opendocument:xmlns:drawing:1.0");
+		output.WriteNamespaceDeclaration("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
 		
 		WriteBookViews(runtime, context);
 		int position = 0;
@@ -191,7 +191,7 @@ public static partial class SpreadsheetConverter2Oox {
 			ApplyDefaultModeTemplates(runtime, childIterator.Current, System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position));
 		}
 		
-		outRTFCurrent.WriteEndElement();
+		output.WriteEndElement();
 		return;
 	}
 }

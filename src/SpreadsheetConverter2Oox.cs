@@ -32,7 +32,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 0, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 0;
+            int indexId = 0;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -41,7 +41,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -54,7 +54,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 1, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 1;
+            int indexId = 1;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -63,7 +63,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -77,7 +77,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 2, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 2;
+            int indexId = 2;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -86,7 +86,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -100,7 +100,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 3, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 3;
+            int indexId = 3;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -109,7 +109,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -123,7 +123,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 4, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 4;
+            int indexId = 4;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -132,7 +132,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -149,7 +149,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 5, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 5;
+            int indexId = 5;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -161,7 +161,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -178,7 +178,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 6, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 6;
+            int indexId = 6;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -190,7 +190,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -204,7 +204,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 7, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 7;
+            int indexId = 7;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -213,7 +213,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -230,7 +230,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 8, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 8;
+            int indexId = 8;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -242,7 +242,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -261,7 +261,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 9, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 9;
+            int indexId = 9;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -278,7 +278,7 @@ public static partial class SpreadsheetConverter2Oox
                     }
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -295,7 +295,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 11, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 11;
+            int indexId = 11;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -307,7 +307,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -324,7 +324,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 12, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 12;
+            int indexId = 12;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -336,7 +336,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -353,7 +353,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 15, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 15;
+            int indexId = 15;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -365,7 +365,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -382,7 +382,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 16, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 16;
+            int indexId = 16;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -394,7 +394,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -411,7 +411,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 17, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 17;
+            int indexId = 17;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -423,7 +423,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -440,7 +440,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 18, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 18;
+            int indexId = 18;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -452,7 +452,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -469,7 +469,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 19, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 19;
+            int indexId = 19;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -481,7 +481,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -498,7 +498,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 20, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 20;
+            int indexId = 20;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -510,7 +510,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -527,7 +527,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 21, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 21;
+            int indexId = 21;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -539,7 +539,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -556,7 +556,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 22, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 22;
+            int indexId = 22;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -568,7 +568,7 @@ public static partial class SpreadsheetConverter2Oox
                     ebThisIndexBuilder = ebNewIndex;
                 }
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -582,7 +582,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 23, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 23;
+            int indexId = 23;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -591,7 +591,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -605,7 +605,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 24, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 24;
+            int indexId = 24;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -614,7 +614,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -628,7 +628,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 25, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 25;
+            int indexId = 25;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -637,7 +637,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -651,7 +651,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 26, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 26;
+            int indexId = 26;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -660,7 +660,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
@@ -674,7 +674,7 @@ public static partial class SpreadsheetConverter2Oox
         if (!ebRuntime.FindIndex(i, 27, out ebNewIndex)) {
             System.Xml.Xsl.Runtime.XmlQueryRuntime ebThisRuntime = ebRuntime;
             System.Xml.XPath.XPathNavigator ebThisNode = i;
-            int ebLocalNameHash = 27;
+            int indexId = 27;
             System.Xml.Xsl.Runtime.XmlILIndex ebThisIndexBuilder = ebNewIndex;
             ebNav0 = SyncToNavigator(ebNav0, i);
             ebNav0.MoveToRoot();
@@ -683,7 +683,7 @@ public static partial class SpreadsheetConverter2Oox
                 ebThisIndexBuilder.Add("", ebIter0.Current);
                 ebThisIndexBuilder = ebNewIndex;
             }
-            ebThisRuntime.AddNewIndex(ebThisNode, ebLocalNameHash, ebThisIndexBuilder);
+            ebThisRuntime.AddNewIndex(ebThisNode, indexId, ebThisIndexBuilder);
         }
         return ebNewIndex.Lookup(ebValue);
     }
