@@ -62,10 +62,10 @@ public class PivotTests
     }
 
     [Theory]
-    // A header cell in the range without text leaves the data pilot table out (ny); one beyond the range does not.
+    // A header cell in the range without text leaves the data pilot table out (PivotSourceHeaderCellCheck); one beyond the range does not.
     [InlineData("<table:table-cell/>", "Data.A1:Data.B5", null)]
     [InlineData("<table:table-cell office:value-type='string'><text:p>amount</text:p></table:table-cell><table:table-cell/>", "Data.A1:Data.B5", "A1:B5")]
-    // A range past the last used row of the source table is cut to it (nd), also over a long empty run.
+    // A range past the last used row of the source table is cut to it (PivotSourceLastUsedRow), also over a long empty run.
     [InlineData("<table:table-cell office:value-type='string'><text:p>amount</text:p></table:table-cell>", "Data.A1:Data.B65536", "A1:B5")]
     public void SourceRangeRules(string header, string source, string expectedRef)
     {
