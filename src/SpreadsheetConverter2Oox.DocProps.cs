@@ -3,7 +3,7 @@ public static partial class SpreadsheetConverter2Oox {
     /// Applies the core mode (ApplyCorePropertyTemplates), or the custom mode (ApplyCustomPropertyTemplates) when custom is set, to
     /// office:document-meta/office:meta of meta.xml: the body of docProps/core.xml or custom.xml.
     /// </summary>
-    private static void DocumentMeta(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator meta, bool custom) {
+    private static void ApplyDocumentMetaTemplates(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator meta, bool custom) {
         System.Xml.Xsl.Runtime.ElementContentIterator documents = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         System.Xml.Xsl.Runtime.ElementContentIterator metas = default(System.Xml.Xsl.Runtime.ElementContentIterator);
         documents.Create(meta, runtime.GetAtomizedName(0), runtime.GetAtomizedName(1));

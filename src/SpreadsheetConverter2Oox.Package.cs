@@ -69,13 +69,13 @@ public static partial class SpreadsheetConverter2Oox {
 
         if (meta != null) {
             StartEntry(runtime, "docProps/core.xml");
-            DocumentMeta(runtime, meta, false);
+            ApplyDocumentMetaTemplates(runtime, meta, false);
             output.WriteEndElement();
         }
 
         if (custom) {
             StartEntry(runtime, "docProps/custom.xml");
-            DocumentMeta(runtime, meta, true);
+            ApplyDocumentMetaTemplates(runtime, meta, true);
             output.WriteEndElement();
         }
 

@@ -438,7 +438,7 @@ public static partial class SpreadsheetConverter2Oox {
         return XsltConvert.ToString((double) index);
     }
 
-    /// <summary>Writes the text that a writer leaves in a result tree fragment, "0" when it writes none.</summary>
+    /// <summary>The text that a writer leaves in a result tree fragment, "0" when it writes none.</summary>
     private static string StyleNumber(XPathNavigator fragment) {
         return string.Equals(fragment.Value, "") ? "0" : fragment.Value;
     }
